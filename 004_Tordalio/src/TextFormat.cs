@@ -1,0 +1,15 @@
+namespace Tordalio
+{
+    internal class TextFormat
+    {
+        public  string                              Style       { get; set; }
+        public  bool                                Bold        { get; set; }
+        public  MigraDoc.DocumentObjectModel.Color  ForeColor   { get; set; }
+        public  MigraDoc.DocumentObjectModel.Color  BackColor   { get; set; }
+
+
+        public              TextFormat()
+        {
+        }
+    }
+}

@@ -1,0 +1,474 @@
+using System;
+using System.Collections.Generic;
+
+namespace Tordalio
+{
+  public class UILogicCS: UILogicBase
+  {
+    public UILogicCS(CalculationBase calc): base(calc)
+    {
+      // alle Eingabe-Controls hinzufügen
+
+      AddInput_Series();
+      AddInput_Refrigerant();
+      AddInput_BaseTemp();
+      AddInput_CalcMethod();
+      AddInput_UsageType();
+      AddInput_Group((int)enUIGroup.ComprSelection, "GROUP_ComprSelection");
+      AddInput_Capacity();
+      AddInput_ComprType();
+      AddInput_IncOldTypes();
+      AddInput_TitleBar(ID_CircleComprList1, "PAR_Circle\r 1");
+      AddInput_CircleComprList(1);
+      AddInput_TitleBar(ID_CircleComprList2, "PAR_Circle\r 2"); // für 2. Laufwerk
+      AddInput_CircleComprList(2);
+      AddInput_Group((int)enUIGroup.OperatingPoint, "GROUP_OperatingPoint");
+      AddInput_Temp0();
+      AddInput_TempCond();
+      AddInput_OpPointsMatrix();
+      AddInput_Group((int)enUIGroup.OperatingConditions, "GROUP_OperatingConditions");
+      AddInput_Economizer();
+      AddInput_SubcMethod();
+      AddInput_TempLiquid();
+      AddInput_TempLiquidSubc();
+      AddInput_TempSuction();
+      AddInput_TempUsefulSuperheat();  // bis hierher gemäß Liste
+      AddInput_TempDiffCond();
+      AddInput_AdditionalCooling();
+      AddInput_TempMaxDischarge();
+      AddInput_CapacityRegulation();
+      AddInput_SlidingPowerControl();
+      AddInput_ExpandedLimits();
+      AddInput_Group((int)enUIGroup.PowerSupply, "GROUP_PowerSupply");
+      AddInput_PowerFrequence();
+      AddInput_MotorVoltage();
+      AddInput_Motorfrequence();
+
+      // ChainUpdate der Abhängigk. durch Logik ersetzt (Event-Method.), 
+
+      InputData.ModePARChanged += new EventHandler(InputData_ModePARChanged);
+      InputData.ModeEERChanged += new EventHandler(InputData_ModeEERChanged);
+      InputData.UsageTypeChanged += new EventHandler(InputData_UsageTypeChanged);
+    }
+
+    private void InputData_ModePARChanged(object sender, EventArgs e)
+    {
+      if (InputData.ModePAR && !InputData.ModeEER)
+      {
+        InputData.CalcMethod = enCalcMethod.EN12900; // nicht für PAR-Berechnungen
+      }
+      Calculation.GetOpPointsMatrix(true);  // ist Klat/Umin-Matrix für PAR gültig
+    }
+
+    private void InputData_ModeEERChanged(object sender, EventArgs e)
+    {
+      if (InputData.ModeEER)
+      {
+        // for EER calc set EN-Method
+        if (Calculation.Options.UnitSystem == enUnitSystem.SI)
+        {
+          InputData.CalcMethod = enCalcMethod.EN12900_EER_SI;   // nur für EER-Berechnungen (nach EN-Norm)
+        }
+        else   // enUnitSystem.IP
+        {
+          InputData.CalcMethod = enCalcMethod.EN12900_EER; // nur für EER-Berechnungen
+        }
+      }
+      else
+      {
+        InputData.CalcMethod = enCalcMethod.EN12900;
+      }
+      Calculation.GetOpPointsMatrix(true);   // ist Klat/Umin-Matrix für EER gültig
+    }
+
+    private void InputData_UsageTypeChanged(object sender, EventArgs e)
+    {
+      Calculation.GetOpPointsMatrix(true);  // ist Klat/Umin-Matrix gültig
+    }
+
+    protected override void CompressorChanged()
+    {
+      ResetCircleCompressor();
+      base.CompressorChanged();
+    }
+
+    // Funktion: InternalUpdateAll()
+    //
+    // ruft den Kettenstart auf
+    //
+    // !!! Diese Funktion führt zum kompletten Update der Anzeige   !!!
+    // !!! sollte also nur beim ersten Bildaufbau (Last_OnAllLoaded) !!!
+    // !!! oder beim Rücksetzen aufgerufen werden                   !!!
+
+    protected override void InternalUpdateAll(bool reset = false)
+    {
+      Update_Series(UIChainMode.Chained, reset ? UIResetMode.Reset : UIResetMode.Normal);
+    }
+
+    int updateFirstCounter = 0;
+
+    protected override void ChainUpdate_First(UIChainMode chain, UIResetMode reset)
+    {
+      try
+      { // Absicherung gegen Rekursionen
+        ++updateFirstCounter;
+        if (updateFirstCounter < 10)
+        {
+          Update_Series(chain, reset);
+        }
+        else
+        {
+          // Kaskadierung manuell abbrechen
+          GlobalOptions.WriteLog("UILogicCS::ChainUpdate_First()", "Rekursive Aufrufe erkannt");
+        }
+
+        --updateFirstCounter;
+        if (updateFirstCounter < 0)
+        {
+          updateFirstCounter = 0;
+        }
+      }
+      catch
+      { // Ausnahmefall - Update_First-Counter auf 0 zurücksetzen
+        updateFirstCounter = 0;
+        throw;
+      }
+    }
+
+    protected override void ChainUpdate_Series(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Refrigerants(chain, reset);
+    }
+
+    protected override void ChainUpdate_Refrigerants(UIChainMode chain, UIResetMode reset)
+    {
+      Update_BaseTemp(chain, reset);
+    }
+
+    protected override void ChainUpdate_BaseTemp(UIChainMode chain, UIResetMode reset)
+    {
+      Update_CalcMethod(chain, reset);
+    }
+
+    protected override void ChainUpdate_CalcMethod(UIChainMode chain, UIResetMode reset)
+    {
+      Update_UsageType(chain, reset);
+    }
+
+    protected override void ChainUpdate_UsageType(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Capacity(chain, reset);
+    }
+
+    protected override void ChainUpdate_Capacity(UIChainMode chain, UIResetMode reset)
+    {
+      Update_ComprType(chain, reset);
+    }
+
+    protected override void ChainUpdate_ComprType(UIChainMode chain, UIResetMode reset)
+    {
+      Update_IncOldTypes(chain, reset);
+    }
+
+    protected override void ChainUpdate_IncOldTypes(UIChainMode chain, UIResetMode reset)
+    {
+      Update_CircleComprList(chain, reset);
+    }
+
+    protected override void ChainUpdate_CircleComprList1(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Temp0(chain, reset);
+    }
+
+    protected override void ChainUpdate_CircleComprList2(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Temp0(chain, reset);
+    }
+
+    protected override void ChainUpdate_CircleComprList3(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Temp0(chain, reset);
+    }
+
+    protected override void ChainUpdate_Temp0(UIChainMode chain, UIResetMode reset)
+    {
+      Update_TempCond(chain, reset);
+    }
+
+    protected override void ChainUpdate_TempCond(UIChainMode chain, UIResetMode reset)
+    {
+      Update_OpPointsMatrix(chain, reset);   // OPPM (1/2) + Daten
+    }
+
+    protected override void ChainUpdate_OpPointsMatrix_Hdln(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Economizer(chain, reset);
+    }
+
+    protected override void ChainUpdate_OpPointsMatrix_Line(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Economizer(chain, reset);
+    }
+
+    protected override void ChainUpdate_Economizer(UIChainMode chain, UIResetMode reset)
+    {
+      Update_SubcMethod(chain, reset);
+    }
+
+    protected override void ChainUpdate_SubcMethod(UIChainMode chain, UIResetMode reset)
+    {
+      Update_TempLiquid(chain, reset);
+    }
+
+    protected override void ChainUpdate_TempLiquid(UIChainMode chain, UIResetMode reset)
+    {
+      Update_TempLiquidSubc(chain, reset);
+    }
+
+    protected override void ChainUpdate_TempLiquidSubc(UIChainMode chain, UIResetMode reset)
+    {
+      Update_TempSuction(chain, reset);
+    }
+
+    protected override void ChainUpdate_TempSuction(UIChainMode chain, UIResetMode reset)
+    {
+      Update_TempUsefulSuperheat(chain, reset);
+    }
+ 
+    protected override void ChainUpdate_TempUsefulSuperheat(UIChainMode chain, UIResetMode reset)
+    {
+      Update_TempDiffCond(chain, reset);
+    }
+
+    protected override void ChainUpdate_TempDiffCond(UIChainMode chain, UIResetMode reset)
+    {
+      Update_PowerFrequence(chain, reset);
+    }
+
+    protected override void ChainUpdate_PowerFrequence(UIChainMode chain, UIResetMode reset)
+    {
+      Update_MotorVoltage(chain, reset);
+    }
+
+    protected override void ChainUpdate_MotorVoltage(UIChainMode chain, UIResetMode reset)
+    {
+      Update_MotorFrequence(chain, reset);
+    }
+
+    protected override void ChainUpdate_MotorFrequence(UIChainMode chain, UIResetMode reset)
+    {
+      Update_AdditionalCooling(chain, reset);
+    }
+
+    protected override void ChainUpdate_AdditionalCooling(UIChainMode chain, UIResetMode reset)
+    {
+      Update_TempMaxDischarge(chain, reset);
+    }
+
+    protected override void ChainUpdate_TempMaxDischarge(UIChainMode chain, UIResetMode reset)
+    {
+      Update_ExpandedLimits(chain, reset);
+    }
+
+    protected override void ChainUpdate_CapacityRegulation(UIChainMode chain, UIResetMode reset)
+    {
+    }
+
+    protected override void ChainUpdate_SlidingPowerControl(UIChainMode chain, UIResetMode reset)
+    {
+    }
+
+    protected override void ChainUpdate_ExpandedLimits(UIChainMode chain, UIResetMode reset)
+    {
+      Update_Visibility(chain, reset);
+    }
+
+
+    private void Update_Visibility(UIChainMode chain, UIResetMode reset)
+    {
+      InputElement Element = null;
+      bool ShowElement = false;
+
+      // CapacityRegulation (auch bei anderem Visibility check als die anderen Elemente hier)
+
+      Element = FindElement(ID_CapacityRegulation);
+      if (Element != null)
+      {
+        GetCapacityRegulationListResult List = Calculation.GetCapacityRegulationList();
+        ShowElement = List.Visible;
+        if (Element.IsVisible != ShowElement)
+        {
+          Element.IsVisible = ShowElement;
+        }
+        if (Element.IsVisible)
+        {
+          Update_CapacityRegulation(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // SlidingPowerControl
+
+      Element = FindElement(ID_SlidingPowerControl);
+      if (Element != null)
+      {
+        ShowElement = ((CalculationCS)Calculation).HasSteplessCapacityControl;
+        if (Element.IsVisible != ShowElement)
+        {
+          Element.IsVisible = ShowElement;
+        }
+        if (Element.IsVisible)
+        {
+          Update_SlidingPowerControl(chain, reset);
+        }
+      }
+
+      // erweiterte Liste
+
+      Element = FindElement(ID_ExpandedLimits);
+      if (Element != null)
+      {
+        CheckResult Check = Calculation.GetExpandedLimitsCheck(true);
+        if (Element.IsVisible != Check.Visible)
+        {
+          Element.IsVisible = Check.Visible;
+          Update_ExpandedLimits(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // weitere Baureihen einbeziehen
+
+      Element = FindElement(ID_IncOldTypes);
+      if (Element != null)
+      {
+        CheckResult Check = Calculation.GetInclOldCheck(true);
+        if (Element.IsVisible != Check.Visible)
+        {
+          Element.IsVisible = Check.Visible;
+          Update_IncOldTypes(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // Berechnungsmethode-Liste
+
+      Element = FindElement(ID_CalcMethod);
+      if (Element != null)
+      {
+        bool ShowCalcMethod = InputData.ModePAR || InputData.ModeEER;
+        if (Element.IsVisible != ShowCalcMethod)
+        {
+          Element.IsVisible = ShowCalcMethod;
+          Update_CalcMethod(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // Einsatzbereich-Liste
+
+      Element = FindElement(ID_UsageType);
+      if (Element != null)
+      {
+        bool ShowUsageType = InputData.ModeEER;
+        if (Element.IsVisible != ShowUsageType)
+        {
+          Element.IsVisible = ShowUsageType;
+          Update_UsageType(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // Economiser
+
+      Element = FindElement(ID_Economizer);
+      if (Element != null)
+      {
+        bool ShowElem = !InputData.ModePAR && !InputData.ModeEER; // not avalaible for even-cap-calc
+        if (Element.IsVisible != ShowElem)
+        {
+          Element.IsVisible = ShowElem;
+          Update_Economizer(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // Unterkühlungsgrad (Liste)
+
+      Element = FindElement(ID_SubcMethod);
+      if (Element != null)
+      {
+        bool ShowSubcMethod = InputData.ModePAR || InputData.ModeEER;
+        if (Element.IsVisible != ShowSubcMethod)
+        {
+          Element.IsVisible = ShowSubcMethod;
+          Update_SubcMethod(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // Verdichter-Ausgangsliste in Vorderreihe, 1. Laufwerk
+
+      Element = FindElement(ID_CircleComprList1);
+      if (Element != null)
+      {
+        Element.IsVisible = ShowCircleComprListElements(1);
+      }
+
+      // Verdichter-Ausgangsliste in 2. Laufwerk
+
+      Element = FindElement(ID_CircleComprList2);
+      if (Element != null)
+      {
+        Element.IsVisible = ShowCircleComprListElements(2);
+      }
+
+      // Verdampfungstemperatur 
+
+      Element = FindElement(ID_Temp0);
+      if (Element != null)
+      {
+        bool ShowTemp0 = !InputData.ModePAR && !InputData.ModeEER;
+        if (Element.IsVisible != ShowTemp0)
+        {
+          Element.IsVisible = ShowTemp0;
+          Update_Temp0(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // Verflüssigungstemperatur 
+      Element = FindElement(ID_TempCond);
+      if (Element != null)
+      {
+        bool ShowTempCond = !InputData.ModePAR && !InputData.ModeEER;
+        if (Element.IsVisible != ShowTempCond)
+        {
+          Element.IsVisible = ShowTempCond;
+          Update_TempCond(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+
+      // Verdampfungs- und Verflüssigungstemp.-Matrix
+
+      ShowOpPointsMatrixElements();
+
+      // Flüssigkeitstemperatur-Liste (unterterzbahlt)
+
+      Element = FindElement(ID_TempLiquidSubc);
+      if (Element != null)
+      {
+        bool ShowElem = InputData.SubcMethod == enSubcMethod.Tiquid;  // full visibility check von Calc
+        if (Element.IsVisible != ShowElem)
+        {
+          Element.IsVisible = ShowElem;
+          Update_TempLiquidSubc(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+      // Verflüssigungstemp.-Differenz
+
+      Element = FindElement(ID_TempDiffCond);
+      if (Element != null)
+      {
+        bool ShowTempDiffCond = InputData.ModeEER;
+        if (Element.IsVisible != ShowTempDiffCond)
+        {
+          Element.IsVisible = ShowTempDiffCond;
+          Update_TempDiffCond(UIChainMode.Unchained, UIResetMode.Normal, Element);
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace WinSoftware
+{
+    interface IUIControl
+    {
+        void Hook();
+        void Unhook();
+        void RefreshData();
+    }
+}
