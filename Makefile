@@ -13,7 +13,7 @@ build:
 
 test: build
 	xvfb-run -a mono $(XUNIT) bin/Tests.dll -noshadow | tee bin/test-output.txt
-	sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/echo "xunit: $$((\1-\2-\3-\4)) passed, $$((\2+\3)) failed, \4 skipped"/p' bin/test-output.txt | bash
+	@sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/echo "xunit: $$((\1-\2-\3-\4)) passed, $$((\2+\3)) failed, \4 skipped"/p' bin/test-output.txt | bash
 
 run: build
 	xvfb-run -a mono bin/WinSoftware.exe
