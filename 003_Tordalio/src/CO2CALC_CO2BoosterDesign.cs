@@ -124,8 +124,8 @@ namespace Tordalio
 			Input.i_OC[2].FCF		= 0;
 
 			if (!input.Flags_PreselCapa) {
-				if (input.PowerCtrlTypeAry[STAGE_LT] != PowerCtrlType.Off) Input.i_OC[0].FCF = input.FCMotorFrequAry[STAGE_LT];
-				if (input.PowerCtrlTypeAry[STAGE_MT] != PowerCtrlType.Off) Input.i_OC[1].FCF = input.FCMotorFrequAry[STAGE_MT];
+				if (input.PowerCtrlTypeAry[STAGE_LT] != enPowCtrlType.None) Input.i_OC[0].FCF = input.FCMotorFrequAry[STAGE_LT];
+				if (input.PowerCtrlTypeAry[STAGE_MT] != enPowCtrlType.None) Input.i_OC[1].FCF = input.FCMotorFrequAry[STAGE_MT];
 				Input.i_OC[2].FCF = 0;
 			}
 

@@ -1,5 +1,4 @@
 using System;
-using AbeUtility;
 using System.Windows.Forms;
 using BelraNex;
 
@@ -382,7 +381,7 @@ namespace Tordalio
             Input_FCV = input.FCVoltage;
             Input_FCOF = input.FCPowerFrequence;
             Input_OP = Converter.OpModeDLLNo(input, false);
-            if (input.FCType == enFCType.undefined)
+            if (input.FCType == enFCType.WithoutFC)
             {
                 Input_CR = (float)input.CapReg;
             }

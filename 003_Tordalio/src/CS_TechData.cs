@@ -1,5 +1,4 @@
 using System;
-using AbeUtility;
 using BelraNex;
 
 namespace Tordalio

@@ -43,7 +43,7 @@ namespace Tordalio
                     {
                         if (DiffComprTypes_ModulID == enModulID.CO2)
                         {
-                            if (!((DiffComprTypes_CO2Step == enCO2Step.NK && opp.CircleNo == 1) ||
+                            if (!((DiffComprTypes_CO2Step == enCO2Step.LT && opp.CircleNo == 1) ||
                                   (DiffComprTypes_CO2Step == enCO2Step.MT && opp.CircleNo == 2) ||  // Dekompt MT und bei Verflüssigung keine Verbund-Dekompr. überprüfen
                                   (DiffComprTypes_CO2Step == enCO2Step.PA && opp.CircleNo == 3) ||  // Dekompt PA und bei Verflüssigung keine DekPA und Verbund-Dekompr. überprüfen
                                   DiffComprTypes_CO2Step == enCO2Step.undefined))
@@ -203,7 +203,7 @@ namespace Tordalio
             {
                 if (txt1 != "") text1 = txt1;
                 else text1 = Converter.DblStr(dbl1, options.DecimalCharMode, false);
-                if (unt2 != enUnits.unknown) text2 = " " + Converter.Units(unt2, options.UnitSystem == enUnitSystem.IP);
+                if (unt2 != enUnits.undefined) text2 = " " + Converter.Units(unt2, options.UnitSystem == enUnitSystem.IP);
             }
         }
     }

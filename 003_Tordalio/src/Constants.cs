@@ -33,12 +33,14 @@ namespace Tordalio
 		OpmodeInfo,
 		SeriesInfo,
 		PlayTutorial,
+		ShowReport,
 	};
 
 	public enum UILogicButtonType
 	{
 		InfoButton,
 		PlayButton,
+		Vertical,
 	};
 
 	public enum enAccIP
@@ -49,6 +51,7 @@ namespace Tordalio
 		IP55 = 55,
 		IP66 = 66,
 		IP55_66 = 5566,
+		IP5566 = IP55_66,
 	};
 
 	public enum enAccKind       // Accessories
@@ -63,6 +66,9 @@ namespace Tordalio
 		WaterCooledCondenser,     // Water cooled condenser
 		ExtFrequInverter,    // Frequency Inverter
 		GeneralOptions,    // General options
+		ACC_IQ, AC_CF, AC_SUC_LINE, CO2_DUO, DP, ECzu, EGT, FLzu, LIzu, Liq_Cooler, OKzu, Oil_CoaxCool, Oil_Pump, Optional, SI_SOE, SI_SOE_dry, SiNeu_SOE, Suc_HeatEx, TSH, Ventile_Wasser, WinterVers, drive, econ_stage3, economizer_high, economizer_medium, iQShirm, iq, sound, water_cooled_hcs,
+		PowerCapHoriz = LiqReceiverHoriz, PowerCapVert = LiqReceiverVert, PowerCons = MotorCoupl, PowerCap = OilSepar, DiscreteCap = OilCoolerAir, OilCoolPR = OilCoolerWater,
+		ACC_GO = GeneralOptions, AC_CPL = MotorCoupl, AC_EXTRFI = ExtFrequInverter, AC_GEN_OPTIONS = GeneralOptions, AC_LIQ_REC = LiqReceiverHoriz, AC_OIL_COOLER_AIR = OilCoolerAir, AC_OIL_COOLER_H2O = OilCoolerWater, AC_OIL_SEPARATOR = OilSepar, AccFC = ExtFrequInverter, EFI = ExtFrequInverter, EFi = ExtFrequInverter, Frequency = ExtFrequInverter, LiquidReceiver = LiqReceiverHoriz, MotorCoupling = MotorCoupl, Nothing = undefined, Oil_AirCool = OilCoolerAir, Oil_WaterCool = OilCoolerWater, Oilseparator = OilSepar, Receiver = LiqReceiverHoriz, UNSET = undefined, WCC = WaterCooledCondenser, oil_cooler = OilCoolerWater, oil_seperator = OilSepar, options = GeneralOptions, water_cooled = WaterCooledCondenser,
 	};
 
 
@@ -71,6 +77,7 @@ namespace Tordalio
 		auto,
 		horiz,
 		vert,
+		OAA = auto, OAH = horiz, OAV = vert,
 	}
 
 	public enum enAccOpPoints
@@ -88,6 +95,8 @@ namespace Tordalio
 		E_cr = 15,
 		F = 6,
 		F_cr = 16,
+		Design,
+		ACRStep = A_cr, Automatic = Auto, BCRStep = B_cr, CCRStep = C_cr, DCRStep = D_cr, ECRStep = E_cr, FCRStep = F_cr,
 	}
 
 	public enum enTornevanApplication
@@ -95,6 +104,7 @@ namespace Tordalio
 		All,
 		MediumTemperature,
 		LowTemperature,
+		Auto = All, LTP = LowTemperature, MTP = MediumTemperature,
 	}
 
 	public enum enTornevanMotorSetting
@@ -103,12 +113,14 @@ namespace Tordalio
 		VSD_25_60,
 		VSD_20_70,
 		VSD_25_50,
+		Direct, Direct_T, Packaged, VSD,
 	}
 
 	public enum enTornevanOilCoolerFlag
 	{
 		OutletTemp,
-		Volume
+		Volume,
+		To = OutletTemp, Vol = Volume, temp = OutletTemp,
 	}
 
 	public enum enTornevanVsdMode
@@ -117,6 +129,7 @@ namespace Tordalio
 		One,
 		All,
 		Auto,
+		With = One, WithOut = Without,
 	}
 
 	public enum enAdditionalCooling
@@ -124,12 +137,14 @@ namespace Tordalio
 		DefaultCooling,
 		LiquidInjection,
 		ExternalCooling,
+		Thermosiphon,
 	}
 
 	public enum enBaseTemp
 	{
 		DewPoint,
 		MiddleTemp,
+		AREP = MiddleTemp, CONDENSING = DewPoint, Evap = DewPoint, VDI = DewPoint, noyes = DewPoint, saugseitig = DewPoint, yes = MiddleTemp,
 	}
 
 	public enum enCalcMethod
@@ -142,7 +157,8 @@ namespace Tordalio
 		IPLV,
         prEN14825,     //SCOP (prEN14825)
         EERman,        //EERman
-        SEPR      // SEPR
+        SEPR,      // SEPR
+		CO2TranscriticalLowSideCompressorSelection, COP, COP_tc, COP_tc_to, COP_to, EER, EERStandardRating_Rqs, EN12900, EN12900_EER, EN12900_EER_SI, HP, HeatLoad, Normal, PERFECT_SUPERHEAT, PowerInputMovingBoundary, PowerInputShapeCoefficient, RQ_Tc, RQ_Tc_To, RQ_To, RefName, STD, SaturatedDischargeTemp, Sepcalc, conditions, twoDesign, twoDesignOil, twoLowSideDesign, twoLowSideDesignOil, twoSelection, twoSelectionNonTordalio, twoSelectionOil,
     }
 
 	/**
@@ -163,7 +179,9 @@ namespace Tordalio
 		LT, 
 		MT, 
 		PA, 
-		EJ
+		EJ,
+		ALL, AUTO, CC, DCT, Main, Step2,
+		Ejector = EJ, EjectorStage = EJ, HT = MT, NK = MT, Parallel = PA, TK = LT, Unknown = undefined, VOID = undefined, n_a = undefined,
 	};
 
 	/**
@@ -182,7 +200,9 @@ namespace Tordalio
 	{
 		LT = 1,
 		MT = 2,
-		PA = 4
+		PA = 4,
+		DCT,
+		HT = MT, Stage1 = LT, Stage2 = MT, enCo2StageMTEnabled = MT, enCo2StageNKEnabled = MT, enCo2StageTKEnabled = LT,
 	};
 
 	public enum enComprKind
@@ -190,7 +210,8 @@ namespace Tordalio
 		Single,
 		Tandem,
 		HHK_CO2Sub,
-		HHK_CO2Trans
+		HHK_CO2Trans,
+		FULLHERMETIC, F_Control, Multiple, NONHERMETIC, ORBIT, Rigid, Semihermetic, Undefined,
 	}
 
 	public enum enCondTempCapMode
@@ -204,6 +225,7 @@ namespace Tordalio
 		Water,
 		PropylenGlykol,
 		EthylenGlyKol,
+		EthylenGlykol = EthylenGlyKol,
 	}
 
 	public enum enCoolMedium
@@ -217,6 +239,8 @@ namespace Tordalio
 		Temper40,
 		AntifrogenN = 11,
 		AntifrogenL = 21,
+		Variable,
+		ETHYLENGLYKOL_EXH, InhibitedWaterB, OUT_Air, OUT_RefrigerantChiller, OUT_RefrigerantChillerAlias, OUT_Unknown, OldInhibitedWater, PROPYLENGLYCOL_EXH, WaterB,
 	}
 
 	public enum enCountryGroup
@@ -225,6 +249,7 @@ namespace Tordalio
 		US,
 		EU,
 		CN,
+		AmericasAsiaPacific = INT, CG1 = EU, NA = US, USA = US, USAmerica = US, Unknown = INT, worldwide = INT,
 	}
 
 	public enum enDefaultMotorID
@@ -239,13 +264,16 @@ namespace Tordalio
 	{
 		Kupplung,             // Direct Drive
 		Riemen,               // Belt Drive
+		Belt = Riemen, Direct = Kupplung,
 	}
 
 	public enum enEfficClass
 	{
 		Undefined = 0,
 		IE2 = 2,
-		IE3 = 3
+		IE3 = 3,
+		IE4_min = 4,
+		ClassA = IE3, ClassB3 = IE2,
 	}
 
 	/**
@@ -263,8 +291,10 @@ namespace Tordalio
 	public enum enExternalOilCooling
 	{ 
 		Auto,
+		ConstantInjection = 1,
 		MaxGasTemp = 2,
-		OilInjectionTemp
+		OilInjectionTemp,
+		OilTemp = OilInjectionTemp, notinstalled = Auto,
 	};
 
 	public enum enFCType
@@ -272,6 +302,8 @@ namespace Tordalio
 		WithoutFC,
 		Internal,
 		External,
+		FC30Hz, mit_Bypass,
+		AllStages = Internal, FC0 = WithoutFC, FcBox = External, NONE = WithoutFC, NoFC = WithoutFC, None = WithoutFC, OnOff = WithoutFC, OnOffMotorOnly = WithoutFC, Standard = Internal, We_dont_use = WithoutFC, ohne = WithoutFC, ohne_FC = WithoutFC,
 	}
 
 	[Flags]
@@ -332,7 +364,8 @@ namespace Tordalio
 		IncludeSubcooler_i = 524288,
 		SkipNormCalculation = 134217728,
 		OEM = 268435456,
-		BIM = 1073741824
+		BIM = 1073741824,
+		BaseIsAverageTemp = CalcWithMiddleTemp, BimEnabled = CalcWithBIM, EnhancedLimits = ExpandedLimits, GasOverheat = CalcWithSuperheat, ImperialUnits = CalcWithIPUnits, LiquidCooling = CalcWithSubcooling, OemDisabled = CalcWithOEM, OverheatEnabled = CalcWithUsefulSuperheat, PiEcoStar = CalcWithEcoStar, PreselectPower = CalcWithCapacity, TwinComp = CalcWithTandem, WithoutNormCalcualtion = SkipNormCalc,
 	}
 
 	public enum enHost
@@ -343,7 +376,9 @@ namespace Tordalio
 
 	public enum enIcon
 	{
-		projectOpenSave, captab, parallel, eer, acc, calculate, lot, lotMulti
+		projectOpenSave, captab, parallel, eer, acc, calculate, lot, lotMulti,
+		Benchmark, CalcEna2, CalcEna3, CompactInfo, CompatibilityTable, IC_Clear, IC_InpErr, IC_OutCalc, IC_OutPar, IC_Param, IC_Start, List_AltUsefulData, List_Tender_Sep, oil,
+		Accessories = acc,
 	}
 
 	[Serializable]
@@ -357,6 +392,7 @@ namespace Tordalio
 		LiquidTemp,
 		LiquidSubcooling,
 		HHK_GasCoolOutl,
+		AT_DEW, Bubble, Manuell, Offset, PREDEF, Quality, RELATIVE, Subcooled, twltTCritical,
 	}
 
 	/**
@@ -376,7 +412,8 @@ namespace Tordalio
 		LiquidTempSC, 
 		LiquidSubcSC,
 		HSCS_Auto, 
-		HSCS_DeltaTEco
+		HSCS_DeltaTEco,
+		BubbleTemp, Condenser_Outlet, DiffCond, MasterSlaveSubcooledValues, Offset, SmallerTL, TSC_Return, twltsNone, twltsTCritical,
 	};
 
 	public enum enLiquidReceiverOption
@@ -401,13 +438,15 @@ namespace Tordalio
 		CSV_CAPTAB,
 		CSV_POLYNM,
 		CSV_SINGLE,
-		CSV_PAREER
+		CSV_PAREER,
+		Browser_Results, Calc, CalcCal, CalcCondensing, CalcCount, CalcTime, CalcTime_Calc, Calculate, Calculation, CalculationEER, CalculationStart, ErrorCalc, FastCalculation, LSH_DesignLSH, LSH_SEER, LogEvent_start_calculation, MainCalculation, OfflineSelection, Output_Excel, PolynomialCalculated, Print_COP_EER_COP, Print_CapTab, Print_OpPtTab, SEPRCalculation, ShowResult, SingleCapTablesPrinted, StartCalc, SuccessCalc, WarningCalc,
 	}
 
 	public enum enMethod			// Calculation Method
 	{
 		cooling,				// Kühlung
 		heatpump,				// Wärmepumpe
+		CAPACITY, Factory_Data, OP_Performance, Product, cond_temp,
 	}
 
 	[Serializable]
@@ -435,6 +474,7 @@ namespace Tordalio
 		ACC_IQ = 6107,
 		TORNEVAN = 7000,
 		CO2 = 8000,
+		ABESimCompBuck, ABESimPAR, ABESimSelection, ABESimTran, ADDR, COMPAX, EFI, EconomizerRack, HGX4P, HP, KB, NT_CO2_Container, NT_CO2_F_Control, NT_CO2_Pump, ParallelRack, RP, Screw_Compact, Screw_CompactPlus, Screw_ECOJET, Screw_Eco, Screw_Modular, Screw_Standard, TechDataBuilder, U8console, VI, VI_hermetic, VI_open, VI_semihermetic, modulFHHC, modulGLHH, twidA08, twidB04, twidC06, twidCO2, twidD06, twidE06, twidF06, twidV14, twidXX,
 	}
 
 	public enum enMotorSeries
@@ -443,6 +483,8 @@ namespace Tordalio
 		Motor1,
 		Motor2,
 		Motor3,
+		HighEff, HighEff2, HighStart,
+		MotorSeries1 = Motor1, MotorSeries2 = Motor2, MotorSeries3 = Motor3, NA = All, None = All, SE = Motor3, SH = Motor2, SK = Motor1, Standard = Motor1,
 	}
 
 	public enum enMotorWindingType
@@ -453,6 +495,8 @@ namespace Tordalio
 		PW,
 		Asynchron,
 		PM = 6,
+		Dahlander, Direct, OnlyMotor, PartWinding50_60Hz, Roth, Single, StarDelta50_60Hz, timDirect,
+		Delta = Dreieck, PartWind = PW, PartWinding = PW, Standard = Dreieck, Star = Stern, Unknown = undefined,
 	}
 
 	public enum enOpMode            // OperatingModes
@@ -478,6 +522,7 @@ namespace Tordalio
 
 		HHK_RI,
 		Ejec_Control,
+		B22, B404A, Booster_407_BLEED, Booster_BLEED, CI, CR, CompEvaporator, Compr, Compressor, CompressorPlusFan, ED, EH2, Economizer, Economizer_22_SILENT, H2O_45C, HFC_HHK, HFC_HHKF, HHK_CO2_TC_Band, HK, HighTempBoosterCI, KA, LOWESTTEMP_NCH, LTR134a, Low_Temp_2HE, Low_Temp_NCH, MaxCplSilent_407, MaxCpl_407, MixedPH, Mode11, Mode2, NH3Os, OP_Cooling, OP_Cooling_Heating, OP_Heating, OTC, OpMode_IHX_RT, PressOpti, R290, SaturatedCondensing, Standard_2HE, Standard_IPH, Standard_NCH, Supercooling, TK, Transcritical, VC, VI, twopHeatPump,
 	}
 
 	public enum enOptWithOrWithout
@@ -485,6 +530,7 @@ namespace Tordalio
 		IncludeAll,
 		OnlyWithout,
 		OnlyWith,
+		ALL = IncludeAll, WITH = OnlyWith, WITHOUT = OnlyWithout,
 	}
 
 	public enum enPowCtrlType
@@ -494,6 +540,7 @@ namespace Tordalio
 		CRStepless,
 		FIInternal,
 		FIExternal,
+		CR2, Comprisor_em, DirectSpeedcontrol, Enable50Hz, LeadControl, Percentage, PowCtrl_E, Stepped, Stern_Dreieck, VSD8bar, bypass,
 	}
 
 	public enum enPowerFrequence
@@ -502,11 +549,14 @@ namespace Tordalio
 		Hertz60 = 2,
 		Hertz50UL = 3,
 		Hertz60UL = 4,
+		f50Hz_60Hz, twfreq273Hz, twfreq333Hz,
+		Freq50Hz = Hertz50, Freq60Hz = Hertz60, f50Hz = Hertz50, plain_50_Hz = Hertz50, plus_60_Hz = Hertz60, twfreq50Hz = Hertz50, twfreq60Hz = Hertz60,
 	}
 
 	public enum enProductFilter
 	{
 		OnlyVaripackCompr,
+		FI4,
 	}
 
 	public enum enRef
@@ -537,7 +587,8 @@ namespace Tordalio
 		R452B,
 		R454C,
 		R455A,
-		R515B
+		R515B,
+		LowGWP, NH3, R125, R143a, R227ea, R23, R417A, R427A, R452A, R454A, R459A, R466A, R512A, R517A, TKFOURONE, twrRefFluidOperating,
 	}
 
 	public enum enSchemaPoint
@@ -560,7 +611,9 @@ namespace Tordalio
 		tWI,
 		tWO,
 		tcout,			// Condenser Outlet
-		tTL
+		tTL,
+		CC_AIRTEMPIN, CC_AIRTEMPTOUT, CC_COND, CircuitBoard, Compr, Condens, Condenser, Denst, Discharge, ECO, Economizer, Entspan, Evaporator, Evaporator2, Fan, K1, K2, K4, K5, K6, K8, K9, LiquidInj, LiquidLink, MotorCool, Point1, Point2, Point3, Point4, Point6, Point8, Point9, Receiver, Receiver2, SA_MANOMVALVE_HP, SP_PD, SP_PS, SP_TC, SP_TDCH, SP_TEVNORB, SP_TH, SP_TL, SP_TSUC, SP_TSUCECO, SUC_T3_LP, Subcooler, SubcoolerH, SubcoolerIn, Suction, T0, T1_Oil, T1_R, T2, T3_ECO, T4, T6, TC, TD, TS, ThermoSyphon, Title, Ts_L, Ts_R, VBE, Verdampf, optECO, optFL, optLI, optOilK, optTG, pECOSaugLin, pECOin, pECOinECO, pEcoSucc, pHeissgas, pLiqFromCond, pLiqInj, pLiquid, pOilInj, pSauggas, pSauggasECO,
+		T1 = t1, T10 = t10, T21 = t21, T3 = t3, T31 = t31, T5 = t5, T7 = t7, T8 = t8, T9 = t9, TI = tI, TL = tTL, TLI = tLI, TWI = tWI, TWO = tWO, Tamb = tamb,
 	}
 
 	
@@ -645,12 +698,17 @@ namespace Tordalio
 		WV_P_Seawater,
 		HDV,
 		All,
+		CS_CSW6,
+		BOA659, CDS, CH, CHZ, COMBI, ECT, FHX40, HG, HG_N, HK, HP_N, LB1, LHP, LHX, MT_N, NH3, None, OCT, OPEN, OS, RBC, RBC_N, T67, TE, V3, VM3, twsOctagonalrib_CWH_EXC, twsOctagonalrib_CWM_III_EXC, xFD,
 	}
 
 	public enum enSqlDB
 	{
 		DbUser,
 		DbData,
+		// 004's names of the same data: on the desktop all of it is the one data file (DbData); PROJECTS is the user data
+		CompressorData = DbData, ProductDB = DbData, Product = DbData, Gallaria = DbData, CareLink = DbData, LimAppDB = DbData,
+		TecDoc = DbData, IQNET = DbData, Main = DbData, BITZERDATA = DbData, PROJECTS = DbUser,
 	}
 
 	public enum enSqlResType
@@ -673,12 +731,14 @@ namespace Tordalio
 		openFlashV,
 		openECO,
 		closedEco,
+		Ambient, Cond, DTsc, GK, LiquidProp, MasterSlave, Miximum, OilHeatEx, Restratio, Subcool, TLiquid, Temp, Tiquid, USER, degrees, twscAirTemp, twscElectric,
 	}
 
 	public enum enSucTempMode
 	{
 		SuctionTemp,
-		SuctionSuperheat
+		SuctionSuperheat,
+		AT_EVAP, ClosingRange, Evaporation, ExFactory, IncludeSubcool, OilRet, PREDEF, SAT, Saturation, TempSuction_EVI, USEFUL, caldef, twstTempSaturation,
 	}
 
 	/**
@@ -695,7 +755,8 @@ namespace Tordalio
     public enum enSystemDesign
     { 
 		CO2Flashgas, 
-		CO2GustavLorentzen
+		CO2GustavLorentzen,
+		CO2, Subcooling, Subcritical, sdIAValve,
 	};
 
 	public enum enTabView
@@ -709,6 +770,7 @@ namespace Tordalio
 		TAB,					// Electrical connection Diagram
 		PHD,					// Pressure Enthalpy Diagram
 		TRN,					// Training Display Debugging Values
+		CapTab, Capacity, CapacityTab, CoolingCapacity, Edit, PAR, RangeDiagrams, Refrigeration_CompressorTable, Summary,
 	}
 
 	public enum enTempDiffCondMode	  // Defined Condenser temperature differences
@@ -784,7 +846,9 @@ namespace Tordalio
 		L,
 		Pe2,
 		Cp,
-		Liter
+		Liter,
+		wtUnitDensityMW,
+		Ampere = I, Cap = Q, Capacity = Q, Celsius = T, Change = dT, CoP = SEER, ComprRPM = rpm, DefaultOption = undefined, Dimensionless = undefined, FU = Hz, Freq = Hz, Frequence = Hz, Frequency = Hz, FrequencyHz = Hz, HeatCapacity = Q, Hertz = Hz, IntegerSmall = undefined, Load = pct, MassAndVolumeFlow = m, MassF = m, Massflow_kg = m, None = undefined, OilVol = VolFl, Percent = pct, PercentAmount = pct, Power = Pe, PowerHigh = Pe, Press = p, Pressure = p, PressureDiff = p, RPM = rpm, Ratio = undefined, ReTemp = T, Resistance = Rw, SH = dT, SpecificHeatCapacity = Cp, SpeedC = rpm, SuperHeat = dT, Temp = T, Temp2 = T, TempDiff = dT, Temp_Catalog = T, Temperature = T, TemperatureT = T, Undefined = undefined, UnitFouling = Rw, Unit_Cap_small = Q, Unit_Current = I, Unit_DiffTemp = dT, Unit_Frequ = Hz, Unit_Mass = Gew, Unit_Pressure_abs = pa, Unit_Temp = T, Unit_enthalpy = Q, Unit_power_W = Pe2, Unit_power_kW = Pe, Volume = Vol, VolumeFlow = V, WaterVol = V2, bar = p, dm3 = VolFl, frequ_hz = Hz, frequency = Hz, kWh = W, kg = Gew, kgph = m, mm3 = Vol, t = T, temp_C = T, temp_K_R = dT, temperature = T, ut_COP = SEER, ut_Current = I, ut_CylinderVol = Vol, ut_FrequencyRPM = rpm, ut_Hz = Hz, ut_J_Druck = p, ut_J_Druckdiff = p, ut_J_Temp = T, ut_J_TempDiff = dT, ut_K_HeatCap = Q, ut_Leistung = Pe, ut_Length = L, ut_Massenstrom = m, ut_None = undefined, ut_Percent = pct, ut_UnitLess = undefined, ut_VolFlow = V, ut_VolFlowWater = V2, ut_Voltage = U, wtUnitQ = Q, wtUnitT = T, wtUnitdT = dT,
 	}
 
 	public enum enUnitSystem
@@ -801,13 +865,16 @@ namespace Tordalio
 		LowTemp,         //  3   Low Temperature
 		MediumTemp,      //  4   Medium Temperature
 		HighTemp,        //  5   High Temperature
-		Auto             //  6
+		Auto,             //  6
+		Brine, Life, OffPeak, PerAv, SWP,
 	}
 
 	[Serializable]
 	public enum enUserGroup
 	{
-		Standard, BIM, OEM, Renrotro, Zalvalin, Mivalio, TORNEVAN, Count
+		Standard, BIM, OEM, Renrotro, Zalvalin, Mivalio, TORNEVAN, Count,
+		Backoffice, Bt, Engineer, ExtExpert, GC_Coolselector, OneTordalio_Certified, UGrp_TORDALIO_Intern,
+		OEM_Customer_User = OEM, TORDALIO_User = Standard, UG_Tordalio = Standard, UGrp_External_OEM = OEM,
 	}
 
 	public enum enWaterOutTempVolMode

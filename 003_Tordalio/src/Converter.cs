@@ -173,7 +173,7 @@ public class Converter
     }
 
     // Text- /Displayfunctions
-    public static string LangStr(Tordalio.enLanguage lang, bool fulltxt)
+    public static string LangStr(Tordalio.enLanguage lang, bool fulltxt = false)
     {
         string resstr = lang.ToString();
         if (fulltxt)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using AbeUtility;
 
 namespace  Tordalio
 {
@@ -31,7 +30,7 @@ namespace  Tordalio
         tkn = txts[(int)lang];
         if (string.IsNullOrEmpty(tkn))
         {
-          for (int l = (int)enLanguage.en; l >= (int) enLanguage.de; l--)
+          for (int l = (int)enLanguage.EN; l >= (int) enLanguage.DE; l--)
           {
             tkn = txts[l];
             if (!string.IsNullOrEmpty(tkn))

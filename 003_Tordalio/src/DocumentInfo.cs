@@ -1,5 +1,5 @@
 using BelraNex;
-using SqlDBResult;
+using static Tordalio.SqlDBResult;
 using System;
 using System.Collections.Generic;
 using System.Linq;

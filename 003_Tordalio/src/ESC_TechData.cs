@@ -1,6 +1,5 @@
 using System.Runtime.Serialization.Json;
 using BelraNex;
-using SqlDBResult;
 
 namespace Tordalio
 {

@@ -61,6 +61,7 @@ namespace Tordalio {
         public bool Usergroup_Norrivio { get; set; }
         public bool Usergroup_Telvero { get; set; }
         public bool Usergroup_TORNEVAN { get; set; }
+        public bool Usergroup_Warr { get; set; }
 
         public string PdfFontFamily { get; set; }
 

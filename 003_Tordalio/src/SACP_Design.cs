@@ -74,7 +74,7 @@ namespace Tordalio
                     Input.i_OP = 5;
                     Input.i_TL = 0.0;
                     break;
-                case enSubcMethod.fixTemp:
+                case enSubcMethod.Standard:
                 default:
                     Input.i_OP = 1;
                     Input.i_TL = input.TempLiquid;

@@ -1,5 +1,3 @@
-using CoolProp;
-using DevComponents.Editors;
 
 namespace Tordalio
 {

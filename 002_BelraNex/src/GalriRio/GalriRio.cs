@@ -98,6 +98,10 @@ namespace GalriRio {
     static extern int Native_Call_SACP_Design([In, MarshalAs(UnmanagedType.LPArray)] byte[] input, int inSize, [In, Out, MarshalAs(UnmanagedType.LPArray)] byte[] output, ref int outSize);
     [DllImport("GalriRio.dll", EntryPoint = "SACP_GetMotorList", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
     static extern int Native_Call_SACP_GetMotorList([In, MarshalAs(UnmanagedType.LPArray)] byte[] input, int inSize, [In, Out, MarshalAs(UnmanagedType.LPArray)] byte[] output, ref int outSize);
+    [DllImport("GalriRio.dll", EntryPoint = "SACP_Catalogue", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+    static extern int Native_Call_SACP_Catalogue([In, MarshalAs(UnmanagedType.LPStruct)] BelraNex.SACP_Catalogue_Input input, [In, Out, MarshalAs(UnmanagedType.LPStruct)] BelraNex.SACP_Catalogue_Output output);
+    [DllImport("GalriRio.dll", EntryPoint = "SACP_ShowCompressors", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+    static extern int Native_Call_SACP_ShowCompressors([In, MarshalAs(UnmanagedType.LPStruct)] BelraNex.SACP_ShowCompressors_Input input, [In, Out, MarshalAs(UnmanagedType.LPStruct)] BelraNex.SACP_ShowCompressors_Output output);
     [DllImport("GalriRio.dll", EntryPoint = "SHK_Design", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
     static extern int Native_Call_SHK_Design([In, MarshalAs(UnmanagedType.LPStruct)] BelraNex.SHK_Design_Input input, [In, Out, MarshalAs(UnmanagedType.LPStruct)] BelraNex.SHK_Design_Output output);
     [DllImport("GalriRio.dll", EntryPoint = "SHK_TechData", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
@@ -790,6 +794,18 @@ namespace GalriRio {
       }
 
 
+      return result;
+    }
+
+    public BelraNex.SACP_Catalogue_Output SACP_Catalogue(BelraNex.SACP_Catalogue_Input input) {
+      var result = new BelraNex.SACP_Catalogue_Output();
+      Native_Call_SACP_Catalogue(input, result);
+      return result;
+    }
+
+    public BelraNex.SACP_ShowCompressors_Output SACP_ShowCompressors(BelraNex.SACP_ShowCompressors_Input input) {
+      var result = new BelraNex.SACP_ShowCompressors_Output();
+      Native_Call_SACP_ShowCompressors(input, result);
       return result;
     }
 

@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class BNP_Motor_Output
+    {
+        public int result;
+        public int o_Net;
+        public int o_Design;
+    }
+}

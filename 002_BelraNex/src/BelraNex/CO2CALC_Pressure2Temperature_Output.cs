@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class CO2CALC_Pressure2Temperature_Output
+    {
+        public int result;
+        public double o_Temperature;
+    }
+}

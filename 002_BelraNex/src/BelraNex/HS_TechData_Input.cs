@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class HS_TechData_Input
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string i_Typ = "";
+        public int i_Flags;
+        public int i_CC;
+        public int i_Net;
+        public double i_FCF;
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class LWV_VolflowCheck_Input
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string i_Typ = "";
+        public int i_Flags;
+        public int i_Pass;
+    }
+}

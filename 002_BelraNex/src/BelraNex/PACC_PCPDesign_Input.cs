@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class PACC_PCPDesign_Input
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string i_Typ = "";
+        public int i_Flags;
+        public int i_CC;
+        public int i_EC;
+        public double i_T0;
+        public float i_MT;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class SACP_ShowCompressors_Input
+    {
+    }
+}

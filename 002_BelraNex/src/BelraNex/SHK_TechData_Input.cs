@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class SHK_TechData_Input
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string i_Typ = "";
+        public int i_CC;
+        public int i_Net;
+    }
+}

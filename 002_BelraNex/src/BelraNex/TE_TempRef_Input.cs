@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BelraNex
+{
+    [Serializable]
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public class TE_TempRef_Input
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+        public string i_RPath = "";
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string i_Ref = "";
+        public int i_Flags;
+        public double i_T0;
+        public double i_TC;
+        public double i_TL;
+    }
+}
