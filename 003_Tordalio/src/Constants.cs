@@ -34,6 +34,9 @@ namespace Tordalio
 		SeriesInfo,
 		PlayTutorial,
 		ShowReport,
+		TordalioImprintPage, CompressorCapacityIndex, ReliabilityIndicator, OrbitFamilyInfo,
+		CoolingData = AdditionalCoolingInfo, PerformanceRate = CalcMethodInfo, OperationalEnvelopes = OpPointMatrixInfo, UsefSuperh = TempUseSuperheatInfo,
+		ECOData = EconomizerInfo, UsefSubcool = TempDiffCondInfo, OpenRefrigerantInfo = RefrigerantInfo, VaripackHelpButton = VaripackPowerControlInfo, Youtube = PlayTutorial,
 	};
 
 	public enum UILogicButtonType
