@@ -161,6 +161,7 @@ namespace Tordalio
         prEN14825,     //SCOP (prEN14825)
         EERman,        //EERman
         SEPR,      // SEPR
+        ISEER,     // ISEER (EN 15879), part-load label of the window
 		CO2TranscriticalLowSideCompressorSelection, COP, COP_tc, COP_tc_to, COP_to, EER, EERStandardRating_Rqs, EN12900, EN12900_EER, EN12900_EER_SI, HP, HeatLoad, Normal, PERFECT_SUPERHEAT, PowerInputMovingBoundary, PowerInputShapeCoefficient, RQ_Tc, RQ_Tc_To, RQ_To, RefName, STD, SaturatedDischargeTemp, Sepcalc, conditions, twoDesign, twoDesignOil, twoLowSideDesign, twoLowSideDesignOil, twoSelection, twoSelectionNonTordalio, twoSelectionOil,
     }
 
@@ -214,7 +215,7 @@ namespace Tordalio
 		Tandem,
 		HHK_CO2Sub,
 		HHK_CO2Trans,
-		FULLHERMETIC, F_Control, Multiple, NONHERMETIC, ORBIT, Rigid, Semihermetic, Undefined,
+		FULLHERMETIC, F_Control, Multiple, NONHERMETIC, ORBIT, Rigid, Semihermetic, Undefined, ScrewCompressor,
 	}
 
 	public enum enCondTempCapMode
@@ -560,6 +561,7 @@ namespace Tordalio
 	{
 		OnlyVaripackCompr,
 		FI4,
+		Standard,           // no filter (window, accessory mode)
 	}
 
 	public enum enRef

@@ -23,7 +23,7 @@ namespace Tordalio
 					// Leistung / -reglung
 					if (Input.Flags_PreselCapa)
 					{
-						if (Input.Method == enMethod.Catalog) Output.PresetLegend.Add(DataBase.Token("GLOB_Heatcap", Options.Lang));
+						if (Input.Method == enMethod.cooling) Output.PresetLegend.Add(DataBase.Token("GLOB_Heatcap", Options.Lang));
 						else Output.PresetLegend.Add(DataBase.Token(((Input.ModulID == enModulID.WV) ? "FWV_QC" : "GLOB_KLeis"), Options.Lang));
 						Output.PresetValues.Add(ResDbl(Input.Capacity, enUnits.Power, true));
 					}
@@ -174,7 +174,7 @@ namespace Tordalio
 					}
 
 					// Unterkühlungsmethode bzw. Unterkühlung
-					if (Input.OpMode == enOpMode.ECO || Input.SubcMethod == enSubcMethod.TLiquid || Input.Flags_Subcooler)
+					if (Input.OpMode == enOpMode.HSCS_ECO || Input.SubcMethod == enSubcMethod.TLiquid || Input.Flags_Subcooler)
 					{
 						Output.PresetLegend.Add(Converter.LiqTempSubcMode(Input.LiqTempSubcMode, Options.Lang));
 						switch (Input.LiqTempSubcMode)
@@ -182,7 +182,7 @@ namespace Tordalio
 							case enLiqTempSubcMode.Offset:
 								Output.PresetValues.Add(ResDbl(Input.TempLiquidSubc, enUnits.ReTemp, false));
 								break;
-							case enLiqTempSubcMode.Auto:
+							case enLiqTempSubcMode.HSCS_Auto:
 								Output.PresetValues.Add("Auto");
 								break;
 							case enLiqTempSubcMode.DiffCond:
@@ -197,7 +197,7 @@ namespace Tordalio
 				case "TEMPS":
 					// Sauggastemperatur
 					Output.PresetLegend.Add(Converter.SucTempMode(Input.SucTempMode, Options.Lang));
-					if (Input.SucTempMode == enSucTempMode.SHOffset)
+					if (Input.SucTempMode == enSucTempMode.SuctionSuperheat)
 					{
 						Output.PresetValues.Add(ResDbl(Input.TempSuction, enUnits.ReTemp, false));
 					}
@@ -312,9 +312,9 @@ namespace Tordalio
 					// fView-WV: Kühlmedium
 					Output.PresetLegend.Add(DataBase.Token("FWV_Medium", Options.Lang));
 					txt = Converter.CoolMedStr(Input.CoolingMedium, Options.Lang);
-					if (Input.CoolingMedium == enCoolMedium.InhibitedWater ||
+					if (Input.CoolingMedium == enCoolMedium.Wasser ||
 						Input.CoolingMedium == enCoolMedium.InhibitedWaterB ||
-						Input.CoolingMedium == enCoolMedium.Water ||
+						Input.CoolingMedium == enCoolMedium.Wasser ||
 						Input.CoolingMedium == enCoolMedium.WaterB ||
 						Input.CoolingMedium == enCoolMedium.OldInhibitedWater)
 					{
@@ -325,7 +325,7 @@ namespace Tordalio
 				case "CONDTEMPCAP":
 					// fView-WV: Kondensationstemperatur / Nennkapazität
 					Output.PresetLegend.Add(DataBase.Token("SEL_CondTempCapMode_" + Input.CondTempCapMode, Options.Lang));
-					Output.PresetValues.Add(ResDbl(Input.TempCond, (Input.CondTempCapMode == enCondTempCapMode.TC) ? enUnits.Temp : enUnits.Power, true));
+					Output.PresetValues.Add(ResDbl(Input.TempCond, (Input.CondTempCapMode == enCondTempCapMode.CondTemp) ? enUnits.Temp : enUnits.Power, true));
 					break;
 				case "WATERIN":
 					// fView-WV: Wassertemperatur Eintritt
@@ -464,7 +464,7 @@ namespace Tordalio
 		/// <summary>
 		/// Formatiert eine double-Zahl
 		/// </summary>
-		public virtual string ResDbl(double dbl, enUnits unt, bool stripesunderzero = true)
+		public virtual string ResDbl(double dbl, enUnits unt = enUnits.undefined, bool stripesunderzero = true)
 		{
 			string entry = "";
 			if (stripesunderzero && (dbl <= 0))
@@ -686,8 +686,7 @@ namespace Tordalio
 				{
 					case enModulID.HHK: calc = new CalculationHHK(User); break;
 					case enModulID.OHK: calc = new CalculationOHK(User); break;
-					case enModulID.OHKF: calc = new CalculationOHF(User); break;
-					case enModulID.OHFZ: calc = new CalculationOHF(User); break;
+					case enModulID.OHF: calc = new CalculationOHF(User); break;
 					case enModulID.HS: calc = new CalculationHS(User); break;
 					case enModulID.OS: calc = new CalculationOS(User); break;
 					case enModulID.CS: calc = new CalculationCS(User); break;

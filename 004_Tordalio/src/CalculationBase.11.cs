@@ -21,7 +21,7 @@ namespace Tordalio
             }
         }
 
-        private static Dictionary<string, string> MiniToolTable { get; } = new Dictionary<string, string>();
+        private Dictionary<string, string> MiniToolTable { get; } = new Dictionary<string, string>();
 
 
         public virtual GetListOfMyProjectsResult GetListOfMyProjects_WEB()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TordalioUtils;
 #pragma warning disable CCN0001, VSTHRD200, ConditionalTernaryEqualBranch
 namespace Tordalio
 {
@@ -87,7 +86,7 @@ namespace Tordalio
 
                     pkgInput = CalculatePAR_Input(circleNo, modopp);
 
-                    var package = new TordalioCalc.WBCFG_Package(Input, Options, circleNo, modopp, pkgInput);
+                    var package = new WBCFG_Package(Input, Options, circleNo, modopp, pkgInput);
 
                     try
                     {
@@ -422,7 +421,7 @@ namespace Tordalio
             r.OilVolFlow = data.O_VOL;
             r.CRStep = data.O_CR + "%";
 
-            r.OpMode = enOpMode.Undefined;
+            r.OpMode = enOpMode.undefined;
             return r;
         }
 
@@ -458,7 +457,7 @@ namespace Tordalio
             bool sselcapa = Input.Flags_PreselCapa;
             Input.Flags_PreselCapa = false;
 
-            var data = new TordalioCalc.WBSEER_SEERCoefficient(Input, Options);
+            var data = new WBSEER_SEERCoefficient(Input, Options);
 
             int res = 0;
             string msgTxt = "";
@@ -546,7 +545,7 @@ namespace Tordalio
                         }
                         if (i == 1)
                         {
-                            if (Input.SubcMethod == enSubcMethod.Without_Subcooler)
+                            if (Input.SubcMethod == enSubcMethod.Standard)
                             {
                                 it.OpMode = enOpMode.CompressorPlusFan;
                             }
@@ -588,7 +587,7 @@ namespace Tordalio
                             it.EER = 0;
                             if (i == 2)
                             {
-                                if (Input.SubcMethod == enSubcMethod.Without_Subcooler)
+                                if (Input.SubcMethod == enSubcMethod.Standard)
                                 {
                                     it.OpMode = enOpMode.CompressorPlusFan;
                                 }
@@ -882,7 +881,7 @@ namespace Tordalio
             }
             if (sepr_calc)
             {
-                var data = new TordalioCalc.WBSEPR_SEPRCoefficient(Input, Options, qpd);
+                var data = new WBSEPR_SEPRCoefficient(Input, Options, qpd);
 
                 try
                 {

@@ -19,7 +19,7 @@ namespace Tordalio
                 valueslist.Add(Input.Method.ToString());
                 valueslist.Add(Input.Refrigerant.ToString());
                 valueslist.Add(Input.Series.ToString());
-                if (Input.ModulID == enModulID.ElectronicSpeedControl) valueslist.Add(Input.ComprKind.ToString()); else valueslist.Add(" -- ");
+                if (Input.ModulID == enModulID.ESC) valueslist.Add(Input.ComprKind.ToString()); else valueslist.Add(" -- ");
                 if ((Input.Flags_PreselCapa)) valueslist.Add(ResDbl(Input.Capacity, enUnits.PowerHigh, true)); else valueslist.Add(" -- ");
                 if ((Input.Flags_PreselCapa == false)) valueslist.Add(Input.ComprTypeTxt); else valueslist.Add(" -- ");
                 valueslist.Add(ResDbl(Input.Temp0, enUnits.Temp, false));
@@ -39,10 +39,10 @@ namespace Tordalio
                     case enLiqTempSubcMode.TSC_Return:
                         valueslist.Add(ResDbl(Input.TempLiquid, enUnits.Temp2, false));
                         break;
-                    case enLiqTempSubcMode.TSC_Auto:
+                    case enLiqTempSubcMode.HSCS_Auto:
                         valueslist.Add("Auto");
                         break;
-                    case enLiqTempSubcMode.TSC_Manu:
+                    case enLiqTempSubcMode.LiquidTempSC:
                         valueslist.Add(ResDbl(Input.TempLiquid, enUnits.Temp2, false));
                         break;
                     default:
@@ -52,7 +52,7 @@ namespace Tordalio
                 valueslist.Add(Input.SucTempMode.ToString());
                 switch (Input.SucTempMode)
                 {
-                    case enSucTempMode.TSH_Manu:
+                    case enSucTempMode.SuctionSuperheat:
                         valueslist.Add(ResDbl(Input.TempSuction, enUnits.Temp2, false));
                         break;
                     default:
@@ -64,8 +64,8 @@ namespace Tordalio
                 valueslist.Add(Input.PowerFrequence.ToString());
                 valueslist.Add(Converter.MotorStr(Input.MotorID, Input.MotorDesign, Input.MotorVoltage, "", Input));
                 if (Input.FCType != enFCType.NoFC) valueslist.Add(ResDbl(Input.FCMotorFrequence, enUnits.Frequence, true)); else valueslist.Add(" -- ");
-                if (Input.ModulID == enModulID.SemiHermFourCylCond || Input.ModulID == enModulID.SemiHermCO2) valueslist.Add(Input.CoolingMethod.ToString()); else valueslist.Add(" -- ");
-                if (Input.CoolingMethod != enAdditionalCooling.None) valueslist.Add(ResDbl(Input.TempMaxDischrg, enUnits.Temp, true)); else valueslist.Add(" -- ");
+                if (Input.ModulID == enModulID.HS || Input.ModulID == enModulID.CS) valueslist.Add(Input.CoolingMethod.ToString()); else valueslist.Add(" -- ");
+                if (Input.CoolingMethod != enAdditionalCooling.DefaultCooling) valueslist.Add(ResDbl(Input.TempMaxDischrg, enUnits.Temp, true)); else valueslist.Add(" -- ");
             
                 // save user log for user defined point
                 if ((loggevnt == enLoggingEvents.Calculation) || (loggevnt == enLoggingEvents.Browser_Results))
@@ -163,27 +163,27 @@ namespace Tordalio
             // clear, candreklasuswahl
             if (ico == enIcon.IC_Clear)
             {
-                if (Input.ModulID == enModulID.SemiHermCO2 && Input.Series != enSeries.RBC && Input.Series != enSeries.RBC_N && Input.CurrTabView != enTabView.Summary) retval = true;
-                if ((Input.ModulID == enModulID.NonHerm || Input.ModulID == enModulID.Optyma || Input.ModulID == enModulID.SemiHermFourCylCond ||
-                    Input.ModulID == enModulID.RotaryScrewWithEconomizer) && Input.CurrTabView != enTabView.Summary) retval = true;
-                if (Input.ModulID == enModulID.ElectronicSpeedControl && Input.Series != enSeries.CDS && Input.Series != enSeries.MT_N && Input.CurrTabView != enTabView.Summary) retval = true;
+                if (Input.ModulID == enModulID.CS && Input.Series != enSeries.RBC && Input.Series != enSeries.RBC_N && Input.CurrTabView != enTabView.Summary) retval = true;
+                if ((Input.ModulID == enModulID.HHK || Input.ModulID == enModulID.OHK || Input.ModulID == enModulID.HS ||
+                    Input.ModulID == enModulID.OS) && Input.CurrTabView != enTabView.Summary) retval = true;
+                if (Input.ModulID == enModulID.ESC && Input.Series != enSeries.CDS && Input.Series != enSeries.MT_N && Input.CurrTabView != enTabView.Summary) retval = true;
                 if (Input.ModeACC) retval = false;
             }
             // parameter, preselection, user input only 2nd-Level
             if (ico == enIcon.IC_Param)
             {
-                if ((Input.ModulID == enModulID.SemiHermCO2 && Input.Series != enSeries.RBC && Input.Series != enSeries.RBC_N) ||
-                    (Input.ModulID == enModulID.ServLine && Options.UnitSystem == enUnitSystem.SI)) { if (Input.CurrTabView != enTabView.Summary) retval = true; }
-                if (Input.ModulID == enModulID.ElectronicSpeedControl && Input.Series != enSeries.CDS && Input.Series != enSeries.MT_N && Input.CurrTabView != enTabView.Summary && Input.PowerCtrlType == enPowCtrlType.None) retval = true;
+                if ((Input.ModulID == enModulID.CS && Input.Series != enSeries.RBC && Input.Series != enSeries.RBC_N) ||
+                    (Input.ModulID == enModulID.LH && Options.UnitSystem == enUnitSystem.SI)) { if (Input.CurrTabView != enTabView.Summary) retval = true; }
+                if (Input.ModulID == enModulID.ESC && Input.Series != enSeries.CDS && Input.Series != enSeries.MT_N && Input.CurrTabView != enTabView.Summary && Input.PowerCtrlType == enPowCtrlType.None) retval = true;
                 if (Input.ModeACC) retval = false;
             }
             // output parameter
-            if (ico == enIcon.IC_OutPar) { if (!Input.ModePAR && !Input.ModeEER && !Input.ModeACC && !(Input.ModulID == enModulID.PowerCompareWithVSD || Input.ModulID == enModulID.TORNEVAN)) retval = true; }
+            if (ico == enIcon.IC_OutPar) { if (!Input.ModePAR && !Input.ModeEER && !Input.ModeACC && !(Input.ModulID == enModulID.WV || Input.ModulID == enModulID.TORNEVAN)) retval = true; }
             // output results
             if (ico == enIcon.IC_OutCalc)
             {
-                if (Input.ModulID == enModulID.NonHerm || Input.ModulID == enModulID.COMPTD || (Input.ModulID == enModulID.Optyma && Options.CountryCode != "US") ||
-                   (Input.ModulID == enModulID.SemiHermFourCylCond || Input.ModulID == enModulID.RotaryScrewWithEconomizer || Input.ModulID == enModulID.SemiHermCO2 || Input.ModulID == enModulID.COQ2Refrigeration))
+                if (Input.ModulID == enModulID.HHK || Input.ModulID == enModulID.SHK || (Input.ModulID == enModulID.OHK && Options.CountryCode != "US") ||
+                   (Input.ModulID == enModulID.HS || Input.ModulID == enModulID.OS || Input.ModulID == enModulID.CS || Input.ModulID == enModulID.CO2))
                 {
                     if (Input.CurrTabView != enTabView.Summary && !Input.Flags_PreselCapa && !Input.ModeEER && Output != null && Output.CalcResList.Count > 0) retval = true;
                 }
@@ -207,20 +207,20 @@ namespace Tordalio
         {
             Dictionary<enModulID, string> res = new Dictionary<enModulID, string>();
 
-            res.Add(enModulID.NonHerm, user.GetToken("modtitle_HHK"));
-            res.Add(enModulID.COMPTD, user.GetToken("modtitle_SHK"));
-            res.Add(enModulID.Optyma, user.GetToken("modtitle_OHK"));
-            res.Add(enModulID.OptymaFrequencyInverter, user.GetToken("modtitle_OHF"));
-            res.Add(enModulID.ServLine, user.GetToken("modtitle_LH"));
-            res.Add(enModulID.ServLow, user.GetToken("modtitle_LSH"));
-            res.Add(enModulID.SemiHermFourCylCond, user.GetToken("modtitle_HS"));
-            res.Add(enModulID.SemiHermCO2, user.GetToken("modtitle_CS"));
-            res.Add(enModulID.RotaryScrewWithEconomizer, user.GetToken("modtitle_OS"));
-            res.Add(enModulID.ElectronicSpeedControl, user.GetToken("modtitle_ESC"));
-            res.Add(enModulID.PowerCompareWithVSD, user.GetToken("modtitle_WV"));
+            res.Add(enModulID.HHK, user.GetToken("modtitle_HHK"));
+            res.Add(enModulID.SHK, user.GetToken("modtitle_SHK"));
+            res.Add(enModulID.OHK, user.GetToken("modtitle_OHK"));
+            res.Add(enModulID.OHF, user.GetToken("modtitle_OHF"));
+            res.Add(enModulID.LH, user.GetToken("modtitle_LH"));
+            res.Add(enModulID.LSH, user.GetToken("modtitle_LSH"));
+            res.Add(enModulID.HS, user.GetToken("modtitle_HS"));
+            res.Add(enModulID.CS, user.GetToken("modtitle_CS"));
+            res.Add(enModulID.OS, user.GetToken("modtitle_OS"));
+            res.Add(enModulID.ESC, user.GetToken("modtitle_ESC"));
+            res.Add(enModulID.WV, user.GetToken("modtitle_WV"));
             if (UserData.IncludesTORNEVAN && user.EnableTORNEVAN)
                 res.Add(enModulID.TORNEVAN, user.GetToken("modtitle_TORNEVAN"));
-            res.Add(enModulID.COQ2Refrigeration, user.GetToken("modtitle_CO2"));
+            res.Add(enModulID.CO2, user.GetToken("modtitle_CO2"));
 
             return res;
         }
@@ -287,8 +287,8 @@ namespace Tordalio
             stdidx = curridx;
             // only for these refrigerants: additionally winter-temperature
             if ((Input.Refrigerant == enRef.R134a) || (Input.Refrigerant == enRef.R507A) || (Input.Refrigerant == enRef.R407A) || (Input.Refrigerant == enRef.R407F) ||
-                (Input.Refrigerant == enRef.R448A) || (Input.Refrigerant == enRef.R449A) || (Input.Refrigerant == enRef.R450A && Input.ModulID == enModulID.NonHerm) ||
-                (Input.Refrigerant == enRef.R452A || Input.Refrigerant == enRef.R454C || Input.Refrigerant == enRef.R513A && Input.ModulID == enModulID.NonHerm))
+                (Input.Refrigerant == enRef.R448A) || (Input.Refrigerant == enRef.R449A) || (Input.Refrigerant == enRef.R450A && Input.ModulID == enModulID.HHK) ||
+                (Input.Refrigerant == enRef.R452A || Input.Refrigerant == enRef.R454C || Input.Refrigerant == enRef.R513A && Input.ModulID == enModulID.HHK))
             {
                 GetBaseTempList_Fill(res, enBaseTemp.yes, ref curridx);
             }
@@ -338,9 +338,9 @@ namespace Tordalio
 
             GetCoolingMediumList_Fill(res, enCoolMedium.OUT_RefrigerantChiller, ref curridx);
             GetCoolingMediumList_Fill(res, enCoolMedium.OUT_RefrigerantChillerAlias, ref curridx);
-            GetCoolingMediumList_Fill(res, enCoolMedium.OUT_Water, ref curridx);
-            GetCoolingMediumList_Fill(res, enCoolMedium.OUT_WaterGlycol, ref curridx);
-            GetCoolingMediumList_Fill(res, enCoolMedium.OUT_Brine, ref curridx);
+            GetCoolingMediumList_Fill(res, enCoolMedium.Wasser, ref curridx);
+            GetCoolingMediumList_Fill(res, enCoolMedium.Ethylenglykol, ref curridx);
+            GetCoolingMediumList_Fill(res, enCoolMedium.CaCl2, ref curridx);
             GetCoolingMediumList_Fill(res, enCoolMedium.OUT_Unknown, ref curridx);
 
             if (res.NewItemIndex < 0)
@@ -476,7 +476,7 @@ namespace Tordalio
                         str2 = ""; break;
                 }
             }
-            if ((Input.ModulID == enModulID.Optyma) || (Input.ModulID == enModulID.RotaryScrewWithEconomizer) || (Input.ModulID == enModulID.TORNEVAN))
+            if ((Input.ModulID == enModulID.OHK) || (Input.ModulID == enModulID.OS) || (Input.ModulID == enModulID.TORNEVAN))
             {
                 str2 += "-K";
             }
@@ -579,7 +579,7 @@ namespace Tordalio
                     enComprKind comprkind = GetComprData_ComprKind(row["comprkind"].s);
                     if ((!Input.ModeEER && !Input.ModePAR) || string.IsNullOrEmpty(GetMiniToolLink(comprtype)))
                     {
-                        if ((InheritedModule != enModulID.COQ2Refrigeration) || (co2step != enCO2Step.Step2) || (row["mot"].i == 1))
+                        if ((InheritedModule != enModulID.CO2) || (co2step != enCO2Step.Step2) || (row["mot"].i == 1))
                         { 
                             GetComprList_Fill(res, comprtype, old, ref curridx, serie, comprkind, ref sameix, ref simix);
                             if (GetComprList_IsDefCompr(comprtype)) { stdidx = curridx; }
@@ -629,9 +629,9 @@ namespace Tordalio
         protected virtual int GetCircleComprList_MaxCompr(int circleno)
         {
             int nocompr = ((circleno == 1) ? 1 : 1);
-            if (Input.ModulID == enModulID.NonHerm) { nocompr = ((circleno == 1) ? 10 : 0); }
-            if (Input.ModulID == enModulID.SemiHermFourCylCond || Input.ModulID == enModulID.RotaryScrewWithEconomizer || Input.ModulID == enModulID.Optyma) { nocompr = ((circleno == 1) ? 6 : 0); }
-            if (Input.ModulID == enModulID.ElectronicSpeedControl) { nocompr = ((circleno == 1) ? 3 : 3); }
+            if (Input.ModulID == enModulID.HHK) { nocompr = ((circleno == 1) ? 10 : 0); }
+            if (Input.ModulID == enModulID.HS || Input.ModulID == enModulID.OS || Input.ModulID == enModulID.OHK) { nocompr = ((circleno == 1) ? 6 : 0); }
+            if (Input.ModulID == enModulID.ESC) { nocompr = ((circleno == 1) ? 3 : 3); }
             return nocompr;
         }
 
@@ -660,7 +660,7 @@ namespace Tordalio
 
         }
 
-        public virtual GetCircleComprListResult GetCircleComprList(bool reset, GetCircleComprListResult result, int circleno, int comprno)
+        public virtual GetCircleComprListResult GetCircleComprList(bool reset = false, GetCircleComprListResult result = null, int circleno = 1, int comprno = 1)
         {
             if (result == null)
             {
@@ -738,7 +738,7 @@ namespace Tordalio
                 }
 
                 result.InclCREnabled1 = false; result.InclCREnabled2 = false;
-                if (Input.ModulID == enModulID.NonHerm || Input.ModulID == enModulID.Optyma)
+                if (Input.ModulID == enModulID.HHK || Input.ModulID == enModulID.OHK)
                 {
                     result.InclCREnabled1 = true; result.InclCREnabled2 = true;
                 }
@@ -762,10 +762,10 @@ namespace Tordalio
         public virtual void GetOpPointsMatrixHdLn(out string hdln1, out string hdln2, out string hdln3, out string hdln4)
         {
             hdln1 = ""; hdln2 = ""; hdln3 = ""; hdln4 = "";
-            string txtU_Temp = Converter.Units(enUnits.Temp, Options.UnitSystem == enUnitSystem.US);
+            string txtU_Temp = Converter.Units(enUnits.Temp, Options.UnitSystem == enUnitSystem.IP);
             switch (input.CalcMethod)
             {
-                case enCalcMethod.RQ_OP:
+                case enCalcMethod.Points1:
                 case enCalcMethod.RQ_Tc:
                 case enCalcMethod.RQ_To:
                 case enCalcMethod.RQ_Tc_To:
@@ -794,7 +794,7 @@ namespace Tordalio
             {
                 res[i] = new EditResult(-100, 200);  // method dependant .. if ever needed any more
                 res[i].Enabled = (opPointIndex < Input.NumbOfOpPoints);
-                res[i].Unit = Converter.Units(enUnits.Temp, Options.UnitSystem == enUnitSystem.US);
+                res[i].Unit = Converter.Units(enUnits.Temp, Options.UnitSystem == enUnitSystem.IP);
                 res[i].Value = 0;
                 res[i].Text = "";
             }

@@ -34,8 +34,8 @@ namespace Tordalio
             bool co2optapprovals = false;
             if (Input.ModulID == enModulID.twidXX)
             {
-                if (Input.PowerCtrlTypeAry[(int)enCO2SideLoadSel.SideLoadTK] != enPowCtrlType.None ||
-                    Input.PowerCtrlTypeAry[(int)enCO2SideLoadSel.SideLoadNK] != enPowCtrlType.None)
+                if (Input.PowerCtrlTypeAry[(int)enCO2Step.LT] != enPowCtrlType.None ||
+                    Input.PowerCtrlTypeAry[(int)enCO2Step.MT] != enPowCtrlType.None)
                 {
                     co2optapprovals = true;
                 }
@@ -306,11 +306,11 @@ namespace Tordalio
                 GetCalcMethodList_Fill(result, enCalcMethod.twoSelection, ref idx);
                 defaultidx = idx;
                 GetCalcMethodList_Fill(result, enCalcMethod.twoSelectionOil, ref idx);
-                if (Options.UnitSystem == enUnitSystem.US)
+                if (Options.UnitSystem == enUnitSystem.IP)
                     defaultidx = idx;
                 GetCalcMethodList_Fill(result, enCalcMethod.twoSelectionNonTordalio, ref idx);
             }
-            if ((Input.CalcMethod == enCalcMethod.twoSelection) && (Options.UnitSystem == enUnitSystem.US))
+            if ((Input.CalcMethod == enCalcMethod.twoSelection) && (Options.UnitSystem == enUnitSystem.IP))
             {
                 result.WarningCode = -10001;
                 result.WarningText = DataBase.Token("PAR_ChangeToSI", Options.Lang) + "<br>";
@@ -506,7 +506,7 @@ namespace Tordalio
         public virtual EditResult GetCondTempCapEdit(bool reset = true)
         {
             EditResult result = new EditResult();
-            if (Input.CondTempCapMode == enCondTempCapMode.twctcTempSetting)
+            if (Input.CondTempCapMode == enCondTempCapMode.CondTemp)
             {
                 result.Min = -200;
                 result.Max = 200;
@@ -522,7 +522,7 @@ namespace Tordalio
                 result.Text = Dbl2Str(result.Value, -1, true);
                 result.Unit = Units(enUnits.wtUnitT);
             }
-            if (Input.CondTempCapMode == enCondTempCapMode.twctcTempCapTemp)
+            if (Input.CondTempCapMode == enCondTempCapMode.CondCap)
             {
                 result.Min = 0;
                 result.Max = 1000;
@@ -550,7 +550,7 @@ namespace Tordalio
         {
             EditResult result = new EditResult();
             result.Enabled = true;
-            if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.twwotvTempSetting)
+            if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.WaterOutTemp)
             {
                 result.Min = -200;
                 result.Max = 200;
@@ -574,7 +574,7 @@ namespace Tordalio
                 result.Text = Dbl2Str(result.Value, -1, true);
                 result.Unit = Units(enUnits.wtUnitT);
             }
-            if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.twwotvWaterVolumeFlow)
+            if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.VolumeFlow)
             {
                 result.Min = 0;
                 result.Max = Input.Flags_IPUnits ? 35315 : 1000;
@@ -640,7 +640,7 @@ namespace Tordalio
                 }
             }
 
-            if (Input.LiqTempMode == enLiqTempMode.twltSubcooling)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
             {
                 result.Min = 0;
                 result.Max = 100;
@@ -688,7 +688,7 @@ namespace Tordalio
                 result.Text = Dbl2Str(result.Value, -1, true);
                 result.Unit = Units(enUnits.wtUnitT);
             }
-            if (Input.LiqTempMode == enLiqTempMode.twltFix)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidTemp)
             {
                 result.Min = -200;
                 result.Max = 200;
@@ -762,7 +762,7 @@ namespace Tordalio
         public virtual EditResult GetTempLiquidSubcEdit(bool reset = true)
         {
             EditResult result = new EditResult();
-            if (Input.LiqTempSubcMode == enLiqTempSubcMode.twltsSubcooling)
+            if (Input.LiqTempSubcMode == enLiqTempSubcMode.LiquidSubcSC)
             {
                 result.Min = 0;
                 result.Max = 100;
@@ -806,7 +806,7 @@ namespace Tordalio
                 result.Text = "   ";
                 result.Unit = "";
             }
-            if (Input.LiqTempSubcMode == enLiqTempSubcMode.twltsFix)
+            if (Input.LiqTempSubcMode == enLiqTempSubcMode.LiquidTempSC)
             {
                 result.Min = 0;
                 result.Max = 100;
@@ -838,7 +838,7 @@ namespace Tordalio
             GetEdit_CheckMinMax(result, ref reset, Input.TempDiffCond);
             if (reset == true)
             {
-                if (Input.UsageType == enUsageType.twuAC)
+                if (Input.UsageType == enUsageType.ChillerAC)
                 {
                     GetEdit_Fill(result, 10, 15);
                 }
@@ -927,7 +927,7 @@ namespace Tordalio
                     return 10;
                 }
 
-                if (Input.Refrigerant == enRef.twrR134a)
+                if (Input.Refrigerant == enRef.R134a)
                 {
                     if (!si) return 10;
                     return 5;
@@ -955,7 +955,7 @@ namespace Tordalio
             if (InheritedModule == enModulID.twidXX)
                 tmpSuction = Input.TempSuctionArray[(int)co2step];
 
-            if (Input.SucTempMode == enSucTempMode.twstTempSetting)
+            if (Input.SucTempMode == enSucTempMode.SuctionTemp)
             {
                 result.Min = 0;
                 result.Max = 100;
@@ -1150,7 +1150,7 @@ namespace Tordalio
                         text = DataBase.Token("FCO2_NKStufe", Options.Lang);
                     }
                     break;
-                case enCO2Step.MT:
+                case enCO2Step.PA:
                     if (uncoditional ||
                         (Input.Co2EnabledStage.HasFlag(enCo2StageEnable.enCo2StageMTEnabled) && !Input.SystemDesign.HasFlag(enSystemDesign.sdIAValve)))
                     {

@@ -15,7 +15,7 @@ namespace Tordalio
             e.Min = 0;
             e.Max = 300;
 
-            if (this.Input.CoolingMethod != enAdditionalCooling.COOL_OFF)
+            if (this.Input.CoolingMethod != enAdditionalCooling.DefaultCooling)
             {
                 // acti_tm, whether active or not, show calculated results
                 e.Enabled = true;
@@ -158,7 +158,7 @@ namespace Tordalio
 
                 if (Input.FCMotorFrequence == 0)
                 {
-                    if (Input.ModulID == enModulID.VI_open && Input.PowerCtrlType == enPowCtrlType.VARIPACK)
+                    if (Input.ModulID == enModulID.VI_open && Input.PowerCtrlType == enPowCtrlType.CRStepless)
                     {
                         e.Value = 70;
                     }
@@ -195,7 +195,7 @@ namespace Tordalio
             EditResult e = new EditResult();
             ComprDataResult cpr = null;
 
-            if (Input.PowerCtrlType != enPowCtrlType.CONTINUOUS || Input.Flags_PreselCapa)
+            if (Input.PowerCtrlType != enPowCtrlType.CRStepless || Input.Flags_PreselCapa)
             {
                 e.Enabled = false;
             }
@@ -262,13 +262,13 @@ namespace Tordalio
                     Input.Acc_Kind = LastViewedAccResult;
                 }
 
-                if (Input.Acc_Kind == enAccKind.AC_LIQ_REC || Input.Acc_Kind == enAccKind.AC_CF) moduleid = enModulID.VI_acc;
-                if (Input.Acc_Kind == enAccKind.AC_CPL) moduleid = enModulID.VI_couplings;
-                if (Input.Acc_Kind == enAccKind.AC_SUC_LINE) moduleid = enModulID.VI_sucline;
-                if (Input.Acc_Kind == enAccKind.AC_OIL_COOLER_H2O || Input.Acc_Kind == enAccKind.AC_OIL_COOLER_AIR) moduleid = enModulID.VI_OilCooling;
-                if (Input.Acc_Kind == enAccKind.AC_OIL_SEPARATOR) moduleid = enModulID.VI_OilSeparation;
-                if (Input.Acc_Kind == enAccKind.AC_EXTRFI) moduleid = enModulID.VI_ExtFI;
-                if (Input.Acc_Kind == enAccKind.AC_GEN_OPTIONS) moduleid = enModulID.VI_GenOptions;
+                if (Input.Acc_Kind == enAccKind.AC_LIQ_REC || Input.Acc_Kind == enAccKind.AC_CF) moduleid = enModulID.ACC_FS;
+                if (Input.Acc_Kind == enAccKind.AC_CPL) moduleid = enModulID.ACC_CP;
+                if (Input.Acc_Kind == enAccKind.AC_SUC_LINE) moduleid = enModulID.ACC_FS;
+                if (Input.Acc_Kind == enAccKind.AC_OIL_COOLER_H2O || Input.Acc_Kind == enAccKind.AC_OIL_COOLER_AIR) moduleid = enModulID.ACC_OC;
+                if (Input.Acc_Kind == enAccKind.AC_OIL_SEPARATOR) moduleid = enModulID.ACC_OA;
+                if (Input.Acc_Kind == enAccKind.AC_EXTRFI) moduleid = enModulID.ACC_FI;
+                if (Input.Acc_Kind == enAccKind.AC_GEN_OPTIONS) moduleid = enModulID.ACC_IQ;
             }
             else
                 moduleid = Input.ModulID;
@@ -505,13 +505,13 @@ namespace Tordalio
 
         protected virtual enComprKind GetComprData_ComprKind(string ck)
         {
-            enComprKind i = enComprKind.NORMAL;
+            enComprKind i = enComprKind.Single;
 
-            if (ck == "TANDEM") { i = enComprKind.TANDEM; }
+            if (ck == "TANDEM") { i = enComprKind.Tandem; }
 
-            if (ck == "CO2SUB") { i = enComprKind.CO2SUBCRIT; }  // keep ,only Copeland CO2SUB moved for redundant storage
+            if (ck == "CO2SUB") { i = enComprKind.HHK_CO2Sub; }  // keep ,only Copeland CO2SUB moved for redundant storage
 
-            if (ck == "CO2TRK") { i = enComprKind.CO2TRK; }
+            if (ck == "CO2TRK") { i = enComprKind.HHK_CO2Trans; }
 
             return i;
         }
@@ -700,7 +700,7 @@ namespace Tordalio
                         if (s.IndexOf("B22") >= 0) { cr.OpModes.Add(enOpMode.B22); }
                         if (s.IndexOf("VC") >= 0) { cr.OpModes.Add(enOpMode.VC); }
                         if (s.IndexOf("CIC") >= 0) { cr.OpModes.Add(enOpMode.CI); }
-                        if (s.IndexOf("RI") >= 0) { cr.OpModes.Add(enOpMode.RI); }
+                        if (s.IndexOf("RI") >= 0) { cr.OpModes.Add(enOpMode.HHK_RI); }
 
                         cr.CRCount = rec["CR"].i;
                         cr.CRSteplessMin = rec["CRsteplessMin"].i;
@@ -1033,7 +1033,7 @@ namespace Tordalio
                     if (Input.BaseTemp == enBaseTemp.CONDENSING)
                     {
                         // first try io user change value override
-                        if (Input.LiqTempSubcMode == enLiqTempSubcMode.ABSOLUTE)
+                        if (Input.LiqTempSubcMode == enLiqTempSubcMode.LiquidTempSC)
                         {
                             cfg.I_TL = Input.TempLiquidSubc;
                             cfg.I_Flags &= (~(1 << 4));

@@ -35,7 +35,7 @@ namespace Tordalio
                     {
                         compare_temp_gas = Input.TempMaxDischrg;
                     }
-                    else if (Options.UnitSystem == md.enUnitSystem.SI)
+                    else if (Options.UnitSystem == enUnitSystem.SI)
                     {
                         compare_temp_gas = GetMaxDischargeGasTempEdit_DefSI();
                     }
@@ -126,7 +126,7 @@ namespace Tordalio
 
             if (!Subc)
             {
-                if (Input.LiqTempMode == enLiqTempMode.Temperature)
+                if (Input.LiqTempMode == enLiqTempMode.LiquidTemp)
                 {
                     schema_t7_c1 = Input.TempLiquid;
                     if (Input.NumbOfCompr2 > 0)
@@ -183,7 +183,7 @@ namespace Tordalio
                     }
                     else t81 = Input.TempLiquidSubc;
                 }
-                else if (Input.SubcMethod == enSubcMethod.Interchanger)
+                else if (Input.SubcMethod == enSubcMethod.innerHtEx)
                 {
                     var wbcfgOIx = new WBCFG_Interchange(input, 1);
 
@@ -237,7 +237,7 @@ namespace Tordalio
             }
             else
             {
-                if (Input.SucTempMode == enSucTempMode.Superheat)
+                if (Input.SucTempMode == enSucTempMode.SuctionSuperheat)
                 {
                     tT2 = GetT0Dewpoint() + Input.TempSuction;
                 }
@@ -348,7 +348,7 @@ namespace Tordalio
             return "n/a";
         }
 
-        public virtual string GetSchemaDrawing_Temp(int no, double t, enUnits unt)
+        public virtual string GetSchemaDrawing_Temp(int no, double t, enUnits unt = enUnits.T)
         {
             return t.ToString("0.0") + Converter.Units(unt, Input.Flags_IPUnits);
         }
@@ -578,7 +578,7 @@ namespace Tordalio
                             limits.TempC[i] = 9999;
                         }
                     }
-                    if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.F_Control)
+                    if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.F_Control)
                     {
                         var functionResult = 0;
                         var function = new TE_TempPress(Input, limits.Temp0[i]);

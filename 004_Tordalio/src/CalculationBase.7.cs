@@ -6,8 +6,6 @@ using System.Globalization;
 
 using System.Runtime.Serialization.Formatters.Binary;
 
-using Tordalio.DataContracts.ImpEx;
-using Tordalio.TechnicalDataBuilder;
 
 
 namespace Tordalio
@@ -49,7 +47,7 @@ namespace Tordalio
                     ? "R404A/R507A"
                     : Input.Refrigerant.ToString()
                     ;
-            string module = Input.ModulID == enModulID.iQ ? enModulID.U8console.ToString() : Input.ModulID.ToString();
+            string module = Input.ModulID == enModulID.ACC_IQ ? enModulID.U8console.ToString() : Input.ModulID.ToString();
             sql = "" +
                 "  SELECT   *" +
                 "   " +
@@ -118,7 +116,7 @@ namespace Tordalio
                 Dictionary<string, List<GalreVel.LimitDataLegend>> limitLegendCache = new Dictionary<string, List<GalreVel.LimitDataLegend>>();
                 Dictionary<string, string> limitsrestrHints = new Dictionary<string, string>();
 
-                if (Input.ModeACC && Input.PowerCtrlType == enPowCtrlType.FreqCtrl && Output.AccRes.ResList.Count > 0)
+                if (Input.ModeACC && Input.PowerCtrlType == enPowCtrlType.FIInternal && Output.AccRes.ResList.Count > 0)
                 {
                     string type = Output.AccRes.ResList[0].Type;
                     if (Output.AccRes.ResList.Count > 0)
@@ -152,10 +150,10 @@ namespace Tordalio
 
                             enOpMode o_opmode = Input.OpMode;
                             enComprKind o_seriesType = Input.ComprKind;
-                            if (this.co2step != CO2Config.enCO2Step.Unknown && this.InheritedModule == enModulID.iQ)
+                            if (this.co2step != enCO2Step.Unknown && this.InheritedModule == enModulID.ACC_IQ)
                             {
                                 Input.OpMode = Input.OpModeArray[(int)this.co2step];
-                                Input.ComprKind = this.co2step == CO2Config.enCO2Step.Step2 ? enComprKind.Rigid : enComprKind.Semihermetic;
+                                Input.ComprKind = this.co2step == enCO2Step.Step2 ? enComprKind.Rigid : enComprKind.Semihermetic;
                             }
 
                             // Restriction-Limit berechnen
@@ -168,7 +166,7 @@ namespace Tordalio
 
                             try
                             {
-                                if (this.InheritedModule == enModulID.iQ)
+                                if (this.InheritedModule == enModulID.ACC_IQ)
                                 {
                                     ((EFI_LimitRestriction)algo_limit).Input.i_CTyp = compr;
                                     ComprDataResult dataR = this.GetComprData(compr);
@@ -257,7 +255,7 @@ namespace Tordalio
                     ld.Opmode = datarow["opmode"].s;
                     ld.LimitClass = datarow["limitclass"].s;
                     ld.CR = datarow["cr"].i;
-                    ld.CRStep = (float)datarow["crstep"].i;
+                    ld.CRStep = datarow["crstep"].i;
                     ld.UserGrp = datarow["usergrp"].s;
 
                     ld.LegendList_tmp = new List<LimitsDrawingDataResult.legendinfo>();
@@ -700,7 +698,7 @@ namespace Tordalio
                     if (Input.Acc_Kind == enAccKind.EFi) tableName = "td_efi";
                     if (Input.Acc_Kind == enAccKind.iQShirm) tableName = "td_iq";
                 }
-                else if(Input.ModulID == enModulID.iQ)
+                else if(Input.ModulID == enModulID.ACC_IQ)
                 {
                     tableName = compr.StartsWith("HDV") ? "td_ej" : "td_hhk";
                 }

@@ -361,7 +361,7 @@ namespace Tordalio
         protected virtual string GetResultMatrixCurrentVoltage()
         {
             string volt = null;
-            if (Input.PowerCtrlType == enPowCtrlType.Frequenzumrichter)
+            if (Input.PowerCtrlType == enPowCtrlType.FIExternal)
             {
                 var hz = Converter.PowerFreqHz(Input.PowerFrequence);
                 if (Input.FCMotorFrequence < hz)
@@ -441,10 +441,10 @@ namespace Tordalio
                     }
                     if (
                         ((int)Input.ModulID == 1100 &&
-                        ((Input.PowerCtrlType == enPowCtrlType.Frequenzumrichter) || (Input.PowerCtrlType == enPowCtrlType.Stern_Dreieck)))                    ||
-                        ((int)Input.ModulID == 1300 && (Input.PowerCtrlType == enPowCtrlType.Frequenzumrichter))                    ||
-                        ((int)Input.ModulID == 1600 && (Input.PowerCtrlType == enPowCtrlType.Frequenzumrichter))                    ||
-                        ((int)Input.ModulID == 1900 && (Input.PowerCtrlType == enPowCtrlType.Frequenzumrichter))                    ||
+                        ((Input.PowerCtrlType == enPowCtrlType.FIExternal) || (Input.PowerCtrlType == enPowCtrlType.Stern_Dreieck)))                    ||
+                        ((int)Input.ModulID == 1300 && (Input.PowerCtrlType == enPowCtrlType.FIExternal))                    ||
+                        ((int)Input.ModulID == 1600 && (Input.PowerCtrlType == enPowCtrlType.FIExternal))                    ||
+                        ((int)Input.ModulID == 1900 && (Input.PowerCtrlType == enPowCtrlType.FIExternal))                    ||
                         ((((int)Input.ModulID == 5100  && Input.Series == enSeries.LHX) || ((int)Input.ModulID == 1800 && (Input.Series == enSeries.FHX40 || Input.Series == enSeries.xFD))))
                       )
                     {
@@ -573,7 +573,7 @@ namespace Tordalio
                         {
                             cell.Text1 = ResDbl(Input.SelPerOpPoints[op.OppointNo - 1].Temp0);
                         }
-                        cell.Text2 = Converter.Units(enUnits.Temp_Catalog, this.Options.UnitSystem == enUnitSystem.English);
+                        cell.Text2 = Converter.Units(enUnits.Temp_Catalog, this.Options.UnitSystem == enUnitSystem.IP);
                     }
                     rmrow.Add(cell);
                 }
@@ -614,7 +614,7 @@ namespace Tordalio
                         {
                             cell.Text1 = ResDbl(Input.SelPerOpPoints[op.OppointNo - 1].TempCA);
                         }
-                        cell.Text2 = Converter.Units(enUnits.Temp_Catalog, this.Options.UnitSystem == enUnitSystem.English);
+                        cell.Text2 = Converter.Units(enUnits.Temp_Catalog, this.Options.UnitSystem == enUnitSystem.IP);
                     }
                     rmrow.Add(cell);
                 }

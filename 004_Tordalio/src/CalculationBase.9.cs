@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AbeCommonFunctions;
 
 namespace Tordalio
 {
@@ -450,7 +449,7 @@ namespace Tordalio
           cell.Text1 = lasteinteilung.ToString("0%");
         }
         else
-          cell.Text1 = Services.Converter.IndexToLetterString(i - 1);
+          cell.Text1 = Converter.IndexToLetterString(i - 1);
 
         cell.Style = "OPPOINT";
         cells.Add(cell);
@@ -483,7 +482,7 @@ namespace Tordalio
           cell.Text1 = this.ResDbl(this.Input.SelPerOpPoints[i - 1].Temp0, enUnits.ut_UnitLess, false);
           cells.Add(cell);
           cell = new ResultMatrixCell() ;
-          cell.Text1 = Services.Converter.Units(enUnits.ut_J_Temp, this.Options.UnitSystem == enUnitSystem.IP);
+          cell.Text1 = Converter.Units(enUnits.ut_J_Temp, this.Options.UnitSystem == enUnitSystem.IP);
           cells.Add(cell);
           cell = new ResultMatrixCell() ;
           cells.Add(cell);
@@ -507,7 +506,7 @@ namespace Tordalio
 
         if (this.Input.ModeEER)
         {
-          if (this.Input.UsageType == enUsageType.WaterChiller)
+          if (this.Input.UsageType == enUsageType.ChillerWC)
             cell.Text1 = DataBase.Token("FWV_TWE", this.Options.Lang);
           else
             cell.Text1 = DataBase.Token("FLH_Tamb", this.Options.Lang);
@@ -526,7 +525,7 @@ namespace Tordalio
           cell.Style = "STD3";
           cells.Add(cell);
           cell = new ResultMatrixCell();
-          cell.Text1 = Services.Converter.Units(enUnits.ut_J_Temp, this.Options.UnitSystem == enUnitSystem.IP);
+          cell.Text1 = Converter.Units(enUnits.ut_J_Temp, this.Options.UnitSystem == enUnitSystem.IP);
           cell.Style = "STD3";
           cells.Add(cell);
           cell = new ResultMatrixCell();
@@ -591,19 +590,19 @@ namespace Tordalio
       for (int i = 0; i < this.Input.NumbOfOpPoints; i++)
       {
         cell = new ResultMatrixCell() ;
-        cell.Text1 = Services.Converter.Units(enUnits.ut_K_HeatCap, this.Options.UnitSystem == enUnitSystem.IP);
+        cell.Text1 = Converter.Units(enUnits.ut_K_HeatCap, this.Options.UnitSystem == enUnitSystem.IP);
         cells.Add(cell);
         cell = new ResultMatrixCell() ;
-        cell.Text1 = Services.Converter.Units(enUnits.ut_Leistung, this.Options.UnitSystem == enUnitSystem.IP);
+        cell.Text1 = Converter.Units(enUnits.ut_Leistung, this.Options.UnitSystem == enUnitSystem.IP);
         cells.Add(cell);
         cell = new ResultMatrixCell() ;
-        cell.Text1 = Services.Converter.Units(enUnits.ut_COP, this.Options.UnitSystem == enUnitSystem.IP);
+        cell.Text1 = Converter.Units(enUnits.ut_COP, this.Options.UnitSystem == enUnitSystem.IP);
         cells.Add(cell);
 
         if (this.Input.ModePAR)
         {
           cell = new ResultMatrixCell() ;
-          cell.Text1 = Services.Converter.Units(enUnits.ut_Percent, this.Options.UnitSystem == enUnitSystem.IP);
+          cell.Text1 = Converter.Units(enUnits.ut_Percent, this.Options.UnitSystem == enUnitSystem.IP);
           cells.Add(cell);
         }
       }

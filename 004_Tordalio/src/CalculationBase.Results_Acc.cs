@@ -409,7 +409,7 @@ namespace Tordalio
                     GetResultMatrixAcc_Row("Acc_OVolMax");
                     GetResultMatrixAcc_Row("Acc_OVolPrct");
 
-                    if (Input.Refrigerant == enRef.tR744)
+                    if (Input.Refrigerant == enRef.R744)
                     {
                         bool secund = false;
                         foreach (AccResultList s in Output.AccRes.ResList)

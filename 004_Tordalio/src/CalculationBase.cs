@@ -74,7 +74,7 @@ namespace Tordalio
 
 		private void Input_PowerCtrlTypeChanged(object sender, EventArgs e)
 		{
-			if (Input.PowerCtrlType != enPowCtrlType.VANES && Input.PowerCtrlType != enPowCtrlType.SLIDE_VALVE)
+			if (Input.PowerCtrlType != enPowCtrlType.CRStepless && Input.PowerCtrlType != enPowCtrlType.CRStepless)
 				Input.CapReg = 100;
 		}
 
@@ -443,7 +443,7 @@ namespace Tordalio
 		{
 			string res = "";
 
-			Input.CalcMethod = enCalcMethod.LOT;
+			Input.CalcMethod = enCalcMethod.SEPR;
 			Input.CapReg = 1000;
 			Input.LimitTrigger_CapReg = 1000;
 			Input.Flags_PreselCapa = false;
@@ -489,12 +489,12 @@ namespace Tordalio
 				GetRefrigerantsListResult refres = GetRefrigerantsList(false);
 				if (refres.ErrorCode == 0)
 					foreach (GetRefrigerantsListResult.refdata refr in refres.Data)
-						if (refr.type != enRef.NIL && refr.type != enRef.R22)
+						if (refr.type != enRef.undefined && refr.type != enRef.R22)
 							refrigerants.Add(refr.type); // skip invalid refrigerant and R22
 			}
 			else
 			{
-				if (Input.Refrigerant != enRef.NIL)
+				if (Input.Refrigerant != enRef.undefined)
 					refrigerants.Add(Input.Refrigerant);
 			}
 			if (refrigerants.Count < 1)
@@ -540,7 +540,7 @@ namespace Tordalio
 								selopdata.Temp0 = -10;
 								Input.SelPerOpPoints[col] = selopdata;
 							}
-							Input.UsageType = enUsageType.STANDARD; // -10
+							Input.UsageType = enUsageType.Standard; // -10
 							if (Input.ModulID != enModulID.ADDR) // exclude addr			
 								this.CalculateSEPR();
 							ResultMatrix resmx = Output.ResMatrix;
@@ -594,7 +594,7 @@ namespace Tordalio
 								oldtemps.Add(selopdata.TempCA);
 								Input.SelPerOpPoints[col] = selopdata;
 							}
-							Input.UsageType = enUsageType.HIGHT_CDS; // -35
+							Input.UsageType = enUsageType.LowTemp; // -35
 							int oldhint = Output.Hint3;
 							this.CalculateSEPR();
 							Output.Hint3 |= oldhint;
@@ -714,12 +714,12 @@ namespace Tordalio
 					str.Append("ESEER: " + sep + sep + sep + Output.EERCoeff_s);
 				if (Input.CalcMethod == enCalcMethod.IPLV)
 					str.Append("IPLV: " + sep + sep + sep + Output.EERCoeff_s);
-				if (Input.CalcMethod == enCalcMethod.ISEER)
+				if (Input.CalcMethod == enCalcMethod.ESEER)
 					str.Append("ISEER: " + sep + sep + sep + Output.EERCoeff_s);
-				if (Input.CalcMethod == enCalcMethod.LOT)
+				if (Input.CalcMethod == enCalcMethod.SEPR)
 					str.Append("SEPR: " + sep + sep + sep + Output.EERCoeff_s);
 				str.AppendLine();
-				if (Input.CalcMethod == enCalcMethod.LOT)
+				if (Input.CalcMethod == enCalcMethod.SEPR)
 					str.Append("P_annual: " + sep + sep + sep + Output.AnnualPowerConsum.ToString("#") + sep + " kW");
 				str.AppendLine();
 				str.AppendLine();

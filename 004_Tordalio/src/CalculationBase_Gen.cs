@@ -1,5 +1,3 @@
-using Tordalio.DataTransferObjects;
-using Tordalio.Messages;
 using BelraNex;
 using System;
 using System.Collections.Generic;
@@ -206,7 +204,7 @@ namespace Tordalio
         public virtual void GetCapTabRange_Default()
         {
 
-            if (Options.UnitSystem == enUnitSystem.System_SI)
+            if (Options.UnitSystem == enUnitSystem.SI)
             {
                 // t0-Reihe
 
@@ -719,7 +717,7 @@ namespace Tordalio
             // Ergebnis
 
             sb.AppendLine(DataBase.Token("Tab_Polynom", Options.Lang, null));
-            if (Input.Refrigerant == enRef.CO2 && Input.OpMode == enOpMode.Transcritical)
+            if (Input.Refrigerant == enRef.R744 && Input.OpMode == enOpMode.Transcritical)
             {
                 sb.AppendLine("y = c1 + c2*to + c3*p_HP + c4*to^2 + c5*to*p_HP + c6*p_HP^2 + c7*to^3 + c8*p_HP*to^2 + c9*to*p_HP^2 + c10*p_HP^3");
             }
@@ -775,7 +773,7 @@ namespace Tordalio
                                         pres.TOmin.ToString("0.#") + Units(enUnits.Unit_Temp) + sep + "..." + sep +
                                         pres.TOmax.ToString("0.#") + Units(enUnits.Unit_Temp));
 
-            if (Input.Refrigerant == enRef.CO2 && Input.OpMode == enOpMode.Transcritical)
+            if (Input.Refrigerant == enRef.R744 && Input.OpMode == enOpMode.Transcritical)
             {
                 sb.AppendLine(DataBase.Token("GLOB_Highpressure", Options.Lang, null) + ":" + sep + sep + sep +
                                             pres.TCmin.ToString("0.#") + Units(enUnits.Unit_Pressure_abs) + sep + "..." + sep +
@@ -865,7 +863,7 @@ namespace Tordalio
         public virtual bool AutomRecalcWithTypeSelection()
         {
             if (Input.ModePAR || Input.ModeEER ||
-                (Input.ModulID == enModulID.CO2PosDis && (!Input.CO2EjectorEnabled || Input.SystemDesign == enSystemDesign.Subcritical)))
+                (Input.ModulID == enModulID.CO2 && (!Input.CO2EjectorEnabled || Input.SystemDesign == enSystemDesign.Subcritical)))
             {
                 if (Input.Flags_PreselCapa && Output != null && Output.FatalErrorNr == 0)
                 {
@@ -905,7 +903,7 @@ namespace Tordalio
             {
                 packinput.i_Flags |= (1 << 5);
                 packinput.i_Method = 1;
-                packinput.i_TM = (Input.LiqTempSubcMode == enLiqTempSubcMode.Temp) ? 0 : 1;
+                packinput.i_TM = (Input.LiqTempSubcMode == enLiqTempSubcMode.LiquidTempSC) ? 0 : 1;
             }
 
             if (Input.SubcMethod == enSubcMethod.OilHeatEx)
@@ -949,11 +947,11 @@ namespace Tordalio
 
                 switch (input.LiqTempSubcMode)
                 {
-                    case enLiqTempSubcMode.Temp: packinput.i_TM = 0;
+                    case enLiqTempSubcMode.LiquidTempSC: packinput.i_TM = 0;
                         break;
-                    case enLiqTempSubcMode.TempDiff: packinput.i_TM = 1;
+                    case enLiqTempSubcMode.LiquidSubcSC: packinput.i_TM = 1;
                         break;
-                    case enLiqTempSubcMode.SubcValue: packinput.i_TM = 2;
+                    case enLiqTempSubcMode.HSCS_Auto: packinput.i_TM = 2;
                         break;
                 }
 

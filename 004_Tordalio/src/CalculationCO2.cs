@@ -42,7 +42,7 @@ namespace Tordalio
             base.InitInputData();
             Input.ModulID = enModulID.CO2;
             Input.ModeCO2 = true;      // target refrigerant is CO2, and calculation is just based on CO2...
-            Input.Refrigerant = enRef.CO2;
+            Input.Refrigerant = enRef.R744;
             Input.EfiSeaHeight = Options.UnitSystem == enUnitSystem.IP ? 3000 : 1000;
             Input.EfiTempAmbient  = Options.UnitSystem == enUnitSystem.IP ? 100 : 40;    // 100°F or 40°C
             Input.FCType = enFCType.AllStages;
@@ -205,7 +205,7 @@ show;txt_gl_5;sw_glb
         public Image CreateSchemaPicture(int width, int height, bool keepAspectRatio = true)
         {
             // check if the system design is design two - in this case the LT and compressor image are hidden
-            if (Input.SystemDesign == enSystemDesign.Design2)
+            if (Input.SystemDesign == enSystemDesign.CO2GustavLorentzen)
             {
                 // design two
                 // --> 2 stages: MT compressor + parallel compressor
@@ -262,7 +262,7 @@ show;txt_gl_5;sw_glb
             if (co2Output != null)
             {
                 // 0 = LT
-                if (co2Output.o_Data[0] != null && !(Input.SystemDesign == enSystemDesign.Design2))
+                if (co2Output.o_Data[0] != null && !(Input.SystemDesign == enSystemDesign.CO2GustavLorentzen))
                 {
                     lt_1 = FindTemperature(co2Output.o_Data[0], 1, prefix); // TCE = Verflüssigungstemperatur
                     lt_2 = FindTemperature(co2Output.o_Data[0], 2, prefix); // TSC = Überhitzungsgas-Temperatur
@@ -276,7 +276,7 @@ show;txt_gl_5;sw_glb
                 {
                     mt_1 = FindTemperature(co2Output.o_Data[1], 1, prefix);
                     mt_2 = FindTemperature(co2Output.o_Data[1], 2, prefix);
-                    if (Input.SystemDesign == enSystemDesign.Design2)
+                    if (Input.SystemDesign == enSystemDesign.CO2GustavLorentzen)
                     {
                         // design 2 shows the gas line temperatures
                         gl_3 = FindTemperature(co2Output.o_Data[1], 3, prefix);
@@ -294,7 +294,7 @@ show;txt_gl_5;sw_glb
                     }
                 }
                 // 2 = Parallel (HK-mode)
-                if (co2Output.o_Data[2] != null && !(Input.SystemDesign == enSystemDesign.Design2))
+                if (co2Output.o_Data[2] != null && !(Input.SystemDesign == enSystemDesign.CO2GustavLorentzen))
                 {
                     p_21 = FindTemperature(co2Output.o_Data[2], 21, prefix);    // defrosting
                     p_22 = FindTemperature(co2Output.o_Data[2], 22, prefix);    // air conditionning
@@ -383,7 +383,7 @@ show;txt_gl_5;sw_glb
             GetPresetList_Fill("HIGHPRESS");
             GetPresetList_Fill("GASCOOLOUT");
             GetPresetList_Fill("SUBCOOLINT");
-            if (Input.SystemDesign == enSystemDesign.Design1)
+            if (Input.SystemDesign == enSystemDesign.CO2Flashgas)
             {
                 GetPresetList_Fill("MIDPRESS");
             }
@@ -656,7 +656,7 @@ show;txt_gl_5;sw_glb
                     break;
 
                 case "MIDPRESS":
-                    if (Input.SystemDesign == enSystemDesign.Design1)
+                    if (Input.SystemDesign == enSystemDesign.CO2Flashgas)
                     {
                         EditResult[] er = GetMediumPressureEdit(false);
                         if (er.Length > 2)
@@ -774,7 +774,7 @@ show;txt_gl_5;sw_glb
                     break;
 
                 case "IWTPAR":
-                    if (Input.SystemDesign == enSystemDesign.Design2)
+                    if (Input.SystemDesign == enSystemDesign.CO2GustavLorentzen)
                     {
                         EditResult er = GetIHXParallelEdit(false);
                         s = "\t" + er.Text + " " + er.Unit;
@@ -895,7 +895,7 @@ show;txt_gl_5;sw_glb
                                 err_text = GetCO2StepName(enCO2Step.PA);
                                 break;
                             default:
-                                if (Input.SystemDesign == enSystemDesign.Design2)
+                                if (Input.SystemDesign == enSystemDesign.CO2GustavLorentzen)
                                 {
                                     err_text = "";
                                 }
@@ -1346,7 +1346,7 @@ show;txt_gl_5;sw_glb
             GetResultMatrix_Row("GLOB_Strom", "");
             GetResultMatrix_Row("GLOB_SpannBer", "");
             GetResultMatrix_Row("GLOB_Mass", "");
-            if (Input.SystemDesign != enSystemDesign.Design2)
+            if (Input.SystemDesign != enSystemDesign.CO2GustavLorentzen)
             {
                 // CO2 measurements in grams per second (g/s) for design 2 is not required
                 if (!Input.IsCo2ParallelMode)
@@ -1916,9 +1916,9 @@ show;txt_gl_5;sw_glb
             int currIdx = -1;
             int defIdx = -1;
 
-            GetCO2SystemDesignList_Fill(result, enSystemDesign.Design1, ref currIdx);
+            GetCO2SystemDesignList_Fill(result, enSystemDesign.CO2Flashgas, ref currIdx);
             defIdx = currIdx;
-            GetCO2SystemDesignList_Fill(result, enSystemDesign.Design2, ref currIdx);
+            GetCO2SystemDesignList_Fill(result, enSystemDesign.CO2GustavLorentzen, ref currIdx);
 
             if (result.NewItemIndex < 0 | reset)
             {
@@ -1957,11 +1957,11 @@ show;txt_gl_5;sw_glb
             }
             else
             {
-                GetSeriesList_Fill(result, enSeries.STD, ref currIdx);
+                GetSeriesList_Fill(result, enSeries.Standard, ref currIdx);
                 defIdx = currIdx;
                 if (co2step == enCO2Step.LT)
                 {
-                    GetSeriesList_Fill(result, enSeries.ME, ref currIdx);
+                    GetSeriesList_Fill(result, enSeries.HHK_ME, ref currIdx);
                 }
                 else
                 {
@@ -2079,9 +2079,9 @@ show;txt_gl_5;sw_glb
                 // frequency control only for the medium temperature stage with STD or COMBI series
                 if (co2step == enCO2Step.MT)
                 {
-                    if ((Input.SeriesArray[(int)enCO2Step.MT] == enSeries.STD) || (Input.SeriesArray[(int)enCO2Step.MT] == enSeries.COMBI))
+                    if ((Input.SeriesArray[(int)enCO2Step.MT] == enSeries.Standard) || (Input.SeriesArray[(int)enCO2Step.MT] == enSeries.COMBI))
                     {
-                        GetPowerCtrlTypeList_Fill(result, enPowCtrlType.FC, ref currIdx);
+                        GetPowerCtrlTypeList_Fill(result, enPowCtrlType.FIInternal, ref currIdx);
                     }
                 }
             }
@@ -2297,13 +2297,13 @@ show;txt_gl_5;sw_glb
 
             #region series
             sql_bt = " and series like 'STD' ";
-            if (co2step == enCO2Step.LT && Input.SeriesArray[0] == enSeries.ME)
+            if (co2step == enCO2Step.LT && Input.SeriesArray[0] == enSeries.HHK_ME)
             {
                 sql_bt = " and series like 'ME' ";
             }
             if (co2step == enCO2Step.MT || co2step == enCO2Step.PA)
             {
-                if (Input.PowerCtrlTypeAry[(int)this.co2step] == enPowCtrlType.FC)
+                if (Input.PowerCtrlTypeAry[(int)this.co2step] == enPowCtrlType.FIInternal)
                 {
                     if (firstcompr)
                     {

@@ -7,22 +7,22 @@ namespace Tordalio
   public class CalculationCS : CalculationBase {
     protected override void InitInputData() {
       base.InitInputData();
-      Input.ModulID = enModulID.Berechnung_CS;
+      Input.ModulID = enModulID.CS;
       Input.Refrigerant = enRef.R404A;
       Input.BaseTemp = enBaseTemp.VDI;
       Input.Flags_PreselCapa = true;
       Input.Capacity = 300;
       Input.Temp0 = 0;
       Input.TempCond = 50;
-      Input.LiqTempMode = enLiqTempMode.TL;
+      Input.LiqTempMode = enLiqTempMode.LiquidTemp;
       Input.TempLiquid = 0;
-      Input.SucTempMode = enSucTempMode.VerdTemp;
+      Input.SucTempMode = enSucTempMode.SuctionTemp;
       Input.TempSuction = 10;
       Input.TempUsefSuperh = 0;
       Input.MotorID = 100; //used motor 100% (50/60Hz)
       Input.FCType = enFCType.NoFC;
-      Input.Series = enSeries.None;
-      Input.OpMode = enOpMode.Std;
+      Input.Series = enSeries.All;
+      Input.OpMode = enOpMode.Standard;
     }
 
     protected override void RegisterInputEvents() {
@@ -52,10 +52,10 @@ namespace Tordalio
     }
 
     private void Input_SubcMethodChanged(object sender, EventArgs e) {
-      if (Input.SubcMethod == enSubcMethod.Add) {
-        Input.OpMode = enOpMode.ECO;
+      if (Input.SubcMethod == enSubcMethod.Standard) {
+        Input.OpMode = enOpMode.HSCS_ECO;
       } else {
-        Input.OpMode = enOpMode.Std;
+        Input.OpMode = enOpMode.Standard;
       }
     }
 
@@ -67,7 +67,7 @@ namespace Tordalio
     }
 
     private void Input_ModePARChanged(object sender, EventArgs e) {
-      Input.OpMode = enOpMode.Std;
+      Input.OpMode = enOpMode.Standard;
       Input.SubcMethod = enSubcMethod.DTsc;
       Input.SetNumbOfCompr(1, 1);
       Input.SetNumbOfCompr(2, 0);
@@ -82,7 +82,7 @@ namespace Tordalio
     }
 
     private void Input_ModeEERChanged(object sender, EventArgs e) {
-      Input.OpMode = enOpMode.Std;
+      Input.OpMode = enOpMode.Standard;
       Input.SubcMethod = enSubcMethod.DTsc;
 
       GetCapacityEdit();
@@ -107,15 +107,15 @@ namespace Tordalio
 
     private void Input_SeriesChanged(object sender, EventArgs e) {
       GetExpandedLimitsCheck();
-      if (Input.Series != enSeries.CSVH & Input.Series != enSeries.CSVW) {
+      if (Input.Series != enSeries.CS_CSVH & Input.Series != enSeries.CS_CSVW) {
         Input.FCType = enFCType.NoFC;
         Input.FCMaxVoltage = 0;
         Input.FCMotorFrequence = 0;
         Input.FCPowerFrequence = 0;
         Input.FCVoltage = 0;
       }
-      if (Input.Series == enSeries.CSHP) {
-        Input.TempSuction = (Options.UnitSystem == enUnitSystem.MetricRef ? 36 : 20);
+      if (Input.Series == enSeries.CS_CSHP) {
+        Input.TempSuction = (Options.UnitSystem == enUnitSystem.SI ? 36 : 20);
       }
       GetUsageTypeList();
     }
@@ -125,11 +125,11 @@ namespace Tordalio
     }
 
     private void Input_OpModeChanged(object sender, EventArgs e) {
-      if (Input.OpMode == enOpMode.ECO) {
-        Input.LiqTempSubcMode = enLiqTempSubcMode.DT;
-        Input.SubcMethod = enSubcMethod.Add;
+      if (Input.OpMode == enOpMode.HSCS_ECO) {
+        Input.LiqTempSubcMode = enLiqTempSubcMode.LiquidSubcSC;
+        Input.SubcMethod = enSubcMethod.Standard;
       } else {
-        Input.OpMode = enOpMode.Std;
+        Input.OpMode = enOpMode.Standard;
         Input.SubcMethod = enSubcMethod.DTsc;
       }
     }
@@ -145,7 +145,7 @@ namespace Tordalio
     }
 
     private void input_LiqTempModeChanged(object sender, EventArgs e) {
-      if (Input.LiqTempMode == enLiqTempMode.TL) {
+      if (Input.LiqTempMode == enLiqTempMode.LiquidTemp) {
         Input.TempLiquid = 0;//liqtemp will be calculated by cs module (temp0-usefsupheah)
       }
     }
@@ -158,12 +158,12 @@ namespace Tordalio
 
     public CalculationCS(UserData user = null)
         : base(user) {
-      Input.ModulID = enModulID.Berechnung_CS;
+      Input.ModulID = enModulID.CS;
     }
     #region member functions
     public override enModulID InheritedModule {
       get {
-        return enModulID.Berechnung_CS;
+        return enModulID.CS;
       }
     }
     public override void CalculateSingle() {
@@ -410,13 +410,13 @@ namespace Tordalio
 
       if (Output.FatalErrorNr == 0 && !Input.ModeEER) {
         if (!Input.Flags_IPUnits) {
-          if (Input.OpMode == enOpMode.Std) {
+          if (Input.OpMode == enOpMode.Standard) {
             norm.Add(DataBase.Token("FCS_Norm1SI", Options.Lang));
           } else {
             norm.Add(DataBase.Token("HSOS_NormECO", Options.Lang));
           }
         } else {
-          if (Input.OpMode == enOpMode.Std) {
+          if (Input.OpMode == enOpMode.Standard) {
             norm.Add(DataBase.Token("FESC_NormUSorb", Options.Lang));
           } else {
             norm.Add(DataBase.Token("FCS_Norm1US", Options.Lang));
@@ -438,7 +438,7 @@ namespace Tordalio
       if (Input.CurrTabView != enTabView.CapTab && !(Input.ModePAR || Input.ModeEER)) {
         GetPresetList_Fill("TEMP0");
         if (Input.ModeEER) {
-          if (Input.UsageType == enUsageType.AirCooled) {
+          if (Input.UsageType == enUsageType.ChillerAC) {
             GetPresetList_Fill("TEMPAMB");
           } else {
             GetPresetList_Fill("TEMPAQU");
@@ -466,7 +466,7 @@ namespace Tordalio
       if (Input.ModeEER) {
         GetPresetList_Fill("DTCOND");
       }
-      if (Input.OpMode != enOpMode.Std) {
+      if (Input.OpMode != enOpMode.Standard) {
         GetPresetList_Fill("DTSUBC");
       }
     }
@@ -515,20 +515,20 @@ namespace Tordalio
         GetResultMatrix_Row("CSVH_KLeistMax");
       }
       GetResultMatrix_Row("GLOB_Betr");
-      if (Input.OpMode == enOpMode.Std) {
+      if (Input.OpMode == enOpMode.Standard) {
         GetResultMatrix_Row("HSOS_TL");
       } else {
         GetResultMatrix_Row("HSOS_TLsc");
       }
-      if (Input.OpMode != enOpMode.Std) {
+      if (Input.OpMode != enOpMode.Standard) {
         GetResultMatrix_Row("HSOS_ECOMass");
         GetResultMatrix_Row("HSOS_SubcLeist");
         GetResultMatrix_Row("HSOS_ECOTemp");
         GetResultMatrix_Row("HSOS_MDrk");
       }
-      if (Input.Series == enSeries.CSH | Input.Series == enSeries.CSVH) {
+      if (Input.Series == enSeries.CS_CSH | Input.Series == enSeries.CS_CSVH) {
         GetResultMatrix_Row("HSOS_ZKVol");
-        if (Input.CoolingMethod == enAdditionalCooling.None) {
+        if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling) {
           GetResultMatrix_Row("GLOB_CoolingMethod");
         }
       }
@@ -560,19 +560,19 @@ namespace Tordalio
       res.ErrorText = "";
       res.WarningAutoChange = false;
 
-      if (Input.Series == enSeries.CSHP) {
+      if (Input.Series == enSeries.CS_CSHP) {
         GetRefrigerantsList_Fill(res, enRef.R134a, ref idx);
         idx_NewItem = idx;
       } else {
-        if (Input.Series == enSeries.CSH || Input.Series == enSeries.CSW) {
+        if (Input.Series == enSeries.CS_CSH || Input.Series == enSeries.CS_CSW) {
           GetRefrigerantsList_Fill(res, enRef.R22, ref idx);
         }
         GetRefrigerantsList_Fill(res, enRef.R404A, ref idx);
         idx_NewItem = idx;
-        if (Input.Series == enSeries.CSH || Input.Series == enSeries.CSW) {
+        if (Input.Series == enSeries.CS_CSH || Input.Series == enSeries.CS_CSW) {
           GetRefrigerantsList_Fill(res, enRef.R507A, ref idx);
         }
-        if (Input.Series == enSeries.CSH) {
+        if (Input.Series == enSeries.CS_CSH) {
           if (Options.UserGroup == enUserGroup.TORDALIO_User | Options.UserGroup == enUserGroup.OEM_Customer_User) {
             GetRefrigerantsList_Fill(res, enRef.R125, ref idx);
             GetRefrigerantsList_Fill(res, enRef.R143a, ref idx);
@@ -582,7 +582,7 @@ namespace Tordalio
         }
         GetRefrigerantsList_Fill(res, enRef.R407F, ref idx);
         GetRefrigerantsList_Fill(res, enRef.R455A, ref idx);
-        if (Input.Series == enSeries.CSH) {
+        if (Input.Series == enSeries.CS_CSH) {
           GetRefrigerantsList_Fill(res, enRef.R452A, ref idx);
         }
         GetRefrigerantsList_Fill(res, enRef.R448A, ref idx);//2016-2 added
@@ -602,18 +602,18 @@ namespace Tordalio
       res.ErrorText = "";
       res.WarningAutoChange = false;
 
-      GetSeriesList_Fill(res, enSeries.CSH, ref idx);
+      GetSeriesList_Fill(res, enSeries.CS_CSH, ref idx);
       idx_NewItem = idx;
-      GetSeriesList_Fill(res, enSeries.CSH6, ref idx);
+      GetSeriesList_Fill(res, enSeries.CS_CSH6, ref idx);
       if(Options.CountryGroup!=enCountryGroup.AmericasAsiaPacific) {
-        GetSeriesList_Fill(res, enSeries.CSHP, ref idx);
+        GetSeriesList_Fill(res, enSeries.CS_CSHP, ref idx);
       }
-      GetSeriesList_Fill(res, enSeries.CSW, ref idx);
+      GetSeriesList_Fill(res, enSeries.CS_CSW, ref idx);
       if (!Input.ModeEER && !Input.ModePAR) {
-        GetSeriesList_Fill(res, enSeries.CSVH, ref idx);
+        GetSeriesList_Fill(res, enSeries.CS_CSVH, ref idx);
       }
       if (!Input.ModeEER && !Input.ModePAR) {
-        GetSeriesList_Fill(res, enSeries.CSVW, ref idx);
+        GetSeriesList_Fill(res, enSeries.CS_CSVW, ref idx);
       }
       if (res.NewItemIndex < 0) {
         res.NewItemIndex = idx_NewItem; //Default Series (at use in "UILogicCS" and default "Input.Series" in "InitInputData()")
@@ -629,20 +629,20 @@ namespace Tordalio
 
       string series = "";
       switch (Input.Series) {
-        case enSeries.CSH:
-          series = " and series like '" + enSeries.CSH + "' ";
+        case enSeries.CS_CSH:
+          series = " and series like '" + enSeries.CS_CSH + "' ";
           break;
-        case enSeries.CSH6:
-          series = " and series like '" + enSeries.CSH6 + "' ";
+        case enSeries.CS_CSH6:
+          series = " and series like '" + enSeries.CS_CSH6 + "' ";
           break;
-        case enSeries.CSW:
-          series = " and series like '" + enSeries.CSW + SqlDataBase.JokerN + "' ";
+        case enSeries.CS_CSW:
+          series = " and series like '" + enSeries.CS_CSW + SqlDataBase.JokerN + "' ";
           break;
-        case enSeries.CSVH:
-          series = " and series like '" + enSeries.CSVH + "' ";
+        case enSeries.CS_CSVH:
+          series = " and series like '" + enSeries.CS_CSVH + "' ";
           break;
-        case enSeries.CSVW:
-          series = " and series like '" + enSeries.CSVW + "' ";
+        case enSeries.CS_CSVW:
+          series = " and series like '" + enSeries.CS_CSVW + "' ";
           break;
         default:
           break;
@@ -675,22 +675,22 @@ namespace Tordalio
 
       switch (sr) {
         case "CSW":
-          Series = enSeries.CSW;
+          Series = enSeries.CS_CSW;
           break;
         case "CSVH":
-          Series = enSeries.CSVH;
+          Series = enSeries.CS_CSVH;
           break;
         case "CSVW":
-          Series = enSeries.CSVW;
+          Series = enSeries.CS_CSVW;
           break;
         case "CSH6":
-          Series = enSeries.CSH6;
+          Series = enSeries.CS_CSH6;
           break;
         case "CSHP":
-          Series = enSeries.CSHP;
+          Series = enSeries.CS_CSHP;
           break;
         default:
-          Series = enSeries.CSH;
+          Series = enSeries.CS_CSH;
           break;
       }
       return Series;
@@ -711,7 +711,7 @@ namespace Tordalio
       return ret;
     }
     public override bool GetPowerFreqList_60HzUL() {
-      if (Input.Series == enSeries.CSH6 || Input.Series == enSeries.CSHP) { 
+      if (Input.Series == enSeries.CS_CSH6 || Input.Series == enSeries.CS_CSHP) { 
         return false;
       } else { 
         return true;
@@ -724,10 +724,10 @@ namespace Tordalio
       res.ErrorText = "";
       res.WarningAutoChange = false;
 
-      GetCoolingMethodList_Fill(res, enAdditionalCooling.None, ref idx);
+      GetCoolingMethodList_Fill(res, enAdditionalCooling.DefaultCooling, ref idx);
       idx_NewItem = idx;//default
-      if (Input.Series == enSeries.CSH || Input.Series == enSeries.CSVH || Input.Series == enSeries.CSHP) {
-        if(Input.Series!=enSeries.CSHP) {
+      if (Input.Series == enSeries.CS_CSH || Input.Series == enSeries.CS_CSVH || Input.Series == enSeries.CS_CSHP) {
+        if(Input.Series!=enSeries.CS_CSHP) {
           GetCoolingMethodList_Fill(res, enAdditionalCooling.LiquidInjection, ref idx);
         }
         GetCoolingMethodList_Fill(res, enAdditionalCooling.Thermosiphon, ref idx);
@@ -747,7 +747,7 @@ namespace Tordalio
 
       GetSubcMethodList_Fill(res, enSubcMethod.DTsc, ref idx);
       idx_NewItem = idx;//always enabled
-      GetSubcMethodList_Fill(res, enSubcMethod.Add, ref idx);
+      GetSubcMethodList_Fill(res, enSubcMethod.Standard, ref idx);
       if (res.NewItemIndex < 0) {
         res.NewItemIndex = idx_NewItem;//try default (Several listboxes call this routine at different events - 'Input.ModulSpec' needed)
         res.WarningAutoChange = true;
@@ -761,12 +761,12 @@ namespace Tordalio
       res.ErrorText = "";
       res.WarningAutoChange = false;
 
-      GetUsageTypeList_Fill(res, enUsageType.WaterCooled, ref idx);
-      if (Input.Series == enSeries.CSW) {
+      GetUsageTypeList_Fill(res, enUsageType.ChillerWC, ref idx);
+      if (Input.Series == enSeries.CS_CSW) {
         idx_NewItem = idx;//always default in water cooled
       }
-      GetUsageTypeList_Fill(res, enUsageType.AirCooled, ref idx);
-      if (Input.Series != enSeries.CSW) {
+      GetUsageTypeList_Fill(res, enUsageType.ChillerAC, ref idx);
+      if (Input.Series != enSeries.CS_CSW) {
         idx_NewItem = idx;
       }
       if (res.NewItemIndex < 0 | reset) {
@@ -779,7 +779,7 @@ namespace Tordalio
     }
     public bool HasSteplessCapacityControl {
       get { 
-        if(Input.Flags_PreselCapa==false && Input.OpMode!=enOpMode.ECO) { 
+        if(Input.Flags_PreselCapa==false && Input.OpMode!=enOpMode.HSCS_ECO) { 
           switch(Input.ComprType) {
             case "CSW10583-290":
             case "CSW10583-360":
@@ -810,8 +810,8 @@ namespace Tordalio
       GetCapacityRegulationList_Fill(res, 100, ref idx);
       idx_NewItem = idx;//always default with 100 %
       if (!Input.Flags_PreselCapa & Input.FCType == enFCType.NoFC & !Input.ModeEER & !Input.ModePAR) {
-        if ((Input.Series == enSeries.CSW | Input.Series == enSeries.CSH6) & Input.OpMode == enOpMode.Std
-          | (Input.Series == enSeries.CSH & (Input.OpMode == enOpMode.Std | Options.UserGroup == enUserGroup.TORDALIO_User))) {
+        if ((Input.Series == enSeries.CS_CSW | Input.Series == enSeries.CS_CSH6) & Input.OpMode == enOpMode.Standard
+          | (Input.Series == enSeries.CS_CSH & (Input.OpMode == enOpMode.Standard | Options.UserGroup == enUserGroup.TORDALIO_User))) {
           GetCapacityRegulationList_Fill(res, 75, ref idx);
           GetCapacityRegulationList_Fill(res, 50, ref idx);
           GetCapacityRegulationList_Fill(res, 25, ref idx);
@@ -850,14 +850,14 @@ namespace Tordalio
 
     public override double GetCapacityEdit_CapaSI() {
       if (Input.ModeEER) {
-        return (Input.UsageType == enUsageType.WaterCooled ? 800 : 600);
+        return (Input.UsageType == enUsageType.ChillerWC ? 800 : 600);
       } else {
         return 300;
       }
     }
     public override double GetCapacityEdit_CapaIP() {
       if (Input.ModeEER) {
-        return (Input.UsageType == enUsageType.WaterCooled ? 3000 : 2300);
+        return (Input.UsageType == enUsageType.ChillerWC ? 3000 : 2300);
       } else {
         return 1000;
       }
@@ -915,9 +915,9 @@ namespace Tordalio
       res.ErrorText = "";
       res.WarningAutoChange = false;
 
-      GetSucTempModeList_Fill(res, enSucTempMode.VerdTemp, ref idx);
+      GetSucTempModeList_Fill(res, enSucTempMode.SuctionTemp, ref idx);
       idx_NewItem = idx;
-      GetSucTempModeList_Fill(res, enSucTempMode.t0, ref idx);
+      GetSucTempModeList_Fill(res, enSucTempMode.SuctionSuperheat, ref idx);
 
       if (Input.Refrigerant != enRef.R290) {
         idx_NewItem = idx;
@@ -939,16 +939,16 @@ namespace Tordalio
       enOpMode Op;
       switch (i) {
         case 1:
-          Op = enOpMode.Std;
+          Op = enOpMode.Standard;
           break;
         case 2:
-          Op = enOpMode.ECO;
+          Op = enOpMode.HSCS_ECO;
           break;
         case 3:
-          Op = enOpMode.ECO;
+          Op = enOpMode.HSCS_ECO;
           break;
         default:
-          Op = enOpMode.None;
+          Op = enOpMode.undefined;
           break;
       }
       return Op;
@@ -960,27 +960,27 @@ namespace Tordalio
       res.WarningAutoChange = false;
       res.Visible = true;
 
-      if (Input.Series == enSeries.CSH | Input.Series == enSeries.CSH6 | Input.Series == enSeries.CSHP | Input.Series == enSeries.CSVH | Input.Series == enSeries.CSVW
-        | (Input.Series == enSeries.CSW & (Input.Refrigerant == enRef.R404A | Input.Refrigerant == enRef.R407F | Input.Refrigerant == enRef.R455A | Input.Refrigerant == enRef.R448A | Input.Refrigerant == enRef.R449A))) {
+      if (Input.Series == enSeries.CS_CSH | Input.Series == enSeries.CS_CSH6 | Input.Series == enSeries.CS_CSHP | Input.Series == enSeries.CS_CSVH | Input.Series == enSeries.CS_CSVW
+        | (Input.Series == enSeries.CS_CSW & (Input.Refrigerant == enRef.R404A | Input.Refrigerant == enRef.R407F | Input.Refrigerant == enRef.R455A | Input.Refrigerant == enRef.R448A | Input.Refrigerant == enRef.R449A))) {
         res.Enabled = true;
         if (Input.ComprType == "CSW10583-290" || Input.ComprType == "CSW10593-360" || Input.ComprType == "CSW10563-210" || Input.ComprType == "CSW10573-240" ) { 
           res.Enabled = false;
         }
-        if (Input.OpMode != enOpMode.ECO) {
-          Input.OpMode = enOpMode.Std;
+        if (Input.OpMode != enOpMode.HSCS_ECO) {
+          Input.OpMode = enOpMode.Standard;
         }
       } else {
-        Input.OpMode = enOpMode.Std;
+        Input.OpMode = enOpMode.Standard;
         res.Enabled = false;
       }
-      res.Value = (Input.OpMode == enOpMode.ECO);
+      res.Value = (Input.OpMode == enOpMode.HSCS_ECO);
       return res;
     }
     public override CheckResult GetExpandedLimitsCheck(bool reset = true) {
       CheckResult res = new CheckResult();
       if (Options.UserGroup == enUserGroup.TORDALIO_User || Options.UserGroup == enUserGroup.OEM_Customer_User) {
         res.Visible = true;
-        if (Input.Series == enSeries.CSW && Input.Refrigerant == enRef.R404A) {
+        if (Input.Series == enSeries.CS_CSW && Input.Refrigerant == enRef.R404A) {
           res.Enabled = false;
           res.Value = false;
         } else {
@@ -1006,7 +1006,7 @@ namespace Tordalio
       res.Value = false;
       res.Visible = !Input.ModePAR;
       if (res.Visible) {
-        res.Enabled = !Input.Flags_PreselCapa && Input.Series != enSeries.CSVH && Input.Series!=enSeries.CSVW;
+        res.Enabled = !Input.Flags_PreselCapa && Input.Series != enSeries.CS_CSVH && Input.Series!=enSeries.CS_CSVW;
       }
       if (res.Visible && res.Enabled) {
         res.Value = Input.InclOldTypes;
@@ -1023,7 +1023,7 @@ namespace Tordalio
       string res = "";
 
       switch (Input.Series) {
-        case enSeries.CSW:
+        case enSeries.CS_CSW:
           res = "CSW3";
           if (!string.IsNullOrEmpty(compr)) {
             ComprDataResult cd = GetComprData(compr);
@@ -1032,26 +1032,26 @@ namespace Tordalio
             }
           }
           break;
-        case enSeries.CSH6:
+        case enSeries.CS_CSH6:
           res = "CSH6";
           break;
-        case enSeries.CSH:
-        case enSeries.CSVW:
-        case enSeries.CSVH:
-        case enSeries.CSHP:
+        case enSeries.CS_CSH:
+        case enSeries.CS_CSVW:
+        case enSeries.CS_CSVH:
+        case enSeries.CS_CSHP:
         default:
           string Class = "";
           if (!string.IsNullOrEmpty(compr)) {
             Class = GetComprData(compr).LimitClass;
           }
           if (Class == "") {
-            if (Input.Series == enSeries.CSVH) {
+            if (Input.Series == enSeries.CS_CSVH) {
               Class = "CSVH25";
             }
-            else if (Input.Series == enSeries.CSVW) {
+            else if (Input.Series == enSeries.CS_CSVW) {
               Class = "CSVW24";
             }
-            else if(Input.Series == enSeries.CSHP) {
+            else if(Input.Series == enSeries.CS_CSHP) {
               Class = "CSHP";
             } else {
               Class = "CSH3";
@@ -1066,7 +1066,7 @@ namespace Tordalio
       //HSOS capacity limit curve
       string res = "";
 
-      if (Input.OpMode==enOpMode.ECO) {
+      if (Input.OpMode==enOpMode.HSCS_ECO) {
         res = "ECO";
       } else {
         res = "STD";
@@ -1088,7 +1088,7 @@ namespace Tordalio
       SchemaDrawingDataResult ret = new SchemaDrawingDataResult();
       string code = "";
       if (Input.ModeEER) {
-        code = Input.UsageType == enUsageType.WaterCooled ? "chiller_wc_" : "chiller_ac_";
+        code = Input.UsageType == enUsageType.ChillerWC ? "chiller_wc_" : "chiller_ac_";
       }
       ret.FileName = "schema_cs_"+code+"stnd";
 
@@ -1102,9 +1102,9 @@ namespace Tordalio
       } else {
         ret.AddPoint(enSchemaPoint.Condenser, "", 352, 197);
       }
-      if (Input.OpMode == enOpMode.ECO) {
+      if (Input.OpMode == enOpMode.HSCS_ECO) {
         ret.AddPoint(enSchemaPoint.LiquidLink, "", 2, 128);
-        if (Input.CoolingMethod == enAdditionalCooling.None) {
+        if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling) {
           if (Output != null && Output.CalcResList.Count > 0 && Output.CalcResList[0].CapacityAddc>0) {
             ret.FileName = "schema_cs_" + code + "eco_li";
             ret.AddPoint(enSchemaPoint.ECO, "", 140, 210);
@@ -1130,7 +1130,7 @@ namespace Tordalio
         }
       } else {
         ret.AddPoint(enSchemaPoint.LiquidLink, "", 2, 128);
-        if (Input.CoolingMethod == enAdditionalCooling.None&&Output != null && Output.CalcResList.Count>0  && Output.CalcResList[0].CapacityAddc>0) {
+        if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling&&Output != null && Output.CalcResList.Count>0  && Output.CalcResList[0].CapacityAddc>0) {
             ret.FileName = "schema_cs_" + code + "stnd_li";
             ret.AddPoint(enSchemaPoint.LiquidInj, "", 270, 90);
         }
@@ -1182,7 +1182,7 @@ namespace Tordalio
       }
       if (ico == enIcon.Benchmark) {
         if (ret) {
-          if(Input.Series == enSeries.CSHP) {
+          if(Input.Series == enSeries.CS_CSHP) {
             ret = false;
           }
         }

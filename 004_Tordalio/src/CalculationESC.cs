@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using bsccTechnicalData;
 
 
 namespace Tordalio
@@ -23,7 +22,7 @@ namespace Tordalio
 
             Input.ModulID = enModulID.ESC;
 
-            Input.Refrigerant = enRef.R134A;
+            Input.Refrigerant = enRef.R134a;
             Input.Series = enSeries.OS;
             Input.Flags_PreselCapa = true;
             Input.Capacity = 60.0;
@@ -32,7 +31,7 @@ namespace Tordalio
             Input.TempCond = 50.0;
             Input.LiqTempMode = enLiqTempMode.AT_DEW;
             Input.TempLiquid = 0.0;
-            Input.SucTempMode = enSucTempMode.ASH;
+            Input.SucTempMode = enSucTempMode.SuctionSuperheat;
             Input.TempSuction = 10.0;
             Input.FCType = enFCType.None;
             Input.PowerCtrlType = enPowCtrlType.None;
@@ -58,13 +57,13 @@ namespace Tordalio
             if (Input.SubcMethod == enSubcMethod.ECO)
                 Input.OpMode = enOpMode.ED;
             else
-                Input.OpMode = enOpMode.STD;
+                Input.OpMode = enOpMode.Standard;
         }
 
         private void Input_OpModeChanged(object sender, EventArgs e)
         {
             if (Input.OpMode == enOpMode.ED)
-                Input.LiqTempSubcMode = enLiqTempSubcMode.ECO;
+                Input.LiqTempSubcMode = enLiqTempSubcMode.HSCS_DeltaTEco;
         }
 
         void Input_Flags_UsefulSuperheatChanged(object sender, EventArgs e)
@@ -81,8 +80,8 @@ namespace Tordalio
 
         private void Input_SeriesChanged(object sender, EventArgs e)
         {
-            Input.OpMode = (Input.Series == enSeries.OS_SOR && Input.ModePAR) ? enOpMode.ED : enOpMode.STD;
-            Input.SubcMethod = ((Input.Series == enSeries.OS_SOR && Input.ModePAR) ? enSubcMethod.ECO : enSubcMethod.GK);
+            Input.OpMode = (Input.Series == enSeries.ESC_ORBIT && Input.ModePAR) ? enOpMode.ED : enOpMode.Standard;
+            Input.SubcMethod = ((Input.Series == enSeries.ESC_ORBIT && Input.ModePAR) ? enSubcMethod.ECO : enSubcMethod.GK);
 
             GetUsageTypeList();
             GetTempDiffCondModeList();
@@ -92,9 +91,9 @@ namespace Tordalio
 
         private void Input_ModePARChanged(object sender, EventArgs e)
         {
-            Input.OpMode = enOpMode.STD;
+            Input.OpMode = enOpMode.Standard;
             Input.Flags_UsefulSuperheat = false;
-            Input.SubcMethod = (Input.Series == enSeries.OS_SOR && Input.ModePAR) ? enSubcMethod.ECO : enSubcMethod.GK;
+            Input.SubcMethod = (Input.Series == enSeries.ESC_ORBIT && Input.ModePAR) ? enSubcMethod.ECO : enSubcMethod.GK;
             if (Input.ModePAR == true)
             {
                 Input.SetNumbOfCompr(1, 3);
@@ -144,7 +143,7 @@ namespace Tordalio
             Input.Flags_OEM = Options.UserGroup == enUserGroup.OEM;
             Input.Flags_IncludeSubcooler = Options.IncludeSubcooler;
 
-            bsccTechnicalData.ESC_Design d = new bsccTechnicalData.ESC_Design(Input, Options);
+            ESC_Design d = new ESC_Design(Input, Options);
             int err = 0;
             string errtxt = "";
             try
@@ -258,9 +257,9 @@ namespace Tordalio
 
                     // Typenbezeichnung anpassen
                     if (Input.Series == enSeries.OS ||
-                        Input.Series == enSeries.OS_BOR ||
-                        Input.Series == enSeries.OS_SOR ||
-                        Input.Series == enSeries.OS_SOR_E)
+                        Input.Series == enSeries.ESC_ORBITBoreal ||
+                        Input.Series == enSeries.ESC_ORBIT ||
+                        Input.Series == enSeries.ESC_ORBITPlus)
                         cr.ComprTypeMC = cr.ComprType + "_" + cr.MotorCode;
                     else
                         cr.ComprTypeMC = cr.ComprType + "-" + cr.MotorCode;
@@ -330,9 +329,9 @@ namespace Tordalio
 
                     // Typenbezeichnung anpassen
                     if (Input.Series == enSeries.OS ||
-                        Input.Series == enSeries.OS_BOR ||
-                        Input.Series == enSeries.OS_SOR ||
-                        Input.Series == enSeries.OS_SOR_E)
+                        Input.Series == enSeries.ESC_ORBITBoreal ||
+                        Input.Series == enSeries.ESC_ORBIT ||
+                        Input.Series == enSeries.ESC_ORBITPlus)
                         cr.ComprTypeMC = cr.ComprType + "_" + cr.MotorCode;
                     else
                         cr.ComprTypeMC = cr.ComprType + "-" + cr.MotorCode;
@@ -365,7 +364,7 @@ namespace Tordalio
         public override OpPointResult CalculateCapTab_myres()
         {
             OpPointResult myres = new OpPointResult();
-            bsccTechnicalData.ESC_Design d = new bsccTechnicalData.ESC_Design(Input, Options);
+            ESC_Design d = new ESC_Design(Input, Options);
             int err = 0;
 
             try
@@ -418,9 +417,9 @@ namespace Tordalio
                 if (Input.Flags_IPUnits)
                 {
                     if (Input.Series == enSeries.OS ||
-                        Input.Series == enSeries.OS_BOR ||
-                        Input.Series == enSeries.OS_SOR ||
-                        Input.Series == enSeries.OS_SOR_E)
+                        Input.Series == enSeries.ESC_ORBITBoreal ||
+                        Input.Series == enSeries.ESC_ORBIT ||
+                        Input.Series == enSeries.ESC_ORBITPlus)
                         normen.Add(DataBase.Token(@"FESC_NormUSorb", Options.Lang));
                     else
                         normen.Add(DataBase.Token(@"FESC_NormUS", Options.Lang));
@@ -431,9 +430,9 @@ namespace Tordalio
                     if (Input.Refrigerant == enRef.R407C)
                         normen.Add(DataBase.Token(@"FESC_Norm407C1", Options.Lang));
                     else if (Input.Series == enSeries.OS ||
-                    Input.Series == enSeries.OS_BOR ||
-                    Input.Series == enSeries.OS_SOR ||
-                    Input.Series == enSeries.OS_SOR_E)
+                    Input.Series == enSeries.ESC_ORBITBoreal ||
+                    Input.Series == enSeries.ESC_ORBIT ||
+                    Input.Series == enSeries.ESC_ORBITPlus)
                         normen.Add(DataBase.Token(@"FESC_NormENorb", Options.Lang));
                     else
                         normen.Add(DataBase.Token(@"FESC_NormEN", Options.Lang));
@@ -456,7 +455,7 @@ namespace Tordalio
             }
             GetPresetList_Fill("TEMPL");
             GetPresetList_Fill("TEMPS");
-            if (Input.Series == enSeries.OS_SOR)
+            if (Input.Series == enSeries.ESC_ORBIT)
                 GetPresetList_Fill("OPMODE");
             GetPresetList_Fill("PWRSUPL");
             if (Input.FCType != enFCType.None && Input.CurrTabView == enTabView.CapTab)
@@ -527,7 +526,7 @@ namespace Tordalio
             }
 
             // P-Regelung
-            if (Input.Series == enSeries.OS_SOR)
+            if (Input.Series == enSeries.ESC_ORBIT)
                 GetResultMatrix_Row("GLOB_Betr");
 
             // ECO 
@@ -557,10 +556,10 @@ namespace Tordalio
         public override bool IsPowerControlTypeVisible(enPowCtrlType pctype)
         {
             return ((pctype == enPowCtrlType.None ||
-                    (pctype == enPowCtrlType.FU &&
-                     Input.Series != enSeries.OS_BOR &&
-                     Input.Series != enSeries.ES &&
-                     Input.Series != enSeries.ELH)) && !Input.ModePAR);
+                    (pctype == enPowCtrlType.FIInternal &&
+                     Input.Series != enSeries.ESC_ORBITBoreal &&
+                     Input.Series != enSeries.ESC_ESSerie &&
+                     Input.Series != enSeries.ESC_ELH)) && !Input.ModePAR);
         }
 
         public override GetMethodListResult GetMethodList()
@@ -597,10 +596,10 @@ namespace Tordalio
             {
                 GetRefrigerantsList_Fill(result, enRef.R22, ref lastclips);
                 GetRefrigerantsList_Fill(result, enRef.R404A, ref lastclips);
-                GetRefrigerantsList_Fill(result, enRef.R507, ref lastclips);
+                GetRefrigerantsList_Fill(result, enRef.R507A, ref lastclips);
                 GetRefrigerantsList_Fill(result, enRef.R407C, ref lastclips);
             }
-            GetRefrigerantsList_Fill(result, enRef.R134A, ref lastclips);
+            GetRefrigerantsList_Fill(result, enRef.R134a, ref lastclips);
             defclip = lastclips;
             GetRefrigerantsList_Fill(result, enRef.R507A, ref lastclips);
             GetRefrigerantsList_Fill(result, enRef.R513A, ref lastclips);
@@ -629,29 +628,29 @@ namespace Tordalio
             if (Input.Refrigerant == enRef.R22 || Input.Refrigerant == enRef.R407C || Input.Refrigerant == enRef.R744)
             {
                 if (Input.ModeEER == false && Input.ModePAR == false)
-                    GetSeriesList_Fill(result, enSeries.ELH, ref lastclips);
+                    GetSeriesList_Fill(result, enSeries.ESC_ELH, ref lastclips);
             }
 
-            if (Input.Refrigerant == enRef.R22 || Input.Refrigerant == enRef.R507 || Input.Refrigerant == enRef.R404A || Input.Refrigerant == enRef.R407C || Input.Refrigerant == enRef.R744)
+            if (Input.Refrigerant == enRef.R22 || Input.Refrigerant == enRef.R507A || Input.Refrigerant == enRef.R404A || Input.Refrigerant == enRef.R407C || Input.Refrigerant == enRef.R744)
             {
                 if (Input.ModeEER == false && Input.ModePAR == false)
                 {
-                    GetSeriesList_Fill(result, enSeries.ES, ref lastclips);
+                    GetSeriesList_Fill(result, enSeries.ESC_ESSerie, ref lastclips);
                     defclip = lastclips;
                 }
             }
-            if (Input.Refrigerant == enRef.R134A || Input.Refrigerant == enRef.R507A || Input.Refrigerant == enRef.R513A || Input.Refrigerant == enRef.R448A)
+            if (Input.Refrigerant == enRef.R134a || Input.Refrigerant == enRef.R507A || Input.Refrigerant == enRef.R513A || Input.Refrigerant == enRef.R448A)
             {
                 GetSeriesList_Fill(result, enSeries.OS, ref lastclips);
                 defclip = lastclips;
-                GetSeriesList_Fill(result, enSeries.OS_SOR_E, ref lastclips);
-                if (Input.Refrigerant != enRef.R134A)
+                GetSeriesList_Fill(result, enSeries.ESC_ORBITPlus, ref lastclips);
+                if (Input.Refrigerant != enRef.R134a)
                     defclip = lastclips;
-                GetSeriesList_Fill(result, enSeries.OS_SOR, ref lastclips);
+                GetSeriesList_Fill(result, enSeries.ESC_ORBIT, ref lastclips);
             }
 
-            if (Input.Refrigerant == enRef.R134A || Input.Refrigerant == enRef.R513A)
-                GetSeriesList_Fill(result, enSeries.OS_BOR, ref lastclips);
+            if (Input.Refrigerant == enRef.R134a || Input.Refrigerant == enRef.R513A)
+                GetSeriesList_Fill(result, enSeries.ESC_ORBITBoreal, ref lastclips);
 
             if (result.NewItemIndex < 0)
             {
@@ -670,13 +669,13 @@ namespace Tordalio
             result.ErrorCode = 0;
             result.ErrorText = "";
             result.WarningAutoChange = false;
-            GetComprKindList_Fill(result, enComprKind.SINGLE, ref lastclips);
+            GetComprKindList_Fill(result, enComprKind.Single, ref lastclips);
             defclip = lastclips;
 
             if (Input.Refrigerant == enRef.R22 || Input.Refrigerant == enRef.R407C ||
-                Input.Refrigerant == enRef.R744 || Input.Refrigerant == enRef.R507 ||
+                Input.Refrigerant == enRef.R744 || Input.Refrigerant == enRef.R507A ||
                 Input.Refrigerant == enRef.R404A)
-                GetComprKindList_Fill(result, enComprKind.TANDEM, ref lastclips);
+                GetComprKindList_Fill(result, enComprKind.Tandem, ref lastclips);
 
             if (result.NewItemIndex < 0)
             {
@@ -688,7 +687,7 @@ namespace Tordalio
 
         protected override bool GetComprList_OilMarker(string type = "")
         {
-            if ((Input.Series == enSeries.ES && Options.CountryGroup != enCountryGroup.Unknown) || Input.Series == enSeries.ELH)
+            if ((Input.Series == enSeries.ESC_ESSerie && Options.CountryGroup != enCountryGroup.Unknown) || Input.Series == enSeries.ESC_ELH)
                 return true;
             return false;
         }
@@ -699,15 +698,15 @@ namespace Tordalio
             string serie = "";
             switch (Input.Series)
             {
-                case enSeries.ES: serie = " and series like 'ES' "; break;
+                case enSeries.ESC_ESSerie: serie = " and series like 'ES' "; break;
                 case enSeries.OS: serie = " and series like 'ORBIT' "; break;
-                case enSeries.OS_BOR: serie = " and series like 'ORBITBOR' "; break;
-                case enSeries.ELH: serie = " and series like 'ELH' "; break;
-                case enSeries.OS_SOR: serie = " and series like 'ORBITFIT' "; break;
-                case enSeries.OS_SOR_E: serie = " and series like 'ORBITPlus' "; break;
+                case enSeries.ESC_ORBITBoreal: serie = " and series like 'ORBITBOR' "; break;
+                case enSeries.ESC_ELH: serie = " and series like 'ELH' "; break;
+                case enSeries.ESC_ORBIT: serie = " and series like 'ORBITFIT' "; break;
+                case enSeries.ESC_ORBITPlus: serie = " and series like 'ORBITPlus' "; break;
             }
             string comprkind = "";
-            if (Input.ComprKind == enComprKind.TANDEM)
+            if (Input.ComprKind == enComprKind.Tandem)
                 comprkind = " and comprkind like 'TANDEM' ";
             else
                 comprkind = " and comprkind is null ";
@@ -795,10 +794,10 @@ namespace Tordalio
             enSeries ser = 0;
             switch (sr)
             {
-                case @"ES": ser = enSeries.ES; break;
+                case @"ES": ser = enSeries.ESC_ESSerie; break;
                 case @"ORBIT": ser = enSeries.OS; break;
-                case @"ORBITBOR": ser = enSeries.OS_BOR; break;
-                case @"ELH": ser = enSeries.ELH; break;
+                case @"ORBITBOR": ser = enSeries.ESC_ORBITBoreal; break;
+                case @"ELH": ser = enSeries.ESC_ELH; break;
             }
             return ser;
         }
@@ -827,8 +826,8 @@ namespace Tordalio
         public override bool GetPowerFreqList_60HzUL()
         {
             if ((Input.Series == enSeries.OS ||
-                Input.Series == enSeries.OS_BOR) &&
-                Input.PowerCtrlType != enPowCtrlType.FU)
+                Input.Series == enSeries.ESC_ORBITBoreal) &&
+                Input.PowerCtrlType != enPowCtrlType.FIInternal)
                 return true;
             return false;
         }
@@ -871,7 +870,7 @@ namespace Tordalio
         {
             CheckResult result = new CheckResult();
 
-            result.Visible = ((Input.Series == enSeries.OS_SOR) && !Input.ModePAR && !Input.ModeEER);
+            result.Visible = ((Input.Series == enSeries.ESC_ORBIT) && !Input.ModePAR && !Input.ModeEER);
             result.Enabled = true;
             result.Value = (Input.OpMode == enOpMode.ED);
 
@@ -924,7 +923,7 @@ namespace Tordalio
             result.ErrorCode = 0;
             result.ErrorText = "";
             result.WarningAutoChange = false;
-            GetSucTempModeList_Fill(result, enSucTempMode.ASH, ref lastclips);
+            GetSucTempModeList_Fill(result, enSucTempMode.SuctionSuperheat, ref lastclips);
             defclip = lastclips;
             GetSucTempModeList_Fill(result, enSucTempMode.AT_EVAP, ref lastclips);
             if (Input.Refrigerant != enRef.R410A)
@@ -949,7 +948,7 @@ namespace Tordalio
 
             GetSubcMethodList_Fill(result, enSubcMethod.GK, ref lastclips);
             defclip = lastclips;
-            if (Input.Series == enSeries.OS_SOR)
+            if (Input.Series == enSeries.ESC_ORBIT)
                 GetSubcMethodList_Fill(result, enSubcMethod.ECO, ref lastclips);
 
             if (result.NewItemIndex < 0)
@@ -968,11 +967,11 @@ namespace Tordalio
             result.ErrorCode = 0;
             result.ErrorText = "";
             result.WarningAutoChange = false;
-            GetUsageTypeList_Fill(result, enUsageType.ET, ref lastclips);
-            if (Input.Series == enSeries.OS_BOR)
+            GetUsageTypeList_Fill(result, enUsageType.LowTemp, ref lastclips);
+            if (Input.Series == enSeries.ESC_ORBITBoreal)
                 defclip = lastclips;
-            GetUsageTypeList_Fill(result, enUsageType.MT, ref lastclips);
-            if (Input.Series != enSeries.OS_BOR)
+            GetUsageTypeList_Fill(result, enUsageType.MediumTemp, ref lastclips);
+            if (Input.Series != enSeries.ESC_ORBITBoreal)
                 defclip = lastclips;
 
             if (result.NewItemIndex < 0 | reset)
@@ -989,14 +988,14 @@ namespace Tordalio
 
         public override enOpMode OpModeFromDLL(int i, string type)
         {
-            enOpMode om = enOpMode.None;
+            enOpMode om = enOpMode.undefined;
             switch (i)
             {
-                case 1: om = enOpMode.STD; break;
+                case 1: om = enOpMode.Standard; break;
                 case 2: om = enOpMode.ED; break;//ECO - nur für Anzeige ausgehende Sauggastemp. in Plannungsgrunddaten ausstehend Sauggastemp. Economiser
                 case 3: om = enOpMode.ED; break;
                 case 4: om = enOpMode.EH2; break; // - nur für Anzeige ausgehende Sauggastemp. in Plannungsgrunddaten ausstehend Sauggastemp. Economiser
-                default: om = enOpMode.None; break;
+                default: om = enOpMode.undefined; break;
             }
             return om;
         }
@@ -1022,11 +1021,11 @@ namespace Tordalio
                 // Opening limits chart, when no compr selected
                 switch (Input.Series)
                 {
-                    case enSeries.ES: limclass = "ESH"; break;
+                    case enSeries.ESC_ESSerie: limclass = "ESH"; break;
                     case enSeries.OS: limclass = "ORBIT_GSD"; break;
-                    case enSeries.OS_SOR_E: limclass = "ORBIT_GSU"; break;
-                    case enSeries.OS_SOR: limclass = "ORBIT_GED"; break;
-                    case enSeries.OS_BOR: limclass = @"BOREAL_GSD8"; break;
+                    case enSeries.ESC_ORBITPlus: limclass = "ORBIT_GSU"; break;
+                    case enSeries.ESC_ORBIT: limclass = "ORBIT_GED"; break;
+                    case enSeries.ESC_ORBITBoreal: limclass = @"BOREAL_GSD8"; break;
                 }
             }
             return limclass;
@@ -1038,7 +1037,7 @@ namespace Tordalio
 
             if (Input.OpMode == enOpMode.ED)
                 opmode = "ECO";
-            if (Input.PowerCtrlType == enPowCtrlType.FU)
+            if (Input.PowerCtrlType == enPowCtrlType.FIInternal)
                 opmode += "FU";
 
             return opmode;
@@ -1059,10 +1058,10 @@ namespace Tordalio
                 result.FileName = @"schema_es_eco";
                 result.AddPoint(enSchemaPoint.SP_TL, "", 135, 205);
                 result.AddPoint(enSchemaPoint.SP_TSUCECO, "", 190, 110);
-                if (Input.CalcMethod == enCalcMethod.ARI && Input.Series == enSeries.OS_SOR)
+                if (Input.CalcMethod == enCalcMethod.IPLV && Input.Series == enSeries.ESC_ORBIT)
                     result.AddPoint(enSchemaPoint.SP_TEVNORB, "", 2, 128);
             }
-            else if (Input.Series != enSeries.OS_SOR)
+            else if (Input.Series != enSeries.ESC_ORBIT)
             {
                 result.AddPoint(enSchemaPoint.SP_TEVNORB, "", 2, 128);
             }
@@ -1072,7 +1071,7 @@ namespace Tordalio
         public override string GetSchemaDrawing_T7()
         {
             string t7txt = "";
-            if (Input.CalcMethod == enCalcMethod.ARI && Input.Series == enSeries.OS_SOR)
+            if (Input.CalcMethod == enCalcMethod.IPLV && Input.Series == enSeries.ESC_ORBIT)
             {
                 if ((Output != null) && (Output.CalcResList != null) && Output.CalcResList.Count > 0)
                 {
@@ -1088,13 +1087,13 @@ namespace Tordalio
         public override string GetSchemaDrawing_T21()
         {
             string t21txt = "";
-            if (Input.Series == enSeries.OS_SOR)
+            if (Input.Series == enSeries.ESC_ORBIT)
             {
                 if ((Output != null) && (Output.CalcResList != null) && Output.CalcResList.Count > 0)
                 {
                     foreach (OpPointResult res in Output.CalcResList)
                     {
-                        if (Input.CalcMethod == enCalcMethod.ARI)
+                        if (Input.CalcMethod == enCalcMethod.IPLV)
                         {
                             if (res.CapStepNo == 0 && res.CircleNo == 0 && res.ComprNo == 0)
                             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using TordalioTestDbA;
 
 
 namespace Tordalio
@@ -20,11 +19,11 @@ namespace Tordalio
         {
             base.InitInputData();
 
-            Input.ModulID = enModulID.ModulHHK;
+            Input.ModulID = enModulID.HHK;
 
             Input.Refrigerant = enRef.R134a;
 
-            Input.Series = enSeries.STD;
+            Input.Series = enSeries.Standard;
 
             Input.Flags_PreselCapa = true;
             Input.Capacity = 16;
@@ -84,7 +83,7 @@ namespace Tordalio
 
         void Input_SubcMethodChanged(object sender, EventArgs e)
         {
-            if (Input.SubcMethod == enSubcMethod.Subcooler | Input.SubcMethod == enSubcMethod.MasterSlave)
+            if (Input.SubcMethod == enSubcMethod.externalSC | Input.SubcMethod == enSubcMethod.MasterSlave)
             {
                 Input.Flags_Subcooler = true;
             }
@@ -116,13 +115,13 @@ namespace Tordalio
 
         void Input_ModePARChanged(object sender, EventArgs e)
         {
-            Input.OpMode = enOpMode.Default;
-            Input.SubcMethod = enSubcMethod.Std;
+            Input.OpMode = enOpMode.Standard;
+            Input.SubcMethod = enSubcMethod.Standard;
             Input.Flags_UsefulSuperheat = false;
 
             if (Input.ModePAR)
             {
-                Input.PowerCtrlType = enPowCtrlType.Valve;
+                Input.PowerCtrlType = enPowCtrlType.None;
                 Input.SetNumbOfCompr(1, 3);
             }
             else
@@ -158,13 +157,13 @@ namespace Tordalio
 
         void Input_ComprKindChanged(object sender, EventArgs e)
         {
-            if (Input.Refrigerant == enRef.CO2)
+            if (Input.Refrigerant == enRef.R744)
             {
-                if (Input.ComprKind == enComprKind.CO2TRK)
+                if (Input.ComprKind == enComprKind.HHK_CO2Trans)
                 {
-                    Input.OpMode = enOpMode.CO2Trans;
+                    Input.OpMode = enOpMode.HHK_CO2transcr;
                 }
-                if (Input.ComprKind == enComprKind.CO2Sub)
+                if (Input.ComprKind == enComprKind.HHK_CO2Sub)
                 {
                     Input.SucTempMode = enSucTempMode.Saturation;
                     Input.TempSuction = GetTempSuctionEdit_Value(false, !Input.Flags_IPUnits);
@@ -178,14 +177,14 @@ namespace Tordalio
 
         void Input_SeriesChanged(object sender, EventArgs e)
         {
-            if (Input.Series == enSeries.VARISPD)
+            if (Input.Series == enSeries.HHK_VARISPEED)
             {
-                Input.PowerCtrlType = enPowCtrlType.FC;
+                Input.PowerCtrlType = enPowCtrlType.FIInternal;
             }
             else
             {
                 Input.FCType = enFCType.None;
-                Input.PowerCtrlType = enPowCtrlType.Valve;
+                Input.PowerCtrlType = enPowCtrlType.None;
 
                 Input.FCMaxVoltage = 0;
                 Input.FCMotorFrequence = 0;
@@ -199,7 +198,7 @@ namespace Tordalio
 
         void Input_OpModeChanged(object sender, EventArgs e)
         {
-            if (Input.Refrigerant == enRef.CO2)
+            if (Input.Refrigerant == enRef.R744)
             {
                 GetTemp0Edit();
                 GetTempCondEdit();
@@ -209,7 +208,7 @@ namespace Tordalio
 
         void Input_LiqTempModeChanged(object sender, EventArgs e)
         {
-            if (Input.LiqTempMode == enLiqTempMode.GasCoolerOutlet)
+            if (Input.LiqTempMode == enLiqTempMode.HHK_GasCoolOutl)
             {
                 Input.TempLiquid = (Options.UnitSystem == enUnitSystem.SI) ? 25 : 75;
 
@@ -229,7 +228,7 @@ namespace Tordalio
         void Input_RefrigerantChanged(object sender, EventArgs e)
         {
 
-            if (Input.Refrigerant == enRef.CO2 || Input.Refrigerant != enRef.CO2 && Input.LastRefrigerant == enRef.CO2)
+            if (Input.Refrigerant == enRef.R744 || Input.Refrigerant != enRef.R744 && Input.LastRefrigerant == enRef.R744)
             {
                 GetTemp0Edit();
                 GetTempCondEdit();
@@ -273,13 +272,13 @@ namespace Tordalio
         public CalculationHHK(UserData user = null) : base(user)
         {
             // specific module constructor actions
-            Input.ModulID = enModulID.ModulHHK;
+            Input.ModulID = enModulID.HHK;
         }
 
 
         public override enModulID InheritedModule
         {
-            get { return enModulID.ModulHHK; }
+            get { return enModulID.HHK; }
         }
 
 
@@ -387,14 +386,14 @@ namespace Tordalio
                 enPowCtrlType CType = Input.PowerCtrlType;
                 switch (CType)
                 {
-                    case enPowCtrlType.Valve:
+                    case enPowCtrlType.None:
                         calcres.CRStep = "100%";
                         break;
                     case enPowCtrlType.CRStepless:
-                    case enPowCtrlType.CRStepped:
+                    case enPowCtrlType.CRSteps:
                         calcres.CRStep =  Math.Abs(Input.CapReg).ToString() + "%";
                         break;
-                    case enPowCtrlType.FC:
+                    case enPowCtrlType.FIInternal:
                     case enPowCtrlType.VSD8bar:
                         calcres.CRStep = ResDbl(myHHK_Design.Outputs1.Output_FCF, enUnits.FU);
                         break;
@@ -464,14 +463,14 @@ namespace Tordalio
                 enPowCtrlType CType = Input.PowerCtrlType;
                 switch (CType)
                 {
-                    case enPowCtrlType.Valve:
+                    case enPowCtrlType.None:
                         calcres.CRStep = "100%";
                         break;
                     case enPowCtrlType.CRStepless:
-                    case enPowCtrlType.CRStepped:
+                    case enPowCtrlType.CRSteps:
                         calcres.CRStep = Math.Abs(Input.CapReg).ToString() + "%";
                         break;
-                    case enPowCtrlType.FC:
+                    case enPowCtrlType.FIInternal:
                     case enPowCtrlType.VSD8bar:
                         calcres.CRStep = ResDbl(myHHK_Design.Outputs2.Output_FCF, enUnits.FU);
                         break;
@@ -539,7 +538,7 @@ namespace Tordalio
         {
             OpPointResult myres = new OpPointResult();
 
-            if (Input.OpMode == enOpMode.CO2Trans)
+            if (Input.OpMode == enOpMode.HHK_CO2transcr)
             {
                 Input.CondPressManu = true;
                 Input.CondPress = Input.TempCond;
@@ -566,14 +565,14 @@ namespace Tordalio
                 enPowCtrlType CType = Input.PowerCtrlType;
                 switch (CType)
                 {
-                    case enPowCtrlType.Valve:
+                    case enPowCtrlType.None:
                         myres.CRStep = "100%";
                         break;
                     case enPowCtrlType.CRStepless:
-                    case enPowCtrlType.CRStepped:
+                    case enPowCtrlType.CRSteps:
                         myres.CRStep = Math.Abs(Input.CapReg).ToString() + "%";
                         break;
-                    case enPowCtrlType.FC:
+                    case enPowCtrlType.FIInternal:
                     case enPowCtrlType.VSD8bar:
                         myres.CRStep = ResDbl(myHHK_Design.Outputs1.Output_FCF, enUnits.FU);
                         break;
@@ -616,13 +615,13 @@ namespace Tordalio
             List<string> normen = new List<string>();
 
             // Norms of calculation
-            if (Output.FatalErrorNr == 0 && Input.FCType == enFCType.None && Input.Method == enMethod.LeistZahlN)
+            if (Output.FatalErrorNr == 0 && Input.FCType == enFCType.None && Input.Method == enMethod.heatpump)
             {
                 if (Input.Flags_IPUnits)
                 {
-                    if (Input.Refrigerant == enRef.CO2)
+                    if (Input.Refrigerant == enRef.R744)
                     {
-                        if (Input.OpMode == enOpMode.CO2Trans)
+                        if (Input.OpMode == enOpMode.HHK_CO2transcr)
                         {
                             normen.Add(DataBase.Token("FHHK_NormCO2TransUS", Options.Lang));
                         }
@@ -633,7 +632,7 @@ namespace Tordalio
                     }
                     else
                     {
-                        if (Input.OpMode != enOpMode.CO2Trans)
+                        if (Input.OpMode != enOpMode.HHK_CO2transcr)
                         {
                             normen.Add(DataBase.Token("FHHK_NormUS", Options.Lang));
                         }
@@ -646,9 +645,9 @@ namespace Tordalio
                     {
                         normen.Add(DataBase.Token("FHHK_Norm407C1", Options.Lang));
                     }
-                    else if (Input.Refrigerant == enRef.CO2)
+                    else if (Input.Refrigerant == enRef.R744)
                     {
-                        if (Input.OpMode == enOpMode.CO2Trans)
+                        if (Input.OpMode == enOpMode.HHK_CO2transcr)
                         {
                             normen.Add(DataBase.Token("FHHK_NormCO2Trans", Options.Lang));
                         }
@@ -685,7 +684,7 @@ namespace Tordalio
             if (Input.CurrTabView != enTabView.RangeDiagrams && !Input.ModePAR && !Input.ModeEER)
             {
                 GetPresetList_Fill("TEMP0");
-                if (Input.Refrigerant == enRef.CO2 && Input.OpMode == enOpMode.CO2Trans)
+                if (Input.Refrigerant == enRef.R744 && Input.OpMode == enOpMode.HHK_CO2transcr)
                 {
                     GetPresetList_Fill("HPRESS");
                 }
@@ -724,7 +723,7 @@ namespace Tordalio
             GetResultMatrix_Head();
 
             // Glob_Heating
-            if (Input.Method == enMethod.HeatCapa)
+            if (Input.Method == enMethod.heatpump)
             {
                 GetResultMatrix_Row("GLOB_Heatcap");
             }
@@ -733,9 +732,9 @@ namespace Tordalio
                 GetResultMatrix_Row("GLOB_KLeis");
             }
             // Glob_Heating
-            if (Input.Method == enMethod.HeatCapa)
+            if (Input.Method == enMethod.heatpump)
             {
-                if (Input.Refrigerant == enRef.CO2 && Input.OpMode == enOpMode.CO2Trans)
+                if (Input.Refrigerant == enRef.R744 && Input.OpMode == enOpMode.HHK_CO2transcr)
                 {
                     if (Options.CalcWithHeatLoss)
                     {
@@ -758,7 +757,7 @@ namespace Tordalio
                     }
                 }
             }
-            else if (Input.OpMode != enOpMode.CO2Trans || Input.Refrigerant == enRef.CO2)
+            else if (Input.OpMode != enOpMode.HHK_CO2transcr || Input.Refrigerant == enRef.R744)
             {
                 GetResultMatrix_Row("GLOB_KLeisN");
             }
@@ -768,7 +767,7 @@ namespace Tordalio
                 GetResultMatrix_Row("PAR_outPct");
             }
 
-            if (Input.PowerCtrlType == enPowCtrlType.CRStepped)
+            if (Input.PowerCtrlType == enPowCtrlType.CRSteps)
             {
                 if (Input.ComprType.Substring(0, 1) == "4" && Input.CapReg > -50 || Input.ComprType.Substring(0, 1) == "6" && Input.CapReg > -33)
                 {
@@ -788,9 +787,9 @@ namespace Tordalio
             { GetResultMatrix_Row("GLOB_cosPhi"); }
             if (Input.FCType == enFCType.None)
             { GetResultMatrix_Row("GLOB_SpannBer"); }
-            if (Input.Method != enMethod.HeatCapa)
+            if (Input.Method != enMethod.heatpump)
             {
-                if (Input.Refrigerant == enRef.CO2 && Input.OpMode == enOpMode.CO2Trans)
+                if (Input.Refrigerant == enRef.R744 && Input.OpMode == enOpMode.HHK_CO2transcr)
                 {
                     if (Options.CalcWithHeatLoss)
                     {
@@ -813,11 +812,11 @@ namespace Tordalio
                     }
                 }
             }
-            if (Input.Method == enMethod.HeatCapa)
+            if (Input.Method == enMethod.heatpump)
             { GetResultMatrix_Row("GLOB_HCOP"); }
             else
             {
-                if (Input.PowerCtrlType == enPowCtrlType.CRStepped)
+                if (Input.PowerCtrlType == enPowCtrlType.CRSteps)
                 {
                     if (Input.ComprType.Substring(0, 1) == "4" && Input.CapReg > -50 || Input.ComprType.Substring(0, 1) == "6" && Input.CapReg > -33)
                     {
@@ -833,19 +832,19 @@ namespace Tordalio
                     GetResultMatrix_Row("GLOB_LZ");
                 }
             }
-            if (Input.Method != enMethod.HeatCapa && Input.OpMode != enOpMode.CO2Trans)
+            if (Input.Method != enMethod.heatpump && Input.OpMode != enOpMode.HHK_CO2transcr)
             { GetResultMatrix_Row("GLOB_LZN"); }
             GetResultMatrix_Row("GLOB_Mass");
             if (Input.FCType == enFCType.None)
             {
-                if (Input.Refrigerant != enRef.CO2)
+                if (Input.Refrigerant != enRef.R744)
                 {
                     GetResultMatrix_Row("GLOB_Betr");
                 }
             }
             else
             {
-                if (Input.Method == enMethod.HeatCapa)
+                if (Input.Method == enMethod.heatpump)
                 {
                     GetResultMatrix_Row("FHHK_HeatCapMin");
                     GetResultMatrix_Row("FHHK_HeatCapMax");
@@ -859,7 +858,7 @@ namespace Tordalio
 
             GetResultMatrix_Row("GLOB_HGTemp");
 
-            if (Input.Refrigerant == enRef.CO2 && Input.OpMode == enOpMode.CO2Trans)
+            if (Input.Refrigerant == enRef.R744 && Input.OpMode == enOpMode.HHK_CO2transcr)
             {
                 GetResultMatrix_Row("HHK_optHPress");
             }
@@ -881,7 +880,7 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetMethodList_Fill(result, enMethod.LeistZahlN, ref lastindex);
+            GetMethodList_Fill(result, enMethod.heatpump, ref lastindex);
 
             newindex = lastindex;
 
@@ -889,7 +888,7 @@ namespace Tordalio
             {
                 if (Options.UserGroup == enUserGroup.BIM || Options.UserGroup == enUserGroup.OEM)
                 {
-                    GetMethodList_Fill(result, enMethod.HeatCapa, ref lastindex);
+                    GetMethodList_Fill(result, enMethod.heatpump, ref lastindex);
                 }
             }
 
@@ -943,7 +942,7 @@ namespace Tordalio
 
             if (!Input.ModePAR)
             {
-                GetRefrigerantsList_Fill(result, enRef.CO2, ref lastindex);
+                GetRefrigerantsList_Fill(result, enRef.R744, ref lastindex);
             }
 
             GetRefrigerantsList_Fill(result, enRef.R513A, ref lastindex);
@@ -951,7 +950,7 @@ namespace Tordalio
 
             if (Options.CountryGroup != enCountryGroup.US)
             {
-                GetRefrigerantsList_Fill(result, enRef.R507, ref lastindex);
+                GetRefrigerantsList_Fill(result, enRef.R507A, ref lastindex);
             }
 
             if (reset || result.NewItemIndex < 0)
@@ -979,25 +978,25 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetSeriesList_Fill(result, enSeries.STD, ref lastindex);
+            GetSeriesList_Fill(result, enSeries.Standard, ref lastindex);
             newindex = lastindex;
 
-            if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.CO2TRK)
+            if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.HHK_CO2Trans)
             {
-                GetSeriesList_Fill(result, enSeries.TEU, ref lastindex);
+                GetSeriesList_Fill(result, enSeries.HHK_TEU, ref lastindex);
             }
 
-            if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.CO2Sub)
+            if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.HHK_CO2Sub)
             {
-                GetSeriesList_Fill(result, enSeries.ME, ref lastindex);
+                GetSeriesList_Fill(result, enSeries.HHK_ME, ref lastindex);
             }
             else
             {
-                if (!Input.ModePAR && Input.ComprKind != enComprKind.R744Tandem)
+                if (!Input.ModePAR && Input.ComprKind != enComprKind.Tandem)
                 {
-                    if (Input.Refrigerant == enRef.R134a || Input.Refrigerant == enRef.R407A || Input.Refrigerant == enRef.R404A || (Input.Refrigerant == enRef.R407C && (Options.UserGroup == enUserGroup.OEM || Options.UserGroup == enUserGroup.BIM)) || Input.Refrigerant == enRef.R452B && (Options.UserGroup == enUserGroup.OEM || Options.UserGroup == enUserGroup.BIM) || Input.Refrigerant == enRef.R452A && (Options.UserGroup == enUserGroup.OEM || Options.UserGroup == enUserGroup.BIM) || Input.Refrigerant == enRef.R448A || Input.Refrigerant == enRef.R449A || Input.Refrigerant == enRef.R517A || Input.Refrigerant == enRef.R450A || Input.Refrigerant == enRef.CO2)
+                    if (Input.Refrigerant == enRef.R134a || Input.Refrigerant == enRef.R407A || Input.Refrigerant == enRef.R404A || (Input.Refrigerant == enRef.R407C && (Options.UserGroup == enUserGroup.OEM || Options.UserGroup == enUserGroup.BIM)) || Input.Refrigerant == enRef.R452B && (Options.UserGroup == enUserGroup.OEM || Options.UserGroup == enUserGroup.BIM) || Input.Refrigerant == enRef.R452A && (Options.UserGroup == enUserGroup.OEM || Options.UserGroup == enUserGroup.BIM) || Input.Refrigerant == enRef.R448A || Input.Refrigerant == enRef.R449A || Input.Refrigerant == enRef.R517A || Input.Refrigerant == enRef.R450A || Input.Refrigerant == enRef.R744)
                     {
-                        GetSeriesList_Fill(result, enSeries.VARISPD, ref lastindex);
+                        GetSeriesList_Fill(result, enSeries.HHK_VARISPEED, ref lastindex);
                     }
                 }
             }
@@ -1024,24 +1023,24 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            if (Input.Refrigerant == enRef.CO2)
+            if (Input.Refrigerant == enRef.R744)
             {
-                GetComprKindList_Fill(result, enComprKind.CO2Sub, ref lastindex);
+                GetComprKindList_Fill(result, enComprKind.HHK_CO2Sub, ref lastindex);
                 newindex = lastindex;
-                GetComprKindList_Fill(result, enComprKind.CO2TRK, ref lastindex);
+                GetComprKindList_Fill(result, enComprKind.HHK_CO2Trans, ref lastindex);
 
                 if (newindex < 0) { newindex = lastindex; }
             }
             else
             {
-                GetComprKindList_Fill(result, enComprKind.Standard, ref lastindex);
+                GetComprKindList_Fill(result, enComprKind.Single, ref lastindex);
                 newindex = lastindex;
 
                 if (!Input.ModePAR)
                 {
                     if (Input.Refrigerant == enRef.R22 || Input.Refrigerant == enRef.R134a || Input.Refrigerant == enRef.R407A || Input.Refrigerant == enRef.R404A || Input.Refrigerant == enRef.R407C || Input.Refrigerant == enRef.R452A || Input.Refrigerant == enRef.R452B || Input.Refrigerant == enRef.R448A || Input.Refrigerant == enRef.R449A || Input.Refrigerant == enRef.R517A || Input.Refrigerant == enRef.R1270 || Input.Refrigerant == enRef.R290 || Input.Refrigerant == enRef.R450A || Input.Refrigerant == enRef.R427A || Input.Refrigerant == enRef.R513A || Input.Refrigerant == enRef.R454C)
                     {
-                        GetComprKindList_Fill(result, enComprKind.R744Tandem, ref lastindex);
+                        GetComprKindList_Fill(result, enComprKind.Tandem, ref lastindex);
                     }
                 }
             }
@@ -1144,13 +1143,13 @@ namespace Tordalio
             string ser = "";
             switch (Input.Series)
             {
-                case enSeries.VARISPD:
+                case enSeries.HHK_VARISPEED:
                     ser = " and series like 'VARISPD' ";
                     break;
-                case enSeries.ME:
+                case enSeries.HHK_ME:
                     ser = " and series like 'ME' ";
                     break;
-                case enSeries.TEU:
+                case enSeries.HHK_TEU:
                     ser = " and series like 'TEU' ";
                     break;
                 default:
@@ -1162,13 +1161,13 @@ namespace Tordalio
             string ckd = "";
             switch (Input.ComprKind)
             {
-                case enComprKind.R744Tandem:
+                case enComprKind.Tandem:
                     ckd = " and comprkind like 'TANDEM' ";
                     break;
-                case enComprKind.CO2Sub:
+                case enComprKind.HHK_CO2Sub:
                     ckd = " and comprkind like 'CO2SUB' ";
                     break;
-                case enComprKind.CO2TRK:
+                case enComprKind.HHK_CO2Trans:
                     ckd = " and comprkind like 'CO2TRK' ";
                     break;
                 default:
@@ -1233,14 +1232,14 @@ namespace Tordalio
 
         protected override enSeries GetComprData_Series(string sr)
         {
-            enSeries bse = enSeries.STD;
+            enSeries bse = enSeries.Standard;
             switch (sr)
             {
                 case "VARISPD":
-                    bse = enSeries.VARISPD;
+                    bse = enSeries.HHK_VARISPEED;
                     break;
                 case "TEU":
-                    bse = enSeries.TEU;
+                    bse = enSeries.HHK_TEU;
                     break;
 
             }
@@ -1251,17 +1250,17 @@ namespace Tordalio
 
         protected override enComprKind GetComprData_ComprKind(string ck)
         {
-            enComprKind bck = enComprKind.Standard;
+            enComprKind bck = enComprKind.Single;
             switch (ck)
             {
                 case "TANDEM":
-                    bck = enComprKind.R744Tandem;
+                    bck = enComprKind.Tandem;
                     break;
                 case "CO2SUB":
-                    bck = enComprKind.CO2Sub;
+                    bck = enComprKind.HHK_CO2Sub;
                     break;
                 case "CO2TRK":
-                    bck = enComprKind.CO2TRK;
+                    bck = enComprKind.HHK_CO2Trans;
                     break;
 
             }
@@ -1309,9 +1308,9 @@ namespace Tordalio
             result.ErrorCode = 0;
             result.ErrorText = "";
             result.WarningAutoChange = false;
-            if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.CO2TRK && Input.OpMode == enOpMode.CO2Trans)
+            if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.HHK_CO2Trans && Input.OpMode == enOpMode.HHK_CO2transcr)
             {
-                GetLiqTempModeList_Fill(result, enLiqTempMode.GasCoolerOutlet, ref lastindex);
+                GetLiqTempModeList_Fill(result, enLiqTempMode.HHK_GasCoolOutl, ref lastindex);
                 newindex = lastindex;
             }
             else
@@ -1345,7 +1344,7 @@ namespace Tordalio
             GetSucTempModeList_Fill(result, enSucTempMode.Saturation, ref lastindex);
             newindex = lastindex;
             GetSucTempModeList_Fill(result, enSucTempMode.Evaporation, ref lastindex);
-            if (Input.Refrigerant != enRef.CO2)
+            if (Input.Refrigerant != enRef.R744)
             {
                 newindex = lastindex;
             }
@@ -1354,7 +1353,7 @@ namespace Tordalio
             bool resetmatch = false;
             if (reset)
             {
-                if ((Input.Refrigerant == enRef.CO2 && Input.LastRefrigerant != enRef.CO2) || (Input.Refrigerant != enRef.CO2 && Input.LastRefrigerant == enRef.CO2))
+                if ((Input.Refrigerant == enRef.R744 && Input.LastRefrigerant != enRef.R744) || (Input.Refrigerant != enRef.R744 && Input.LastRefrigerant == enRef.R744))
                 {
                     resetmatch = true;
                 }
@@ -1381,12 +1380,12 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetSubcMethodList_Fill(result, enSubcMethod.Std, ref lastindex);
+            GetSubcMethodList_Fill(result, enSubcMethod.Standard, ref lastindex);
             newindex = lastindex;
 
             if (Input.ModePAR)
             {
-                GetSubcMethodList_Fill(result, enSubcMethod.Subcooler, ref lastindex);
+                GetSubcMethodList_Fill(result, enSubcMethod.externalSC, ref lastindex);
                 GetSubcMethodList_Fill(result, enSubcMethod.MasterSlave, ref lastindex);
             }
 
@@ -1412,17 +1411,17 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            if (Input.Refrigerant == enRef.CO2)
+            if (Input.Refrigerant == enRef.R744)
             {
-                if (Input.ComprKind == enComprKind.CO2TRK)
+                if (Input.ComprKind == enComprKind.HHK_CO2Trans)
                 {
-                    GetOpModeList_Fill(result, enOpMode.CO2Trans, ref lastindex);
+                    GetOpModeList_Fill(result, enOpMode.HHK_CO2transcr, ref lastindex);
                     newindex = lastindex;
-                    GetOpModeList_Fill(result, enOpMode.CO2TrSub, ref lastindex);
+                    GetOpModeList_Fill(result, enOpMode.HHK_CO2subcr, ref lastindex);
                 }
                 else
                 {
-                    GetOpModeList_Fill(result, enOpMode.CO2TrSub, ref lastindex);
+                    GetOpModeList_Fill(result, enOpMode.HHK_CO2subcr, ref lastindex);
                     newindex = lastindex;
                 }
             }
@@ -1454,25 +1453,25 @@ namespace Tordalio
                                 GetOpModeList_Fill(result, enOpMode.R290, ref lastindex);
                             }
 
-                            if (compResults.OpModes.Contains(enOpMode.HighTempBoosterCIC))
+                            if (compResults.OpModes.Contains(enOpMode.HHK_CIC))
                             {
-                                GetOpModeList_Fill(result, enOpMode.HighTempBoosterCIC, ref lastindex);
+                                GetOpModeList_Fill(result, enOpMode.HHK_CIC, ref lastindex);
                             }
 
-                            if (compResults.OpModes.Contains(enOpMode.HighTempBoosterR22))
+                            if (compResults.OpModes.Contains(enOpMode.HHK_BoosterR22))
                             {
                                 if (Options.UserGroup == enUserGroup.BIM || Options.UserGroup == enUserGroup.OEM)
                                 {
-                                    GetOpModeList_Fill(result, enOpMode.HighTempBooster, ref lastindex);
+                                    GetOpModeList_Fill(result, enOpMode.HHK_Booster, ref lastindex);
                                 }
                             }
                         }
                         if (Input.Refrigerant == enRef.R407A || Input.Refrigerant == enRef.R404A)
                         {
                             GetOpModeList_Fill(result, enOpMode.R290, ref lastindex);
-                            if (compResults.OpModes.Contains(enOpMode.HighTempBoosterR404A))
+                            if (compResults.OpModes.Contains(enOpMode.HHK_BoosterR404A))
                             {
-                                GetOpModeList_Fill(result, enOpMode.HighTempBooster, ref lastindex);
+                                GetOpModeList_Fill(result, enOpMode.HHK_Booster, ref lastindex);
                             }
                         }
                         if (Input.Refrigerant == enRef.R452A || Input.Refrigerant == enRef.R452B)
@@ -1509,9 +1508,9 @@ namespace Tordalio
 
         public override bool GetPowerFreqList_60HzUL()
         {
-            if (Input.Refrigerant == enRef.CO2)
+            if (Input.Refrigerant == enRef.R744)
             {
-                if (Input.Series == enSeries.TEU) { return false; }
+                if (Input.Series == enSeries.HHK_TEU) { return false; }
                 if (Input.FCType == enFCType.FC30Hz) { return false; }
                 return true;
             }
@@ -1550,7 +1549,7 @@ namespace Tordalio
             GetCapacityRegulationList_Fill(result, 100, ref lastindex);
             newindex = lastindex;
 
-            if (!Input.Flags_PreselCapa && Input.PowerCtrlType != enPowCtrlType.FC && Input.PowerCtrlType != enPowCtrlType.VSD8bar)
+            if (!Input.Flags_PreselCapa && Input.PowerCtrlType != enPowCtrlType.FIInternal && Input.PowerCtrlType != enPowCtrlType.VSD8bar)
             {
                 if (!Input.ModePAR)
                 {
@@ -1588,7 +1587,7 @@ namespace Tordalio
                                 break;
                         }
                     }
-                    else if (Input.Refrigerant == enRef.CO2 && (Input.Series == enSeries.STD || Input.Series == enSeries.TEU) && !String.IsNullOrEmpty(Input.ComprType))
+                    else if (Input.Refrigerant == enRef.R744 && (Input.Series == enSeries.Standard || Input.Series == enSeries.HHK_TEU) && !String.IsNullOrEmpty(Input.ComprType))
                     {
                         if (Input.ComprType.StartsWith("4"))
                         {
@@ -1651,9 +1650,9 @@ namespace Tordalio
             if (reset)
             {
                 GetEdit_Fill(result, -10, 20);
-                if (Input.Refrigerant == enRef.CO2)
+                if (Input.Refrigerant == enRef.R744)
                 {
-                    if (Input.ComprKind == enComprKind.CO2TRK)
+                    if (Input.ComprKind == enComprKind.HHK_CO2Trans)
                     {
                         GetEdit_Fill(result, -5, 25);
                     }
@@ -1688,11 +1687,11 @@ namespace Tordalio
             if (reset)
             {
                 GetEdit_Fill(result, 45, 110);
-                if (Input.Refrigerant == enRef.CO2 )
+                if (Input.Refrigerant == enRef.R744 )
                 {
-                    if (Input.ComprKind == enComprKind.CO2TRK)
+                    if (Input.ComprKind == enComprKind.HHK_CO2Trans)
                     {
-                        if (Input.OpMode == enOpMode.CO2Trans)
+                        if (Input.OpMode == enOpMode.HHK_CO2transcr)
                         {
                             //nothing
                         }
@@ -1753,7 +1752,7 @@ namespace Tordalio
             bool myreset = false;
             if (reset)
             {
-                if (Input.Refrigerant == enRef.CO2 && Input.LastRefrigerant != enRef.CO2 || (Input.Refrigerant != enRef.CO2 && Input.LastRefrigerant == enRef.CO2 || !refchanged))
+                if (Input.Refrigerant == enRef.R744 && Input.LastRefrigerant != enRef.R744 || (Input.Refrigerant != enRef.R744 && Input.LastRefrigerant == enRef.R744 || !refchanged))
                 {
                     myreset = true;
                 }
@@ -1779,7 +1778,7 @@ namespace Tordalio
 
                 if (reset)
                 {
-                    if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.CO2TRK && Input.OpMode == enOpMode.CO2Trans)
+                    if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.HHK_CO2Trans && Input.OpMode == enOpMode.HHK_CO2transcr)
                     {
                         GetEdit_Fill(result, 90, 1300);
                     }
@@ -1809,15 +1808,15 @@ namespace Tordalio
         public override enOpMode OpModeFromDLL(int i, string type)
         {
             enOpMode myOpmode = enOpMode.Standard;
-            if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.CO2TRK)
+            if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.HHK_CO2Trans)
             {
                 if (i == 5)
                 {
-                    myOpmode = enOpMode.CO2Trans;
+                    myOpmode = enOpMode.HHK_CO2transcr;
                 }
                 else
                 {
-                    myOpmode = enOpMode.CO2TrSub;
+                    myOpmode = enOpMode.HHK_CO2subcr;
                 }
             }
             else if (i == 1 && Input.Refrigerant == enRef.R22)
@@ -1843,10 +1842,10 @@ namespace Tordalio
                         myOpmode = enOpMode.HighTempBoosterCI;
                         break;
                     case 3:
-                        myOpmode = enOpMode.HighTempBoosterCIC;               
+                        myOpmode = enOpMode.HHK_CIC;               
                         break;
                     case 4:
-                        myOpmode = enOpMode.HighTempBooster;                       
+                        myOpmode = enOpMode.HHK_Booster;                       
                         break;
                     case 6:
                         myOpmode = enOpMode.LTR134a;                       
@@ -1901,7 +1900,7 @@ namespace Tordalio
             }
             else
             {
-                if (Input.Series == enSeries.VARISPD)
+                if (Input.Series == enSeries.HHK_VARISPEED)
                 {
                     myres = "F_NwEco";
                 }
@@ -1910,9 +1909,9 @@ namespace Tordalio
                     myres = "NewEco";
                 }
 
-                if (Input.Refrigerant == enRef.CO2)
+                if (Input.Refrigerant == enRef.R744)
                 {
-                    if (Input.ComprKind == enComprKind.CO2TRK)
+                    if (Input.ComprKind == enComprKind.HHK_CO2Trans)
                     {
                         myres = "TK1";
                     }
@@ -1932,7 +1931,7 @@ namespace Tordalio
             if (Input.OpMode == enOpMode.Compressor)
             {
 
-                enOpMode myOpmode = enOpMode.Unknown;
+                enOpMode myOpmode = enOpMode.undefined;
                 if (Output.CalcResList != null && !String.IsNullOrEmpty(compr))
                 {
                     foreach (var item in Output.CalcResList)
@@ -1945,12 +1944,12 @@ namespace Tordalio
                     }
                 }
 
-                if (myOpmode == enOpMode.Unknown)
+                if (myOpmode == enOpMode.undefined)
                 {
                     myOpmode = Input.LastOpMode;
                 }
 
-                if (myOpmode == enOpMode.HighTempBooster)
+                if (myOpmode == enOpMode.HHK_Booster)
                 {
                     myres = "BOOSTER";
                 }
@@ -1958,7 +1957,7 @@ namespace Tordalio
                 {
                     myres = "SLB";
                 }
-                if (myOpmode == enOpMode.HighTempBoosterCIC)
+                if (myOpmode == enOpMode.HHK_CIC)
                 {
                     myres = "CIC";
                 }
@@ -1972,7 +1971,7 @@ namespace Tordalio
             {
                 myres = "SLB";
             }
-            if (Input.OpMode == enOpMode.HighTempBoosterCIC)
+            if (Input.OpMode == enOpMode.HHK_CIC)
             {
                 myres = "CIC";
             }
@@ -1980,7 +1979,7 @@ namespace Tordalio
             {
                 myres = "RI";
             }
-            if (Input.OpMode == enOpMode.HighTempBooster || Input.OpMode == enOpMode.HighTempBoosterR22 || Input.OpMode == enOpMode.HighTempBoosterR404A)
+            if (Input.OpMode == enOpMode.HHK_Booster || Input.OpMode == enOpMode.HHK_BoosterR22 || Input.OpMode == enOpMode.HHK_BoosterR404A)
             {
                 myres = "BOOSTER";
             }
@@ -2004,7 +2003,7 @@ namespace Tordalio
         public override string GetSchemaDrawing_T7()
         {
             double myres = -200;
-            if (Input.OpMode == enOpMode.CO2Trans)
+            if (Input.OpMode == enOpMode.HHK_CO2transcr)
             {
                 return GetSchemaDrawing_Temp(7, Input.TempLiquid, enUnits.Temp);
             }
@@ -2052,7 +2051,7 @@ namespace Tordalio
 
             res.AddPoint(enSchemaPoint.T9, "", 352, 197);
 
-            if (Input.OpMode == enOpMode.CO2Trans)
+            if (Input.OpMode == enOpMode.HHK_CO2transcr)
             {
                 res.FileName = "schema_hhk_co2trans";
                 res.AddPoint(enSchemaPoint.T6, "", 060, 028);
@@ -2061,7 +2060,7 @@ namespace Tordalio
             else
             {
 
-                if (Input.SubcMethod == enSubcMethod.Subcooler)
+                if (Input.SubcMethod == enSubcMethod.externalSC)
                 {
                     res.FileName = "schema_hhk_extwt";
                 }
@@ -2092,11 +2091,11 @@ namespace Tordalio
         {
             string mystr = "OTHER";
 
-            if (Input.ComprKind == enComprKind.CO2TRK)
+            if (Input.ComprKind == enComprKind.HHK_CO2Trans)
             {
-                mystr = Input.OpMode == enOpMode.CO2TrSub ? "CO2TRSUB" : "CO2TRANS";
+                mystr = Input.OpMode == enOpMode.HHK_CO2subcr ? "CO2TRSUB" : "CO2TRANS";
             }
-            if (Input.ComprKind == enComprKind.CO2Sub)
+            if (Input.ComprKind == enComprKind.HHK_CO2Sub)
             {
                 mystr = "CO2SUBCR";
             }
@@ -2199,11 +2198,11 @@ namespace Tordalio
                 Input.CapTab_UnitSystem = Options.UnitSystem.ToString();
 
                 Input.CapTab_Extra = "OTHER";
-                if (Input.ComprKind == enComprKind.CO2TRK)
+                if (Input.ComprKind == enComprKind.HHK_CO2Trans)
                 {
-                    Input.CapTab_Extra = (Input.OpMode == enOpMode.CO2TrSub) ? "CO2TRSUB" : "CO2TRANS";
+                    Input.CapTab_Extra = (Input.OpMode == enOpMode.HHK_CO2subcr) ? "CO2TRSUB" : "CO2TRANS";
                 }
-                if (Input.ComprKind == enComprKind.CO2Sub)
+                if (Input.ComprKind == enComprKind.HHK_CO2Sub)
                 {
                     Input.CapTab_Extra = "CO2SUBCR";
                 }
@@ -2241,7 +2240,7 @@ namespace Tordalio
                 {enAccKind.Frequency.ToString(), Converter.AccKindToken(enAccKind.Frequency,Options.Lang)}
             };
 
-            if (Input.Refrigerant != enRef.CO2)
+            if (Input.Refrigerant != enRef.R744)
             {
                 if (Input.Acc_Kind != enAccKind.LiquidReceiver && Input.Acc_Kind != enAccKind.Frequency)
                 {
@@ -2264,7 +2263,7 @@ namespace Tordalio
 
             if (acckind == enAccKind.Receiver || acckind == enAccKind.LiquidReceiver)
             {
-                if (Input.Refrigerant == enRef.CO2)
+                if (Input.Refrigerant == enRef.R744)
                 {
                     result = false;
                 }
@@ -2312,8 +2311,8 @@ namespace Tordalio
             bool result = false;
             switch (pctype)
             {
-                case enPowCtrlType.Valve:
-                    if (Input.Series == enSeries.VARISPD)
+                case enPowCtrlType.None:
+                    if (Input.Series == enSeries.HHK_VARISPEED)
                     {
                         result = false;
                     }
@@ -2323,9 +2322,9 @@ namespace Tordalio
                     }
                     break;
                 case enPowCtrlType.CRStepless:
-                    if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.CO2TRK)
+                    if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.HHK_CO2Trans)
                     {
-                        if (Input.Series == enSeries.STD || Input.Series == enSeries.TEU)
+                        if (Input.Series == enSeries.Standard || Input.Series == enSeries.HHK_TEU)
                         {
                             result = true;
                         }
@@ -2334,7 +2333,7 @@ namespace Tordalio
                             result = false;
                         }
                     }
-                    else if (Input.Series == enSeries.VARISPD || Input.Refrigerant == enRef.CO2)
+                    else if (Input.Series == enSeries.HHK_VARISPEED || Input.Refrigerant == enRef.R744)
                     {
                         result = false;
                     }
@@ -2343,8 +2342,8 @@ namespace Tordalio
                         result = true;
                     }
                     break;
-                case enPowCtrlType.CRStepped:
-                    if (Input.Series == enSeries.VARISPD || Input.Refrigerant == enRef.CO2)
+                case enPowCtrlType.CRSteps:
+                    if (Input.Series == enSeries.HHK_VARISPEED || Input.Refrigerant == enRef.R744)
                     {
                         result = false;
                     }
@@ -2355,7 +2354,7 @@ namespace Tordalio
                     break;
 
                 case enPowCtrlType.VSD8bar:
-                    if (Input.Series == enSeries.VARISPD || Input.Refrigerant == enRef.R407F || Input.Refrigerant == enRef.R23 || Input.Refrigerant == enRef.R507 || Input.ComprKind == enComprKind.R744Tandem)
+                    if (Input.Series == enSeries.HHK_VARISPEED || Input.Refrigerant == enRef.R407F || Input.Refrigerant == enRef.R23 || Input.Refrigerant == enRef.R507A || Input.ComprKind == enComprKind.Tandem)
                     {
                         result = false;
                     }
@@ -2419,7 +2418,7 @@ namespace Tordalio
                 return "Q0 [TQ0]; [KÄLTEMITTEL]*; t0 [T0P1]; tc [TCP1]";
             }
 
-            if (input.Refrigerant == enRef.CO2 && input.OpMode == enOpMode.CO2Trans)
+            if (input.Refrigerant == enRef.R744 && input.OpMode == enOpMode.HHK_CO2transcr)
             {
                 myres = "[VERDICHTERNAME]; [KÄLTEMITTEL]; t0 [T0]; HP [HOCHDRUCK]";
 

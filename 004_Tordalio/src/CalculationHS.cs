@@ -5,28 +5,28 @@ namespace Tordalio
 {
     public class CalculationHS : CalculationBase
     {
-        public override enModulID InheritedModule { get { return enModulID.HubKol; } }
+        public override enModulID InheritedModule { get { return enModulID.HS; } }
 
         protected override void InitInputData()
         {
             base.InitInputData();
 
-            Input.ModulID = enModulID.HubKol;
-            Input.Refrigerant = enRef.R404;
+            Input.ModulID = enModulID.HS;
+            Input.Refrigerant = enRef.R404A;
             Input.BaseTemp = enBaseTemp.saugseitig;
             Input.Flags_PreselCapa = true;
             Input.Capacity = 100;
             Input.Temp0 = -10;
             Input.TempCond = 45;
-            Input.LiqTempMode = enLiqTempMode.TempDiffLiquid;
+            Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
             Input.TempLiquid = 0;
-            Input.SucTempMode = enSucTempMode.Superheat;
+            Input.SucTempMode = enSucTempMode.SuctionSuperheat;
             Input.TempSuction = 10;
             Input.TempUsefSuperh = 0;
             Input.MotorID = 100;
             Input.FCType = enFCType.ohne;
-            Input.PowerCtrlType = enPowCtrlType.none;
-            Input.OpMode = enOpMode.normal;
+            Input.PowerCtrlType = enPowCtrlType.None;
+            Input.OpMode = enOpMode.HSCS_Standard;
             Input.EfiSeaHeight = (Options.UnitSystem == enUnitSystem.IP ? 3000 : 1000);
             Input.EfiTempAmbient = (Options.UnitSystem == enUnitSystem.IP ? 100 : 40);
 
@@ -71,14 +71,14 @@ namespace Tordalio
         {
             if (Input.SubcMethod == enSubcMethod.Subcool)
             {
-                Input.OpMode = enOpMode.ECO;
+                Input.OpMode = enOpMode.HSCS_ECO;
             }
             else
             {
-                Input.OpMode = enOpMode.normal;
+                Input.OpMode = enOpMode.HSCS_Standard;
             }
 
-            if (Input.SubcMethod == enSubcMethod.subWT || Input.SubcMethod == enSubcMethod.econWT)
+            if (Input.SubcMethod == enSubcMethod.externalSC || Input.SubcMethod == enSubcMethod.ECO)
             {
                 Input.Flags_Subcooler = true;
             }
@@ -99,12 +99,12 @@ namespace Tordalio
 
         private void Input_ModePARChanged(object sender, EventArgs e)
         {
-            Input.OpMode = enOpMode.normal;
-            Input.SubcMethod = enSubcMethod.trocken;
+            Input.OpMode = enOpMode.HSCS_Standard;
+            Input.SubcMethod = enSubcMethod.Standard;
             Input.Flags_UsefulSuperheat = false;
             if (Input.ModePAR)
             {
-                Input.PowerCtrlType = enPowCtrlType.none;
+                Input.PowerCtrlType = enPowCtrlType.None;
                 Input.SetNumbOfCompr(1, 3);
             }
             else
@@ -134,7 +134,7 @@ namespace Tordalio
         }
         private void Input_OpModeChanged(object sender, EventArgs e)
         {
-            if (Input.OpMode == enOpMode.ECO)
+            if (Input.OpMode == enOpMode.HSCS_ECO)
             {
                 Input.LiqTempSubcMode = enLiqTempSubcMode.BubbleTemp;
             }
@@ -150,7 +150,7 @@ namespace Tordalio
         }
         void input_LiqTempModeChanged(object sender, EventArgs e)
         {
-            if (Input.LiqTempMode == enLiqTempMode.TempDiffLiquid)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
             {
                 Input.TempLiquid = 0;
             }
@@ -167,7 +167,7 @@ namespace Tordalio
         public CalculationHS(UserData user = null)
             : base(user)
         {
-            Input.ModulID = enModulID.HubKol;
+            Input.ModulID = enModulID.HS;
         }
 
         public override void CalculateSingle()
@@ -250,7 +250,7 @@ namespace Tordalio
                 {
                     OpPointResult opp1 = new OpPointResult();
                     opp1.CRStepNo = 1;
-                    if (Input.PowerCtrlType == enPowCtrlType.frequency_control)
+                    if (Input.PowerCtrlType == enPowCtrlType.FIInternal)
                     {
                         opp1.CRStep = ResDbl(hs.Outputs1.Output_FCF, enUnits.frequency, true);
                     }
@@ -320,7 +320,7 @@ namespace Tordalio
                 {
                     OpPointResult opp2 = new OpPointResult();
                     opp2.CRStepNo = 1;
-                    if (Input.PowerCtrlType == enPowCtrlType.frequency_control)
+                    if (Input.PowerCtrlType == enPowCtrlType.FIInternal)
                     {
                         opp2.CRStep = ResDbl(hs.Outputs2.Output_FCF, enUnits.frequency, true);
                     }
@@ -461,7 +461,7 @@ namespace Tordalio
             {
                 if (!Input.Flags_IPUnits)
                 {
-                    if (Input.OpMode == enOpMode.normal)
+                    if (Input.OpMode == enOpMode.HSCS_Standard)
                     {
                         if (Input.Refrigerant == enRef.R407C)
                         {
@@ -547,7 +547,7 @@ namespace Tordalio
                 GetResultMatrix_Row("FLH_LAufnMax");
             }
             GetResultMatrix_Row("GLOB_Betr");
-            if (Input.OpMode == enOpMode.normal)
+            if (Input.OpMode == enOpMode.HSCS_Standard)
             {
                 GetResultMatrix_Row("HSOS_TL");
             }
@@ -560,7 +560,7 @@ namespace Tordalio
                 GetResultMatrix_Row("HSOS_MDrk");
             }
             GetResultMatrix_Row("HSOS_ZKVol");
-            if (Input.CoolingMethod == enAdditionalCooling.none)
+            if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling)
             {
                 GetResultMatrix_Row("GLOB_CoolingMethod");
             }
@@ -575,7 +575,7 @@ namespace Tordalio
             }
             if (anyaddcool)
             {
-                if (Input.CoolingMethod != enAdditionalCooling.liquid)
+                if (Input.CoolingMethod != enAdditionalCooling.LiquidInjection)
                 {
                     GetResultMatrix_Row("HSOS_ZKTemp");
                     GetResultMatrix_Row("GLOB_OlkL");
@@ -594,13 +594,13 @@ namespace Tordalio
 
         public override bool IsPowerControlTypeVisible(enPowCtrlType pctype)
         {
-            if (pctype == enPowCtrlType.none)
+            if (pctype == enPowCtrlType.None)
             {
                 return (Input.ModePAR
                     || Input.Flags_PreselCapa
                     || Input.ComprType != "HSK95103-320");
             }
-            else if (pctype == enPowCtrlType.frequency_control)
+            else if (pctype == enPowCtrlType.FIInternal)
             {
                 return (!Input.ModePAR
                     && Input.ComprType != "HSN95103-280");
@@ -611,7 +611,7 @@ namespace Tordalio
                     && !Input.Flags_PreselCapa
                     && Input.ComprType == "HSK95103-320");
             }
-            else if (pctype == enPowCtrlType.stepless_slider
+            else if (pctype == enPowCtrlType.CRStepless
                 && Options.UserGroup == enUserGroup.BIM)
             {
                 return (!Input.ModePAR
@@ -623,7 +623,7 @@ namespace Tordalio
         public override EditResult GetCRSteplessSlider()
         {
             EditResult res = base.GetCRSteplessSlider();
-            if (res.Enabled && Input.OpMode == enOpMode.ECO)
+            if (res.Enabled && Input.OpMode == enOpMode.HSCS_ECO)
             {
                 res.Enabled = false;
                 res.Max = 100;
@@ -643,16 +643,16 @@ namespace Tordalio
             res.ErrorText = "";
             res.WarningAutoChange = false;
 
-            GetSeriesList_Fill(res, enSeries.HS_Auto, ref i);
+            GetSeriesList_Fill(res, enSeries.Auto, ref i);
             j = i;
             if (Input.ModePAR || !Input.Flags_PreselCapa)
             {
-                GetSeriesList_Fill(res, enSeries.HS_K, ref i);
+                GetSeriesList_Fill(res, enSeries.HS_HSK, ref i);
                 if (j < 0)
                 {
                     j = i;
                 }
-                GetSeriesList_Fill(res, enSeries.HS_N, ref i);
+                GetSeriesList_Fill(res, enSeries.HS_HSN, ref i);
             }
             if (res.NewItemIndex < 0)
             {
@@ -673,11 +673,11 @@ namespace Tordalio
 
             GetRefrigerantsList_Fill(res, enRef.R134a, ref i);
             GetRefrigerantsList_Fill(res, enRef.R290, ref i);
-            GetRefrigerantsList_Fill(res, enRef.R404, ref i);
+            GetRefrigerantsList_Fill(res, enRef.R404A, ref i);
             j = i;
             GetRefrigerantsList_Fill(res, enRef.R407A, ref i);
             GetRefrigerantsList_Fill(res, enRef.R407C, ref i);
-            GetRefrigerantsList_Fill(res, enRef.R449, ref i);
+            GetRefrigerantsList_Fill(res, enRef.R449A, ref i);
             GetRefrigerantsList_Fill(res, enRef.R448A, ref i);
             GetRefrigerantsList_Fill(res, enRef.R450A, ref i);
             GetRefrigerantsList_Fill(res, enRef.R513A, ref i);
@@ -696,7 +696,7 @@ namespace Tordalio
             {
                 try
                 {
-                    if (Input.Refrigerant == enRef.R407A2)
+                    if (Input.Refrigerant == enRef.R407A)
                     {
                         if (type1.Substring(4, 4) == type2.Substring(4, 4))
                         {
@@ -763,7 +763,7 @@ namespace Tordalio
                     }
                 }
             }
-            if (Input.Refrigerant == enRef.R404 || Input.Refrigerant == enRef.R407A)
+            if (Input.Refrigerant == enRef.R404A || Input.Refrigerant == enRef.R407A)
             {
                 if (Options.UnitSystem == enUnitSystem.SI)
                 {
@@ -780,7 +780,7 @@ namespace Tordalio
                     }
                 }
             }
-            if (Input.Refrigerant == enRef.R407A2)
+            if (Input.Refrigerant == enRef.R407A)
             {
                 if (Options.UnitSystem == enUnitSystem.SI)
                 {
@@ -805,11 +805,11 @@ namespace Tordalio
             string addwhere = GetSql_EditionNotEdition();
             string serieswhere = "";
             string joker = SqlDataBase.Joker1;
-            if (Input.Series == enSeries.HS_K)
+            if (Input.Series == enSeries.HS_HSK)
             {
                 joker = "K";
             }
-            if (Input.Series == enSeries.HS_N)
+            if (Input.Series == enSeries.HS_HSN)
             {
                 joker = "N";
             }
@@ -841,7 +841,7 @@ namespace Tordalio
         protected override bool GetComprList_IsDefCompr(string type)
         {
             if (type == "HSK8591-180"
-                || (Input.Series == enSeries.HS_N && type == "HSN8591-160"))
+                || (Input.Series == enSeries.HS_HSN && type == "HSN8591-160"))
             {
                 return true;
             }
@@ -871,14 +871,14 @@ namespace Tordalio
 
         protected override enSeries GetComprData_Series(string sr)
         {
-            enSeries res = enSeries.none;
+            enSeries res = enSeries.Auto;
             switch (sr)
             {
                 case "HSK":
-                    res = enSeries.HS_K;
+                    res = enSeries.HS_HSK;
                     break;
                 case "HSN":
-                    res = enSeries.HS_N;
+                    res = enSeries.HS_HSN;
                     break;
             }
             return res;
@@ -906,7 +906,7 @@ namespace Tordalio
 
         public override bool GetPowerFreqList_60HzUL()
         {
-            return !(Input.PowerCtrlType == enPowCtrlType.frequency_control);
+            return !(Input.PowerCtrlType == enPowCtrlType.FIInternal);
         }
 
         public override GetCoolingMethodListResult GetCoolingMethodList()
@@ -919,10 +919,10 @@ namespace Tordalio
             res.ErrorText = "";
             res.WarningAutoChange = false;
 
-            GetCoolingMethodList_Fill(res, enAdditionalCooling.none, ref i);
+            GetCoolingMethodList_Fill(res, enAdditionalCooling.DefaultCooling, ref i);
             j = i;
-            GetCoolingMethodList_Fill(res, enAdditionalCooling.liquid, ref i);
-            GetCoolingMethodList_Fill(res, enAdditionalCooling.oil, ref i);
+            GetCoolingMethodList_Fill(res, enAdditionalCooling.LiquidInjection, ref i);
+            GetCoolingMethodList_Fill(res, enAdditionalCooling.ExternalCooling, ref i);
             if (res.NewItemIndex < 0)
             {
                 res.NewItemIndex = j;
@@ -941,11 +941,11 @@ namespace Tordalio
             res.ErrorText = "";
             res.WarningAutoChange = false;
 
-            GetSubcMethodList_Fill(res, enSubcMethod.trocken, ref i);
+            GetSubcMethodList_Fill(res, enSubcMethod.Standard, ref i);
             j = i;
-            GetSubcMethodList_Fill(res, enSubcMethod.subWT, ref i);
+            GetSubcMethodList_Fill(res, enSubcMethod.externalSC, ref i);
             GetSubcMethodList_Fill(res, enSubcMethod.Subcool, ref i);
-            GetSubcMethodList_Fill(res, enSubcMethod.econWT, ref i);
+            GetSubcMethodList_Fill(res, enSubcMethod.ECO, ref i);
 
             if (res.NewItemIndex < 0)
             {
@@ -1053,9 +1053,9 @@ namespace Tordalio
             res.ErrorText = "";
             res.WarningAutoChange = false;
 
-            GetSucTempModeList_Fill(res, enSucTempMode.Superheat, ref i);
+            GetSucTempModeList_Fill(res, enSucTempMode.SuctionSuperheat, ref i);
             j = i;
-            GetSucTempModeList_Fill(res, enSucTempMode.Sucgas, ref i);
+            GetSucTempModeList_Fill(res, enSucTempMode.SuctionTemp, ref i);
 
             if (Input.Refrigerant != enRef.R410A)
             {
@@ -1081,23 +1081,23 @@ namespace Tordalio
 
         public override enOpMode OpModeFromDLL(int i, string type)
         {
-            enOpMode res = enOpMode.none;
+            enOpMode res = enOpMode.undefined;
             switch (i)
             {
                 case 1:
-                    res = enOpMode.normal;
+                    res = enOpMode.HSCS_Standard;
                     break;
                 case 2:
-                    res = enOpMode.ECO;
+                    res = enOpMode.HSCS_ECO;
                     break;
                 case 3:
-                    res = enOpMode.ECO;
+                    res = enOpMode.HSCS_ECO;
                     break;
                 case 4:
                     res = enOpMode.Supercooling;
                     break;
                 default:
-                    res = enOpMode.none;
+                    res = enOpMode.undefined;
                     break;
             }
             return res;
@@ -1129,7 +1129,7 @@ namespace Tordalio
         public override string GetLimitsDrawingData_Opmode(string compr)
         {
             string res = "";
-            if (Input.OpMode == enOpMode.normal)
+            if (Input.OpMode == enOpMode.HSCS_Standard)
             {
                 if (compr.StartsWith("HSK95") && Input.FCType == enFCType.mit_Bypass)
                 {
@@ -1150,11 +1150,11 @@ namespace Tordalio
         {
             SchemaDrawingDataResult res = new SchemaDrawingDataResult();
             res.FileName = "schema_hs_stnd";
-            if (Input.SubcMethod == enSubcMethod.subWT)
+            if (Input.SubcMethod == enSubcMethod.externalSC)
             {
                 res.FileName = "schema_hs_extwt";
             }
-            if (Input.SubcMethod == enSubcMethod.econWT)
+            if (Input.SubcMethod == enSubcMethod.ECO)
             {
                 res.FileName = "schema_hs_intwt";
             }
@@ -1166,10 +1166,10 @@ namespace Tordalio
             res.AddPoint(enSchemaPoint.pSauggasECO, "", 250, 216);
             res.AddPoint(enSchemaPoint.pECOin, "", 352, 197);
 
-            if (Input.OpMode == enOpMode.ECO)
+            if (Input.OpMode == enOpMode.HSCS_ECO)
             {
                 res.AddPoint(enSchemaPoint.pECOSaugLin, "", 135, 205);
-                if (Input.CoolingMethod == enAdditionalCooling.none)
+                if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling)
                 {
                     if (Output != null && Output.CalcResList.Count > 0 && Output.CalcResList[0].CapacityAddc > 0)
                     {
@@ -1183,13 +1183,13 @@ namespace Tordalio
                         res.AddPoint(enSchemaPoint.pECOinECO, "", 190, 110);
                     }
                 }
-                if (Input.CoolingMethod == enAdditionalCooling.oil)
+                if (Input.CoolingMethod == enAdditionalCooling.ExternalCooling)
                 {
                     res.FileName = "schema_hs_eco_oilc";
                     res.AddPoint(enSchemaPoint.pECOinECO, "", 190, 110);
                     res.AddPoint(enSchemaPoint.pOilInj, "", 290, 80);
                 }
-                if (Input.CoolingMethod == enAdditionalCooling.liquid)
+                if (Input.CoolingMethod == enAdditionalCooling.LiquidInjection)
                 {
                     res.FileName = "schema_hs_eco_li";
                     res.AddPoint(enSchemaPoint.pECOinECO, "", 260, 125);
@@ -1199,42 +1199,42 @@ namespace Tordalio
             else
             {
                 res.AddPoint(enSchemaPoint.pEcoSucc, "", 2, 128);
-                if (Input.CoolingMethod == enAdditionalCooling.none
+                if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling
                     && Output != null && Output.CalcResList.Count > 0 && Output.CalcResList[0].CapacityAddc > 0)
                 {
                     res.FileName = "schema_hs_stnd_oilc";
-                    if (Input.SubcMethod == enSubcMethod.subWT)
+                    if (Input.SubcMethod == enSubcMethod.externalSC)
                     {
                         res.FileName = "schema_hs_extwt_oilc";
                     }
-                    if (Input.SubcMethod == enSubcMethod.econWT)
+                    if (Input.SubcMethod == enSubcMethod.ECO)
                     {
                         res.FileName = "schema_hs_intwt_oilc";
                     }
                     res.AddPoint(enSchemaPoint.pOilInj, "", 290, 80);
                 }
 
-                if (Input.CoolingMethod == enAdditionalCooling.oil)
+                if (Input.CoolingMethod == enAdditionalCooling.ExternalCooling)
                 {
                     res.FileName = "schema_hs_stnd_oilc";
-                    if (Input.SubcMethod == enSubcMethod.subWT)
+                    if (Input.SubcMethod == enSubcMethod.externalSC)
                     {
                         res.FileName = "schema_hs_extwt_oilc";
                     }
-                    if (Input.SubcMethod == enSubcMethod.econWT)
+                    if (Input.SubcMethod == enSubcMethod.ECO)
                     {
                         res.FileName = "schema_hs_intwt_oilc";
                     }
                     res.AddPoint(enSchemaPoint.pOilInj, "", 290, 80);
                 }
-                if (Input.CoolingMethod == enAdditionalCooling.liquid)
+                if (Input.CoolingMethod == enAdditionalCooling.LiquidInjection)
                 {
                     res.FileName = "schema_hs_stnd_li";
-                    if (Input.SubcMethod == enSubcMethod.subWT)
+                    if (Input.SubcMethod == enSubcMethod.externalSC)
                     {
                         res.FileName = "schema_hs_extwt_li";
                     }
-                    if (Input.SubcMethod == enSubcMethod.econWT)
+                    if (Input.SubcMethod == enSubcMethod.ECO)
                     {
                         res.FileName = "schema_hs_intwt_li";
                     }
@@ -1295,7 +1295,7 @@ namespace Tordalio
                     if (!Input.ModePAR)
                     {
                         if (ShowIQModul()
-                            || Input.PowerCtrlType == enPowCtrlType.frequency_control)
+                            || Input.PowerCtrlType == enPowCtrlType.FIInternal)
                         {
                             return true;
                         }
@@ -1310,7 +1310,7 @@ namespace Tordalio
             bool res = false;
             if (acckind == enAccKind.Optional)
             {
-                res = (Input.PowerCtrlType == enPowCtrlType.frequency_control);
+                res = (Input.PowerCtrlType == enPowCtrlType.FIInternal);
             }
             else
             {

@@ -189,7 +189,7 @@ namespace Tordalio {
 			public comprdata() {
 				this.text = "";
 				this.type = "";
-				this.serie = enSeries.Undefined;
+				this.serie = enSeries.Auto;
 				this.comprkind = enComprKind.Undefined;
 			}
 			public comprdata(comprdata obj) {
@@ -758,4 +758,7 @@ namespace Tordalio {
 
 
 
+	/// <summary>Result of CalculationBase.GetDoc: the common list result fields.</summary>
+	public class GetDocResult : ListResult {
+	}
 }

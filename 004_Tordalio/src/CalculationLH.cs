@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Linq;
 using BelraNex;
 
-using Belravel.Graphics;
-using Belravel.GeneralUtils;
 
 
 namespace Tordalio
@@ -25,14 +23,14 @@ namespace Tordalio
             //Ausgangswerte setzen
             Input.ModulID = enModulID.LH;
             Input.Refrigerant = enRef.R134a;
-            Input.Series = enSeries.LH;
+            Input.Series = enSeries.LH_LH;
             Input.Flags_PreselCapa = true;
             Input.Capacity = 9.0;
             Input.Temp0 = -10.0;
             Input.TempCond = 45.0;
-            Input.LiqTempMode = enLiqTempMode.ConstSubc;
+            Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
             Input.TempLiquid = 0.0;
-            Input.SucTempMode = enSucTempMode.ConstTSuc;
+            Input.SucTempMode = enSucTempMode.SuctionTemp;
             Input.TempSuction = 20.0;
             Input.FCType = enFCType.Standard;
         }
@@ -72,7 +70,7 @@ namespace Tordalio
         private void Input_SeriesChanged(object sender, EventArgs e)
         {
             Input.ComprType = "";
-            if (Input.Series != enSeries.LHV)
+            if (Input.Series != enSeries.LH_LHV)
             {
                 Input.FCType = enFCType.Standard;
                 Input.FCMaxVoltage = 0;
@@ -601,7 +599,7 @@ namespace Tordalio
                                                 k_PL = 1;
                                             }
                                         }
-                                        if (Input.UsageType == enUsageType.Normal)
+                                        if (Input.UsageType == enUsageType.Standard)
                                         {
                                             if (capStep == "B+")
                                             {
@@ -756,7 +754,7 @@ namespace Tordalio
                                         k_PL = 0.5;
                                     }
                                 }
-                                if (Input.UsageType == enUsageType.Normal)
+                                if (Input.UsageType == enUsageType.Standard)
                                 {
                                     if (capStep == "B+")
                                     {
@@ -1213,7 +1211,7 @@ namespace Tordalio
             List<string> normen = new List<string>();
             if (Output.FatalErrorNr == 0)
             {
-                if ((Input.Series != enSeries.LHV) && (Input.ModeEER == false) && ((Output.Hint2 & 4096) == 0))
+                if ((Input.Series != enSeries.LH_LHV) && (Input.ModeEER == false) && ((Output.Hint2 & 4096) == 0))
                 {
                     //nur LH code & komp.
                     normen.Add(DataBase.Token("FLH_Note1", Options.Lang));
@@ -1316,35 +1314,35 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            if (Input.Series != enSeries.LHL)
+            if (Input.Series != enSeries.LH_LHL)
             {
                 GetRefrigerantsList_Fill(result, enRef.R22, ref curridx);
             }
             GetRefrigerantsList_Fill(result, enRef.R134a, ref curridx);
             newidx = curridx;
-            GetRefrigerantsList_Fill(result, enRef.R404a, ref curridx);
-            GetRefrigerantsList_Fill(result, enRef.R448a, ref curridx);
-            GetRefrigerantsList_Fill(result, enRef.R407a, ref curridx);
-            GetRefrigerantsList_Fill(result, enRef.R407c, ref curridx);
-            if (Input.Series == enSeries.LH ||
-                Input.Series == enSeries.LHZ ||
-                Input.Series == enSeries.LHL)
+            GetRefrigerantsList_Fill(result, enRef.R404A, ref curridx);
+            GetRefrigerantsList_Fill(result, enRef.R448A, ref curridx);
+            GetRefrigerantsList_Fill(result, enRef.R407A, ref curridx);
+            GetRefrigerantsList_Fill(result, enRef.R407C, ref curridx);
+            if (Input.Series == enSeries.LH_LH ||
+                Input.Series == enSeries.LH_LHZ ||
+                Input.Series == enSeries.LH_LHL)
             {
                 GetRefrigerantsList_Fill(result, enRef.R459A, ref curridx);
                 GetRefrigerantsList_Fill(result, enRef.R454C, ref curridx);
             }
 
-            GetRefrigerantsList_Fill(result, enRef.R507a, ref curridx);
-            if (Input.Series != enSeries.LHP && Input.Series != enSeries.LHQ)
+            GetRefrigerantsList_Fill(result, enRef.R507A, ref curridx);
+            if (Input.Series != enSeries.LHP && Input.Series != enSeries.LH_LHQ)
             {
-                GetRefrigerantsList_Fill(result, enRef.R452a, ref curridx);
-                GetRefrigerantsList_Fill(result, enRef.R450a, ref curridx);
-                GetRefrigerantsList_Fill(result, enRef.R513a, ref curridx);
-                GetRefrigerantsList_Fill(result, enRef.R452b, ref curridx);
+                GetRefrigerantsList_Fill(result, enRef.R452A, ref curridx);
+                GetRefrigerantsList_Fill(result, enRef.R450A, ref curridx);
+                GetRefrigerantsList_Fill(result, enRef.R513A, ref curridx);
+                GetRefrigerantsList_Fill(result, enRef.R452B, ref curridx);
             }
-            if (Input.Series == enSeries.LH ||
-                Input.Series == enSeries.LHZ ||
-                Input.Series == enSeries.LHL)
+            if (Input.Series == enSeries.LH_LH ||
+                Input.Series == enSeries.LH_LHZ ||
+                Input.Series == enSeries.LH_LHL)
             {
                 GetRefrigerantsList_Fill(result, enRef.R455A, ref curridx);
                 GetRefrigerantsList_Fill(result, enRef.R454A, ref curridx);
@@ -1368,19 +1366,19 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetSeriesList_Fill(result, enSeries.LH, ref curridx);
+            GetSeriesList_Fill(result, enSeries.LH_LH, ref curridx);
             newidx = curridx;
-            GetSeriesList_Fill(result, enSeries.LHZ, ref curridx);
-            GetSeriesList_Fill(result, enSeries.LHV, ref curridx);
-            GetSeriesList_Fill(result, enSeries.LHL, ref curridx);
+            GetSeriesList_Fill(result, enSeries.LH_LHZ, ref curridx);
+            GetSeriesList_Fill(result, enSeries.LH_LHV, ref curridx);
+            GetSeriesList_Fill(result, enSeries.LH_LHL, ref curridx);
             GetSeriesList_Fill(result, enSeries.LHP, ref curridx);
-            GetSeriesList_Fill(result, enSeries.LHQ, ref curridx);
+            GetSeriesList_Fill(result, enSeries.LH_LHQ, ref curridx);
             if ((Input.Series == enSeries.LHP) && !(Input.InclOldTypes))
             {
                 result.WarningCode = -10005;
                 result.WarningText = DataBase.Token("FLH_OldSeriesLD", Options.Lang) + "<br>";
             }
-            if ((Input.Series == enSeries.LHQ) && !(Input.InclOldTypes))
+            if ((Input.Series == enSeries.LH_LHQ) && !(Input.InclOldTypes))
             {
                 result.WarningCode = -10006;
                 result.WarningText = DataBase.Token("FLH_OldSeriesLHQ", Options.Lang) + "<br>";
@@ -1407,7 +1405,7 @@ namespace Tordalio
 
             if (Input.ModeEER == false)
             {
-                GetCalcMethodList_Fill(result, enCalcMethod.Default, ref curridx);
+                GetCalcMethodList_Fill(result, enCalcMethod.Points1, ref curridx);
                 newidx = curridx;
             }
             if (Input.ModeEER)
@@ -1445,9 +1443,9 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetUsageTypeList_Fill(result, enUsageType.Normal, ref curridx);
+            GetUsageTypeList_Fill(result, enUsageType.Standard, ref curridx);
             newidx = curridx;
-            if (((Input.Refrigerant != enRef.R407a && Input.Refrigerant != enRef.R134a) && Input.Refrigerant != enRef.R22))
+            if (((Input.Refrigerant != enRef.R407A && Input.Refrigerant != enRef.R134a) && Input.Refrigerant != enRef.R22))
             {
                 GetUsageTypeList_Fill(result, enUsageType.Life, ref curridx);
             }
@@ -1502,16 +1500,16 @@ namespace Tordalio
                 case enSeries.LHP:
                     s_seriex = " and series like 'LD' ";
                     break;
-                case enSeries.LHQ:
+                case enSeries.LH_LHQ:
                     s_seriex = " and series like 'LHQ' ";
                     break;
-                case enSeries.LHV:
+                case enSeries.LH_LHV:
                     s_seriex = " and series like 'LHV' ";
                     break;
-                case enSeries.LHZ:
+                case enSeries.LH_LHZ:
                     s_seriex = " and series like 'LHZ' ";
                     break;
-                case enSeries.LHL:
+                case enSeries.LH_LHL:
                     s_seriex = " and series like 'LHL' ";
                     break;
                 default:
@@ -1520,7 +1518,7 @@ namespace Tordalio
             }
 
             string s_comprkindx = "";
-            if (Input.ComprKind == enComprKind.Parallel)
+            if (Input.ComprKind == enComprKind.Tandem)
             {
                 s_comprkindx = " and comprkind like 'TANDEM' ";
             }
@@ -1569,7 +1567,7 @@ namespace Tordalio
             result.WarningAutoChange = false;
 
             GetSucTempModeList_Fill(result, enSucTempMode.OilRet, ref curridx);
-            GetSucTempModeList_Fill(result, enSucTempMode.ConstTSuc, ref curridx);
+            GetSucTempModeList_Fill(result, enSucTempMode.SuctionTemp, ref curridx);
             newidx = curridx;
 
             if (result.NewItemIndex < 0)
@@ -1591,7 +1589,7 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            if (Input.Series == enSeries.LHV)
+            if (Input.Series == enSeries.LH_LHV)
             {
                 GetOpModeList_Fill(result, enOpMode.OTC, ref curridx);
                 newidx = curridx;
@@ -1599,7 +1597,7 @@ namespace Tordalio
             }
             else
             {
-                GetOpModeList_Fill(result, enOpMode.Normal, ref curridx);
+                GetOpModeList_Fill(result, enOpMode.Standard, ref curridx);
                 newidx = curridx;
 
                 if (Input.Flags_PreselCapa == false)
@@ -1610,36 +1608,36 @@ namespace Tordalio
                         ComprDataResult pr = new ComprDataResult();
                         pr = GetComprData(currtype);
 
-                        if ((Input.Refrigerant != enRef.R22 && Input.Refrigerant != enRef.R404a && Input.Refrigerant != enRef.R507a))
+                        if ((Input.Refrigerant != enRef.R22 && Input.Refrigerant != enRef.R404A && Input.Refrigerant != enRef.R507A))
                         {
                             GetOpModeList_Fill(result, enOpMode.Economizer, ref curridx);
                         }
                         if (Input.Refrigerant == enRef.R22)
                         {
-                            if (pr.OpModes.Contains(enOpMode.SLB))
+                            if (pr.OpModes.Contains(enOpMode.HHK_VaricSLB))
                             {
                                 GetOpModeList_Fill(result, enOpMode.Economizer_22_SILENT, ref curridx);
-                                GetOpModeList_Fill(result, enOpMode.SLB, ref curridx);
+                                GetOpModeList_Fill(result, enOpMode.HHK_VaricSLB, ref curridx);
                             }
                             else
                             {
                                 GetOpModeList_Fill(result, enOpMode.Economizer, ref curridx);
                             }
-                            if (pr.OpModes.Contains(enOpMode.CIC))
+                            if (pr.OpModes.Contains(enOpMode.HHK_CIC))
                             {
-                                GetOpModeList_Fill(result, enOpMode.CIC, ref curridx);
+                                GetOpModeList_Fill(result, enOpMode.HHK_CIC, ref curridx);
                             }
-                            if (pr.OpModes.Contains(enOpMode.RI))
+                            if (pr.OpModes.Contains(enOpMode.HHK_RI))
                             {
-                                GetOpModeList_Fill(result, enOpMode.RI, ref curridx);
+                                GetOpModeList_Fill(result, enOpMode.HHK_RI, ref curridx);
                             }
                         }
-                        if (Input.Refrigerant == enRef.R404a || Input.Refrigerant == enRef.R507a)
+                        if (Input.Refrigerant == enRef.R404A || Input.Refrigerant == enRef.R507A)
                         {
                             GetOpModeList_Fill(result, enOpMode.Compr, ref curridx);
                             if (pr.OpModes.Contains(enOpMode.Booster_BLEED))
                             {
-                                GetOpModeList_Fill(result, enOpMode.Booster, ref curridx);
+                                GetOpModeList_Fill(result, enOpMode.HHK_Booster, ref curridx);
                             }
                         }
                     }
@@ -1720,9 +1718,9 @@ namespace Tordalio
                 //Abhängigkeiten
                 if ((Input.Flags_PreselCapa == false) && (Input.FCType == enFCType.Standard) && (Options.UserGroup == enUserGroup.BIM))
                 {
-                    if (Input.Refrigerant == enRef.R134a || Input.Refrigerant == enRef.R407a ||
-                        ((Input.Refrigerant == enRef.R22 || Input.Refrigerant == enRef.R404a || Input.Refrigerant == enRef.R507a) &&
-                         (Input.OpMode == enOpMode.Normal || Input.OpMode == enOpMode.Economizer_22_SILENT)))
+                    if (Input.Refrigerant == enRef.R134a || Input.Refrigerant == enRef.R407A ||
+                        ((Input.Refrigerant == enRef.R22 || Input.Refrigerant == enRef.R404A || Input.Refrigerant == enRef.R507A) &&
+                         (Input.OpMode == enOpMode.Standard || Input.OpMode == enOpMode.Economizer_22_SILENT)))
                     {
                         string currtype = Input.ComprType;
                         ComprDataResult cr = new ComprDataResult();
@@ -1859,7 +1857,7 @@ namespace Tordalio
             {
                 ComprDataResult cd = new ComprDataResult();
                 cd = GetComprData(type);
-                if (cd.OpModes.Contains(enOpMode.SLB))
+                if (cd.OpModes.Contains(enOpMode.HHK_VaricSLB))
                 {
                     r = enOpMode.Economizer_22_SILENT;
                 }
@@ -1876,16 +1874,16 @@ namespace Tordalio
                         r = enOpMode.Economizer;
                         break;
                     case 2:
-                        r = enOpMode.SLB;
+                        r = enOpMode.HHK_VaricSLB;
                         break;
                     case 3:
-                        r = enOpMode.CIC;
+                        r = enOpMode.HHK_CIC;
                         break;
                     case 4:
-                        r = enOpMode.Booster;
+                        r = enOpMode.HHK_Booster;
                         break;
                     case 6:
-                        r = enOpMode.RI;
+                        r = enOpMode.HHK_RI;
                         break;
                     default:
                         r = enOpMode.Economizer;
@@ -1970,34 +1968,34 @@ namespace Tordalio
             string limitclass = "";
             if (string.IsNullOrEmpty(compr))
             {
-                if (Input.Series == enSeries.LH || Input.Series == enSeries.LHZ)
+                if (Input.Series == enSeries.LH_LH || Input.Series == enSeries.LH_LHZ)
                 {
-                    if (Input.Refrigerant == enRef.R448a ||
-                        Input.Refrigerant == enRef.R407c ||
-                        Input.Refrigerant == enRef.R452a ||
-                        Input.Refrigerant == enRef.R450a ||
-                        Input.Refrigerant == enRef.R513a ||
-                        Input.Refrigerant == enRef.R452b ||
+                    if (Input.Refrigerant == enRef.R448A ||
+                        Input.Refrigerant == enRef.R407C ||
+                        Input.Refrigerant == enRef.R452A ||
+                        Input.Refrigerant == enRef.R450A ||
+                        Input.Refrigerant == enRef.R513A ||
+                        Input.Refrigerant == enRef.R452B ||
                         Input.Refrigerant == enRef.R455A ||
                         Input.Refrigerant == enRef.R454A)
                     {
                         limitclass = "NewEco4";
                     }
                 }
-                if (Input.Series == enSeries.LHV)
+                if (Input.Series == enSeries.LH_LHV)
                 {
                     limitclass = "F3F4";
-                    if (Input.Refrigerant == enRef.R448a ||
-                        Input.Refrigerant == enRef.R407c ||
-                        Input.Refrigerant == enRef.R452a ||
-                        Input.Refrigerant == enRef.R450a ||
-                        Input.Refrigerant == enRef.R513a ||
-                        Input.Refrigerant == enRef.R452b)
+                    if (Input.Refrigerant == enRef.R448A ||
+                        Input.Refrigerant == enRef.R407C ||
+                        Input.Refrigerant == enRef.R452A ||
+                        Input.Refrigerant == enRef.R450A ||
+                        Input.Refrigerant == enRef.R513A ||
+                        Input.Refrigerant == enRef.R452B)
                     {
                         limitclass = "F_NwEcoRI";
                     }
                 }
-                if (Input.Series == enSeries.LHL)
+                if (Input.Series == enSeries.LH_LHL)
                 {
                     limitclass = "NewEcolite";
                 }
@@ -2017,38 +2015,38 @@ namespace Tordalio
         public override string GetLimitsDrawingData_Opmode(string compr)
         {
             string opmodeCnst = "";
-            if (Input.OpMode == enOpMode.Normal)
+            if (Input.OpMode == enOpMode.Standard)
             {
-                if (Input.LastOpMode == enOpMode.Booster)
+                if (Input.LastOpMode == enOpMode.HHK_Booster)
                 {
                     opmodeCnst = "BOOSTER";
                 }
-                if (Input.LastOpMode == enOpMode.SLB)
+                if (Input.LastOpMode == enOpMode.HHK_VaricSLB)
                 {
                     opmodeCnst = "SLB";
                 }
-                if (Input.LastOpMode == enOpMode.CIC)
+                if (Input.LastOpMode == enOpMode.HHK_CIC)
                 {
                     opmodeCnst = "CIC";
                 }
-                if (Input.LastOpMode == enOpMode.RI)
+                if (Input.LastOpMode == enOpMode.HHK_RI)
                 {
                     opmodeCnst = "RI";
                 }
             }
-            if (Input.OpMode == enOpMode.SLB)
+            if (Input.OpMode == enOpMode.HHK_VaricSLB)
             {
                 opmodeCnst = "SLB";
             }
-            if (Input.OpMode == enOpMode.CIC)
+            if (Input.OpMode == enOpMode.HHK_CIC)
             {
                 opmodeCnst = "CIC";
             }
-            if (Input.OpMode == enOpMode.RI)
+            if (Input.OpMode == enOpMode.HHK_RI)
             {
                 opmodeCnst = "RI";
             }
-            if (Input.OpMode == enOpMode.Booster || Input.OpMode == enOpMode.Booster_407_BLEED || Input.OpMode == enOpMode.Booster_BLEED)
+            if (Input.OpMode == enOpMode.HHK_Booster || Input.OpMode == enOpMode.Booster_407_BLEED || Input.OpMode == enOpMode.Booster_BLEED)
             {
                 opmodeCnst = "BOOSTER";
             }
@@ -2095,7 +2093,7 @@ namespace Tordalio
                 double tc = Output.CalcResList[0].TempCond;
                 double tu = Output.CalcResList[0].TempLiquidSubc;
 
-                if (Input.LiqTempMode == enLiqTempMode.ConstSubc)
+                if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
                 {
                     t7 = GetTCBubble(tc) - tu;
                 }

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
-using TordalioIccDll;
-using TordalioTBK;
-using TordalioTypes;
 using BelraNex;
-using OnlineSales;
 using GalreVel;
 
 namespace Tordalio
@@ -20,14 +16,14 @@ namespace Tordalio
             base.InitInputData();
             Input.ModulID = enModulID.LSH;
             Input.Refrigerant = enRef.R449A;
-            Input.Series = enSeries.Series_LH;
+            Input.Series = enSeries.LH_LH;
             Input.Flags_PreselCapa = true;
             Input.Capacity = 9;
             Input.Temp0 = -10;
             Input.TempCond = 45;
-            Input.LiqTempMode = enLiqTempMode.SC_K;
+            Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
             Input.TempLiquid = 0;
-            Input.SucTempMode = enSucTempMode.Superh_K;
+            Input.SucTempMode = enSucTempMode.SuctionSuperheat;
             Input.TempSuction = 20;
             Input.FCType = enFCType.ohne_FC;
             Input.FCMaxVoltage = 0;
@@ -839,7 +835,7 @@ namespace Tordalio
             res.ErrorCode = 0;
             res.ErrorText = "";
             res.WarningAutoChange = false;
-            if (!Input.ModeEER) { GetRefrigerantsList_Fill(res, enRef.R134A, ref cboInd); }
+            if (!Input.ModeEER) { GetRefrigerantsList_Fill(res, enRef.R134a, ref cboInd); }
             GetRefrigerantsList_Fill(res, enRef.R449A, ref cboInd);
             cnt = cboInd;
             GetRefrigerantsList_Fill(res, enRef.R404A, ref cboInd);
@@ -862,7 +858,7 @@ namespace Tordalio
             res.ErrorCode = 0;
             res.ErrorText = "";
             res.WarningAutoChange = false;
-            if (!Input.ModeEER) { GetCalcMethodList_Fill(res, enCalcMethod.Standard, ref cboInd); cnt = cboInd; }
+            if (!Input.ModeEER) { GetCalcMethodList_Fill(res, enCalcMethod.Points1, ref cboInd); cnt = cboInd; }
             if (Input.ModeEER) { GetCalcMethodList_Fill(res, enCalcMethod.Sepcalc, ref cboInd); cnt = cboInd; }
             if (Input.ModeEER && Input.Flags_PreselCapa)
             {
@@ -908,7 +904,7 @@ namespace Tordalio
             res.ErrorCode = 0;
             res.ErrorText = "";
             res.WarningAutoChange = false;
-            GetComprKindList_Fill(res, enComprKind.Standard, ref cboInd);
+            GetComprKindList_Fill(res, enComprKind.Single, ref cboInd);
             cnt = cboInd;
             if (res.NewItemIndex < 0)
             {
@@ -1069,7 +1065,7 @@ namespace Tordalio
             {
                 double myTC = Output.CalcResList[0].TempCond;
                 double myTSC = Output.CalcResList[0].TempLiquidSubc;
-                if (Input.LiqTempMode == enLiqTempMode.SC_K) { myT8 = GetTCBubble(myTC) - myTSC; }
+                if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling) { myT8 = GetTCBubble(myTC) - myTSC; }
             }
             if (myT8 > -200) return GetSchemaDrawing_Temp(8, myT8, enUnits.TemperatureT);
             return "n/a";

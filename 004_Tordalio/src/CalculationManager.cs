@@ -10,7 +10,7 @@ namespace Tordalio
         /// <summary>
         /// Default module
         /// </summary>
-        private const enModulID DefaultModule = enModulID.HC;
+        private const enModulID DefaultModule = enModulID.HHK;
 
         private const string CS_DefDataSI = "cs_si.defdata";
         private const string ESC_DefDataSI = "esc_si.defdata";
@@ -530,7 +530,7 @@ namespace Tordalio
                         break;
 
                     // HHK
-                    case enModulID.HC:
+                    case enModulID.HHK:
                         currentCalculation = (user.Options.UnitSystem == enUnitSystem.SI) ?
                                     InitHHK_SI(reset) : InitHHK_IP(reset);
                         break;
@@ -554,13 +554,13 @@ namespace Tordalio
                         break;
 
                     // OHF
-                    case enModulID.OH:
+                    case enModulID.OHF:
                         currentCalculation = (user.Options.UnitSystem == enUnitSystem.SI) ?
                                     InitOHF_SI(reset) : InitOHF_IP(reset);
                         break;
 
                     // OHK
-                    case enModulID.OP:
+                    case enModulID.OHK:
                         currentCalculation = (user.Options.UnitSystem == enUnitSystem.SI) ?
                                     InitOHK_SI(reset) : InitOHK_IP(reset);
                         break;
@@ -572,7 +572,7 @@ namespace Tordalio
                         break;
 
                     // SHK
-                    case enModulID.SH:
+                    case enModulID.SHK:
                         currentCalculation = (user.Options.UnitSystem == enUnitSystem.SI) ?
                                     InitSHK_SI(reset) : InitSHK_IP(reset);
                         break;
@@ -639,7 +639,7 @@ namespace Tordalio
                     break;
 
 
-                case enModulID.HC:
+                case enModulID.HHK:
                     currentCalculation = (this.user.Options.UnitSystem == enUnitSystem.SI) ?
                                         siHHK = (CalculationHHK)calc : ipHHK = (CalculationHHK)calc;
                     break;
@@ -663,13 +663,13 @@ namespace Tordalio
                     break;
 
 
-                case enModulID.OH:
+                case enModulID.OHF:
                     currentCalculation = (this.user.Options.UnitSystem == enUnitSystem.SI) ?
                                         siOHF = (CalculationOHF)calc : ipOHF = (CalculationOHF)calc;
                     break;
 
 
-                case enModulID.OP:
+                case enModulID.OHK:
                     currentCalculation = (this.user.Options.UnitSystem == enUnitSystem.SI) ?
                                         siOHK = (CalculationOHK)calc : ipOHK = (CalculationOHK)calc;
                     break;
@@ -681,7 +681,7 @@ namespace Tordalio
                     break;
 
 
-                case enModulID.SH:
+                case enModulID.SHK:
                     currentCalculation = (this.user.Options.UnitSystem == enUnitSystem.SI) ?
                                         siSHK = (CalculationSHK)calc : ipSHK = (CalculationSHK)calc;
                     break;

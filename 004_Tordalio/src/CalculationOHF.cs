@@ -13,7 +13,7 @@ namespace Tordalio {
 		//Constructor.
 		public CalculationOHF(UserData user = null) : base(user) {
 
-			Input.ModulID = enModulID.mOHF;
+			Input.ModulID = enModulID.OHF;
 
 		}
 
@@ -23,7 +23,7 @@ namespace Tordalio {
 		// Client version (when calculation is executed) ----------------------------
 	public override enModulID InheritedModule {
 			get {
-				return enModulID.mOHF;
+				return enModulID.OHF;
 			}
 		}
 
@@ -39,13 +39,13 @@ namespace Tordalio {
 			base.InitInputData();
 
 			//Module
-			Input.ModulID = enModulID.mOHF;
+			Input.ModulID = enModulID.OHF;
 
 			//Refrigerant
 			Input.Refrigerant = enRef.R717;
 
 			//Series
-			Input.Series = enSeries.STD;
+			Input.Series = enSeries.Standard;
 
 			//Input/Output type
 			Input.Flags_PreselCapa = true; //Capacity Output
@@ -58,11 +58,11 @@ namespace Tordalio {
 			Input.TempCond = 50;
 
 			//Superheat
-			Input.LiqTempMode = enLiqTempMode.Subcool;
+			Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
 			Input.TempLiquid = 0;  //SubCooling 0°K
 
 			//Suction Gas Temp
-			Input.SucTempMode = enSucTempMode.Superheat;
+			Input.SucTempMode = enSucTempMode.SuctionSuperheat;
 			Input.TempSuction = 20; //Superheat 20°K
 
 			//Frequency Converter
@@ -141,7 +141,7 @@ namespace Tordalio {
 				GetTempSuctionEdit(true);
 			}
 			else {
-				Input.SucTempMode = enSucTempMode.Superheat;
+				Input.SucTempMode = enSucTempMode.SuctionSuperheat;
 				GetTempSuctionEdit(true);
 			}
 
@@ -630,9 +630,9 @@ namespace Tordalio {
 		protected override enSeries GetComprData_Series(String sr) {
 
 			//Series
-			enSeries l_Series = enSeries.STD;
+			enSeries l_Series = enSeries.Standard;
 			if (sr == "STD") {
-				l_Series = enSeries.STD;
+				l_Series = enSeries.Standard;
 			}
 
 			return l_Series;
@@ -663,7 +663,7 @@ namespace Tordalio {
 			}
 
 			//Suction gas temp or overheating
-			GetSucTempModeList_Fill(Res, enSucTempMode.Superheat, ref l_Index1);
+			GetSucTempModeList_Fill(Res, enSucTempMode.SuctionSuperheat, ref l_Index1);
 			if (Input.Refrigerant != enRef.R12) {
 				l_Index2 = l_Index1;
 			}
@@ -847,7 +847,7 @@ namespace Tordalio {
 			}
 
 			//SucTempMode.Superheat
-			if (Input.SucTempMode == enSucTempMode.Superheat) {
+			if (Input.SucTempMode == enSucTempMode.SuctionSuperheat) {
 				Res.Min = -200;
 				Res.Max = 200;
 				GetEdit_CheckMinMax(Res, ref reset, Input.TempSuction);

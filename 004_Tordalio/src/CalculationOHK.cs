@@ -16,16 +16,16 @@ namespace Tordalio
         protected override void InitInputData()
         {
             base.InitInputData();
-            Input.ModulID = enModulID.HalbhermKolben;
+            Input.ModulID = enModulID.OHK;
             Input.Refrigerant = enRef.R134a;
-            Input.Series = enSeries.Default;
+            Input.Series = enSeries.Standard;
             Input.Flags_PreselCapa = true;
             Input.Capacity = 28;
             Input.Temp0 = 0;
             Input.TempCond = 50;
-            Input.LiqTempMode = enLiqTempMode.Standard;
+            Input.LiqTempMode = enLiqTempMode.LiquidTemp;
             Input.TempLiquid = 0;
-            Input.SucTempMode = enSucTempMode.Standard;
+            Input.SucTempMode = enSucTempMode.SuctionTemp;
             Input.TempSuction = 20;
             Input.FCType = enFCType.OnOff;
             Input.FCMaxVoltage = 0;
@@ -59,7 +59,7 @@ namespace Tordalio
 
         void Input_SubcMethodChanged(object sender, EventArgs e)
         {
-            if (Input.SubcMethod == enSubcMethod.External || Input.SubcMethod == enSubcMethod.Internal)
+            if (Input.SubcMethod == enSubcMethod.externalSC || Input.SubcMethod == enSubcMethod.innerHtEx)
             {
                 Input.Flags_Subcooler = true;
             }
@@ -144,8 +144,8 @@ namespace Tordalio
 
         void Input_RefrigerantChanged(object sender, EventArgs e)
         {
-            if ((Input.Refrigerant == enRef.NH3 && Input.LastRefrigerant != enRef.NH3) ||
-                (Input.Refrigerant != enRef.NH3 && Input.LastRefrigerant == enRef.NH3))
+            if ((Input.Refrigerant == enRef.R717 && Input.LastRefrigerant != enRef.R717) ||
+                (Input.Refrigerant != enRef.R717 && Input.LastRefrigerant == enRef.R717))
             {
                 GetTemp0Edit(true);
                 GetTempCondEdit(true);
@@ -186,7 +186,7 @@ namespace Tordalio
         public CalculationOHK(UserData user = null)
             : base(user)
         {
-            Input.ModulID = enModulID.HalbhermKolben;
+            Input.ModulID = enModulID.OHK;
         }
 
         #endregion
@@ -198,7 +198,7 @@ namespace Tordalio
         {
             get
             {
-                return enModulID.HalbhermKolben;
+                return enModulID.OHK;
             }
         }
 
@@ -434,9 +434,9 @@ namespace Tordalio
             List<string> tmp = new List<string>();
             if (Output.FatalErrorNr == 0)
             {
-                if (Input.Refrigerant == enRef.NH3)
+                if (Input.Refrigerant == enRef.R717)
                 {
-                    if (Options.UnitSystem == enUnitSystem.US)
+                    if (Options.UnitSystem == enUnitSystem.IP)
                     {
                         tmp.Add(DataBase.Token("FOHK_NormNH3US", Options.Lang));
                     }
@@ -445,7 +445,7 @@ namespace Tordalio
                         tmp.Add(DataBase.Token("FOHK_NormNH3", Options.Lang));
                     }
                 }
-                else if (Options.UnitSystem == enUnitSystem.US)
+                else if (Options.UnitSystem == enUnitSystem.IP)
                 {
                     tmp.Add(DataBase.Token("FOHK_NormUS", Options.Lang));
                 }
@@ -567,7 +567,7 @@ namespace Tordalio
             GetRefrigerantsList_Fill(rlv, enRef.R404A, ref oldListIndex);
             GetRefrigerantsList_Fill(rlv, enRef.R507A, ref oldListIndex);
             GetRefrigerantsList_Fill(rlv, enRef.R407C, ref oldListIndex);
-            GetRefrigerantsList_Fill(rlv, enRef.NH3, ref oldListIndex);
+            GetRefrigerantsList_Fill(rlv, enRef.R717, ref oldListIndex);
 
             if (reset || rlv.NewItemIndex < 0)
             {
@@ -590,7 +590,7 @@ namespace Tordalio
         {
             string ChkNotNE = GetSql_EditionNotEdition();
             string sr = "";
-            if (Input.Refrigerant == enRef.NH3)
+            if (Input.Refrigerant == enRef.R717)
             {
                 sr = " and series like 'WA' ";
             }
@@ -619,11 +619,11 @@ namespace Tordalio
 
         protected override enSeries GetComprData_Series(string sr)
         {
-            enSeries rs = enSeries.Default;
+            enSeries rs = enSeries.Standard;
             switch (sr)
             {
                 case "STD":
-                    rs = enSeries.Default;
+                    rs = enSeries.Standard;
                     break;
                 case "WA":
                     rs = enSeries.NH3;
@@ -667,13 +667,13 @@ namespace Tordalio
             rlv.ErrorCode = 0;
             rlv.ErrorText = "";
             rlv.WarningAutoChange = false;
-            GetSucTempModeList_Fill(rlv, enSucTempMode.dt, ref oldListIndex);
-            if (Input.Refrigerant == enRef.NH3)
+            GetSucTempModeList_Fill(rlv, enSucTempMode.SuctionSuperheat, ref oldListIndex);
+            if (Input.Refrigerant == enRef.R717)
             {
                 defaultListIndex = oldListIndex;
             }
-            GetSucTempModeList_Fill(rlv, enSucTempMode.Standard, ref oldListIndex);
-            if (Input.Refrigerant != enRef.NH3)
+            GetSucTempModeList_Fill(rlv, enSucTempMode.SuctionTemp, ref oldListIndex);
+            if (Input.Refrigerant != enRef.R717)
             {
                 defaultListIndex = oldListIndex;
             }
@@ -681,8 +681,8 @@ namespace Tordalio
             bool newRefrigerant = false;
             if (reset)
             {
-                if ((Input.Refrigerant == enRef.NH3 && Input.LastRefrigerant != enRef.NH3) ||
-                    (Input.Refrigerant != enRef.NH3 && Input.LastRefrigerant == enRef.NH3))
+                if ((Input.Refrigerant == enRef.R717 && Input.LastRefrigerant != enRef.R717) ||
+                    (Input.Refrigerant != enRef.R717 && Input.LastRefrigerant == enRef.R717))
                 {
                     newRefrigerant = true;
                 }
@@ -711,13 +711,13 @@ namespace Tordalio
             rlv.WarningAutoChange = false;
             GetSubcMethodList_Fill(rlv, enSubcMethod.Ambient, ref oldListIndex);
             defaultListIndex = oldListIndex;
-            if (Input.Refrigerant != enRef.NH3)
+            if (Input.Refrigerant != enRef.R717)
             {
-                GetSubcMethodList_Fill(rlv, enSubcMethod.External, ref oldListIndex);
+                GetSubcMethodList_Fill(rlv, enSubcMethod.externalSC, ref oldListIndex);
             }
-            if (Input.Refrigerant != enRef.NH3)
+            if (Input.Refrigerant != enRef.R717)
             {
-                GetSubcMethodList_Fill(rlv, enSubcMethod.Internal, ref oldListIndex);
+                GetSubcMethodList_Fill(rlv, enSubcMethod.innerHtEx, ref oldListIndex);
             }
 
             if (rlv.NewItemIndex < 0)
@@ -826,7 +826,7 @@ namespace Tordalio
 
             if (reset)
             {
-                if (Input.Refrigerant == enRef.NH3)
+                if (Input.Refrigerant == enRef.R717)
                 {
                     GetEdit_Fill(r, 0, 30);
                 }
@@ -857,7 +857,7 @@ namespace Tordalio
 
             if (reset)
             {
-                if (Input.Refrigerant == enRef.NH3)
+                if (Input.Refrigerant == enRef.R717)
                 {
                     GetEdit_Fill(r, 50, 120);
                 }
@@ -895,7 +895,7 @@ namespace Tordalio
             else
             {
                 // Änderungsanforderung von Vertrieb: 20.10.2009
-                if (Input.Refrigerant == enRef.NH3)
+                if (Input.Refrigerant == enRef.R717)
                 {
                     if (si == false)
                     {
@@ -925,10 +925,10 @@ namespace Tordalio
             bool RefrigerantChanged = false;
             if (reset)
             {
-                if ((Input.Refrigerant == enRef.NH3 &&
-                      Input.LastRefrigerant != enRef.NH3) ||
-                     (Input.Refrigerant != enRef.NH3 &&
-                      Input.LastRefrigerant == enRef.NH3) ||
+                if ((Input.Refrigerant == enRef.R717 &&
+                      Input.LastRefrigerant != enRef.R717) ||
+                     (Input.Refrigerant != enRef.R717 &&
+                      Input.LastRefrigerant == enRef.R717) ||
                       !refchanged
                    )
                 {
@@ -952,7 +952,7 @@ namespace Tordalio
             GetComprRpmList_Fill(rlv, 1450, ref oldListIndex);
             defaultListIndex = oldListIndex;
             GetComprRpmList_Fill(rlv, 1750, ref oldListIndex);
-            if (Options.UnitSystem == enUnitSystem.US)
+            if (Options.UnitSystem == enUnitSystem.IP)
             {
                 defaultListIndex = oldListIndex;
             }
@@ -1118,15 +1118,15 @@ namespace Tordalio
             #endregion
             else
             {
-                if (Input.SubcMethod == enSubcMethod.External)
+                if (Input.SubcMethod == enSubcMethod.externalSC)
                 {
                     sdd.FileName = "schema_hhk_extwt";
                 }
-                if (Input.SubcMethod == enSubcMethod.Internal)
+                if (Input.SubcMethod == enSubcMethod.innerHtEx)
                 {
                     sdd.FileName = "schema_hhk_intwt";
                 }
-                if (Input.Refrigerant == enRef.NH3)
+                if (Input.Refrigerant == enRef.R717)
                 {
                     sdd.FileName = "schema_ohk_nh3_stnd";
                 }

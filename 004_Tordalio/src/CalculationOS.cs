@@ -15,20 +15,20 @@ namespace Tordalio
         {
             base.InitInputData();
             Input.ModulID = enModulID.OS;
-            Input.Refrigerant = enRef.NH3;
+            Input.Refrigerant = enRef.R717;
             Input.BaseTemp = enBaseTemp.AREP;
             Input.Flags_PreselCapa = true;
             Input.Capacity = 28d;
             Input.Temp0 = -10d;
             Input.TempCond = 30d;
-            Input.LiqTempMode = enLiqTempMode.OutSubc;
+            Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
             Input.TempLiquid = 0d;
-            Input.SucTempMode = enSucTempMode.SuperheatAbs;
+            Input.SucTempMode = enSucTempMode.SuctionSuperheat;
             Input.TempSuction = 1d;
             Input.TempUsefSuperh = 1d;
             Input.MotorID = 100;
             Input.FCType = enFCType.None;
-            Input.OpMode = enOpMode.HSOS;
+            Input.OpMode = enOpMode.HSCS_Standard;
         }
 
         /// <summary>
@@ -99,14 +99,14 @@ namespace Tordalio
         {
             if (Input.SubcMethod == enSubcMethod.Cond)
             {
-                Input.OpMode = enOpMode.EcoOS;
+                Input.OpMode = enOpMode.HSCS_ECO;
             }
             else
             {
-                Input.OpMode = enOpMode.HSOS;
+                Input.OpMode = enOpMode.HSCS_Standard;
             }
 
-            if (Input.SubcMethod == enSubcMethod.ExternalSubc || Input.SubcMethod == enSubcMethod.InternalSubc)
+            if (Input.SubcMethod == enSubcMethod.externalSC || Input.SubcMethod == enSubcMethod.innerHtEx)
             {
                 Input.Flags_Subcooler = true;
             }
@@ -127,8 +127,8 @@ namespace Tordalio
 
         private void Input_ModePARChanged(object sender, EventArgs e)
         {
-            Input.OpMode = enOpMode.HSOS;
-            Input.SubcMethod = enSubcMethod.noSubcooler;
+            Input.OpMode = enOpMode.HSCS_Standard;
+            Input.SubcMethod = enSubcMethod.Standard;
             Input.Flags_UsefulSuperheat = false;
             if (Input.ModePAR)
             {
@@ -160,9 +160,9 @@ namespace Tordalio
 
         private void Input_OpModeChanged(object sender, EventArgs e)
         {
-            if (Input.OpMode == enOpMode.EcoOS)
+            if (Input.OpMode == enOpMode.HSCS_ECO)
             {
-                Input.LiqTempSubcMode = enLiqTempSubcMode.OutECO_sc;
+                Input.LiqTempSubcMode = enLiqTempSubcMode.HSCS_DeltaTEco;
             }
         }
 
@@ -184,7 +184,7 @@ namespace Tordalio
 
         private void input_LiqTempModeChanged(object sender, EventArgs e)
         {
-            if (Input.LiqTempMode == enLiqTempMode.OutSubc)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
             {
                 Input.TempLiquid = 0;
             }
@@ -482,9 +482,9 @@ namespace Tordalio
             var normen = new List<string>();
             if (Output.FatalErrorNr == 0)
             {
-                if (Options.UnitSystem == enUnitSystem.USA)
+                if (Options.UnitSystem == enUnitSystem.IP)
                 {
-                    if (Input.Refrigerant == enRef.NH3)
+                    if (Input.Refrigerant == enRef.R717)
                     {
                         normen.Add(DataBase.Token("FOHK_NormNH3US", Options.Lang));
                     }
@@ -495,9 +495,9 @@ namespace Tordalio
                 }
                 else
                 {
-                    if (Input.OpMode == enOpMode.EcoOS)
+                    if (Input.OpMode == enOpMode.HSCS_ECO)
                     {
-                        if (Input.Refrigerant == enRef.NH3)
+                        if (Input.Refrigerant == enRef.R717)
                         {
                             normen.Add(DataBase.Token("OS_NormECONH3", Options.Lang));
                         }
@@ -508,7 +508,7 @@ namespace Tordalio
                     }
                     else
                     {
-                        if (Input.Refrigerant == enRef.NH3)
+                        if (Input.Refrigerant == enRef.R717)
                         {
                             normen.Add(DataBase.Token("FOHK_NormNH3", Options.Lang));
                         }
@@ -582,7 +582,7 @@ namespace Tordalio
             GetResultMatrix_Row("GLOB_MassN");
             GetResultMatrix_Row("GLOB_MassH");
             GetResultMatrix_Row("GLOB_Betr");
-            if (Input.OpMode == enOpMode.HSOS)
+            if (Input.OpMode == enOpMode.HSCS_Standard)
             {
                 GetResultMatrix_Row("HSOS_TL");
             }
@@ -591,7 +591,7 @@ namespace Tordalio
                 GetResultMatrix_Row("HSOS_TLsc");
             }
 
-            if (Input.OpMode != enOpMode.HSOS)
+            if (Input.OpMode != enOpMode.HSCS_Standard)
             {
                 GetResultMatrix_Row("HSOS_ECOMass");
                 GetResultMatrix_Row("HSOS_SubcLeist");
@@ -600,7 +600,7 @@ namespace Tordalio
             }
 
             GetResultMatrix_Row("HSOS_ZKVol");
-            if (Input.CoolingMethod == enAdditionalCooling.notInstalled)
+            if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling)
             {
                 GetResultMatrix_Row("GLOB_CoolingMethod");
             }
@@ -614,10 +614,10 @@ namespace Tordalio
                 }
             }
 
-            var nh3 = Input.Refrigerant == enRef.NH3;
+            var nh3 = Input.Refrigerant == enRef.R717;
             if (qafound)
             {
-                if (Input.CoolingMethod != enAdditionalCooling.Intern)
+                if (Input.CoolingMethod != enAdditionalCooling.LiquidInjection)
                 {
                     if (!nh3)
                     {
@@ -663,11 +663,11 @@ namespace Tordalio
             ret.WarningAutoChange = false;
             GetSeriesList_Fill(ret, enSeries.OS, ref idx);
             idx_k = idx;
-            GetSeriesList_Fill(ret, enSeries.OS_K, ref idx);
+            GetSeriesList_Fill(ret, enSeries.OS_OSK, ref idx);
             if (idx_k < 0)
                 idx_k = idx;
-            GetSeriesList_Fill(ret, enSeries.OS_N, ref idx);
-            GetSeriesList_Fill(ret, enSeries.OSH, ref idx);
+            GetSeriesList_Fill(ret, enSeries.OS_OSN, ref idx);
+            GetSeriesList_Fill(ret, enSeries.OS_OSHA, ref idx);
             if (ret.NewItemIndex < 0)
             {
                 ret.NewItemIndex = idx_k;
@@ -685,20 +685,20 @@ namespace Tordalio
             ret.ErrorCode = 0;
             ret.ErrorText = "";
             ret.WarningAutoChange = false;
-            if (Input.Series != enSeries.OSH)
+            if (Input.Series != enSeries.OS_OSHA)
             {
                 GetRefrigerantsList_Fill(ret, enRef.R134a, ref idx);
-                if (Input.Series != enSeries.OS_N)
+                if (Input.Series != enSeries.OS_OSN)
                     GetRefrigerantsList_Fill(ret, enRef.R23, ref idx);
                 GetRefrigerantsList_Fill(ret, enRef.R404A, ref idx);
                 GetRefrigerantsList_Fill(ret, enRef.R507A, ref idx);
-                if (Input.Series != enSeries.OS_N)
+                if (Input.Series != enSeries.OS_OSN)
                     GetRefrigerantsList_Fill(ret, enRef.R410A, ref idx);
             }
 
-            GetRefrigerantsList_Fill(ret, enRef.NH3, ref idx);
+            GetRefrigerantsList_Fill(ret, enRef.R717, ref idx);
             idxDefault = idx;
-            if (Input.Series != enSeries.OSH)
+            if (Input.Series != enSeries.OS_OSHA)
             {
                 GetRefrigerantsList_Fill(ret, enRef.R448A, ref idx);
                 GetRefrigerantsList_Fill(ret, enRef.R449A, ref idx);
@@ -827,7 +827,7 @@ namespace Tordalio
                 }
             }
 
-            if (Input.Refrigerant == enRef.NH3)
+            if (Input.Refrigerant == enRef.R717)
             {
                 if (Options.UnitSystem == enUnitSystem.SI)
                 {
@@ -849,13 +849,13 @@ namespace Tordalio
         {
             string refi = GetSql_EditionNotEdition();
             string ser = "";
-            string suff = Input.Refrigerant == enRef.NH3 ? "A" : "";
+            string suff = Input.Refrigerant == enRef.R717 ? "A" : "";
             string serchar = SqlDataBase.Joker1;
-            if (Input.Series == enSeries.OS_K)
+            if (Input.Series == enSeries.OS_OSK)
                 serchar = "K";
-            if (Input.Series == enSeries.OS_N)
+            if (Input.Series == enSeries.OS_OSN)
                 serchar = "N";
-            if (Input.Series == enSeries.OSH)
+            if (Input.Series == enSeries.OS_OSHA)
                 serchar = "H";
             ser = " and series like 'OS" + serchar + suff + "' ";
             string sql;
@@ -896,30 +896,30 @@ namespace Tordalio
 
         protected override enSeries GetComprData_Series(string sr)
         {
-            var psg = enSeries.undef;
+            var psg = enSeries.Auto;
             switch (sr ?? "")
             {
                 case "OSK":
                     {
-                        psg = enSeries.OS_K;
+                        psg = enSeries.OS_OSK;
                         break;
                     }
 
                 case "OSKA":
                     {
-                        psg = enSeries.OS_K;
+                        psg = enSeries.OS_OSK;
                         break;
                     }
 
                 case "OSN":
                     {
-                        psg = enSeries.OS_N;
+                        psg = enSeries.OS_OSN;
                         break;
                     }
 
                 case "OSNA":
                     {
-                        psg = enSeries.OS_N;
+                        psg = enSeries.OS_OSN;
                         break;
                     }
             }
@@ -958,7 +958,7 @@ namespace Tordalio
             check.Visible = !Input.ModePAR;
             if (check.Visible)
             {
-                check.Enabled = !Input.Flags_PreselCapa && Input.Series != enSeries.OSH
+                check.Enabled = !Input.Flags_PreselCapa && Input.Series != enSeries.OS_OSHA
                     && (Options.UserGroup == enUserGroup.OEM || Options.UserGroup == enUserGroup.BIM);
             }
 
@@ -979,9 +979,9 @@ namespace Tordalio
             ret.ErrorCode = 0;
             ret.ErrorText = "";
             ret.WarningAutoChange = false;
-            GetCoolingMethodList_Fill(ret, enAdditionalCooling.notInstalled, ref idx);
+            GetCoolingMethodList_Fill(ret, enAdditionalCooling.DefaultCooling, ref idx);
             idxDefault = idx;
-            GetCoolingMethodList_Fill(ret, enAdditionalCooling.External, ref idx);
+            GetCoolingMethodList_Fill(ret, enAdditionalCooling.ExternalCooling, ref idx);
             if (ret.NewItemIndex < 0)
             {
                 ret.NewItemIndex = idxDefault;
@@ -1071,17 +1071,17 @@ namespace Tordalio
             ret.ErrorCode = 0;
             ret.ErrorText = "";
             ret.WarningAutoChange = false;
-            GetSubcMethodList_Fill(ret, enSubcMethod.noSubcooler, ref idx);
+            GetSubcMethodList_Fill(ret, enSubcMethod.Standard, ref idx);
             idxDefault = idx;
-            if (Input.Refrigerant != enRef.NH3)
+            if (Input.Refrigerant != enRef.R717)
             {
-                GetSubcMethodList_Fill(ret, enSubcMethod.ExternalSubc, ref idx);
+                GetSubcMethodList_Fill(ret, enSubcMethod.externalSC, ref idx);
             }
 
             GetSubcMethodList_Fill(ret, enSubcMethod.Cond, ref idx);
-            if (Input.Refrigerant != enRef.NH3)
+            if (Input.Refrigerant != enRef.R717)
             {
-                GetSubcMethodList_Fill(ret, enSubcMethod.InternalSubc, ref idx);
+                GetSubcMethodList_Fill(ret, enSubcMethod.innerHtEx, ref idx);
             }
 
             if (ret.NewItemIndex < 0)
@@ -1125,7 +1125,7 @@ namespace Tordalio
             {
                 return 350d;
             }
-            else if (Input.Refrigerant == enRef.NH3)
+            else if (Input.Refrigerant == enRef.R717)
             {
                 return 650d;
             }
@@ -1142,7 +1142,7 @@ namespace Tordalio
             {
                 return 1500d;
             }
-            else if (Input.Refrigerant == enRef.NH3)
+            else if (Input.Refrigerant == enRef.R717)
             {
                 return 2600d;
             }
@@ -1227,7 +1227,7 @@ namespace Tordalio
                     return 20d;
                 }
             }
-            else if (Input.Refrigerant == enRef.NH3)
+            else if (Input.Refrigerant == enRef.R717)
             {
                 if (!si)
                 {
@@ -1256,8 +1256,8 @@ namespace Tordalio
             bool res = false;
             if (reset)
             {
-                if (Input.Refrigerant == enRef.NH3 && Input.LastRefrigerant != enRef.NH3
-                    || Input.Refrigerant != enRef.NH3 && Input.LastRefrigerant == enRef.NH3
+                if (Input.Refrigerant == enRef.R717 && Input.LastRefrigerant != enRef.R717
+                    || Input.Refrigerant != enRef.R717 && Input.LastRefrigerant == enRef.R717
                     || !refchanged)
                 {
                     res = true;
@@ -1275,14 +1275,14 @@ namespace Tordalio
             ret.ErrorCode = 0;
             ret.ErrorText = "";
             ret.WarningAutoChange = false;
-            GetSucTempModeList_Fill(ret, enSucTempMode.SuperheatAbs, ref idx);
+            GetSucTempModeList_Fill(ret, enSucTempMode.SuctionSuperheat, ref idx);
             idxDefault = idx;
             GetSucTempModeList_Fill(ret, enSucTempMode.caldef, ref idx);
             var reset2 = false;
             if (reset)
             {
-                if (Input.Refrigerant == enRef.NH3 && Input.LastRefrigerant != enRef.NH3
-                    || Input.Refrigerant != enRef.NH3 && Input.LastRefrigerant == enRef.NH3)
+                if (Input.Refrigerant == enRef.R717 && Input.LastRefrigerant != enRef.R717
+                    || Input.Refrigerant != enRef.R717 && Input.LastRefrigerant == enRef.R717)
                 {
                     reset2 = true;
                 }
@@ -1310,24 +1310,24 @@ namespace Tordalio
 
         public override enOpMode OpModeFromDLL(int i, string type)
         {
-            var e = enOpMode.HS;
+            var e = enOpMode.HSCS_Standard;
             switch (i)
             {
                 case 1:
                     {
-                        e = enOpMode.HSOS;
+                        e = enOpMode.HSCS_Standard;
                         break;
                     }
 
                 case 2:
                     {
-                        e = enOpMode.EcoOS;
+                        e = enOpMode.HSCS_ECO;
                         break;
                     }
 
                 case 3:
                     {
-                        e = enOpMode.EcoOS;
+                        e = enOpMode.HSCS_ECO;
                         break;
                     }
 
@@ -1339,7 +1339,7 @@ namespace Tordalio
 
                 default:
                     {
-                        e = enOpMode.HS;
+                        e = enOpMode.HSCS_Standard;
                         break;
                     }
             }
@@ -1382,7 +1382,7 @@ namespace Tordalio
         public override string GetLimitsDrawingData_Opmode(string compr)
         {
             string result = "";
-            if (Input.OpMode == enOpMode.EcoOS)
+            if (Input.OpMode == enOpMode.HSCS_ECO)
             {
                 result = "ECO";
             }
@@ -1398,11 +1398,11 @@ namespace Tordalio
         {
             var res = new SchemaDrawingDataResult();
             res.FileName = "schema_hs_stnd";
-            if (Input.SubcMethod == enSubcMethod.ExternalSubc)
+            if (Input.SubcMethod == enSubcMethod.externalSC)
                 res.FileName = "schema_hs_extwt";
-            if (Input.SubcMethod == enSubcMethod.InternalSubc)
+            if (Input.SubcMethod == enSubcMethod.innerHtEx)
                 res.FileName = "schema_hs_intwt";
-            if (Input.Refrigerant == enRef.NH3)
+            if (Input.Refrigerant == enRef.R717)
                 res.FileName = "schema_os_nh3_stnd";
             // generell
             res.AddPoint(enSchemaPoint.VBE, "", 2, 216);
@@ -1412,15 +1412,15 @@ namespace Tordalio
             res.AddPoint(enSchemaPoint.Entspan, "", 250, 216);
             res.AddPoint(enSchemaPoint.Verdampf, "", 140, 210);
             res.AddPoint(enSchemaPoint.optTG, "", 352, 197);
-            if (Input.OpMode == enOpMode.EcoOS)
+            if (Input.OpMode == enOpMode.HSCS_ECO)
             {
                 res.AddPoint(enSchemaPoint.Verdampf, "", 135, 205); // bei Option Eco weiter oeffnen, sonst Ueberlagerung
-                if (Input.CoolingMethod == enAdditionalCooling.notInstalled)
+                if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling)
                 {
                     if (Output != null && Output.CalcResList.Count > 0 && Output.CalcResList[0].CapacityAddc > 0d)
                     {
                         res.FileName = "schema_hs_eco_oilc";
-                        if (Input.Refrigerant == enRef.NH3)
+                        if (Input.Refrigerant == enRef.R717)
                             res.FileName = "schema_os_nh3_eco_oilc";
                         res.AddPoint(enSchemaPoint.optECO, "", 190, 110);
                         res.AddPoint(enSchemaPoint.optOilK, "", 290, 80); // Nur intern/extern
@@ -1428,22 +1428,22 @@ namespace Tordalio
                     else
                     {
                         res.FileName = "schema_hs_eco";
-                        if (Input.Refrigerant == enRef.NH3)
+                        if (Input.Refrigerant == enRef.R717)
                             res.FileName = "schema_os_nh3_eco";
                         res.AddPoint(enSchemaPoint.optECO, "", 190, 110);
                     }
                 }
 
-                if (Input.CoolingMethod == enAdditionalCooling.External)
+                if (Input.CoolingMethod == enAdditionalCooling.ExternalCooling)
                 {
                     res.FileName = "schema_hs_eco_oilc";
-                    if (Input.Refrigerant == enRef.NH3)
+                    if (Input.Refrigerant == enRef.R717)
                         res.FileName = "schema_os_nh3_eco_oilc";
                     res.AddPoint(enSchemaPoint.optECO, "", 190, 110);
                     res.AddPoint(enSchemaPoint.optOilK, "", 290, 80); // Nur intern/extern
                 }
 
-                if (Input.CoolingMethod == enAdditionalCooling.Intern)
+                if (Input.CoolingMethod == enAdditionalCooling.LiquidInjection)
                 {
                     res.FileName = "schema_hs_eco_li";
                     res.AddPoint(enSchemaPoint.optECO, "", 260, 125);
@@ -1453,37 +1453,37 @@ namespace Tordalio
             else
             {
                 res.AddPoint(enSchemaPoint.optFL, "", 2, 128);
-                if (Input.CoolingMethod == enAdditionalCooling.notInstalled &&
+                if (Input.CoolingMethod == enAdditionalCooling.DefaultCooling &&
                     Output != null && Output.CalcResList.Count > 0 && Output.CalcResList[0].CapacityAddc > 0d)
                 {
                     res.FileName = "schema_hs_stnd_oilc";
-                    if (Input.SubcMethod == enSubcMethod.ExternalSubc)
+                    if (Input.SubcMethod == enSubcMethod.externalSC)
                         res.FileName = "schema_hs_extwt_oilc";
-                    if (Input.SubcMethod == enSubcMethod.InternalSubc)
+                    if (Input.SubcMethod == enSubcMethod.innerHtEx)
                         res.FileName = "schema_hs_intwt_oilc";
-                    if (Input.Refrigerant == enRef.NH3)
+                    if (Input.Refrigerant == enRef.R717)
                         res.FileName = "schema_os_nh3_stnd_oilc";
                     res.AddPoint(enSchemaPoint.optOilK, "", 290, 80);
                 }
 
-                if (Input.CoolingMethod == enAdditionalCooling.External)
+                if (Input.CoolingMethod == enAdditionalCooling.ExternalCooling)
                 {
                     res.FileName = "schema_hs_stnd_oilc";
-                    if (Input.SubcMethod == enSubcMethod.ExternalSubc)
+                    if (Input.SubcMethod == enSubcMethod.externalSC)
                         res.FileName = "schema_hs_extwt_oilc";
-                    if (Input.SubcMethod == enSubcMethod.InternalSubc)
+                    if (Input.SubcMethod == enSubcMethod.innerHtEx)
                         res.FileName = "schema_hs_intwt_oilc";
-                    if (Input.Refrigerant == enRef.NH3)
+                    if (Input.Refrigerant == enRef.R717)
                         res.FileName = "schema_os_nh3_stnd_oilc";
                     res.AddPoint(enSchemaPoint.optOilK, "", 290, 80);
                 }
 
-                if (Input.CoolingMethod == enAdditionalCooling.Intern)
+                if (Input.CoolingMethod == enAdditionalCooling.LiquidInjection)
                 {
                     res.FileName = "schema_hs_stnd_li";
-                    if (Input.SubcMethod == enSubcMethod.ExternalSubc)
+                    if (Input.SubcMethod == enSubcMethod.externalSC)
                         res.FileName = "schema_hs_extwt_li";
-                    if (Input.SubcMethod == enSubcMethod.InternalSubc)
+                    if (Input.SubcMethod == enSubcMethod.innerHtEx)
                         res.FileName = "schema_hs_intwt_li";
                     res.AddPoint(enSchemaPoint.optLI, "", 270, 115);
                 }
@@ -1496,7 +1496,7 @@ namespace Tordalio
         {
             var result = new EditResult();
             result.Enabled = !Input.Flags_PreselCapa &&
-                Input.Refrigerant == enRef.NH3 && (Input.ComprType == "OSKA9593" || Input.ComprType == "OSKA95103" || Input.ComprType == "OSNA95103");
+                Input.Refrigerant == enRef.R717 && (Input.ComprType == "OSKA9593" || Input.ComprType == "OSKA95103" || Input.ComprType == "OSNA95103");
             if (result.Enabled)
             {
                 var cres = new ComprDataResult();
@@ -1578,7 +1578,7 @@ namespace Tordalio
         {
             var typeKindList = new Dictionary<string, string>();
             typeKindList.Add(enAccKind.FLzu.ToString(),Converter.AccKindToken(enAccKind.FLzu, Options.Lang));
-            if (Input.Refrigerant != enRef.NH3)
+            if (Input.Refrigerant != enRef.R717)
             {
                 typeKindList.Add(enAccKind.ECzu.ToString(), Converter.AccKindToken(enAccKind.ECzu, Options.Lang));
                 typeKindList.Add(enAccKind.LIzu.ToString(), Converter.AccKindToken(enAccKind.LIzu, Options.Lang));

@@ -13,7 +13,7 @@ namespace Tordalio
 			base.InitInputData();
 
 			Input.ModulID = enModulID.SHK;
-			Input.Refrigerant = enRef.R404;
+			Input.Refrigerant = enRef.R404A;
 			Input.Series = enSeries.LB1;
 
 			Input.Flags_PreselCapa = true;
@@ -21,7 +21,7 @@ namespace Tordalio
 			Input.Temp0 = -10;
 			Input.TempCond = 45;
 
-			Input.LiqTempMode = enLiqTempMode.Subcooling;
+			Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
 			Input.TempLiquid = 0;
 
 			Input.SucTempMode = enSucTempMode.TempSuction_EVI;
@@ -83,11 +83,11 @@ namespace Tordalio
 
 		void Input_LiqTempModeChanged(object sender, EventArgs e)
 		{
-			if (Input.LiqTempMode == enLiqTempMode.TempLiquid)
+			if (Input.LiqTempMode == enLiqTempMode.LiquidTemp)
 			{
 				Input.TempLiquid = Options.UnitSystem == enUnitSystem.SI ? 25 : 75;
 			}
-			if (Input.LiqTempMode == enLiqTempMode.Subcooling)
+			if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
 			{
 				Input.TempLiquid = Options.UnitSystem == enUnitSystem.SI ? 0 : 0;
 			}
@@ -117,7 +117,7 @@ namespace Tordalio
 		}
 
 
-		public CalculationSHK(DllUsage.UserData user = null)
+		public CalculationSHK(UserData user = null)
 			: base(user)
 		{
 			Input.ModulID = enModulID.SHK;
@@ -219,7 +219,7 @@ namespace Tordalio
 				{
 					var myRes = new OpPointResult();
 
-					if (Input.PowerCtrlType == enPowCtrlType.VaripackControl)
+					if (Input.PowerCtrlType == enPowCtrlType.CRStepless)
 					{
 						myRes.CRStep = ResDbl(shkD.Output.o_FCF1, enUnits.frequ_hz, true);
 					}
@@ -290,7 +290,7 @@ namespace Tordalio
 				{
 					var myRes2 = new OpPointResult();
 
-					if (Input.PowerCtrlType == enPowCtrlType.VaripackControl)
+					if (Input.PowerCtrlType == enPowCtrlType.CRStepless)
 					{
 						myRes2.CRStep = ResDbl(shkD.Output.o_FCF2, enUnits.frequ_hz, true);
 					}
@@ -460,7 +460,7 @@ namespace Tordalio
 			GetPresetList_Fill("TEMPN");
 
 			GetPresetList_Fill("PWRSUPL");
-			if (Input.PowerCtrlType == enPowCtrlType.VaripackControl)
+			if (Input.PowerCtrlType == enPowCtrlType.CRStepless)
 			{
 				GetPresetList_Fill("FU");
 			}
@@ -529,7 +529,7 @@ namespace Tordalio
 			GetRefrigerantsList_Fill(res, enRef.R507A, ref newIndex);
 			GetRefrigerantsList_Fill(res, enRef.R407A, ref newIndex);
 			GetRefrigerantsList_Fill(res, enRef.R407F, ref newIndex);
-			GetRefrigerantsList_Fill(res, enRef.R448, ref newIndex);
+			GetRefrigerantsList_Fill(res, enRef.R448A, ref newIndex);
 
 			if (reset || res.NewItemIndex < 0)
 			{
@@ -605,7 +605,7 @@ namespace Tordalio
 			res.ErrorText = "";
 			res.WarningAutoChange = false;
 
-			GetLiqTempModeList_Fill(res, enLiqTempMode.Subcooling, ref newIndex);
+			GetLiqTempModeList_Fill(res, enLiqTempMode.LiquidSubcooling, ref newIndex);
 			indexSC = newIndex;
 
 			if (res.NewItemIndex < 0)
@@ -697,7 +697,7 @@ namespace Tordalio
 		{
 			var res = new EditResult();
 
-			if (Input.LiqTempMode == enLiqTempMode.Subcooling)
+			if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
 			{
 				// Unterkühlung
 				res.Min = 0;
@@ -729,9 +729,9 @@ namespace Tordalio
 		{
 			enOpMode om = enOpMode.Standard_NCH;
 
-			if (Input.Refrigerant == enRef.CO2 && Input.ComprKind == enComprKind.ORBIT)
+			if (Input.Refrigerant == enRef.R744 && Input.ComprKind == enComprKind.ORBIT)
 			{
-				om = i == 5 ? enOpMode.CarbonDioxideHP : enOpMode.CarbonDioxideLP;
+				om = i == 5 ? enOpMode.HHK_CO2transcr : enOpMode.HHK_CO2subcr;
 			}
 			else if (i == 1 && Input.Refrigerant == enRef.R22)
 			{
@@ -812,7 +812,7 @@ namespace Tordalio
 		{
 			double tl = -200;
 
-			if (Input.LiqTempMode == enLiqTempMode.Subcooling)
+			if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
 			{
 				tl = GetTCBubble(Input.TempCond) - Input.TempLiquid;
 			}
@@ -942,7 +942,7 @@ namespace Tordalio
 
 				Input.CapTab_Results.Clear();
 				Input.CapTab_Results.Add("Q");
-				if (Input.Method == enMethod.Standard) Input.CapTab_Results.Add("QN");
+				if (Input.Method == enMethod.cooling) Input.CapTab_Results.Add("QN");
 				Input.CapTab_Results.Add("P");
 				Input.CapTab_Results.Add("I");
 				if (Options.CalcWithHeatLoss)
@@ -954,7 +954,7 @@ namespace Tordalio
 					Input.CapTab_Results.Add("QC");
 				}
 				Input.CapTab_Results.Add("COP");
-				if (Input.Method == enMethod.Standard) Input.CapTab_Results.Add("COPN");
+				if (Input.Method == enMethod.cooling) Input.CapTab_Results.Add("COPN");
 				Input.CapTab_Results.Add("MLP");
 				Input.CapTab_Results.Add("PM");
 			}
@@ -972,7 +972,7 @@ namespace Tordalio
 						res = true;
 						break;
 					}
-				case enPowCtrlType.VaripackControl:
+				case enPowCtrlType.CRStepless:
 					{
 						res = true;
 						break;
@@ -1017,7 +1017,7 @@ namespace Tordalio
 
 			if (acckind == enAccKind.AccFC)
 			{
-				if (Input.PowerCtrlType != enPowCtrlType.VaripackControl)
+				if (Input.PowerCtrlType != enPowCtrlType.CRStepless)
 				{
 					visible = false;
 				}
@@ -1035,7 +1035,7 @@ namespace Tordalio
 		}
 
 
-		public override bool GetIconEnabledStatus(enIcon ico, DllUsage.UserData myUser)
+		public override bool GetIconEnabledStatus(enIcon ico, UserData myUser)
 		{
 			bool visible = base.GetIconEnabledStatus(ico, myUser);
 
@@ -1043,7 +1043,7 @@ namespace Tordalio
 			{
 				if (visible)
 				{
-					if (Input.PowerCtrlType != enPowCtrlType.VaripackControl)
+					if (Input.PowerCtrlType != enPowCtrlType.CRStepless)
 					{
 						visible = false;
 					}
@@ -1062,7 +1062,7 @@ namespace Tordalio
 			   )
 			{
 				if (ShowIQModul()
-					 || Input.PowerCtrlType == enPowCtrlType.VaripackControl
+					 || Input.PowerCtrlType == enPowCtrlType.CRStepless
 				   )
 				{
 					return true;

@@ -17,16 +17,16 @@ namespace Tordalio
         {
             base.InitInputData();
 
-            Input.ModulID = enModulID.ModTornevanStart;
+            Input.ModulID = enModulID.TORNEVAN;
             Input.Flags_PreselCapa = true;
             Input.Capacity = 1500;
             Input.CalcMethod = enCalcMethod.RefName;
             Input.TempUsefSuperh = 1.0;
-            Input.LiqTempMode = enLiqTempMode.Subcooling;
+            Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
             Input.TempLiquid = 2;
-            Input.TornevanSubcoolingMethod = enSubcMethod.CLOSED_ECO;
+            Input.TornevanSubcoolingMethod = enSubcMethod.closedEco;
             Input.PowerFrequence = (Options.IpUnits ? enPowerFrequence.Freq60Hz : enPowerFrequence.Freq50Hz);
-            Input.Refrigerant = enRef.PROPANE;
+            Input.Refrigerant = enRef.R290;
         }
 
     
@@ -59,7 +59,7 @@ namespace Tordalio
 
         void Input_UsageTypeChanged(object sender, EventArgs e)
         {
-            if (Input.UsageType == enUsageType.ChillerApp)
+            if (Input.UsageType == enUsageType.ChillerWC)
             {
                 Input.Temp0 = ((Options.UnitSystem == enUnitSystem.SI) ? -10.0 : -10.0);
                 Input.TempCond = ((Options.UnitSystem == enUnitSystem.SI) ? 35.0 : 95.0);
@@ -134,7 +134,7 @@ namespace Tordalio
 
         void input_LiqTempModeChanged(object sender, EventArgs e)
         {
-            if (Input.LiqTempMode == enLiqTempMode.Subcooling)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
             {
                 Input.TempLiquid = 0;
             }
@@ -165,7 +165,7 @@ namespace Tordalio
 
         public CalculationTORNEVAN(UserData user = null) : base(user)
         {
-            Input.ModulID = enModulID.ModTornevanStart;
+            Input.ModulID = enModulID.TORNEVAN;
             Input.ModeTORNEVAN = true;
         }
 
@@ -177,7 +177,7 @@ namespace Tordalio
         {
             get
             {
-                return enModulID.ModTornevanStart;
+                return enModulID.TORNEVAN;
             }
         }
 
@@ -1067,15 +1067,15 @@ namespace Tordalio
             {
                 switch (Input.TornevanSubcoolingMethod)
                 {
-                    case enSubcMethod.OPEN_ECO:
+                    case enSubcMethod.openECO:
                         cells[i+1] = DataBase.Token("TORNEVAN_Open_Eco", Options.Lang);
                         break;
 
-                    case enSubcMethod.CLOSED_ECO:
+                    case enSubcMethod.closedEco:
                         cells[i + 1] = DataBase.Token("TORNEVAN_Closed_Eco", Options.Lang);
                         break;
 
-                    case enSubcMethod.NATURAL_SUBCOOLING:
+                    case enSubcMethod.naturalSC:
                         cells[i+1] = DataBase.Token("TORNEVAN_Natural_Subcooling", Options.Lang);
                         break;
                 }
@@ -1090,7 +1090,7 @@ namespace Tordalio
 
             ResultMatrixCell[] cells = new ResultMatrixCell[1 + Output.CalcResList.Count];
 
-            bool isNaturalSubcooling = Input.TornevanSubcoolingMethod == enSubcMethod.NATURAL_SUBCOOLING;
+            bool isNaturalSubcooling = Input.TornevanSubcoolingMethod == enSubcMethod.naturalSC;
             string token = isNaturalSubcooling ? "TORNEVAN_Liquid_Temp" : "TORNEVAN_Satuated_Eco_Temp";
             cells[0] = new ResultMatrixCell(DataBase.Token(token, Options.Lang), "", style);
             for (int i = 0; i < Output.CalcResList.Count; i++)
@@ -1389,7 +1389,7 @@ namespace Tordalio
 
             OpPointResult result0 = Output.CalcResList[0];
 
-            bool noEconomizer = Input.TornevanSubcoolingMethod == enSubcMethod.NATURAL_SUBCOOLING;
+            bool noEconomizer = Input.TornevanSubcoolingMethod == enSubcMethod.naturalSC;
             int numEmpty = 1 + Input.TornevanCompressorCount;
 
             // first add "result overview"
@@ -1535,15 +1535,15 @@ namespace Tordalio
 
             if (Input.Flags_PreselCapa)
             {
-                GetUsageTypeList_Fill(result, enUsageType.PackageChiller, ref i);
+                GetUsageTypeList_Fill(result, enUsageType.ChillerWC, ref i);
 
                 comfortIdx = i;
             }
             else
             {
-                GetUsageTypeList_Fill(result, enUsageType.ChillerApp, ref i);
+                GetUsageTypeList_Fill(result, enUsageType.ChillerWC, ref i);
                 comfortIdx = i;
-                GetUsageTypeList_Fill(result, enUsageType.AirConditioning, ref i);
+                GetUsageTypeList_Fill(result, enUsageType.ChillerAC, ref i);
             }
 
             if (result.NewItemIndex < 0 || reset)
@@ -1611,7 +1611,7 @@ namespace Tordalio
             }
 
             string sql = " select * from product "
-                   + " where modul like '" + enModulID.ModTornevanOS.ToString() + "' "
+                   + " where modul like '" + enModulID.TORNEVAN.ToString() + "' "
                    + app
                    + ed
                    + " and old is null "
@@ -1659,11 +1659,11 @@ namespace Tordalio
 
             switch (sr)
             {
-                case  "OSK" : series = enSeries.OSKA; break;
-                case "OSKA" : series = enSeries.OSKA; break;
+                case  "OSK" : series = enSeries.OS_OSK; break;
+                case "OSKA" : series = enSeries.OS_OSK; break;
 
-                case  "OSN" : series = enSeries.OSNA; break;
-                case "OSNA" : series = enSeries.OSNA; break;                
+                case  "OSN" : series = enSeries.OS_OSN; break;
+                case "OSNA" : series = enSeries.OS_OSN; break;                
             }
 
             return series;
@@ -1730,9 +1730,9 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetCoolingMethodList_Fill(result, enAdditionalCooling.NoCooling, ref i);
+            GetCoolingMethodList_Fill(result, enAdditionalCooling.DefaultCooling, ref i);
             bitzeridx = i;
-            GetCoolingMethodList_Fill(result, enAdditionalCooling.OilCooling, ref i);
+            GetCoolingMethodList_Fill(result, enAdditionalCooling.ExternalCooling, ref i);
 
             if (result.NewItemIndex < 0)
             {
@@ -1754,7 +1754,7 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetSubcMethodList_Fill(result, enSubcMethod.SUBCOOLER, ref i);
+            GetSubcMethodList_Fill(result, enSubcMethod.externalSC, ref i);
             bitzeridx = i;
             GetSubcMethodList_Fill(result, enSubcMethod.ECO, ref i);
 
@@ -1900,7 +1900,7 @@ namespace Tordalio
 
             GetRefrigerantsListResult result = base.GetRefrigerantsList(reset);
 
-            GetRefrigerantsList_Fill(result, enRef.PROPANE, ref ipropane);
+            GetRefrigerantsList_Fill(result, enRef.R290, ref ipropane);
 
             result.NewItemIndex = 0;
 
@@ -1953,11 +1953,11 @@ namespace Tordalio
 
             if (reset)
             {
-                if (Input.Refrigerant == enRef.PROPANE && Input.LastRefrigerant != enRef.PROPANE)
+                if (Input.Refrigerant == enRef.R290 && Input.LastRefrigerant != enRef.R290)
                 {
                     resetperm = true;
                 }
-                else if (Input.Refrigerant != enRef.PROPANE && Input.LastRefrigerant == enRef.PROPANE || !refchanged)
+                else if (Input.Refrigerant != enRef.R290 && Input.LastRefrigerant == enRef.R290 || !refchanged)
                 {
                     resetperm = true;
                 }
@@ -1985,11 +1985,11 @@ namespace Tordalio
 
             if (reset)
             {
-                if (Input.Refrigerant == enRef.PROPANE && Input.LastRefrigerant != enRef.PROPANE)
+                if (Input.Refrigerant == enRef.R290 && Input.LastRefrigerant != enRef.R290)
                 {
                     resetperm = true;
                 }
-                else if (Input.Refrigerant != enRef.PROPANE && Input.LastRefrigerant == enRef.PROPANE)
+                else if (Input.Refrigerant != enRef.R290 && Input.LastRefrigerant == enRef.R290)
                 {
                     resetperm = true;
                 }
@@ -2127,7 +2127,7 @@ namespace Tordalio
 
         public override string GetLimitsDrawingData_Opmode(string compr)
         {
-            if (Input.TornevanSubcoolingMethod != enSubcMethod.NATURAL_SUBCOOLING)
+            if (Input.TornevanSubcoolingMethod != enSubcMethod.naturalSC)
             {
                 return "ECO";
             }
@@ -2177,8 +2177,8 @@ namespace Tordalio
         public override SchemaDrawingDataResult GetSchemaDrawing_Points()
         {
             SchemaDrawingDataResult schemadrw = new SchemaDrawingDataResult();
-            schemadrw.FileName = (Input.TornevanSubcoolingMethod == enSubcMethod.NATURAL_SUBCOOLING) ? "schema_os_tornevan_stnd_oilc"
-                               : (Input.TornevanSubcoolingMethod == enSubcMethod.OPEN_ECO) ? "schema_os_tornevan_open_eco_oilc" : "schema_os_tornevan_eco_oilc";
+            schemadrw.FileName = (Input.TornevanSubcoolingMethod == enSubcMethod.naturalSC) ? "schema_os_tornevan_stnd_oilc"
+                               : (Input.TornevanSubcoolingMethod == enSubcMethod.openECO) ? "schema_os_tornevan_open_eco_oilc" : "schema_os_tornevan_eco_oilc";
 
             schemadrw.AddPoint(enSchemaPoint.T0, "", 2, 216);
             schemadrw.AddPoint(enSchemaPoint.TC, "", 352, 144);
@@ -2187,7 +2187,7 @@ namespace Tordalio
             schemadrw.AddPoint(enSchemaPoint.T1_R, "", 250, 216);
             schemadrw.AddPoint(enSchemaPoint.T1, "", 140, 210);
             schemadrw.AddPoint(enSchemaPoint.Ts_R, "", 2, 128);
-            if (Input.TornevanSubcoolingMethod != enSubcMethod.NATURAL_SUBCOOLING)
+            if (Input.TornevanSubcoolingMethod != enSubcMethod.naturalSC)
             {
                 schemadrw.AddPoint(enSchemaPoint.T1_Oil, "", 175, 216);
             }
@@ -2795,14 +2795,14 @@ namespace Tordalio
             string token = DataBase.Token("TORNEVAN_Natural_Subcooling", Options.Lang);
             if (reset)
             {
-                Input.TornevanSubcoolingMethod = enSubcMethod.OPEN_ECO;
+                Input.TornevanSubcoolingMethod = enSubcMethod.openECO;
             }
 
-            list.Add(token, enSubcMethod.NATURAL_SUBCOOLING, Input.TornevanSubcoolingMethod, false);
+            list.Add(token, enSubcMethod.naturalSC, Input.TornevanSubcoolingMethod, false);
             token = DataBase.Token("TORNEVAN_Open_Eco", Options.Lang);
-            list.Add(token, enSubcMethod.OPEN_ECO, Input.TornevanSubcoolingMethod, false);
+            list.Add(token, enSubcMethod.openECO, Input.TornevanSubcoolingMethod, false);
             token = DataBase.Token("TORNEVAN_Closed_Eco", Options.Lang);
-            list.Add(token, enSubcMethod.CLOSED_ECO, Input.TornevanSubcoolingMethod, false);
+            list.Add(token, enSubcMethod.closedEco, Input.TornevanSubcoolingMethod, false);
 
             if (list.NewItemIndex < 0)
             {
@@ -2817,10 +2817,10 @@ namespace Tordalio
             GetGenericListResult<enLiqTempMode> list = base.TornevanGetLiqTempSubcModeList(reset);
             if (reset)
             {
-                Input.LiqTempMode = enLiqTempMode.Subcooling;
+                Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
             }
 
-            list.Add("TORNEVAN_Subcooling", enLiqTempMode.Subcooling, Input.LiqTempMode, true);
+            list.Add("TORNEVAN_Subcooling", enLiqTempMode.LiquidSubcooling, Input.LiqTempMode, true);
             list.Add("TORNEVAN_Liquid_Temp", enLiqTempMode.Manuell, Input.LiqTempMode, true);
             if (list.NewItemIndex < 0)
             {

@@ -11,9 +11,9 @@ namespace Tordalio
     {
       base.InitInputData();
 
-      Input.ModulID = enModulID.WATER;
+      Input.ModulID = enModulID.WV;
       Input.Refrigerant = enRef.R134a;
-      Input.Series = enSeries.STND;
+      Input.Series = enSeries.Standard;
 
       Input.Flags_PreselCapa = true;
 
@@ -58,9 +58,9 @@ namespace Tordalio
     {
       // intern Modus umschalten 
       if (Input.Flags_PreselCapa)
-        Input.WaterOutTempVolMode = enWaterOutTempVolMode.TEMPWATEROUT;
+        Input.WaterOutTempVolMode = enWaterOutTempVolMode.WaterOutTemp;
       else
-        Input.WaterOutTempVolMode = enWaterOutTempVolMode.VOLWATEROUT;
+        Input.WaterOutTempVolMode = enWaterOutTempVolMode.VolumeFlow;
 
       GetWaterOutTempVolEdit(true);
       GetTempLiquidEdit(true);
@@ -73,12 +73,12 @@ namespace Tordalio
 
     public CalculationWV(UserData user = null) : base(user)
     {
-      Input.ModulID = enModulID.WATER;
+      Input.ModulID = enModulID.WV;
     }
 
     public override enModulID InheritedModule
     { 
-      get { return enModulID.WATER; }
+      get { return enModulID.WV; }
     }
 
     #region CalculateSingle Hilfsprogramme
@@ -297,9 +297,9 @@ namespace Tordalio
       GetPresetList_Fill("WATERIN");
       if (!Input.Flags_PreselCapa)
       {
-        if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.TEMPWATEROUT)
+        if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.WaterOutTemp)
           GetPresetList_Fill("WATEROUT");
-        if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.VOLWATEROUT)
+        if (Input.WaterOutTempVolMode == enWaterOutTempVolMode.VolumeFlow)
           GetPresetList_Fill("VOLFLOW");
       }
       GetPresetList_Fill("TEMPL");
@@ -366,7 +366,7 @@ namespace Tordalio
       result.ErrorText = "";
       result.WarningAutoChange = false;
 
-      if ((Input.Series == enSeries.STNDPACK || Input.Series == enSeries.SEAWPACK) && (Options.UserGroup == enUserGroup.BIM || Options.UserGroup == enUserGroup.OEM))
+      if ((Input.Series == enSeries.WV_P || Input.Series == enSeries.WV_P_Seawater) && (Options.UserGroup == enUserGroup.BIM || Options.UserGroup == enUserGroup.OEM))
       {
         GetRefrigerantsList_Fill(result, enRef.R290, ref newIndex);
         defaultIndex = newIndex;
@@ -411,13 +411,13 @@ namespace Tordalio
       result.ErrorText = "";
       result.WarningAutoChange = false;
 
-      GetSeriesList_Fill(result, enSeries.STND, ref newIndex);
+      GetSeriesList_Fill(result, enSeries.Standard, ref newIndex);
       defaultIndex = newIndex;
-      GetSeriesList_Fill(result, enSeries.SEAW, ref newIndex);
+      GetSeriesList_Fill(result, enSeries.WV_Seawater, ref newIndex);
       if (Options.UserGroup == enUserGroup.BIM || Options.UserGroup == enUserGroup.OEM)
       {
-        GetSeriesList_Fill(result, enSeries.STNDPACK, ref newIndex);
-        GetSeriesList_Fill(result, enSeries.SEAWPACK, ref newIndex);
+        GetSeriesList_Fill(result, enSeries.WV_P, ref newIndex);
+        GetSeriesList_Fill(result, enSeries.WV_P_Seawater, ref newIndex);
       }
 
       if (result.NewItemIndex < 0)
@@ -469,19 +469,19 @@ namespace Tordalio
       string sqlSeries = "";
       switch (Input.Series)
       {
-        case enSeries.STND:
+        case enSeries.Standard:
           sqlSeries = " and series like 'STD' ";
           break;
 
-        case enSeries.SEAW:
+        case enSeries.WV_Seawater:
           sqlSeries = " and series like 'SEAW' ";
           break;
 
-        case enSeries.STNDPACK:
+        case enSeries.WV_P:
           sqlSeries = " and series like 'STDP' ";
           break;
 
-        case enSeries.SEAWPACK:
+        case enSeries.WV_P_Seawater:
           sqlSeries = " and series like 'SEAWP' ";
           break;
       }
@@ -505,7 +505,7 @@ namespace Tordalio
 
     protected override enSeries GetComprData_Series(string sr)
     {
-      return enSeries.STND;
+      return enSeries.Standard;
     }
 
     public override bool GetPowerFreqList_60HzUL()
@@ -523,11 +523,11 @@ namespace Tordalio
       result.Min = 0; // WaterConc 0 bis 100%
       result.Max = 100;
 
-      if (Input.CoolingMedium == enCoolMedium.PROPYLENGLYCOL
+      if (Input.CoolingMedium == enCoolMedium.Propylenglykol
         || Input.CoolingMedium == enCoolMedium.PROPYLENGLYCOL_EXH
-        || Input.CoolingMedium == enCoolMedium.ETHYLENGLYKOL
+        || Input.CoolingMedium == enCoolMedium.Ethylenglykol
         || Input.CoolingMedium == enCoolMedium.ETHYLENGLYKOL_EXH
-        || Input.CoolingMedium == enCoolMedium.CALCIUMCHLORID)
+        || Input.CoolingMedium == enCoolMedium.CaCl2)
       {
         result.Enabled = true;
         GetEdit_CheckMinMax(result, ref reset, Input.WaterConc);
@@ -652,7 +652,7 @@ namespace Tordalio
       GetSucTempModeList_Fill(result, enSucTempMode.PREDEF, ref newIndex);
       defaultIndex = newIndex;
       GetSucTempModeList_Fill(result, enSucTempMode.USEFUL, ref newIndex);
-      if (Input.Refrigerant != enRef.PROPANE)
+      if (Input.Refrigerant != enRef.R290)
         defaultIndex = newIndex;
 
       if (result.NewItemIndex < 0)
@@ -670,7 +670,7 @@ namespace Tordalio
     public override string GetSchemaDrawing_T5()
     {
       double tc = -200;
-      if (Input.CondTempCapMode == enCondTempCapMode.USERDEFCONDTEMP)
+      if (Input.CondTempCapMode == enCondTempCapMode.CondTemp)
         tc = Input.TempCond;
       if (Output.CalcResList.Count > 0)
         tc = Output.CalcResList[0].TempCond;
@@ -686,7 +686,7 @@ namespace Tordalio
       double tc = -200;
       double tc_sc = -200;
 
-      if (Input.CondTempCapMode == enCondTempCapMode.USERDEFCONDTEMP)
+      if (Input.CondTempCapMode == enCondTempCapMode.CondTemp)
         tc = Input.TempCond;
       if (Output.CalcResList.Count > 0)
         tc = Output.CalcResList[0].TempCond;

@@ -1,7 +1,15 @@
 namespace Tordalio { 
     public enum DocuResultPageMode { 
-        SingleCalculation = 0, TableCalculation = 1 
+        SingleCalculation = 0, TableCalculation = 1,
+        Details = SingleCalculation, Table = TableCalculation
     }
+
+    /// <summary>Return codes of the engine's configuration calls (WBCFG_*).</summary>
+    public enum enWBErrors { WB_OK = 0, ERR_BASE_FAIL = -999994, ERR_CND_TEBUB_FAIL = -999993 }
+
+    /// <summary>Rows of the EER result matrix (header rows, then the rows GetResultMatrix adds in EER mode).</summary>
+    public enum enResultMatrixRows { CompressorModelSeries = 0, COP = 4, NominalCapacity = 5, PowerConsumption = 7 }
+
 
     enum HtmlTags { 
         html = 0, head = 1, title = 2, style = 3, body = 4, div = 5, h1 = 6, h2 = 7, p = 8, br = 9, b = 10, ul = 11, li = 12, a = 13, table = 14, td = 15, tr = 16, font = 17, strong = 18 

@@ -346,13 +346,13 @@ namespace Tordalio
                 mMyInputFields.Add(inputField);
 
                 // Number of operating points
-                inputField = new Tordalio.UI.TORNEVAN.AcpinputField_NoOfOpPoints(this);
+                inputField = new Tordalio.UI.TORNEVAN.AcpinputField_NoOfOpPoints(this, false);
                 mMyInputFields.Add(inputField);
                 this.InputElements.Add(inputField.MyElement);
 
                 for (int i = 0; i < 2; i++)
                 {
-                    inputField = new Tordalio.UI.TORNEVAN.TornevanInputField_OpPoint(this, i);
+                    inputField = new Tordalio.UI.TORNEVAN.TornevanInputField_OpPoint(this, i, false);
                     mMyInputFields.Add(inputField);
                     this.InputElements.Add(inputField.MyElement);
                 }

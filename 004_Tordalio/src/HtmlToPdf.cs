@@ -2,28 +2,28 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Linq;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 
 namespace Tordalio
 {
     internal class HtmlToPdf : SmartXmlReader <HtmlTags>
     {
-        protected   MigraDoc.DocumentObjectModel.Section        _section        = null;
-        protected   MigraDoc.DocumentObjectModel.Paragraph      _paragraph      = null;
+        protected   MigraDocCore.DocumentObjectModel.Section        _section        = null;
+        protected   MigraDocCore.DocumentObjectModel.Paragraph      _paragraph      = null;
         private     bool                                        _inHeader       = false;
         private     bool                                        _inBody         = false;
-        private     MigraDoc.DocumentObjectModel.Tables.Table   _table          = null;
-        private     MigraDoc.DocumentObjectModel.Tables.Row     _row            = null;
+        private     MigraDocCore.DocumentObjectModel.Tables.Table   _table          = null;
+        private     MigraDocCore.DocumentObjectModel.Tables.Row     _row            = null;
         private     int                                         _cell           = 0;
         private     int                                         _size           = 0;
-        private     MigraDoc.DocumentObjectModel.ParagraphAlignment
+        private     MigraDocCore.DocumentObjectModel.ParagraphAlignment
                                                                 _align          = ParagraphAlignment.Left;
         private     bool                                        _bold           = false;
         private     StringBuilder                               _text           = new StringBuilder();
         private     List<string>                                _style          = new List<string>();
-        private     MigraDoc.DocumentObjectModel.Color          _color          = Colors.Black;
-        private     MigraDoc.DocumentObjectModel.Color          _bgcolor        = Colors.White;
+        private     MigraDocCore.DocumentObjectModel.Color          _color          = Colors.Black;
+        private     MigraDocCore.DocumentObjectModel.Color          _bgcolor        = Colors.White;
         private     List<string>                                _build          = new List<string>();
 
 
@@ -170,7 +170,7 @@ namespace Tordalio
                         _paragraph       = _row.Cells[_cell].AddParagraph();
                         _paragraph.Format.Alignment = _align;
                     }
-                    MigraDoc.DocumentObjectModel.FormattedText formattedText = _paragraph.AddFormattedText(attrv[1]);
+                    MigraDocCore.DocumentObjectModel.FormattedText formattedText = _paragraph.AddFormattedText(attrv[1]);
                     formattedText.Font.Color   = _color;
                     formattedText.Font.Bold    = _bold;
                     formattedText.Size         = Unit.FromMillimeter(3 + _size);
@@ -191,17 +191,17 @@ namespace Tordalio
             }
         }
 
-        private MigraDoc.DocumentObjectModel.Color GetColor(string value)
+        private MigraDocCore.DocumentObjectModel.Color GetColor(string value)
         {
             int r = 0;
             if (value.StartsWith("#"))
                 int.TryParse(value.Substring(1), System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out r);
             else
                 int.TryParse(value,              System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out r);
-            return new MigraDoc.DocumentObjectModel.Color((byte)((r >> 16) & 0xff), (byte)((r >> 8) & 0xff), (byte)(r & 0xff));
+            return new MigraDocCore.DocumentObjectModel.Color((byte)((r >> 16) & 0xff), (byte)((r >> 8) & 0xff), (byte)(r & 0xff));
         }
 
-        public void Read(MigraDoc.DocumentObjectModel.Section section, string html)
+        public void Read(MigraDocCore.DocumentObjectModel.Section section, string html)
         {
             MemoryStream        stream      = new MemoryStream(Encoding.UTF8.GetBytes(html), false);
 
@@ -238,17 +238,17 @@ namespace Tordalio
                         _paragraph       = _section.AddParagraph();
                         _paragraph.Format.SpaceBefore = "2mm";
                     }
-                    MigraDoc.DocumentObjectModel.FormattedText formattedText = _paragraph.AddFormattedText(_text.ToString());
+                    MigraDocCore.DocumentObjectModel.FormattedText formattedText = _paragraph.AddFormattedText(_text.ToString());
                     switch (_style.Last())
                     {
                         case "HtmlH1":
-                            formattedText.Color   = new MigraDoc.DocumentObjectModel.Color(65, 166, 42);
+                            formattedText.Color   = new MigraDocCore.DocumentObjectModel.Color(65, 166, 42);
                             formattedText.Bold    = true;
                             formattedText.Underline = Underline.None;
                             formattedText.Size    = "5mm";
                             break;
                         case "HtmlH2":
-                            formattedText.Color   = new MigraDoc.DocumentObjectModel.Color(66, 66, 66);
+                            formattedText.Color   = new MigraDocCore.DocumentObjectModel.Color(66, 66, 66);
                             formattedText.Bold    = true;
                             formattedText.Underline = Underline.None;
                             formattedText.Size    = "4mm";
@@ -296,17 +296,17 @@ namespace Tordalio
                         _paragraph       = _section.AddParagraph();
                         _paragraph.Format.SpaceBefore = "2mm";
                     }
-                    MigraDoc.DocumentObjectModel.FormattedText formattedText = _paragraph.AddFormattedText(_text.ToString());
+                    MigraDocCore.DocumentObjectModel.FormattedText formattedText = _paragraph.AddFormattedText(_text.ToString());
                     switch (_style.Last())
                     {
                         case "HtmlH1":
-                            formattedText.Color   = new MigraDoc.DocumentObjectModel.Color(65, 166, 42);
+                            formattedText.Color   = new MigraDocCore.DocumentObjectModel.Color(65, 166, 42);
                             formattedText.Bold    = true;
                             formattedText.Underline = Underline.None;
                             formattedText.Size    = "5mm";
                             break;
                         case "HtmlH2":
-                            formattedText.Color   = new MigraDoc.DocumentObjectModel.Color(66, 66, 66);
+                            formattedText.Color   = new MigraDocCore.DocumentObjectModel.Color(66, 66, 66);
                             formattedText.Bold    = true;
                             formattedText.Underline = Underline.None;
                             formattedText.Size    = "4mm";

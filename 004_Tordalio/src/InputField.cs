@@ -2,6 +2,30 @@ using System;
 
 namespace Tordalio
 {
+    /// <summary>
+    /// One field of an input row (label, edit, combobox, radio/check button, button).
+    /// </summary>
+    public abstract class InputField
+    {
+        private     GlobalOptions   options;
+        private     bool            enabled;
+        private     bool            visible     = true;
+
+
+        public      GlobalOptions   Options                             { get { return options; } }
+        public      bool            Enabled                             { get { return enabled; } set { enabled = value; } }
+        public      bool            Visible                             { get { return visible; } set { visible = value; } }
+        public abstract object          Value                           { get; set; }
+        public abstract InputFieldType  Type                            { get; }
+
+
+        protected           InputField(GlobalOptions options, bool enabled)
+        {
+            this.options        = options;
+            this.enabled        = enabled;
+        }
+    }
+
     public class InputChangeEventArgs : System.EventArgs
     {
         public InputField   field;

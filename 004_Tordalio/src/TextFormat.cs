@@ -4,8 +4,8 @@ namespace Tordalio
     {
         public  string                              Style       { get; set; }
         public  bool                                Bold        { get; set; }
-        public  MigraDoc.DocumentObjectModel.Color  ForeColor   { get; set; }
-        public  MigraDoc.DocumentObjectModel.Color  BackColor   { get; set; }
+        public  MigraDocCore.DocumentObjectModel.Color  ForeColor   { get; set; }
+        public  MigraDocCore.DocumentObjectModel.Color  BackColor   { get; set; }
 
 
         public              TextFormat()

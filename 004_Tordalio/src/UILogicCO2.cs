@@ -1,4 +1,3 @@
-using TordalioCompressorLib;
 using System;
 using System.Collections.Generic;
 
@@ -106,7 +105,7 @@ namespace Tordalio
             inputComboBox.UpdateComboBox( list.ToArray(), co2SystemDesignList.NewItemIndex );
             if( co2SystemDesignList.Data.Count > 0 )
                 inputComboBox.Value = InputData.SystemDesign = co2SystemDesignList.Data[inputComboBox.SelectedIndex].value;
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SystemDesign( chain, reset );
         }
 
@@ -148,7 +147,7 @@ namespace Tordalio
                     return;
             }
             el.SetField( 0, InputData.Flags_PreselCapa );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SelectCapacity( chain, reset );
         }
 
@@ -190,7 +189,7 @@ namespace Tordalio
                     return;
             }
             el.SetField( 0, !InputData.Flags_PreselCapa );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SelectComprType( chain, reset );
         }
 
@@ -238,17 +237,17 @@ namespace Tordalio
             if( !sysCO2 )
             {
                 InputData.Co2EnabledStage = InputData.Co2EnabledStage & ~enCo2StageEnable.MT;
-                InputData.Co2EnabledStage = InputData.Co2EnabledStage & ~enCo2StageEnable.DCT;
+                InputData.Co2EnabledStage = InputData.Co2EnabledStage & ~enCo2StageEnable.PA;
                 ((CalculationCO2)Calculation).SetCo2EjectorEnabled( false );
             }
             CheckResult check_en = ((CalculationCO2)Calculation).GetCo2EjectorEnabled();
             el.SetField( 0, InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT ) );
-            el.SetField( 2, InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.DCT ) );
+            el.SetField( 2, InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA ) );
             el.SetField( 3, check_en.Value );
             el.EnableFields( true, true, !check_en.Value, check_en.Enabled );
             el.ShowFields( true, true, true, check_en.Visible );
             el.IsVisible = sysCO2;
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_OperatingHeader( chain, reset );
         }
 
@@ -265,8 +264,8 @@ namespace Tordalio
                 }
                 else if( e.fieldIndex == 2 )
                 {
-                    InputData.Co2EnabledStage = (bool)e.value ? InputData.Co2EnabledStage | enCo2StageEnable.DCT :
-                      InputData.Co2EnabledStage & ~enCo2StageEnable.DCT;
+                    InputData.Co2EnabledStage = (bool)e.value ? InputData.Co2EnabledStage | enCo2StageEnable.PA :
+                      InputData.Co2EnabledStage & ~enCo2StageEnable.PA;
                     ChainUpdate_CO2_OperatingHeader( UIChainMode.Chained, UIResetMode.Normal );
                 }
                 else if( e.fieldIndex == 3 )
@@ -306,11 +305,11 @@ namespace Tordalio
                     return;
             }
             el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
-            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.DCT );
+            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             el.Fields[4].Visible = InputData.CO2EjectorEnabled;
 
             List<ComboBoxElement> list = new List<ComboBoxElement>();
-            for( enCO2Step IDC_COMBOBOX_CO2_SERIES_MT = enCO2Step.Main; IDC_COMBOBOX_CO2_SERIES_MT <= enCO2Step.CC; ++IDC_COMBOBOX_CO2_SERIES_MT )
+            for( enCO2Step IDC_COMBOBOX_CO2_SERIES_MT = enCO2Step.LT; IDC_COMBOBOX_CO2_SERIES_MT <= enCO2Step.EJ; ++IDC_COMBOBOX_CO2_SERIES_MT )
             {
                 InputComboBox inputComboBox = (InputComboBox)el.Fields[(int)IDC_COMBOBOX_CO2_SERIES_MT + 1];
                 int index = 0;
@@ -329,7 +328,7 @@ namespace Tordalio
                 inputComboBox.UpdateComboBox( list.ToArray(), index );
                 list.Clear();
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_Series2( chain, reset );
         }
 
@@ -381,11 +380,11 @@ namespace Tordalio
                     return;
             }
             el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
-            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.DCT );
+            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             el.Fields[4].Visible = InputData.CO2EjectorEnabled;
 
             List<ComboBoxElement> list = new List<ComboBoxElement>();
-            for( enCO2Step IDC_COMBOBOX_CO2_OPMODE_MT = enCO2Step.Main; IDC_COMBOBOX_CO2_OPMODE_MT <= enCO2Step.CC; ++IDC_COMBOBOX_CO2_OPMODE_MT )
+            for( enCO2Step IDC_COMBOBOX_CO2_OPMODE_MT = enCO2Step.LT; IDC_COMBOBOX_CO2_OPMODE_MT <= enCO2Step.EJ; ++IDC_COMBOBOX_CO2_OPMODE_MT )
             {
                 InputComboBox inputComboBox = (InputComboBox)el.Fields[(int)IDC_COMBOBOX_CO2_OPMODE_MT + 1];
                 int index = -1;
@@ -407,7 +406,7 @@ namespace Tordalio
                 list.Clear();
             }
             el.EnableFields( true, true, true, false, true );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_OpMode2( chain, reset );
         }
 
@@ -457,10 +456,10 @@ namespace Tordalio
                     return;
             }
             el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
-            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.DCT );
+            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
 
             List<ComboBoxElement> list = new List<ComboBoxElement>();
-            for( enCO2Step index1 = enCO2Step.Main; index1 <= enCO2Step.DCT; ++index1 )
+            for( enCO2Step index1 = enCO2Step.LT; index1 <= enCO2Step.PA; ++index1 )
             {
                 InputComboBox inputComboBox = (InputComboBox)el.Fields[(int)index1 + 1];
                 int index2 = -1;
@@ -482,7 +481,7 @@ namespace Tordalio
                 list.Clear();
             }
             el.EnableFields( true, true, true, false );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_FreqInv2( chain, reset );
         }
 
@@ -568,7 +567,7 @@ namespace Tordalio
                 el.EnableFields( true, co2Temp0Edit[0].Enabled, true, co2Temp0Edit[1].Enabled, true );
             }
 
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_Temp0( chain, reset );
         }
 
@@ -657,7 +656,7 @@ namespace Tordalio
                 el.EnableFields( true, false, false, co2TempCondEdit[1].Enabled, true );
             }
 
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_TempCond( chain, reset );
         }
 
@@ -725,7 +724,7 @@ namespace Tordalio
             }
             else
                 el.IsVisible = false;
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_Deheater( chain, reset );
         }
 
@@ -825,7 +824,7 @@ namespace Tordalio
                 el.EnableFields( true, tempSuctionEdit[0].Enabled, true, tempSuctionEdit[1].Enabled, true );
             }
 
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_TempSuction( chain, reset );
         }
 
@@ -944,7 +943,7 @@ namespace Tordalio
                 usefulSuperheatEdit[0].Enabled = usefulSuperheatEdit[1].Enabled = usefulSuperheatEdit[2].Enabled = InputData.Flags_UsefulSuperheat;
                 el.EnableFields( true, usefulSuperheatEdit[0].Enabled, true, usefulSuperheatEdit[1].Enabled, true, usefulSuperheatEdit[2].Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_TempUsefSuperheat( chain, reset );
         }
 
@@ -1021,7 +1020,7 @@ namespace Tordalio
                 el.SetField( 6, editResult.Unit );
             }
             el.EnableFields( true, false, false, mediumPressureEdit[1].Enabled, true, mediumPressureEdit[2].Enabled, true );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_MidPressure( chain, reset );
         }
 
@@ -1080,7 +1079,7 @@ namespace Tordalio
                 el.EnableFields( true, false, false, gasCoolOutEdit.Enabled, true );
                 InputData.TempGasCooler = gasCoolOutEdit.Value;
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_GasCoolOut( chain, reset );
         }
 
@@ -1142,7 +1141,7 @@ namespace Tordalio
                 field1.UpdateText( "SEL_LiqTempMode_LiquidSubcooling", true );
             else
                 field1.UpdateText( "PAR_TLCrel", true );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SubCoolInt( chain, reset );
         }
 
@@ -1209,7 +1208,7 @@ namespace Tordalio
                 InputData.HighPressure = highPressureEdit.Value;
             }
             el.EnableFields( true, false, false, highPressureEdit.Enabled, true );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_HighPressure( chain, reset );
         }
 
@@ -1266,7 +1265,7 @@ namespace Tordalio
                     return;
             }
             el.SetField( 1, Calculation.Input.Flags_CO2Sideload );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SideloadGroup( chain, reset );
         }
 
@@ -1322,7 +1321,7 @@ namespace Tordalio
                 el.SetField( 2, co2SideloadCapacityEdit.Unit );
                 el.EnableFields( true, co2SideloadCapacityEdit.Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SideloadPower( chain, reset );
         }
 
@@ -1378,7 +1377,7 @@ namespace Tordalio
                 el.SetField( 2, overheatEdit.Unit );
                 el.EnableFields( true, overheatEdit.Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SideloadUsefulOverheat( chain, reset );
         }
 
@@ -1442,7 +1441,7 @@ namespace Tordalio
             }
             else
                 el.IsVisible = false;
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_IwtTkStage( chain, reset );
         }
 
@@ -1529,7 +1528,7 @@ namespace Tordalio
                 el.EnableFields( true, co2CapacityEdit[0].Enabled, true, co2CapacityEdit[1].Enabled, true );
             }
 
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_Capacity( chain, reset );
         }
 
@@ -1581,11 +1580,11 @@ namespace Tordalio
             }
 
             el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
-            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.DCT );
+            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             el.Fields[4].Visible = InputData.CO2EjectorEnabled;
 
             List<ComboBoxElement> list = new List<ComboBoxElement>();
-            for( enCO2Step step = enCO2Step.Main; step <= enCO2Step.CC; ++step )
+            for( enCO2Step step = enCO2Step.LT; step <= enCO2Step.EJ; ++step )
             {
                 int index1 = (int)step;
                 InputComboBox field = (InputComboBox)el.Fields[index1 + 1];
@@ -1606,7 +1605,7 @@ namespace Tordalio
                 if( reset == UIResetMode.Reset )
                     ((CalculationCO2)Calculation).SetEvenComprRatio( index1 );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_CompressorCount( chain, reset );
         }
 
@@ -1672,8 +1671,8 @@ namespace Tordalio
             GetComprListResult comprListResult6 = null;
             if( !InputData.Flags_PreselCapa )
             {
-                comprListResult1 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.Main, reset == UIResetMode.Reset, 0, 10 );
-                if( InputData.SeriesArray[1] == enSeries.None || InputData.SeriesArray[1] == enSeries.T67 )
+                comprListResult1 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.LT, reset == UIResetMode.Reset, 0, 10 );
+                if( InputData.SeriesArray[1] == enSeries.All || InputData.SeriesArray[1] == enSeries.T67 )
                 {
                     ((CalculationCO2)Calculation).firstcompr = true;
                     comprListResult5 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.MT, reset == UIResetMode.Reset, 0, 1 );
@@ -1682,19 +1681,19 @@ namespace Tordalio
                 }
                 else
                     comprListResult2 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.MT, reset == UIResetMode.Reset, 0, 10 );
-                if( InputData.SeriesArray[2] == enSeries.None || InputData.SeriesArray[2] == enSeries.T67 )
+                if( InputData.SeriesArray[2] == enSeries.All || InputData.SeriesArray[2] == enSeries.T67 )
                 {
                     ((CalculationCO2)Calculation).firstcompr = true;
-                    comprListResult6 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.DCT, reset == UIResetMode.Reset, 0, 1 );
+                    comprListResult6 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.PA, reset == UIResetMode.Reset, 0, 1 );
                     ((CalculationCO2)Calculation).firstcompr = false;
-                    comprListResult3 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.DCT, reset == UIResetMode.Reset, 1, 9 );
+                    comprListResult3 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.PA, reset == UIResetMode.Reset, 1, 9 );
                 }
                 else
-                    comprListResult3 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.DCT, reset == UIResetMode.Reset, 0, 10 );
+                    comprListResult3 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.PA, reset == UIResetMode.Reset, 0, 10 );
             }
-            GetComprListResult comprListResult7 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.CC, reset == UIResetMode.Reset, 0, 10 );
+            GetComprListResult comprListResult7 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.EJ, reset == UIResetMode.Reset, 0, 10 );
             bool flag1 = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
-            bool flag2 = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.DCT );
+            bool flag2 = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             int[] comprCountArray = InputData.ComprCountArray;
             for( int index = 0; index < 10; ++index )
             {
@@ -1720,18 +1719,18 @@ namespace Tordalio
                 if( el != null )
                 {
                     if( flag3 && InputData.Flags_PreselCapa )
-                        Update_CO2_CompressorRatio( 1, enCO2Step.Main, reset, el );
+                        Update_CO2_CompressorRatio( 1, enCO2Step.LT, reset, el );
                     if( flag4 && InputData.Flags_PreselCapa )
                         Update_CO2_CompressorRatio( 3, enCO2Step.MT, reset, el );
                     if( flag5 && InputData.Flags_PreselCapa )
-                        Update_CO2_CompressorRatio( 5, enCO2Step.DCT, reset, el );
+                        Update_CO2_CompressorRatio( 5, enCO2Step.PA, reset, el );
                     if( flag6 && InputData.Flags_PreselCapa )
                         Update_CO2_EjectorType( 7, comprListResult7, reset, el );
                     el.IsVisible = flag3 | flag4 | flag5 | flag6 && InputData.Flags_PreselCapa;
                     el.ShowFields( true, flag3, flag3, flag4, flag4, flag5, flag5, flag6 );
                 }
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_CompressorType( chain, reset );
         }
 
@@ -1914,10 +1913,10 @@ namespace Tordalio
                     return;
             }
             el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
-            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.DCT );
+            el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
 
             bool[] flagArray = new bool[3];
-            for( enCO2Step index = enCO2Step.Main; index <= enCO2Step.DCT; ++index )
+            for( enCO2Step index = enCO2Step.LT; index <= enCO2Step.PA; ++index )
             {
                 EditResult co2FreqSlider = ((CalculationCO2)Calculation).GetCO2FreqSlider( index, reset == UIResetMode.Reset );
                 if( co2FreqSlider.ErrorCode == 0 )
@@ -1934,7 +1933,7 @@ namespace Tordalio
                     flagArray[(int)index] = false;
             }
             el.EnableFields( true, flagArray[0], flagArray[1], flagArray[2] );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_ExtFU( chain, reset );
         }
 
@@ -2000,7 +1999,7 @@ namespace Tordalio
                 parallelSideloadEdit.Enabled = false;
             el.EnableFields( e, false, false, false, false, parallelSideloadEdit.Enabled, true );
             el.IsVisible = Calculation.Input.IsCo2ParallelMode;
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_ParallelSideload( chain, reset );
         }
 
@@ -2096,7 +2095,7 @@ namespace Tordalio
                 field3.UpdateText( "FCO2_IHX", true );
             else
                 field3.UpdateText( "FCO2_IHXParallel", true );
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_IHXParallel( chain, reset );
         }
 
@@ -2178,7 +2177,7 @@ namespace Tordalio
             el.EnableFields( true, true, hcEnabled1, hcEnabled1 & hcEnabled2 );
             el.ShowFields( true, true, true, true );
 
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_HeatRecoveryEnable( chain, reset );
         }
 
@@ -2236,7 +2235,7 @@ namespace Tordalio
                 UpdateEditField( fluidInletTempEdit[2], el, 3, 4 );
                 el.EnableFields( true, fluidInletTempEdit[0].Enabled, fluidInletTempEdit[1].Enabled, fluidInletTempEdit[2].Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_HeatFluidInletTemperature( chain, reset );
         }
 
@@ -2293,7 +2292,7 @@ namespace Tordalio
                 UpdateEditField( swayTempEdit[2], el, 3, 4 );
                 el.EnableFields( true, swayTempEdit[0].Enabled, swayTempEdit[1].Enabled, swayTempEdit[2].Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_HeatFluidOutletTemperature( chain, reset );
         }
 
@@ -2350,7 +2349,7 @@ namespace Tordalio
                 UpdateEditField( recCapacityEdit[2], el, 3, 4 );
                 el.EnableFields( true, recCapacityEdit[0].Enabled, recCapacityEdit[1].Enabled, recCapacityEdit[2].Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_HeatRecoveryCapacity( chain, reset );
         }
 
@@ -2407,7 +2406,7 @@ namespace Tordalio
                 UpdateEditField( fluidSpecHeatCapEdit[2], el, 3, 4 );
                 el.EnableFields( true, fluidSpecHeatCapEdit[0].Enabled, fluidSpecHeatCapEdit[1].Enabled, fluidSpecHeatCapEdit[2].Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_SpecificHeatCapacityOfHeatFluid( chain, reset );
         }
 
@@ -2464,7 +2463,7 @@ namespace Tordalio
                 UpdateEditField( pinchPointEdit[2], el, 3, 4 );
                 el.EnableFields( true, pinchPointEdit[0].Enabled, pinchPointEdit[1].Enabled, pinchPointEdit[2].Enabled, true );
             }
-            if( chain == UIChainMode.Unchained )
+            if( chain == UIChainMode.Chained )
                 ChainUpdate_CO2_MinPinchPoint( chain, reset );
         }
 

@@ -14,19 +14,19 @@ namespace Tordalio
       AddInput_BaseTemp();
       AddInput_CalcMethod();
       AddInput_UsageType();
-      AddInput_Group((int)enUIGroup.ComprSelection, "GROUP_ComprSelection");
+      AddInput_Group((int)InputText.Input_ComprSelection, "GROUP_ComprSelection");
       AddInput_Capacity();
       AddInput_ComprType();
       AddInput_IncOldTypes();
-      AddInput_TitleBar(ID_CircleComprList1, "PAR_Circle\r 1");
+      AddInput_TitleBar((int)InputID.CircleComprList1, "PAR_Circle\r 1");
       AddInput_CircleComprList(1);
-      AddInput_TitleBar(ID_CircleComprList2, "PAR_Circle\r 2"); // für 2. Laufwerk
+      AddInput_TitleBar((int)InputID.CircleComprList2, "PAR_Circle\r 2"); // für 2. Laufwerk
       AddInput_CircleComprList(2);
-      AddInput_Group((int)enUIGroup.OperatingPoint, "GROUP_OperatingPoint");
+      AddInput_Group((int)InputText.Input_ConditionPoint, "GROUP_OperatingPoint");
       AddInput_Temp0();
       AddInput_TempCond();
       AddInput_OpPointsMatrix();
-      AddInput_Group((int)enUIGroup.OperatingConditions, "GROUP_OperatingConditions");
+      AddInput_Group((int)InputText.Input_EvapCond, "GROUP_OperatingConditions");
       AddInput_Economizer();
       AddInput_SubcMethod();
       AddInput_TempLiquid();
@@ -39,7 +39,7 @@ namespace Tordalio
       AddInput_CapacityRegulation();
       AddInput_SlidingPowerControl();
       AddInput_ExpandedLimits();
-      AddInput_Group((int)enUIGroup.PowerSupply, "GROUP_PowerSupply");
+      AddInput_Group((int)InputText.Input_PowerSupply, "GROUP_PowerSupply");
       AddInput_PowerFrequence();
       AddInput_MotorVoltage();
       AddInput_Motorfrequence();
@@ -55,7 +55,7 @@ namespace Tordalio
     {
       if (InputData.ModePAR && !InputData.ModeEER)
       {
-        InputData.CalcMethod = enCalcMethod.EN12900; // nicht für PAR-Berechnungen
+        InputData.CalcMethod = enCalcMethod.Points1; // nicht für PAR-Berechnungen
       }
       Calculation.GetOpPointsMatrix(true);  // ist Klat/Umin-Matrix für PAR gültig
     }
@@ -76,7 +76,7 @@ namespace Tordalio
       }
       else
       {
-        InputData.CalcMethod = enCalcMethod.EN12900;
+        InputData.CalcMethod = enCalcMethod.Points1;
       }
       Calculation.GetOpPointsMatrix(true);   // ist Klat/Umin-Matrix für EER gültig
     }
@@ -90,6 +90,11 @@ namespace Tordalio
     {
       ResetCircleCompressor();
       base.CompressorChanged();
+    }
+
+    protected override enOpMode EconomizerOpMode
+    {
+      get { return enOpMode.HSCS_ECO; }
     }
 
     // Funktion: InternalUpdateAll()
@@ -291,7 +296,7 @@ namespace Tordalio
 
       // CapacityRegulation (auch bei anderem Visibility check als die anderen Elemente hier)
 
-      Element = FindElement(ID_CapacityRegulation);
+      Element = FindElement((int)InputID.CapacityRegulation);
       if (Element != null)
       {
         GetCapacityRegulationListResult List = Calculation.GetCapacityRegulationList();
@@ -308,7 +313,7 @@ namespace Tordalio
 
       // SlidingPowerControl
 
-      Element = FindElement(ID_SlidingPowerControl);
+      Element = FindElement((int)InputID.SlidingPowerControl);
       if (Element != null)
       {
         ShowElement = ((CalculationCS)Calculation).HasSteplessCapacityControl;
@@ -324,7 +329,7 @@ namespace Tordalio
 
       // erweiterte Liste
 
-      Element = FindElement(ID_ExpandedLimits);
+      Element = FindElement((int)InputID.ExpandedLimits);
       if (Element != null)
       {
         CheckResult Check = Calculation.GetExpandedLimitsCheck(true);
@@ -337,7 +342,7 @@ namespace Tordalio
 
       // weitere Baureihen einbeziehen
 
-      Element = FindElement(ID_IncOldTypes);
+      Element = FindElement((int)InputID.IncOldTypes);
       if (Element != null)
       {
         CheckResult Check = Calculation.GetInclOldCheck(true);
@@ -350,7 +355,7 @@ namespace Tordalio
 
       // Berechnungsmethode-Liste
 
-      Element = FindElement(ID_CalcMethod);
+      Element = FindElement((int)InputID.CalcMethod);
       if (Element != null)
       {
         bool ShowCalcMethod = InputData.ModePAR || InputData.ModeEER;
@@ -363,7 +368,7 @@ namespace Tordalio
 
       // Einsatzbereich-Liste
 
-      Element = FindElement(ID_UsageType);
+      Element = FindElement((int)InputID.UsageType);
       if (Element != null)
       {
         bool ShowUsageType = InputData.ModeEER;
@@ -376,7 +381,7 @@ namespace Tordalio
 
       // Economiser
 
-      Element = FindElement(ID_Economizer);
+      Element = FindElement((int)InputID.Economizer);
       if (Element != null)
       {
         bool ShowElem = !InputData.ModePAR && !InputData.ModeEER; // not avalaible for even-cap-calc
@@ -389,7 +394,7 @@ namespace Tordalio
 
       // Unterkühlungsgrad (Liste)
 
-      Element = FindElement(ID_SubcMethod);
+      Element = FindElement((int)InputID.SubcMethod);
       if (Element != null)
       {
         bool ShowSubcMethod = InputData.ModePAR || InputData.ModeEER;
@@ -402,7 +407,7 @@ namespace Tordalio
 
       // Verdichter-Ausgangsliste in Vorderreihe, 1. Laufwerk
 
-      Element = FindElement(ID_CircleComprList1);
+      Element = FindElement((int)InputID.CircleComprList1);
       if (Element != null)
       {
         Element.IsVisible = ShowCircleComprListElements(1);
@@ -410,7 +415,7 @@ namespace Tordalio
 
       // Verdichter-Ausgangsliste in 2. Laufwerk
 
-      Element = FindElement(ID_CircleComprList2);
+      Element = FindElement((int)InputID.CircleComprList2);
       if (Element != null)
       {
         Element.IsVisible = ShowCircleComprListElements(2);
@@ -418,7 +423,7 @@ namespace Tordalio
 
       // Verdampfungstemperatur 
 
-      Element = FindElement(ID_Temp0);
+      Element = FindElement((int)InputID.Temp0);
       if (Element != null)
       {
         bool ShowTemp0 = !InputData.ModePAR && !InputData.ModeEER;
@@ -430,7 +435,7 @@ namespace Tordalio
       }
 
       // Verflüssigungstemperatur 
-      Element = FindElement(ID_TempCond);
+      Element = FindElement((int)InputID.TempCond);
       if (Element != null)
       {
         bool ShowTempCond = !InputData.ModePAR && !InputData.ModeEER;
@@ -447,7 +452,7 @@ namespace Tordalio
 
       // Flüssigkeitstemperatur-Liste (unterterzbahlt)
 
-      Element = FindElement(ID_TempLiquidSubc);
+      Element = FindElement((int)InputID.TempLiquidSubc);
       if (Element != null)
       {
         bool ShowElem = InputData.SubcMethod == enSubcMethod.Tiquid;  // full visibility check von Calc
@@ -459,7 +464,7 @@ namespace Tordalio
       }
       // Verflüssigungstemp.-Differenz
 
-      Element = FindElement(ID_TempDiffCond);
+      Element = FindElement((int)InputID.TempDiffCond);
       if (Element != null)
       {
         bool ShowTempDiffCond = InputData.ModeEER;

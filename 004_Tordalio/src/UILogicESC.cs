@@ -15,19 +15,19 @@ namespace Tordalio
       AddInput_Series();
       AddInput_CalcMethod();
       AddInput_UsageType();
-      AddInput_Group((int)enUIGroup.ComprSelection, "GROUP_ComprSelection"); 
+      AddInput_Group((int)InputText.Input_ComprSelection, "GROUP_ComprSelection"); 
       AddInput_Capacity();
       AddInput_ComprType();
       AddInput_IncOldTypes();
-      AddInput_TitleBar(ID_CircleComprList1, "PAR_Circle\r 1");
+      AddInput_TitleBar((int)InputID.CircleComprList1, "PAR_Circle\r 1");
       AddInput_CircleComprList(1);
-      AddInput_TitleBar(ID_CircleComprList2, "PAR_Circle\r 2"); // für 2. Laufwerk
+      AddInput_TitleBar((int)InputID.CircleComprList2, "PAR_Circle\r 2"); // für 2. Laufwerk
       AddInput_CircleComprList(2);
-      AddInput_Group((int)enUIGroup.OperatingPoint, "GROUP_OperatingPoint");
+      AddInput_Group((int)InputText.Input_ConditionPoint, "GROUP_OperatingPoint");
       AddInput_Temp0();
       AddInput_TempCond();
       AddInput_OpPointsMatrix();
-      AddInput_Group((int)enUIGroup.OperatingConditions, "GROUP_OperatingConditions");
+      AddInput_Group((int)InputText.Input_EvapCond, "GROUP_OperatingConditions");
       AddInput_Economizer();
       AddInput_SubcMethod();
       AddInput_TempLiquid();
@@ -35,10 +35,10 @@ namespace Tordalio
       AddInput_TempSuction();
       AddInput_TempUsefulSuperheat();
       AddInput_TempDiffCond();
-      AddInput_Group((int)enUIGroup.PowerControl, "td_capreg");
+      AddInput_Group((int)InputText.Input_Drive, "td_capreg");
       AddInput_PowerControlNone();
       AddInput_PowerControlVaripack();
-      AddInput_Group((int)enUIGroup.PowerSupply, "GROUP_PowerSupply");
+      AddInput_Group((int)InputText.Input_PowerSupply, "GROUP_PowerSupply");
       AddInput_PowerFrequence();
       AddInput_MotorVoltage();
 
@@ -53,7 +53,7 @@ namespace Tordalio
     {
       if (InputData.ModePAR && !InputData.ModeEER)
       {
-        InputData.CalcMethod = enCalcMethod.EN12900; // nicht für PAR-Berechnungen
+        InputData.CalcMethod = enCalcMethod.Points1; // nicht für PAR-Berechnungen
       }
       Calculation.GetOpPointsMatrix(true); // ist Klat/Umin-Matrix für PAR gültig
     }
@@ -66,7 +66,7 @@ namespace Tordalio
       }
       else
       {
-        InputData.CalcMethod = enCalcMethod.EN12900;
+        InputData.CalcMethod = enCalcMethod.Points1;
       }
       Calculation.GetOpPointsMatrix(true); // ist Klat/Umin-Matrix für EER gültig
     }
@@ -80,6 +80,11 @@ namespace Tordalio
     {
       ResetCircleCompressor();
       base.CompressorChanged();
+    }
+
+    protected override enOpMode EconomizerOpMode
+    {
+      get { return enOpMode.ED; }
     }
 
     // Funktion: InternalUpdateAll()
@@ -270,7 +275,7 @@ namespace Tordalio
 
       // Berechnungsmethode-Liste
 
-      Element = FindElement(ID_CalcMethod);
+      Element = FindElement((int)InputID.CalcMethod);
       bool ShowCalcMethod = InputData.ModePAR || InputData.ModeEER;
       if (Element.IsVisible != ShowCalcMethod)
       {
@@ -280,7 +285,7 @@ namespace Tordalio
 
       // Einsatzbereich-Liste
 
-      Element = FindElement(ID_UsageType);
+      Element = FindElement((int)InputID.UsageType);
       bool ShowUsageType = InputData.ModeEER;
       if (Element.IsVisible != ShowUsageType)
       {
@@ -290,7 +295,7 @@ namespace Tordalio
 
       // Flüssigkeitstemperatur-Liste (unterterzbahlt)
 
-      Element = FindElement(ID_TempLiquidSubc);
+      Element = FindElement((int)InputID.TempLiquidSubc);
       bool ShowTempLiquidSubc = Calculation.GetLiqTempSubcModeList(false).Visible;
       if (Element.IsVisible != ShowTempLiquidSubc)
       {
@@ -300,7 +305,7 @@ namespace Tordalio
 
       // weitere Baureihen einbeziehen
 
-      Element = FindElement(ID_IncOldTypes);
+      Element = FindElement((int)InputID.IncOldTypes);
       bool ShowIncOldTypes = !InputData.ModePAR && !InputData.ModeEER && (InputData.Series == enSeries.OCT || InputData.Series == enSeries.ECT);
       if (Element.IsVisible != ShowIncOldTypes)
       {
@@ -310,17 +315,17 @@ namespace Tordalio
 
       // Verdichter-Ausgangsliste in Vorderreihe, 1. Laufwerk
      
-      Element = FindElement(ID_CircleComprList1);
+      Element = FindElement((int)InputID.CircleComprList1);
       Element.IsVisible = ShowCircleComprListElements(1);
 
       // Verdichter-Ausgangsliste in 2. Laufwerk
 
-      Element = FindElement(ID_CircleComprList2);
+      Element = FindElement((int)InputID.CircleComprList2);
       Element.IsVisible = ShowCircleComprListElements(2);
 
       // Verdampfungstemperatur 
 
-      Element = FindElement(ID_Temp0);
+      Element = FindElement((int)InputID.Temp0);
       bool ShowTemp0 = !InputData.ModePAR && !InputData.ModeEER;
       if (Element.IsVisible != ShowTemp0)
       {
@@ -330,7 +335,7 @@ namespace Tordalio
 
       // Verflüssigungstemperatur 
  
-      Element = FindElement(ID_TempCond);
+      Element = FindElement((int)InputID.TempCond);
       bool ShowTempCond = !InputData.ModePAR && !InputData.ModeEER;
       if (Element.IsVisible != ShowTempCond)
       {
@@ -344,7 +349,7 @@ namespace Tordalio
 
       // Economiser
 
-      Element = FindElement(ID_Economizer);
+      Element = FindElement((int)InputID.Economizer);
       CheckResult Check = Calculation.GetEconomizerCheck(true);
       if (Element.IsVisible != Check.Visible)
       {
@@ -354,7 +359,7 @@ namespace Tordalio
 
       // Unterkühlungsgrad (Liste)
 
-      Element = FindElement(ID_SubcMethod);
+      Element = FindElement((int)InputID.SubcMethod);
       bool ShowSubcMethod = InputData.ModePAR || InputData.ModeEER;
       if (Element.IsVisible != ShowSubcMethod)
       {
@@ -364,7 +369,7 @@ namespace Tordalio
 
       // Verflüssigungstemp.-Differenz
 
-      Element = FindElement(ID_TempDiffCond);
+      Element = FindElement((int)InputID.TempDiffCond);
       bool ShowTempDiffCond = InputData.ModeEER;
       if (Element.IsVisible != ShowTempDiffCond)
       {
@@ -374,7 +379,7 @@ namespace Tordalio
 
       // PowerControl
 
-      Element = FindElement((int)enUIGroup.PowerControl);
+      Element = FindElement((int)InputText.Input_Drive);
       bool ShowPowerControl = !InputData.ModePAR && !InputData.ModeEER;
       if (Element.IsVisible != ShowPowerControl)
       {

@@ -1,4 +1,3 @@
-using DT_Base;
 using System;
 
 namespace Tordalio
@@ -70,7 +69,7 @@ namespace Tordalio
         {
             if (InputData.ModePAR && !InputData.ModeEER)
             {
-                InputData.CalcMethod = enCalcMethod.Normal;
+                InputData.CalcMethod = enCalcMethod.Points1;
             }
             Calculation.GetOpPointsMatrix(true);
         }
@@ -208,22 +207,22 @@ namespace Tordalio
             {
                 if (InputData.PowerCtrlType == enPowCtrlType.None)
                 {
-                    if (Calculation.IsPowerControlTypeVisible(enPowCtrlType.CR2))
+                    if (Calculation.IsPowerControlTypeVisible(enPowCtrlType.CRSteps))
                     {
-                        InputData.PowerCtrlType = enPowCtrlType.CR2;
+                        InputData.PowerCtrlType = enPowCtrlType.CRSteps;
                         InputData.CapReg = (float)100;
                     }
                     else
                     {
-                        InputData.PowerCtrlType = enPowCtrlType.Stepped;
+                        InputData.PowerCtrlType = enPowCtrlType.CRStepless;
                     }
                 }
             }
             else
             {
-                if (InputData.PowerCtrlType == enPowCtrlType.CR2 && InputData.PowerCtrlType == enPowCtrlType.CR2)
+                if (InputData.PowerCtrlType == enPowCtrlType.CRSteps && InputData.PowerCtrlType == enPowCtrlType.CRSteps)
                 {
-                    if (!Calculation.IsPowerControlTypeVisible(enPowCtrlType.CR2))
+                    if (!Calculation.IsPowerControlTypeVisible(enPowCtrlType.CRSteps))
                     {
                         InputData.PowerCtrlType = enPowCtrlType.None;
                         InputData.CapReg = (float)100;
@@ -266,7 +265,7 @@ namespace Tordalio
             InputElement IE;
             bool bVal;
 
-            IE = FindElement((int)ILCalcMethod);
+            IE = FindElement((int)InputID.CalcMethod);
             bVal = (InputData.ModePAR || InputData.ModeEER);
             if (IE.IsVisible != bVal)
             {
@@ -274,7 +273,7 @@ namespace Tordalio
                 this.Update_CalcMethod(UIChainMode.Unchained, UIResetMode.Normal, IE);
             }
 
-            IE = FindElement(ILEconomizer);
+            IE = FindElement((int)InputID.Economizer);
             bVal = (!InputData.ModePAR && !InputData.ModeEER);
             if (IE.IsVisible != bVal)
             {
@@ -282,7 +281,7 @@ namespace Tordalio
                 this.Update_Economizer(UIChainMode.Unchained, UIResetMode.Normal, IE);
             }
 
-            IE = FindElement(ILSubcMethod);
+            IE = FindElement((int)InputID.SubcMethod);
             bVal = (InputData.ModePAR || InputData.ModeEER);
             if (IE.IsVisible != bVal)
             {
@@ -292,7 +291,7 @@ namespace Tordalio
 
             ShowCircleComprListElements(1);
 
-            IE = FindElement((int)ILTemp0);
+            IE = FindElement((int)InputID.Temp0);
             bVal = (!InputData.ModePAR && !InputData.ModeEER);
             if (IE.IsVisible != bVal)
             {
@@ -300,7 +299,7 @@ namespace Tordalio
                 this.Update_Temp0(UIChainMode.Unchained, UIResetMode.Normal, IE);
             }
 
-            IE = FindElement((int)ILTempCond);
+            IE = FindElement((int)InputID.TempCond);
             bVal = (!InputData.ModePAR && !InputData.ModeEER);
             if (IE.IsVisible != bVal)
             {
@@ -309,7 +308,7 @@ namespace Tordalio
             }
 
             ShowOpPointsMatrixElements();
-            IE = FindElement((int)ILTempLiquidSubc);
+            IE = FindElement((int)InputID.TempLiquidSubc);
             bVal = Calculation.GetLiqTempSubcModeList(false).Visible;
             if (IE.IsVisible != bVal)
             {

@@ -61,7 +61,7 @@ namespace Tordalio
             }
             else
             {
-                InputData.CalcMethod = enCalcMethod.Normal;
+                InputData.CalcMethod = enCalcMethod.Points1;
             }
             Calculation.GetOpPointsMatrix(true);
         }
@@ -214,7 +214,7 @@ namespace Tordalio
             InputElement IE;
             bool bVal;
 
-            IE = FindElement((int)ILCapacityRegulation);
+            IE = FindElement((int)InputID.CapacityRegulation);
             bVal = Calculation.GetCapacityRegulationList().Visible;
             if (IE.IsVisible != bVal)
             {
@@ -222,7 +222,7 @@ namespace Tordalio
                 this.Update_CapacityRegulation(UIChainMode.Unchained, UIResetMode.Normal, IE);
             }
 
-            IE = FindElement(ILCalcMethod);
+            IE = FindElement((int)InputID.CalcMethod);
             bVal = InputData.ModeEER;
             if (IE.IsVisible != bVal)
             {
@@ -230,7 +230,7 @@ namespace Tordalio
                 this.Update_CalcMethod(UIChainMode.Unchained, UIResetMode.Normal, IE);
             }
 
-            IE = FindElement(ILUsageType);
+            IE = FindElement((int)InputID.UsageType);
             bVal = InputData.ModeEER;
             if (IE.IsVisible != bVal)
             {
@@ -238,7 +238,7 @@ namespace Tordalio
                 this.Update_UsageType(UIChainMode.Unchained, UIResetMode.Normal, IE);
             }
 
-            IE = FindElement((int)ILTemp0);
+            IE = FindElement((int)InputID.Temp0);
             bVal = !InputData.ModeEER;
             if (IE.IsVisible != bVal)
             {
@@ -246,7 +246,7 @@ namespace Tordalio
                 this.Update_Temp0(UIChainMode.Unchained, UIResetMode.Normal, IE);
             }
 
-            IE = FindElement((int)ILTempAmbient);
+            IE = FindElement((int)InputID.TempAmbient);
             bVal = !InputData.ModeEER;
             if (IE.IsVisible != bVal)
             {

@@ -1,5 +1,4 @@
 using System;
-using Tordalio.TechnicalDataLib;
 
 namespace Tordalio
 {
@@ -50,7 +49,7 @@ namespace Tordalio
       }
       else
       {
-        InputData.CalcMethod = enCalcMethod.STD;
+        InputData.CalcMethod = enCalcMethod.Points1;
       }
 
       Calculation.GetOpPointsMatrix(true);
@@ -220,7 +219,7 @@ namespace Tordalio
     {
       InputElement element;
       
-      element = FindElement(InputData.inputIndex_CalcMethod);
+      element = FindElement((int)InputID.CalcMethod);
       bool enable = (InputData.ModeEER == true);
       if (element.IsVisible != enable)
       {
@@ -228,7 +227,7 @@ namespace Tordalio
         Update_CalcMethod(UIChainMode.Unchained, UIResetMode.Normal, element);
       }
       
-      element = FindElement(InputData.inputIndex_UsageType);
+      element = FindElement((int)InputID.UsageType);
       enable = (InputData.ModeEER == true);
       if (element.IsVisible != enable)
       {
@@ -236,7 +235,7 @@ namespace Tordalio
         Update_UsageType(UIChainMode.Unchained, UIResetMode.Normal, element);
       }
 
-      element = FindElement(InputData.inputIndex_Temp0);
+      element = FindElement((int)InputID.Temp0);
       enable = (InputData.ModeEER == false);
       if (element.IsVisible != enable)
       {
@@ -244,7 +243,7 @@ namespace Tordalio
         Update_Temp0(UIChainMode.Unchained, UIResetMode.Normal, element);
       }
 
-      element = FindElement(InputData.inputIndex_TempAmbient);
+      element = FindElement((int)InputID.TempAmbient);
       enable = (InputData.ModeEER == false);
       if (element.IsVisible != enable)
       {

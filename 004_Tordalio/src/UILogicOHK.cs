@@ -1,5 +1,4 @@
 using System;
-using Tordalio.TechnicalDataLib;
 
 namespace Tordalio
 {
@@ -44,7 +43,7 @@ namespace Tordalio
     private void InputData_ModePARChanged(object sender, EventArgs e)
     {
       if ((InputData.ModePAR) && (InputData.ModeEER == false))
-        InputData.CalcMethod = enCalcMethod.STD; // Default nach Änderung auf PAR ist bei BEST oder STD auf STD zu setzen
+        InputData.CalcMethod = enCalcMethod.Points1; // Default nach Änderung auf PAR ist bei BEST oder STD auf STD zu setzen
 
       Calculation.GetOpPointsMatrix(true);
     }
@@ -240,7 +239,7 @@ namespace Tordalio
     private void Update_Visibility()
     {
       // Regulierung
-      InputElement element = FindElement(InputData.inputIndex_CapacityRegulation);
+      InputElement element = FindElement((int)InputID.CapacityRegulation);
       GetCapacityRegulationListResult regList = Calculation.GetCapacityRegulationList();
       if (element.IsVisible != regList.Visible)
       {
@@ -249,7 +248,7 @@ namespace Tordalio
       }
       
       // Erweiterte Grenzen
-      element = FindElement(InputData.inputIndex_ExpandedLimits);
+      element = FindElement((int)InputID.ExpandedLimits);
       CheckResult expLimitsCheck = Calculation.GetExpandedLimitsCheck(true);
       if (element.IsVisible != expLimitsCheck.Visible)
       {
@@ -258,7 +257,7 @@ namespace Tordalio
       }
       
       // Berechnungsmethode
-      element = FindElement(InputData.inputIndex_CalcMethod);
+      element = FindElement((int)InputID.CalcMethod);
       bool enable = (InputData.ModePAR == true || InputData.ModeEER == true);
       if (element.IsVisible != enable)
       {
@@ -267,7 +266,7 @@ namespace Tordalio
       }
       
       // Unterkühlungsmethode
-      element = FindElement(InputData.inputIndex_SubcMethod);
+      element = FindElement((int)InputID.SubcMethod);
       enable = (InputData.ModePAR == true || InputData.ModeEER == true);
       if (element.IsVisible != enable)
       {
@@ -279,7 +278,7 @@ namespace Tordalio
       ShowCircleComprListElements(1);
 
       // Verdampfungstemperatur
-      element = FindElement(InputData.inputIndex_Temp0);
+      element = FindElement((int)InputID.Temp0);
       enable = (InputData.ModePAR == false && InputData.ModeEER == false);
       if (element.IsVisible != enable)
       {
@@ -288,7 +287,7 @@ namespace Tordalio
       }
 
       // Kondensationstemperatur
-      element = FindElement(InputData.inputIndex_TempCond);
+      element = FindElement((int)InputID.TempCond);
       enable = (InputData.ModePAR == false && InputData.ModeEER == false);
       if (element.IsVisible != enable)
       {
@@ -299,7 +298,7 @@ namespace Tordalio
       ShowOpPointsMatrixElements();
 
       // Rotationsgeschwindigkeit PAR
-      element = FindElement(InputData.inputIndex_ComprRPM);
+      element = FindElement((int)InputID.ComprRPM);
       enable = (InputData.ModePAR == true);
       InputData.Rpmtrigger_par = false;
       if (element.IsVisible != enable)
@@ -309,7 +308,7 @@ namespace Tordalio
       }
       
       // Rotationsgeschwindigkeit Standard
-      element = FindElement(InputData.inputIndex_MotorRPM);
+      element = FindElement((int)InputID.MotorRPM);
       enable = (InputData.ModePAR == false);
       if (element.IsVisible != enable)
       {
@@ -318,7 +317,7 @@ namespace Tordalio
       }
       
       // Antriebsart
-      element = FindElement(InputData.inputIndex_DriveType);
+      element = FindElement((int)InputID.DriveType);
       enable = (InputData.ModePAR == false);
       if (element.IsVisible != enable)
       {
@@ -327,7 +326,7 @@ namespace Tordalio
       }
       
       // Rotationsgeschwindigkeit Standard 2
-      element = FindElement(InputData.inputIndex_ComprRPM2);
+      element = FindElement((int)InputID.ComprRPM2);
       enable = (InputData.ModePAR == false);
       InputData.Rpmtrigger_std = false;
       if (element.IsVisible != enable)
@@ -337,7 +336,7 @@ namespace Tordalio
       }
 
       // Flüssigkeitsunterkühlung
-      element = FindElement(InputData.inputIndex_TempLiquidSubc);
+      element = FindElement((int)InputID.TempLiquidSubc);
       enable = Calculation.GetLiqTempSubcModeList(false).Visible;
       if (element.IsVisible != enable)
       {

@@ -1,5 +1,4 @@
 using System;
-using Tordalio.TechnicalDataLib;
 
 namespace Tordalio
 {
@@ -31,7 +30,7 @@ namespace Tordalio
       AddInput_TempUsefulSuperheat          ();
       AddInput_AdditionalCooling            ();
       AddInput_TempMaxDischarge             ();
-      AddInput_Label                        (InputData.inputIndex_ExternalCooling, "SEL_CoolingMethod_ExternalCooling", true);
+      AddInput_Label                        ((int)InputID.ExternalCooling, "SEL_CoolingMethod_ExternalCooling", true);
       AddInput_ExternalOilCooling           ();
 
       if (calc.Options.UserGroup == enUserGroup.UG_Tordalio)
@@ -52,7 +51,7 @@ namespace Tordalio
     private void InputData_ModePARChanged(object sender, EventArgs e)
     {
       if ((InputData.ModePAR) && (InputData.ModeEER == false))
-        InputData.CalcMethod = enCalcMethod.STD; // Default nach Änderung auf PAR ist bei BEST oder STD auf STD zu setzen
+        InputData.CalcMethod = enCalcMethod.Points1; // Default nach Änderung auf PAR ist bei BEST oder STD auf STD zu setzen
 
       Calculation.GetOpPointsMatrix(true);
     }
@@ -267,7 +266,7 @@ namespace Tordalio
       bool enable = false;
       
       // Regulierung
-      InputElement element = FindElement(InputData.inputIndex_CapacityRegulation);
+      InputElement element = FindElement((int)InputID.CapacityRegulation);
       if (element != null)
       {
         enable = Calculation.GetCapacityRegulationList().Visible;
@@ -279,7 +278,7 @@ namespace Tordalio
       }
 
       // Berechnungsmethode
-      element = FindElement(InputData.inputIndex_CalcMethod);
+      element = FindElement((int)InputID.CalcMethod);
       if (element != null)
       {
         enable = (InputData.ModePAR == true || InputData.ModeEER == true);
@@ -291,7 +290,7 @@ namespace Tordalio
       }
 
       // Economizer
-      element = FindElement(InputData.inputIndex_Economizer);
+      element = FindElement((int)InputID.Economizer);
       if (element != null)
       {
         enable = (InputData.ModePAR == false && InputData.ModeEER == false);
@@ -303,7 +302,7 @@ namespace Tordalio
       }
       
       // Alte Typen einschließen
-      element = FindElement(InputData.inputIndex_IncOldTypes);
+      element = FindElement((int)InputID.IncOldTypes);
       if (element != null)
       {
         enable = (!InputData.ModePAR);
@@ -315,7 +314,7 @@ namespace Tordalio
       }
 
       // Unterkühlungsmethode
-      element = FindElement(InputData.inputIndex_SubcMethod);
+      element = FindElement((int)InputID.SubcMethod);
       if (element != null)
       {
         enable = (InputData.ModePAR == true || InputData.ModeEER == true);
@@ -330,7 +329,7 @@ namespace Tordalio
       ShowCircleComprListElements(1);
 
       // Verdampfungstemperatur
-      element = FindElement(InputData.inputIndex_Temp0);
+      element = FindElement((int)InputID.Temp0);
       if (element != null)
       {
         enable = (InputData.ModePAR == false && InputData.ModeEER == false);
@@ -342,7 +341,7 @@ namespace Tordalio
       }
       
       // Kondensationstemperatur
-      element = FindElement(InputData.inputIndex_TempCond);
+      element = FindElement((int)InputID.TempCond);
       if (element != null)
       {
         enable = (InputData.ModePAR == false && InputData.ModeEER == false);
@@ -356,7 +355,7 @@ namespace Tordalio
       ShowOpPointsMatrixElements();
 
       // Flüssigkeitsunterkühlung
-      element = FindElement(InputData.inputIndex_TempLiquidSubc);
+      element = FindElement((int)InputID.TempLiquidSubc);
       if (element != null)
       {
         enable = Calculation.GetLiqTempSubcModeList(false).Visible;
@@ -366,25 +365,25 @@ namespace Tordalio
           Update_TempLiquidSubc(UIChainMode.Unchained, UIResetMode.Normal, element);
         }
       }
-      bool isRefNH3 = Calculation.Input.Refrigerant == enRef.NH3;
+      bool isRefNH3 = Calculation.Input.Refrigerant == enRef.R717;
       bool visible = !isRefNH3;
-      element = FindElement(InputData.inputIndex_AdditionalCooling);
+      element = FindElement((int)InputID.AdditionalCooling);
       if (element != null)
       {
         element.IsVisible = visible;
       }
 
-      element = FindElement(InputData.inputIndex_TempMaxDischarge);
+      element = FindElement((int)InputID.TempMaxDischarge);
       if (element != null)
       {
         element.IsVisible = visible;
       }
-      element = FindElement(InputData.inputIndex_ExternalCooling);      
+      element = FindElement((int)InputID.ExternalCooling);      
       if (element != null)
       {
         element.IsVisible = isRefNH3;
       }
-      element = FindElement(InputData.inputIndex_ExternalOilCooling);            
+      element = FindElement((int)InputID.ExternalOilCooling);            
       if (element != null)
       {
         element.IsVisible = isRefNH3;

@@ -1,4 +1,3 @@
-using Tordalio.TechnicalDataLib;
 
 namespace Tordalio
 {
@@ -29,6 +28,14 @@ namespace Tordalio
       AddInput_Group                        ((int)InputText.Input_PowerSupply, "GROUP_PowerSupply");
       AddInput_PowerFrequence               ();
       AddInput_MotorVoltage                 ();
+    }
+    #endregion
+
+    #region PowerControlType() ---------------------------------------------------------
+    // Scroll: without inverter the compressors run in lead control, the inverter controls stepless
+    protected override enPowCtrlType PowerControlType(InputID row)
+    {
+      return row == InputID.PowerControlVaripack ? enPowCtrlType.CRStepless : enPowCtrlType.LeadControl;
     }
     #endregion
 

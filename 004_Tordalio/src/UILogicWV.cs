@@ -10,17 +10,17 @@ namespace Tordalio
             AddInput_CoolingMedium();
             AddInput_WaterConc();
 
-            AddInput_Group((int)enInput.GROUP_CondSelection, "GROUP_CondSelection");
+            AddInput_Group((int)InputText.Input_ComprSelection, "GROUP_CondSelection");
             AddInput_Capacity();
             AddInput_ComprType();
             AddInput_PassCount();
 
-            AddInput_Group((int)enInput.GROUP_OperatingPoint, "GROUP_OperatingPoint");
+            AddInput_Group((int)InputText.Input_ConditionPoint, "GROUP_OperatingPoint");
             AddInput_CondTempCap();
             AddInput_WaterInTemp();
             AddInput_WaterOutTempVol();
             
-            AddInput_Group((int)enInput.GROUP_OperatingConditions, "GROUP_OperatingConditions");
+            AddInput_Group((int)InputText.Input_EvapCond, "GROUP_OperatingConditions");
             AddInput_TempLiquid();
             AddInput_Fouling();
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Tordalio.TordalioTypes;
 
 namespace Tordalio.Accessories
 {
@@ -66,7 +65,7 @@ namespace Tordalio.Accessories
             List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
             if (this.Type != enAccKind.DP)
             {
-                if ((this.Type != enAccKind.EGT && this.Type != enAccKind.TSH) || (Calculation.Input.ModulID != enCalcModul.VARIO || (Calculation.Input.Refrigerant != enRef.R1270 && Calculation.Input.Refrigerant != enRef.R290)))
+                if ((this.Type != enAccKind.EGT && this.Type != enAccKind.TSH) || (Calculation.Input.ModulID != enModulID.HHK || (Calculation.Input.Refrigerant != enRef.R1270 && Calculation.Input.Refrigerant != enRef.R290)))
                 {
                     list.Add(new KeyValuePair<string, string>("", "Auto"));
                 }
@@ -140,7 +139,7 @@ namespace Tordalio.Accessories
         public virtual List<AccessoryOption<enAccOpPoints>> GetOpPoints(bool withCR = false)
         {
             List<AccessoryOption<enAccOpPoints>> l = new List<AccessoryOption<enAccOpPoints>>();
-            if (Calculation.InheritedModule == enCalcModul.Streamline)
+            if (Calculation.InheritedModule == enModulID.CO2)
             {
                 return l;
             }
@@ -221,7 +220,7 @@ namespace Tordalio.Accessories
         public void UpdateCompressorList()
         {
             List<AccessoryCompressor> temp = new List<AccessoryCompressor>();
-            if (this.Calculation.InheritedModule == enCalcModul.Streamline)
+            if (this.Calculation.InheritedModule == enModulID.CO2)
             {
                 if (Calculation.Input.IsCo2ParallelMode)
                 {
@@ -230,14 +229,14 @@ namespace Tordalio.Accessories
                     AccessoryCompressor c0 = new AccessoryCompressor(type0 + " (" + cct0 + ")", type0, this);
                     temp.Add(c0);
                 }
-                if (Calculation.Input.Co2EnabledStage.HasFlag(enCo2StageEnable.Stage2) && Calculation.Input.PowerCtrlTypeAry[1] == enPowCtrlType.Inverter)
+                if (Calculation.Input.Co2EnabledStage.HasFlag(enCo2StageEnable.Stage2) && Calculation.Input.PowerCtrlTypeAry[1] == enPowCtrlType.FIExternal)
                 {
                     string type1 = this.calculation.Input.ComprTypeArray[1, 0];
                     string cct1 = Calculation.User.GetToken("FCO2_NK");
                     AccessoryCompressor c1 = new AccessoryCompressor(type1 + " (" + cct1 + ")", type1, this);
                     temp.Add(c1);
                 }
-                if (Calculation.Input.Co2EnabledStage.HasFlag(enCo2StageEnable.Stage1) && Calculation.Input.PowerCtrlTypeAry[0] == enPowCtrlType.Inverter)
+                if (Calculation.Input.Co2EnabledStage.HasFlag(enCo2StageEnable.Stage1) && Calculation.Input.PowerCtrlTypeAry[0] == enPowCtrlType.FIExternal)
                 {
                     string type2 = this.calculation.Input.ComprTypeArray[0, 0];
                     string cct2 = Calculation.User.GetToken("FCO2_TK");
@@ -297,7 +296,7 @@ namespace Tordalio.Accessories
             }
         }
 
-        protected bool SetErrorAndHints(int error, string errorText, int hint1, int hint2, AccessoryCompressor target = null, int hint3 = 0)
+        protected bool SetErrorAndHints(int error, string errorText, int hint1 = 0, int hint2 = 0, AccessoryCompressor target = null, int hint3 = 0)
         {
             bool withError = error < 0;
             string tmpCompNr = "";

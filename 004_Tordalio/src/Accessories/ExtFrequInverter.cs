@@ -247,9 +247,9 @@ namespace Tordalio.Accessories
                     {
                         if(Calculation.Input.IsCo2ParallelMode == true)
                             compresorTypeByChainStep.Add((enCO2Step.Parallel), Calculation.Input.ComprTypeArray[(Int32)enCO2Step.Parallel,0]);
-                        if(Calculation.Input.Co2EnabledStage.HasFlag(BelraNex.enCo2StageEnable.HT) == true && Calculation.Input.PowerCtrlTypeAry[(Int32)enCO2Step.HT] == enPowCtrlType.PowCtrl_E)
+                        if(Calculation.Input.Co2EnabledStage.HasFlag(enCo2StageEnable.HT) == true && Calculation.Input.PowerCtrlTypeAry[(Int32)enCO2Step.HT] == enPowCtrlType.PowCtrl_E)
                            compresorTypeByChainStep.Add((enCO2Step.HT), Calculation.Input.ComprTypeArray[(Int32)enCO2Step.HT,0]);
-                        if(Calculation.Input.Co2EnabledStage.HasFlag(BelraNex.enCo2StageEnable.LT) == true && Calculation.Input.PowerCtrlTypeAry[(Int32)enCO2Step.LT] == enPowCtrlType.PowCtrl_E)
+                        if(Calculation.Input.Co2EnabledStage.HasFlag(enCo2StageEnable.LT) == true && Calculation.Input.PowerCtrlTypeAry[(Int32)enCO2Step.LT] == enPowCtrlType.PowCtrl_E)
                             compresorTypeByChainStep.Add((enCO2Step.LT), Calculation.Input.ComprTypeArray[(Int32)enCO2Step.LT,0]);
                     }
                     else
@@ -388,7 +388,7 @@ namespace Tordalio.Accessories
 
 				if (step != enCO2Step.n_a) // Co2
 				{
-					dll_EFI.Input.i_Ref = Converter.Ref(enRef.ref_r744e5043e1ex693, false);
+					dll_EFI.Input.i_Ref = Converter.Ref(enRef.R744, false);
 
 					dll_EFI.Input.i_Data.i_CTyp = comprType;
                     ComprDataResult cmpData = Calculation.GetComprData(comprType);
@@ -396,22 +396,22 @@ namespace Tordalio.Accessories
 
 					if (step == enCO2Step.LT) // low temperature stage
 					{
-						dll_EFI.Input.i_T0 = Calculation.Input.Temp0Array[(int)enCo2Analyse.LTStage];
-						dll_EFI.Input.i_TC = Calculation.Input.Temp0Array[(int)enCo2Analyse.HTStage];
-						dll_EFI.Input.i_TS = Calculation.Input.TempUsefSuperhArray[(int)enCo2Analyse.LTStage];
+						dll_EFI.Input.i_T0 = Calculation.Input.Temp0Array[(int)enCO2Step.LT];
+						dll_EFI.Input.i_TC = Calculation.Input.Temp0Array[(int)enCO2Step.MT];
+						dll_EFI.Input.i_TS = Calculation.Input.TempUsefSuperhArray[(int)enCO2Step.LT];
 
-						if (Calculation.Input.OpModeArray[(int)enCo2Analyse.LTStage] == enOpMode.OpMode_IHX_RT)
+						if (Calculation.Input.OpModeArray[(int)enCO2Step.LT] == enOpMode.OpMode_IHX_RT)
 							dll_EFI.Input.i_Data.i_OP = 1;
 						else
 							dll_EFI.Input.i_Data.i_OP = 5;
 					}
 					else if (step == enCO2Step.HT || step == enCO2Step.Parallel)
 					{
-						dll_EFI.Input.i_T0 = Calculation.Input.Temp0Array[(int)enCo2Analyse.HTStage];
+						dll_EFI.Input.i_T0 = Calculation.Input.Temp0Array[(int)enCO2Step.MT];
 
-						if(Calculation.Input.OpModeArray[(int)enCo2Analyse.HTStage] == enOpMode.OpMode_IHX_RT) 
+						if(Calculation.Input.OpModeArray[(int)enCO2Step.MT] == enOpMode.OpMode_IHX_RT) 
 						{
-							dll_EFI.Input.i_TC = Calculation.Input.TempCondArray[(int)enCo2Analyse.HTStage];
+							dll_EFI.Input.i_TC = Calculation.Input.TempCondArray[(int)enCO2Step.MT];
 							dll_EFI.Input.i_TL = Calculation.Input.TempLiquid;
 							dll_EFI.Input.i_Data.i_OP = 1;
 						} 
@@ -537,7 +537,7 @@ namespace Tordalio.Accessories
 
 					if ((ret == 0)) // Technische Daten gefunden? Dann Nennstromaufnahme verwenden
 					{
-						if (cCompressorData.ComprKind == enComprKind.Duplex)
+						if (cCompressorData.ComprKind == enComprKind.Tandem)
 						{
                             dll_EFI.Input.i_Data.i_WC = 2 * dllTd.Output_WC;
                         }

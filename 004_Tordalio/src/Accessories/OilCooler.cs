@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BelraNex;
-using TordalioTypes;
 
 namespace Tordalio.Accessories
 {
@@ -691,7 +690,7 @@ namespace Tordalio.Accessories
 					"   AND      software LIKE '1'" +
 					" ORDER BY comprid ";
 			if (Type == enAccKind.OilCoolerWater)
-				if (Calculation.Input.Refrigerant == enRef.NH3)
+				if (Calculation.Input.Refrigerant == enRef.R717)
 					query =
 						" SELECT *" +
 						" FROM product" +

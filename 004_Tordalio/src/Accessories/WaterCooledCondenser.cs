@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TordalioTypes;
 
 namespace Tordalio.Accessories {
     public class WaterCooledCondenser:AccessoryBase

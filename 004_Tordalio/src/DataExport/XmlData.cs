@@ -5,9 +5,7 @@ using System.Text;
 using System.Xml;
 using System.IO;
 
-using Tordalio.BusinessObject.Validation;
 
-using TechnicalDataBuilder;
 
 namespace Tordalio.DataExport
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Xml;
 
-using TechnicalDataBuilder;
 
 namespace Tordalio.DataExport
 {

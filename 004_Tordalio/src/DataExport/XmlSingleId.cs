@@ -1,6 +1,5 @@
 using System.Xml;
 
-using TechnicalDataBuilder;
 
 namespace Tordalio.DataExport
 {
