@@ -1,4 +1,5 @@
-# Builds every part into bin/ (with the engine stand-in and the data files) and runs the tests under Mono.
+# Builds every part into bin/ (with the engine stand-in and the data files in bin/App_Data) and runs the tests under Mono.
+# MONO_IOMAP=all lets Mono open the program's Windows-style (backslash) paths.
 #   make test   build everything and run the tests
 #   make run    start the program under Xvfb
 SHELL := /bin/bash
@@ -12,11 +13,18 @@ XUNIT := $(NUGET)/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 build:
 	dotnet build Tordalio.sln -nologo -v q
 	gcc -shared -fPIC -O2 -o bin/libGalriRio.so stubs/GalriRio/galririo.c -lm
+	mkdir -p bin/App_Data/images/limits
+	rm -f bin/App_Data/tordalio.db bin/App_Data/tornevan.db
+	sqlite3 bin/App_Data/tordalio.db < 003_Tordalio/App_Data/tordalio.sql
+	sqlite3 bin/App_Data/tornevan.db < 005_TORDALIOTORNEVANTechnicalDataBui/App_Data/tornevan.sql
+	cp 003_Tordalio/App_Data/LimitEditor.style bin/App_Data/images/limits/
+	mcs -nologo -out:bin/images.exe 003_Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
+	mono bin/images.exe bin/App_Data/tordalio.db bin/App_Data/images
 
 test: build
 	cp $(dir $(XUNIT))* bin/
-	xvfb-run -a mono bin/xunit.console.exe bin/Tests.dll -noshadow -noappdomain | tee bin/test-output.txt
+	MONO_IOMAP=all xvfb-run -a mono bin/xunit.console.exe bin/Tests.dll -noshadow -noappdomain | tee bin/test-output.txt
 	@sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/echo "xunit: $$((\1-\2-\3-\4)) passed, $$((\2+\3)) failed, \4 skipped"/p' bin/test-output.txt | bash
 
 run: build
-	xvfb-run -a mono bin/WinSoftware.exe
+	MONO_IOMAP=all xvfb-run -a mono bin/WinSoftware.exe

@@ -190,6 +190,13 @@ namespace Tordalio
             }
             // input error (always visible besides 1st lvl menu)
             if (ico == enIcon.IC_InpErr) retval = (Input.InputErrorText.Length == 0 && Input.InputErrorCode == 0);
+            // tool bar and menu of the desktop window
+            bool tables = Input.ModulID != enModulID.WV && Input.ModulID != enModulID.TORNEVAN && Input.ModulID != enModulID.CO2;
+            if (ico == enIcon.projectOpenSave || ico == enIcon.calculate) retval = true;
+            if (ico == enIcon.captab || ico == enIcon.eer) retval = tables && !Input.ModeACC;
+            if (ico == enIcon.parallel) retval = tables && !Input.ModeACC && Input.ModulID != enModulID.LH && Input.ModulID != enModulID.LSH;
+            if (ico == enIcon.acc) retval = HasAccessories;
+            if (ico == enIcon.lot || ico == enIcon.lotMulti) retval = Input.ModulID == enModulID.LH || Input.ModulID == enModulID.LSH;
 
             return retval;
         }

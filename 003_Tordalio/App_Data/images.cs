@@ -1,0 +1,55 @@
+// Build step: writes what the jobs open under <program>/App_Data/images and cannot be committed as text:
+// the application-limit diagrams (limits/<file>.diagram, BinaryFormatter of GalreVel.LimitData) from the envelopes of the
+// LIMITS table of the data file, one closed region per envelope in C (SI) and F (IP), and blank placeholder images for
+// pictures the program opens without asking whether they exist (CO2 schema parts, the general-options product image).
+//   mcs -out:bin/images.exe 003_Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
+//   mono bin/images.exe bin/App_Data/tordalio.db bin/App_Data/images
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using GalreVel;
+using Mono.Data.Sqlite;
+
+static class Images
+{
+    static void Main(string[] args)
+    {
+        string limits = Path.Combine(args[1], "limits");
+        Directory.CreateDirectory(limits);
+        using (var con = new SqliteConnection("Data Source=" + args[0] + ";Read Only=True"))
+        {
+            con.Open();
+            var r = new SqliteCommand("SELECT SI_filename, SI_tomin, SI_tomax, SI_tcmin, SI_tcmax, IP_filename, IP_tomin, IP_tomax, IP_tcmin, IP_tcmax FROM LIMITS", con).ExecuteReader();
+            while (r.Read())
+            {
+                for (int i = 0; i < 10; i += 5)
+                {
+                    float x0 = (float)r.GetDouble(i + 1), x1 = (float)r.GetDouble(i + 2), y0 = (float)r.GetDouble(i + 3), y1 = (float)r.GetDouble(i + 4);
+                    float mx = (x1 - x0) / 5, my = (y1 - y0) / 5;
+                    var data = new LimitData { DataUnit = i == 0 ? LimitDataUnit.Celsius : LimitDataUnit.Fahrenheit, MinX = x0 - mx, MaxX = x1 + mx, MinY = y0 - my, MaxY = y1 + my };
+                    var region = new RegionData { IsClosed = true, fillStyle = 1, lineStyle = 1 };
+                    region.segments.AddRange(new[] { new PathSegment(x0, y0), new PathSegment(x0, y1), new PathSegment(x1, y1), new PathSegment(x1, y0) });
+                    data.regions.Add(region);
+                    using (var f = File.Create(Path.Combine(limits, r.GetString(i) + ".diagram")))
+                        new BinaryFormatter().Serialize(f, data);
+                }
+            }
+        }
+        foreach (string name in new[] { "CO2Flow_Base", "CO2Flow_GLBase", "CO2Flow_ParallelCompressor", "CO2LtStage", "CO2Flow_AC", "CO2Flow_Desuperheater",
+            "CO2Flow_IHKFlashGas", "CO2Flow_IHXFlow_Flash", "CO2Flow_GLIWT", "CO2_Bypass", "CO2Flow_HeatReclaim", "CO2Ejektor" })
+            Blank(Path.Combine(args[1], "schema", "Dynamic", name + ".png"), ImageFormat.Png);
+        Blank(Path.Combine(args[1], "products", "4785-14_6G-40.jpg"), ImageFormat.Jpeg);
+    }
+
+    static void Blank(string file, ImageFormat format)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        using (var bmp = new Bitmap(16, 16))
+        {
+            using (Graphics g = Graphics.FromImage(bmp))
+                g.Clear(Color.White);
+            bmp.Save(file, format);
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Linq;
+using Tordalio;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The input logic (UILogic) of a module as the window drives it: rows of InputElements set through SetField.</summary>
+    public class UILogicTests
+    {
+        static UILogicTests()
+        {
+            if (Environment.GetEnvironmentVariable("BITZERDEV") == null)
+                Environment.SetEnvironmentVariable("BITZERDEV", Path.Combine(Path.GetDirectoryName(typeof(UILogicTests).Assembly.Location), "App_Data"));
+        }
+
+        static CalculationManager HsModule()
+        {
+            var man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.HS, true));
+            return man;
+        }
+
+        static string[] Types(InputElement row)
+        {
+            return ((InputComboBox)row.Fields[1]).Elements.Select(e => (string)e.value).ToArray();
+        }
+
+        [Fact]
+        public void NewRefrigerantChainsIntoTheCompressorTypeList()
+        {
+            var man = HsModule();
+            UILogicBase logic = man.UILogic;
+            InputElement refrigerant = logic.FindElement(UILogicBase.InputID.Refrigerant);
+            InputElement types = logic.FindElement(UILogicBase.InputID.ComprType);
+            int changes = 0;
+            logic.LogicChangeEvent += (s, e) => changes++;
+
+            refrigerant.SetField(1, enRef.R134a);
+            string[] r134a = Types(types);
+            refrigerant.SetField(1, enRef.R404A);
+            string[] r404a = Types(types);
+
+            Assert.Equal(enRef.R404A, man.CurrentCalculation.Input.Refrigerant);
+            Assert.Equal(2, changes);
+            Assert.DoesNotContain("HSN8591-160", r134a);
+            Assert.Contains("HSN8591-160", r404a);
+            Assert.Contains(man.CurrentCalculation.Input.ComprType, r404a);
+        }
+
+        [Fact]
+        public void NumberOutsideItsLimitsFailsValidationAndKeepsTheInput()
+        {
+            var man = HsModule();
+            UILogicBase logic = man.UILogic;
+            InputElement capacity = logic.FindElement(UILogicBase.InputID.Capacity);
+            double before = man.CurrentCalculation.Input.Capacity;
+
+            capacity.SetField(1, -5.0);
+            Assert.True(logic.ValidationFailed);
+            Assert.Equal(before, man.CurrentCalculation.Input.Capacity);
+            capacity.SetField(1, "abc");
+            Assert.True(logic.ValidationFailed);
+
+            capacity.SetField(1, "25");
+            Assert.False(logic.ValidationFailed);
+            Assert.Equal(25.0, man.CurrentCalculation.Input.Capacity);
+        }
+    }
+}
