@@ -134,7 +134,7 @@ namespace WinSoftware
                     if (calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.CO2 && 
                         calcMan.CurrentCalculation.Input.CO2EjectorEnabled)
                     {
-                        var li = calcMan.CurrentCalculation.GetListOfUsedProducts(true, Tordalio.enCO2Step.F_Detail, true);
+                        var li = calcMan.CurrentCalculation.GetListOfUsedProducts(true, Tordalio.enCO2Step.ALL, true);
                         showDropDownWarning = FillCompressorComboBox(comboBoxDimCompr, li) == 0;
                     }
                     else

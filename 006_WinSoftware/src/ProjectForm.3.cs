@@ -84,7 +84,7 @@ namespace WinSoftware
 
             Diag.LeftCurve = new Curve();
             Diag.LeftCurve.Name = "Qo";
-            Diag.LeftCurve.Unit = "[" + Tordalio.Converter.Units(Tordalio.enUnits.PowerLarge, calcMan.CurrentCalculation.Options.UnitSystem == Tordalio.enUnitSystem.Imperial) + "]";
+            Diag.LeftCurve.Unit = "[" + Tordalio.Converter.Units(Tordalio.enUnits.Capacity, calcMan.CurrentCalculation.Options.UnitSystem == Tordalio.enUnitSystem.IP) + "]";
             Diag.LeftCurve.Color = Color.Blue;
 
             if (curveMaximum > 0)
@@ -193,7 +193,7 @@ namespace WinSoftware
 
         private void ToggleParallelView()
         {
-            if (calcMan.CurrentCalculation.GetIconEnabledStatus(Tordalio.enIcon.Parall, MyUser))
+            if (calcMan.CurrentCalculation.GetIconEnabledStatus(Tordalio.enIcon.parallel, MyUser))
             {
                 calcMan.CurrentCalculation.Input.ModePAR = !this.calcMan.CurrentCalculation.Input.ModePAR;
                 this.menuItemViewParallel.Checked = this.toolBarButtonParallel.Checked = this.calcMan.CurrentCalculation.Input.ModePAR;
@@ -213,16 +213,16 @@ namespace WinSoftware
 
         private void ToggleTableView()
         {
-            if (calcMan.CurrentCalculation.GetIconEnabledStatus(Tordalio.enIcon.CapaTable, MyUser))
+            if (calcMan.CurrentCalculation.GetIconEnabledStatus(Tordalio.enIcon.captab, MyUser))
             {
 
-                if (calcMan.CurrentCalculation.Input.CurrTabView == Tordalio.enTabView.Diagram)
+                if (calcMan.CurrentCalculation.Input.CurrTabView == Tordalio.enTabView.RES)
                 {
-                    this.calcMan.CurrentCalculation.Input.CurrTabView = Tordalio.enTabView.TableResult;
+                    this.calcMan.CurrentCalculation.Input.CurrTabView = Tordalio.enTabView.TAB;
                 }
                 else
                 {
-                    this.calcMan.CurrentCalculation.Input.CurrTabView = Tordalio.enTabView.Diagram;
+                    this.calcMan.CurrentCalculation.Input.CurrTabView = Tordalio.enTabView.RES;
                 }
                 ShowTableView();
                 UpdateMenuAndToolbar();
@@ -231,7 +231,7 @@ namespace WinSoftware
 
         private void ShowTableView()
         {
-            if (calcMan.CurrentCalculation.Input.CurrTabView == Tordalio.enTabView.TableResult)
+            if (calcMan.CurrentCalculation.Input.CurrTabView == Tordalio.enTabView.TAB)
             {
                 if (!tableView.Visible)
                 {
@@ -262,7 +262,7 @@ namespace WinSoftware
 			tableView.CbT0Step.Items.Clear();
 			calcMan.CurrentCalculation.GetCapTabRange();
 			double ToValue;
-            if (calcMan.CurrentCalculation.Options.UnitSystem == Tordalio.enUnitSystem.Metric)
+            if (calcMan.CurrentCalculation.Options.UnitSystem == Tordalio.enUnitSystem.SI)
                 ToValue = 30;
             else
                 ToValue = 50;
@@ -296,11 +296,11 @@ namespace WinSoftware
                 tableView.CbT0Step.SelectedIndex = 0;
             }
 
-			if (calcMan.CurrentCalculation.Input.OpMode==Tordalio.enOpMode.VScrew)
+			if (calcMan.CurrentCalculation.Input.OpMode==Tordalio.enOpMode.HHK_CO2transcr)
 			{
 				tableView.TcText=MyUser.GetToken("GLOB_Highpressure")+" (Pc)";
 			}
-			else if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModul.Condenser || calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModul.AirCooler)
+			else if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulID.LH || calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulID.LSH)
 			{
 				tableView.TcText=MyUser.GetToken("FLH_Tamb")+" (tamb)";
 			}
@@ -358,11 +358,11 @@ namespace WinSoftware
 			// column header row
 			tableView.ResultTable.Rows[row].DefaultCellStyle.Font=fontTableSmallBold;
 			tableView.ResultTable.Rows[row].DefaultCellStyle.BackColor=colorTableHdr;
-            if (calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.VScrew)
+            if (calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.HHK_CO2transcr)
             {
                 tableView.ResultTable.Rows[row].Cells[0].Value = " ▼ Pc ";
             }
-            else if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModul.Condenser || calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModul.AirCooler)
+            else if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulID.LH || calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulID.LSH)
             {
                 tableView.ResultTable.Rows[row].Cells[0].Value = " ▼ tamb ";
             }
@@ -401,7 +401,7 @@ namespace WinSoftware
                         d = calcMan.CurrentCalculation.Input.CapTab_TempCond[iTc];
                         Val = d.ToString() + " ";
 
-                        if (calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.VScrew)
+                        if (calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.HHK_CO2transcr)
                         {
                             Val += calcMan.CurrentCalculation.Units(Tordalio.enUnits.Pressure);
                         }
@@ -495,7 +495,7 @@ namespace WinSoftware
 			tableView.LegendLink.Text=MyUser.GetToken("WEB_CADDownloadLink");
 			tableView.PolynomLink.Text=MyUser.GetToken("WEB_CADDownloadLink");
 			tableView.LegendLinkImg.Enabled=tableView.LegendLink.Enabled=!calcMan.CurrentCalculation.Input.Flags_PreselCapa;
-            if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModul.Condenser || calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModul.AirCooler)
+            if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulID.LH || calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulID.LSH)
             {
                 tableView.PolynomLinkImg.Enabled = tableView.PolynomLink.Enabled = false;
             }
@@ -503,7 +503,7 @@ namespace WinSoftware
             {
                 tableView.PolynomLinkImg.Enabled = tableView.PolynomLink.Enabled = !calcMan.CurrentCalculation.Input.Flags_PreselCapa;
             }
-            if (calcMan.CurrentCalculation.Input.Refrigerant == Tordalio.enRef.R_410A && calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.VScrew)
+            if (calcMan.CurrentCalculation.Input.Refrigerant == Tordalio.enRef.R410A && calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.HHK_CO2transcr)
             {
                 tableView.Formula = "  y = c1 + c2*to + c3*p_HP + c4*to^2 + c5*to*p_HP + c6*p_HP^2 + c7*to^3 + c8*p_HP*to^2 + c9*to*p_HP^2 + c10*p_HP^3";
             }
@@ -537,7 +537,7 @@ namespace WinSoftware
 
 		private void ToggleSeasonView()
 		{
-			if (calcMan.CurrentCalculation.GetIconEnabledStatus(Tordalio.enIcon.Seasonal, MyUser))
+			if (calcMan.CurrentCalculation.GetIconEnabledStatus(Tordalio.enIcon.eer, MyUser))
 			{
 				this.calcMan.CurrentCalculation.Input.ModeEER = !this.calcMan.CurrentCalculation.Input.ModeEER;
 				this.menuItemViewSeason.Checked = this.toolBarButtonSeason.Checked = this.calcMan.CurrentCalculation.Input.ModeEER;
@@ -549,7 +549,7 @@ namespace WinSoftware
 		{
 			string TitleText=MyUser.GetToken("WIN_CreatePDF");
 
-            DocuOptions Options = new DocuOptions(MyUser.Options, TitleText, true, true, (calcMan.CurrentCalculation.InheritedModule == Tordalio.enModul.Condenser || calcMan.CurrentCalculation.InheritedModule == Tordalio.enModul.AirCooler));
+            DocuOptions Options = new DocuOptions(MyUser.Options, TitleText, true, true, (calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.LH || calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.LSH));
 			DocuForm form=new DocuForm(Options);
 			form.SetStaticText(MyUser);
 			if (form.ShowDialog()==DialogResult.OK)
@@ -582,7 +582,7 @@ namespace WinSoftware
 								gen.PageOverview=Options.includeProjOvw;
 								gen.PageAccessories=Options.includeAccessories;
 								gen.PageLOT=Options.showLOT;
-								Tordalio.DocuResultPageMode resultMode=(calcMan.CurrentCalculation.Input.CurrTabView==Tordalio.enTabView.TableResult? Tordalio.DocuResultPageMode.Table:Tordalio.DocuResultPageMode.Details);
+								Tordalio.DocuResultPageMode resultMode=(calcMan.CurrentCalculation.Input.CurrTabView==Tordalio.enTabView.TAB? Tordalio.DocuResultPageMode.Table:Tordalio.DocuResultPageMode.Details);
 								PdfWaitForm pdfWait=new PdfWaitForm();
 								pdfWait._docgen=gen;
 								pdfWait._pdf=pdf;
@@ -625,7 +625,7 @@ namespace WinSoftware
 		{
 			string TitleText=MyUser.GetToken("PAR_Print");
 
-            DocuOptions Options=new DocuOptions(MyUser.Options,TitleText,false,false, (calcMan.CurrentCalculation.InheritedModule == Tordalio.enModul.Condenser || calcMan.CurrentCalculation.InheritedModule == Tordalio.enModul.AirCooler ));
+            DocuOptions Options=new DocuOptions(MyUser.Options,TitleText,false,false, (calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.LH || calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.LSH ));
 			DocuForm form=new DocuForm(Options);
 			if (form.ShowDialog()==DialogResult.OK)
 			{
@@ -644,10 +644,10 @@ namespace WinSoftware
 					gen.PageOverview=Options.includeProjOvw;
 					gen.PageAccessories=Options.includeAccessories;
 					gen.PageLOT=Options.showLOT;
-					Tordalio.DocuResultPageMode resultMode=(calcMan.CurrentCalculation.Input.CurrTabView==Tordalio.enTabView.TableResult? Tordalio.DocuResultPageMode.Table:Tordalio.DocuResultPageMode.Details);
-					MigraDoc.Rendering.DocumentRenderer renderer=new MigraDoc.Rendering.DocumentRenderer(gen.PrintDocument(calcMan.CurrentCalculation,resultMode));
+					Tordalio.DocuResultPageMode resultMode=(calcMan.CurrentCalculation.Input.CurrTabView==Tordalio.enTabView.TAB? Tordalio.DocuResultPageMode.Table:Tordalio.DocuResultPageMode.Details);
+					MigraDocCore.Rendering.DocumentRenderer renderer=new MigraDocCore.Rendering.DocumentRenderer(gen.PrintDocument(calcMan.CurrentCalculation,resultMode));
 					renderer.PrepareDocument();
-					MigraDoc.Rendering.Printing.MigraDocPrintDocument printDocument=new MigraDoc.Rendering.Printing.MigraDocPrintDocument(renderer);
+					MigraDocCore.Rendering.Printing.MigraDocPrintDocument printDocument=new MigraDocCore.Rendering.Printing.MigraDocPrintDocument(renderer);
 					PrintDialog dlg=new PrintDialog();
 					dlg.AllowPrintToFile=false;
 					dlg.Document=printDocument;
@@ -665,7 +665,7 @@ namespace WinSoftware
 		{
 			string TitleText=MyUser.GetToken("PAR_Print");
 
-            DocuOptions Options=new DocuOptions(MyUser.Options,TitleText,false,false, (calcMan.CurrentCalculation.InheritedModule == Tordalio.enModul.Condenser || calcMan.CurrentCalculation.InheritedModule == Tordalio.enModul.AirCooler ));
+            DocuOptions Options=new DocuOptions(MyUser.Options,TitleText,false,false, (calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.LH || calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.LSH ));
 			DocuForm form=new DocuForm(Options);
 			if (form.ShowDialog()==DialogResult.OK)
 			{
@@ -684,10 +684,10 @@ namespace WinSoftware
 					gen.PageOverview=Options.includeProjOvw;
 					gen.PageAccessories=Options.includeAccessories;
 					gen.PageLOT=Options.showLOT;
-					Tordalio.DocuResultPageMode resultMode=(calcMan.CurrentCalculation.Input.CurrTabView==Tordalio.enTabView.TableResult? Tordalio.DocuResultPageMode.Table:Tordalio.DocuResultPageMode.Details);
-					MigraDoc.Rendering.DocumentRenderer renderer=new MigraDoc.Rendering.DocumentRenderer(gen.PrintDocument(calcMan.CurrentCalculation,resultMode));
+					Tordalio.DocuResultPageMode resultMode=(calcMan.CurrentCalculation.Input.CurrTabView==Tordalio.enTabView.TAB? Tordalio.DocuResultPageMode.Table:Tordalio.DocuResultPageMode.Details);
+					MigraDocCore.Rendering.DocumentRenderer renderer=new MigraDocCore.Rendering.DocumentRenderer(gen.PrintDocument(calcMan.CurrentCalculation,resultMode));
 					renderer.PrepareDocument();
-					MigraDoc.Rendering.Printing.MigraDocPrintDocument printDocument=new MigraDoc.Rendering.Printing.MigraDocPrintDocument(renderer);
+					MigraDocCore.Rendering.Printing.MigraDocPrintDocument printDocument=new MigraDocCore.Rendering.Printing.MigraDocPrintDocument(renderer);
 					PrintPreviewDialog dlg=new PrintPreviewDialog();
 					dlg.Document=printDocument;
 					dlg.Document.BeginPrint+=new System.Drawing.Printing.PrintEventHandler(Document_BeginPrint);
@@ -703,7 +703,7 @@ namespace WinSoftware
 				PrintDialog dlg=new PrintDialog();
 				if (dlg.ShowDialog()==DialogResult.OK)
 				{
-					MigraDoc.Rendering.Printing.MigraDocPrintDocument doc=sender as MigraDoc.Rendering.Printing.MigraDocPrintDocument;
+					MigraDocCore.Rendering.Printing.MigraDocPrintDocument doc=sender as MigraDocCore.Rendering.Printing.MigraDocPrintDocument;
 					if (doc!=null)
 					{
 						doc.PrinterSettings=dlg.PrinterSettings;

@@ -209,26 +209,26 @@ namespace WinSoftware
 
             if (calcMan.CurrentCalculation.Input.ModeEER)
             {
-                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod._part_Load_ESEER_EN14825)
+                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.ESEER)
                 {
                     eerInfo = "ESEER: " + calcMan.CurrentCalculation.Output.EERCoeff_s;
                 }
-                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod._part_Load_IPLV_AHRI540_Sect_5_1_12)
+                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.IPLV)
                 {
                     eerInfo = "IPLV: " + calcMan.CurrentCalculation.Output.EERCoeff_s;
                 }
-                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod._part_Load_ISEER_EN15879)
+                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.ISEER)
                 {
                     eerInfo = "ISEER: " + calcMan.CurrentCalculation.Output.EERCoeff_s;
                 }
-                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod._part_Load_SEPR_ErP)
+                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.SEPR)
                 {
                     eerInfo = "SEPR: " + calcMan.CurrentCalculation.Output.EERCoeff_s;
                 }
             }
 
             // special cases
-            if (calcMan.CurrentCalculation.Input.ModulID == enModulID._BOOSTER_STEPBOX_)
+            if (calcMan.CurrentCalculation.Input.ModulID == enModulID.CO2)
             {
                 eerInfo = MyUser.GetToken("GLOB_COP_total", null) + ": " + calcMan.CurrentCalculation.Output.EERCoeff_s;
             }
@@ -242,7 +242,7 @@ namespace WinSoftware
 
             if (calcMan.CurrentCalculation.Input.ModeEER)  // EER / SEPR
             {
-                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod._part_Load_SEPR_ErP)
+                if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.SEPR)
                 {
                     wEerInfo = "W: " + calcMan.CurrentCalculation.Output.AnnualPowerConsum_s;
                 }
@@ -268,28 +268,28 @@ namespace WinSoftware
                 
                 switch (calcMan.CurrentCalculation.Input.ModulID)
                 {
-                    case enModulID._VARIABLE_SPEED_DRIVE_:
-                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accVSD;
+                    case enModulID.SHK:
+                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.ExtFrequInverter;
                         break;
-                    case enModulID._MATCH_:
-                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accMATCH;
+                    case enModulID.OHK:
+                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.MotorCoupl;
                         break;
-                    case enModulID._ECONOMIZER_SYSTEM_:
-                    case enModulID._CombinedSystem_:
-                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accECO;
+                    case enModulID.HS:
+                    case enModulID.OS:
+                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.OilSepar;
                         break;
-                    case enModulID._PlugIn_Systems_:
-                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accHPU;
+                    case enModulID.HHK:
+                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.LiqReceiverHoriz;
                         break;
-                    case enModulID._COMPRESSOR_MODULE:
+                    case enModulID.CS:
                         string err_txt = "";
                         if (calcMan.CurrentCalculation.CheckTempLiquWCC(out err_txt))
                         {
-                            calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accCC;
+                            calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.WaterCooledCondenser;
                         }
                         else
                         {
-                            calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accNOT_SELECTED;
+                            calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.undefined;
                             calcMan.CurrentCalculation.Output.ResMatrixOvw.Mx.Clear();
                             calcMan.CurrentCalculation.Output.ResMatrix.Mx.Clear();
                             string s = calcMan.CurrentCalculation.UserData.GetToken("Err_49", null) + ": " + err_txt + " [49]";
@@ -311,14 +311,14 @@ namespace WinSoftware
                             UpdateResultTab(null);
                         }
                         break;
-                    case enModulID._BOOSTER_STEPBOX_:
-                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accVSD;
+                    case enModulID.CO2:
+                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.ExtFrequInverter;
                         break;
                     default:
-                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.accNOT_SELECTED;
+                        calcMan.CurrentCalculation.Input.Acc_Kind = enAccKind.undefined;
                         break;
                 }
-                if (calcMan.CurrentCalculation.Input.Acc_Kind != enAccKind.accNOT_SELECTED)
+                if (calcMan.CurrentCalculation.Input.Acc_Kind != enAccKind.undefined)
                 {
                     calcMan.CurrentCalculation.Input.ModeACC = true;
                     calcMan.CurrentCalculation.UpdateAccessories();
@@ -362,7 +362,7 @@ namespace WinSoftware
 
                 if (checkBoxMoreInfo.Checked)
                 {
-                    if (calcMan.CurrentCalculation.InheritedModule == enModulID._BOOSTER_STEPBOX_)
+                    if (calcMan.CurrentCalculation.InheritedModule == enModulID.CO2)
                     {
                         splitContainerRight.SplitterDistance = rightSplitterPositionLast;
                         splitContainerRight.IsSplitterFixed = false;
@@ -574,7 +574,7 @@ namespace WinSoftware
                 CalculationBase c;
 
                 Cursor = Cursors.WaitCursor;
-                if (calcMan.CurrentCalculation.Input.ModulID == enModulID._STATIONARY_)
+                if (calcMan.CurrentCalculation.Input.ModulID == enModulID.LSH)
                 {
                     c = new CalculationLSH(MyUser);
                 }

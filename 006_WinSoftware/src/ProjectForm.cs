@@ -7,23 +7,7 @@ namespace WinSoftware {
     using GalreVel;
     using Tordalio;
     using Tordalio.Accessories;
-    using Tordalio.AccessoryPriceList;
-    using Tordalio.Config;
-    using Tordalio.Data;
-    using Tordalio.Documents;
-    using Tordalio.Documents.BridgeList;
-    using Tordalio.Documents.MaterialList;
-    using Tordalio.ErrorReport;
-    using Tordalio.Globals;
-    using Tordalio.MailChimpService;
-    using Tordalio.PressLossPdf;
-    using Tordalio.PsyChart;
-    using Tordalio.StaticGraphics;
-    using Tordalio.SystemCombination;
     using BelraNex;
-    using System.Windows.Input;
-    using Tordalio.OpDataPdf;
-    using Tordalio.ProductRecommendation;
 
     public partial class ProjectForm : Form {
         #region InputData / UI and Info Button handling
@@ -32,11 +16,11 @@ namespace WinSoftware {
                 string html = null;
                 switch (e.Element.ActionButton1.ButtonAction) {
                     case UILogicButtonAction.CoolingData: {
-                            if (calcMan.CurrentCalculation.InheritedModule == enModulID.HeatpumpCalc)
+                            if (calcMan.CurrentCalculation.InheritedModule == enModulID.HS)
                                 html = "info_AddCool_HS";
-                            else if (calcMan.CurrentCalculation.InheritedModule == enModulID.CondenserCalc)
+                            else if (calcMan.CurrentCalculation.InheritedModule == enModulID.CS)
                                 html = "info_AddCool_CS";
-                            else if (calcMan.CurrentCalculation.InheritedModule == enModulID.CompressorHeatcurrent)
+                            else if (calcMan.CurrentCalculation.InheritedModule == enModulID.OS)
                                 html = "info_AddCool_OS";
                             break;
                         }
@@ -62,17 +46,17 @@ namespace WinSoftware {
                         }
                     case UILogicButtonAction.ECOData: {
                             switch (calcMan.CurrentCalculation.InheritedModule) {
-                                case enModulID.HeatpumpCalc:
+                                case enModulID.HS:
                                     html = "info_ECO_HS";
                                     break;
-                                case enModulID.CondenserCalc:
+                                case enModulID.CS:
                                     html = "info_ECO_CS";
                                     break;
-                                case enModulID.CompressorHeatcurrent:
-                                case enModulID.CompressorIAV_INT:
+                                case enModulID.OS:
+                                case enModulID.TORNEVAN:
                                     html = "info_ECO_OS";
                                     break;
-                                case enModulID.ESCTab:
+                                case enModulID.ESC:
                                     html = "info_ECO_ESC";
                                     break;
                                 default:
@@ -89,9 +73,9 @@ namespace WinSoftware {
                             break;
                         }
                     case UILogicButtonAction.OpenRefrigerantInfo: {
-                            if (calcMan.CurrentCalculation.InheritedModule == enModulID.ESCTab)
+                            if (calcMan.CurrentCalculation.InheritedModule == enModulID.ESC)
                                 html = "info_ORBITRefrigerants";
-                            if (calcMan.CurrentCalculation.InheritedModule == enModulID.CompressorIAV_INT)
+                            if (calcMan.CurrentCalculation.InheritedModule == enModulID.TORNEVAN)
                                 html = "info_TORNEVANModels";
                             break;
                         }
@@ -150,13 +134,13 @@ namespace WinSoftware {
 
         void CurrentUILogic_LogicChangeEvent(object sender, LogicChangeData e) {
             InputDataChanged(true);
-            if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.PerformanceRatio
-                && MyUser.Options.UnitSystem != enUnitSystem.UnitSystem_SI) {
+            if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.ESEER
+                && MyUser.Options.UnitSystem != enUnitSystem.SI) {
                 labelResultHint.Text = MyUser.GetToken("PAR_ChangeToSI");
                 panelResultHint.BackColor = colorError;
             }
-            else if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.EnergyEfficiencyRatio
-                && MyUser.Options.UnitSystem != enUnitSystem.UnitSystem_IP) {
+            else if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.IPLV
+                && MyUser.Options.UnitSystem != enUnitSystem.IP) {
                 labelResultHint.Text = MyUser.GetToken("PAR_ChangeToIP");
                 panelResultHint.BackColor = colorError;
             }
@@ -173,7 +157,7 @@ namespace WinSoftware {
             calcMan.CurrentCalculation.Output.Clear();
             UpdateMenuAndToolbar();
 
-            if (calcMan.CurrentCalculation.Input.CurrTabView != enTabView.TableView) {
+            if (calcMan.CurrentCalculation.Input.CurrTabView != enTabView.TAB) {
                 dataGridViewResult.Rows.Clear();
                 panelResultHint.BackColor = colorGood;
                 labelResultHint.Text = "";
@@ -195,7 +179,7 @@ namespace WinSoftware {
         private void menuItemProjectCalculate_Click(object sender, System.EventArgs e) {
             DoCalculation();
             if (calcMan.CurrentCalculation.AutomRecalcWithTypeSelection()) {
-                if (calcMan.CurrentCalculation.Input.ModulID == enModulID.CascadeRefrigerationSystem) {
+                if (calcMan.CurrentCalculation.Input.ModulID == enModulID.CO2) {
                     InputElement clf = calcMan.CurrentCalculation.UILogic.FindElement(69);
                     if (clf != null) {
                         string[,] typeArrayCl = new string[4, 10];
@@ -261,7 +245,7 @@ namespace WinSoftware {
                     lockCalc = true;
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                     if (calcMan.CurrentCalculation.Input.ModeACC) {
-                        if ((calcMan.CurrentCalculation.Input.ModulID == enModulID.CondenserCalc)
+                        if ((calcMan.CurrentCalculation.Input.ModulID == enModulID.CS)
                             && (calcMan.CurrentCalculation.GetAccessoryType<WaterCooledCondenser>(false) != null)) {
                             accessoryList.DoCalculation();
                             tabControl1.SelectedTab = tabPageResult;
@@ -269,8 +253,8 @@ namespace WinSoftware {
                         }
                     }
                     else {
-                        if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.PerformanceRatio
-                            && MyUser.Options.UnitSystem != enUnitSystem.UnitSystem_SI) {
+                        if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.ESEER
+                            && MyUser.Options.UnitSystem != enUnitSystem.SI) {
                             calcMan.CurrentCalculation.Output.FatalErrorNr = -999000;
                             calcMan.CurrentCalculation.Output.FatalErrorTxt = MyUser.GetToken("PAR_ChangeToSI");
                             if (calcMan.CurrentCalculation.Output.FatalErrorNrOpPoint.Count > 0) {
@@ -284,8 +268,8 @@ namespace WinSoftware {
                             tabControl1.SelectedTab = tabPageResult;
                             UpdateResultTab();
                         }
-                        else if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.EnergyEfficiencyRatio
-                            && MyUser.Options.UnitSystem != enUnitSystem.UnitSystem_IP) {
+                        else if (calcMan.CurrentCalculation.Input.CalcMethod == enCalcMethod.IPLV
+                            && MyUser.Options.UnitSystem != enUnitSystem.IP) {
                             calcMan.CurrentCalculation.Output.FatalErrorNr = -999000;
                             calcMan.CurrentCalculation.Output.FatalErrorTxt = MyUser.GetToken("PAR_ChangeToIP");
                             if (calcMan.CurrentCalculation.Output.FatalErrorNrOpPoint.Count > 0) {
@@ -301,7 +285,7 @@ namespace WinSoftware {
                         }
                         else {
                             calcMan.CurrentCalculation.Calculate();
-                            if (calcMan.CurrentCalculation.Input.CurrTabView == enTabView.TableView)
+                            if (calcMan.CurrentCalculation.Input.CurrTabView == enTabView.TAB)
                                 UpdateTableView();
                             else {
                                 tabControl1.SelectedTab = tabPageResult;
@@ -354,7 +338,7 @@ namespace WinSoftware {
                 if (updateMode != TabUpdateMode.Normal)
                     UpdateResultTab();
             }
-            else if (calcMan.CurrentCalculation.InheritedModule == enModulID.CompressorIAV_INT) {
+            else if (calcMan.CurrentCalculation.InheritedModule == enModulID.TORNEVAN) {
                 UpdateLimitsTab(updateMode);
             }
         }

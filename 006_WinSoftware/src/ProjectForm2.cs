@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using Tordalio;
-using TordalioTypes;
-using Calculation;
 using GalreVel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
-using MigraDoc.Rendering;
-using MigraDoc.Rendering.Printing;
 using WinSoftware.Properties;
-using WinSoftware.Calculation;
-using WinSoftware.Remote;
 using BelraNex;
 
 namespace WinSoftware
@@ -32,8 +26,8 @@ namespace WinSoftware
             if (CompressorItem != null)
             {
                 calcMan.CurrentCalculation.co2step =
-                    (calcMan.CurrentCalculation.InheritedModule == InheritEnum.Mod8000 ?
-                    enCO2Step.CO2HD : enCO2Step.None);
+                    (calcMan.CurrentCalculation.InheritedModule == enModulID.CO2 ?
+                    enCO2Step.MT : enCO2Step.undefined);
 
                 lastCompressorBoxSelection = CompressorItem.Tag;
                 limitDiagramCompressor = CompressorItem.Text;
@@ -101,8 +95,8 @@ namespace WinSoftware
             if (CompressorItem != null)
             {
                 calcMan.CurrentCalculation.co2step =
-                    (calcMan.CurrentCalculation.InheritedModule == InheritEnum.Mod8000 ?
-                    enCO2Step.CO2LT : enCO2Step.None);
+                    (calcMan.CurrentCalculation.InheritedModule == enModulID.CO2 ?
+                    enCO2Step.LT : enCO2Step.undefined);
 
                 lastCompressorBoxSelection2 = CompressorItem.Tag;
                 limitDiagramCompressor_LT = CompressorItem.Text;
@@ -153,8 +147,8 @@ namespace WinSoftware
             if (CompressorItem != null)
             {
                 calcMan.CurrentCalculation.co2step =
-                    (calcMan.CurrentCalculation.InheritedModule == InheritEnum.Mod8000 ?
-                    enCO2Step.CO2HD : enCO2Step.None);
+                    (calcMan.CurrentCalculation.InheritedModule == enModulID.CO2 ?
+                    enCO2Step.MT : enCO2Step.undefined);
 
                 lastCompressorBoxSelectionNk = CompressorItem.Tag;
                 limitDiagramCompressor_MT = CompressorItem.Text;
@@ -206,7 +200,7 @@ namespace WinSoftware
             ComboBoxItem<string> CompressorItem = comboBoxLimitsCompr_EJ.SelectedItem as ComboBoxItem<string>;
             if (CompressorItem != null)
             {
-                calcMan.CurrentCalculation.co2step = enCO2Step.CO2EJ;
+                calcMan.CurrentCalculation.co2step = enCO2Step.EJ;
 
                 lastCompressorBoxSelectionEj = CompressorItem.Tag;
                 limitDiagramCompressor_EJ = CompressorItem.Text;
@@ -256,7 +250,7 @@ namespace WinSoftware
 
             // then add them as needed in correct order
 
-            if (calcMan.CurrentCalculation.InheritedModule != InheritEnum.Mod8000)
+            if (calcMan.CurrentCalculation.InheritedModule != enModulID.CO2)
             {
                 panelLimits.Visible = true;
                 flowLayoutPanel3.Visible = true;
@@ -275,7 +269,7 @@ namespace WinSoftware
                 {
                     panelLimitsTk.Visible = true;
                     flowLayoutPanelTK.Visible = true;
-                    labelLimitsTk.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.CO2LT);
+                    labelLimitsTk.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.LT);
                     flowLayoutPanel6.Controls.Add(flowLayoutPanelTK);
                     flowLayoutPanel6.Controls.Add(panelLimitsTk);
                 }
@@ -288,7 +282,7 @@ namespace WinSoftware
                 panelLimitsNk.Visible = true;
                 flowLayoutPanelNk.Visible = true;
 
-                labelLimitsNk.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.CO2HD);
+                labelLimitsNk.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.MT);
                 flowLayoutPanel6.Controls.Add(flowLayoutPanelNk);
                 flowLayoutPanel6.Controls.Add(panelLimitsNk);
 
@@ -296,7 +290,7 @@ namespace WinSoftware
                 {
                     panelLimits.Visible = true;
                     flowLayoutPanel3.Visible = true;
-                    labelLimitsHdLn.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.CO2CA);
+                    labelLimitsHdLn.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.PA);
                     flowLayoutPanel6.Controls.Add(flowLayoutPanel3);
                     flowLayoutPanel6.Controls.Add(panelLimits);
                 }
@@ -310,7 +304,7 @@ namespace WinSoftware
                 {
                     panelLimitsEj.Visible = true;
                     flowLayoutPanelEj.Visible = true;
-                    labelLimitsEj.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.CO2EJ);
+                    labelLimitsEj.Text = calcMan.CurrentCalculation.GetCO2StepName(enCO2Step.EJ);
                     flowLayoutPanel6.Controls.Add(flowLayoutPanelEj);
                     flowLayoutPanel6.Controls.Add(panelLimitsEj);
                 }
@@ -322,25 +316,25 @@ namespace WinSoftware
             }
 
             // update diagrams
-            if (calcMan.CurrentCalculation.InheritedModule == InheritEnum.Mod8000)
+            if (calcMan.CurrentCalculation.InheritedModule == enModulID.CO2)
             {
                 //diagram CA
                 if (calcMan.CurrentCalculation.Input.IsCo2ParallelMode)
                 {
-                    calcMan.CurrentCalculation.co2step = enCO2Step.CO2CA;
+                    calcMan.CurrentCalculation.co2step = enCO2Step.PA;
                     LimitsDrawingDataResult tmpResult = calcMan.CurrentCalculation.GetLimitsDrawingData(limitDiagramCompressor);
                     UpdateSingleLimitDiagram(tmpResult, panelLimits, limitDiagram, limitErrorText, limitHintText);
                 }
 
                 //diagram MT
 
-                calcMan.CurrentCalculation.co2step = enCO2Step.CO2HD;
+                calcMan.CurrentCalculation.co2step = enCO2Step.MT;
                 var tmpResult2 = calcMan.CurrentCalculation.GetLimitsDrawingData(limitDiagramCompressor_MT);
                 UpdateSingleLimitDiagram(tmpResult2, panelLimitsNk, limitDiagramNk, limitErrorTextNk, limitHintTextNk);
 
                 //diagram LT
 
-                calcMan.CurrentCalculation.co2step = enCO2Step.CO2LT;
+                calcMan.CurrentCalculation.co2step = enCO2Step.LT;
                 var tmpResult3 = calcMan.CurrentCalculation.GetLimitsDrawingData(limitDiagramCompressor_LT);
                 UpdateSingleLimitDiagram(tmpResult3, panelLimitsTk, limitDiagramTk, limitErrorTextTk, limitHintTextTk);
 
@@ -348,20 +342,20 @@ namespace WinSoftware
 
                 if (calcMan.CurrentCalculation.Input.CO2EjectorEnabled)
                 {
-                    calcMan.CurrentCalculation.co2step = enCO2Step.CO2EJ;
+                    calcMan.CurrentCalculation.co2step = enCO2Step.EJ;
                     var tmpResult4 = calcMan.CurrentCalculation.GetLimitsDrawingData(limitDiagramCompressor_EJ);
                     UpdateSingleLimitDiagram(tmpResult4, panelLimitsEj, limitDiagramEj, limitErrorTextEj, limitHintTextEj);
                 }
             }
             else
             {
-                calcMan.CurrentCalculation.co2step = enCO2Step.None;
+                calcMan.CurrentCalculation.co2step = enCO2Step.undefined;
                 LimitsDrawingDataResult tmpResult = calcMan.CurrentCalculation.GetLimitsDrawingData(limitDiagramCompressor);
                 UpdateSingleLimitDiagram(tmpResult, panelLimits, limitDiagram, limitErrorText, limitHintText);
 
                 // update limits overview
 
-                if (calcMan.CurrentCalculation.InheritedModule == InheritEnum.Mod7000)
+                if (calcMan.CurrentCalculation.InheritedModule == enModulID.TORNEVAN)
                 {
                     UpdateSingleLimitDiagram(tmpResult, flowLayoutPanelLimitsOverview, limitDiagramOvr, null, null);
                     flowLayoutPanelLimitsOverview.Show();
@@ -574,7 +568,7 @@ namespace WinSoftware
                              panelLimits.Controls.Add(subFlowLayoutPanel);
 
                              // find region and add hint
-                             foreach (RegionData region in limitDiagram.Data.regions)
+                             foreach (GalreVel.RegionData region in limitDiagram.Data.regions)
                              {
                                  if (region.fillStyle == fillstyle)
                                  {
@@ -632,8 +626,8 @@ namespace WinSoftware
                     maxops = limitDiagram.Settings.Marker.Count;
                 }
                 if (maxops == 1 &&
-                        calcMan.CurrentCalculation.InheritedModule != InheritEnum.Mod5100 &&
-                        calcMan.CurrentCalculation.InheritedModule != InheritEnum.Mod5300)
+                        calcMan.CurrentCalculation.InheritedModule != enModulID.LH &&
+                        calcMan.CurrentCalculation.InheritedModule != enModulID.LSH)
                 {
                     // show setpoint
                     limitDiagram.ShowSetPoint = true;
@@ -678,7 +672,7 @@ namespace WinSoftware
             if (limitDiagram.ShowSetPoint && calcMan.CurrentCalculation.Input.ComprKind != enComprKind.ScrewCompressor)
             {
 
-                if (calcMan.CurrentCalculation.InheritedModule != InheritEnum.Mod7000)
+                if (calcMan.CurrentCalculation.InheritedModule != enModulID.TORNEVAN)
                 {
                     calcMan.CurrentCalculation.Input.Temp0 = limitDiagram.Data.SetPointX;
                     calcMan.CurrentCalculation.Input.TempCond = limitDiagram.Data.SetPointY;
@@ -734,7 +728,7 @@ namespace WinSoftware
 
                 // get data
                 bool use_default_string = true;
-                if (calcMan.CurrentCalculation.InheritedModule == InheritEnum.Mod7000)
+                if (calcMan.CurrentCalculation.InheritedModule == enModulID.TORNEVAN)
                 {
                     comboBoxTechDataCompr.Items.Clear();
                     String type = calcMan.CurrentCalculation.GetTornevanType();
@@ -748,7 +742,7 @@ namespace WinSoftware
                 else
                 {
                     // get all compressors -> show single tab with limit diagram
-                    SortedDictionary<String, String> allComprList = calcMan.CurrentCalculation.GetListOfUsedProducts(false, enCO2Step.None, true);
+                    SortedDictionary<String, String> allComprList = calcMan.CurrentCalculation.GetListOfUsedProducts(false, enCO2Step.undefined, true);
                     use_default_string = FillCompressorComboBox(comboBoxTechDataCompr, allComprList) == 0;
                 }
 

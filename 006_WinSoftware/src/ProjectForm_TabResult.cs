@@ -1,6 +1,5 @@
 using GalreVel;
 using Tordalio;
-using Calculation;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -581,13 +580,13 @@ namespace WinSoftware
     {
       if (tabControl1.SelectedTab == tabPageLimits
 					|| updateMode == TabUpdateMode.ForceAlways
-					|| calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulId.Co2)
+					|| calcMan.CurrentCalculation.InheritedModule == Tordalio.enModulID.CO2)
 			{
 				if (tabControl1.TabPages.Contains(tabPageLimits))
 				{
 					this._limitTabUpates.Begin();
 					this.labelLimitsHdLn.Text = MyUser.GetToken("WEB_Limits");
-					if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulId.Co2Rack)
+					if (calcMan.CurrentCalculation.Input.ModulID == Tordalio.enModulID.CO2)
 					{  // CO2-Rack in Workflow
 
 						if (calcMan.CurrentCalculation.Input.IsCo2ParallelMode)
@@ -607,7 +606,7 @@ namespace WinSoftware
 							this.comboBoxLimitsPower_MT.Enabled = false;
 						}
 
-						if (calcMan.CurrentCalculation.Input.Co2EnabledStage.HasFlag(Tordalio.enCo2StageEnable.Lt))
+						if (calcMan.CurrentCalculation.Input.Co2EnabledStage.HasFlag(Tordalio.enCo2StageEnable.LT))
 						{
 							var productList = calcMan.CurrentCalculation.GetListOfUsedProducts(true, Tordalio.enCO2Step.LT);
 							if (calcMan.CurrentCalculation.Input.ModeACC) productList = calcMan.CurrentCalculation.FilterListOfUsedProducts(productList, Tordalio.enProductFilter.Standard);

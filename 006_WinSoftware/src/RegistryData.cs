@@ -1,4 +1,3 @@
-using Calculation;
 using Microsoft.Win32;
 using System;
 using System.IO;
@@ -52,7 +51,7 @@ namespace WinSoftware
             try
             {
                 string path = Path.Combine(CurrentUserPath, subdir);
-                if (create)
+                if (create || writable)
                 {
                     current = Registry.CurrentUser.CreateSubKey(path);
                 }
