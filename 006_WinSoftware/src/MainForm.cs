@@ -7,7 +7,7 @@ using Tordalio;
 namespace WinSoftware
 {
     /// <summary>
-    /// Main window: opens a project window for the default module at the start (and one per project file given),
+    /// Main window: opens a project window for the default module at the start,
     /// and a new project window for each module chosen from its list. Closing it ends the program.
     /// </summary>
     public class MainForm : Form
@@ -16,9 +16,6 @@ namespace WinSoftware
 
         /// <summary>The one main window of the program.</summary>
         public static MainForm Main { get; private set; }
-
-        /// <summary>Project file to open at the start (file given on the command line).</summary>
-        public string ProjectFile { get; set; }
 
         public MainForm()
         {
@@ -46,11 +43,7 @@ namespace WinSoftware
                 }
             }
 
-            ProjectForm first = OpenProject(calcMan);
-            if (!string.IsNullOrEmpty(ProjectFile))
-            {
-                first.LoadProjectFile(ProjectFile);
-            }
+            OpenProject(calcMan);
         }
 
         /// <summary>Opens a new project window with a calculation of the given module.</summary>

@@ -15,7 +15,7 @@ namespace WinSoftware
         public static UserData MyUser { get; private set; }
 
         [STAThread]
-        static void Main(string[] args)
+        static void Main()
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -24,9 +24,7 @@ namespace WinSoftware
             TordalioFunction.TordalioDLL = new GalriRio.GalriRio();
             MyUser = LoadUser(new RegistryData());
 
-            MainForm main = new MainForm();
-            main.ProjectFile = Array.Find(args, File.Exists);
-            Application.Run(main);
+            Application.Run(new MainForm());
         }
 
         /// <summary>
