@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using GalreVel;
+using Microsoft.Win32;
 using Tordalio;
 using WinSoftware;
 using Xunit;
@@ -31,6 +35,22 @@ namespace Tests
         static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>A private control or field of the form, or the result of calling one of its private methods (a user's action).</summary>
+        static T Field<T>(ProjectForm form, string name)
+        {
+            return (T)typeof(ProjectForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        static void Call(ProjectForm form, string name, params object[] args)
+        {
+            typeof(ProjectForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
+        }
+
+        static void Calculate(ProjectForm form)
+        {
+            Call(form, "menuItemProjectCalculate_Click", form, EventArgs.Empty);
         }
 
         [Fact]
@@ -75,6 +95,248 @@ namespace Tests
                 double shown = double.Parse(Convert.ToString(capacity.Cells[2].Value).Trim().Split(' ')[0], CultureInfo.CurrentCulture);
                 Assert.Equal(output.CalcResList[0].Capacity, shown, 1);
             }
+        }
+
+        [Fact]
+        public void SavedProjectOpensInAWindowOfAnotherModule()
+        {
+            CalculationManager hs, cs;
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tordalio");
+            using (ProjectForm saved = Open(enModulID.HS, out hs))
+            using (ProjectForm loaded = Open(enModulID.CS, out cs))
+            {
+                InputElement t0 = hs.UILogic.FindElement(UILogicBase.InputID.Temp0);
+                t0.SetField(Array.FindIndex(t0.Fields, f => f is InputNumber), -17.0);
+                Assert.Equal("", hs.CurrentCalculation.DoProjectSaveToFile(file));
+
+                Call(loaded, "LoadProjectFile", file);
+                CalculationInput input = cs.CurrentCalculation.Input;
+                Assert.Equal(enModulID.HS, cs.CurrentCalculation.InheritedModule);
+                Assert.Equal(new object[] { -17.0, hs.CurrentCalculation.Input.TempCond, hs.CurrentCalculation.Input.Refrigerant, hs.CurrentCalculation.Input.ComprType },
+                    new object[] { input.Temp0, input.TempCond, input.Refrigerant, input.ComprType });
+                Assert.Equal(cs.UILogic.InputElements.Where(e => e != null), Find<Panel>(loaded, "panelLeft").Controls.OfType<UcInputRow>().Select(r => r.Element));
+                Assert.True(cs.CurrentCalculation.Output.CalcResList[0].Capacity > 0);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void TableViewShowsTheCapacityTableOfTheCalculation()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                UcTableView table = Field<UcTableView>(form, "tableView");
+                Call(form, "toolBarButtonTable_Click", form, EventArgs.Empty);
+                Assert.True(table.Visible);
+                Assert.True(man.CurrentCalculation.Input.Flags_PreselCapa);           // no type chosen yet: the table asks for one
+                Assert.Equal(DataBase.Token("CapTab_SelectType", enLanguage.EN), table.ResultTable.Rows[1].Cells[2].Value);
+
+                man.UILogic.FindElement(UILogicBase.InputID.ComprType).SetField(0, true);    // the type option of the type row
+                Calculate(form);
+
+                CalculationInput input = man.CurrentCalculation.Input;
+                Assert.Equal(input.CapTab_Temp0_Count + 2, table.ResultTable.ColumnCount);
+                Assert.Equal(1 + input.CapTab_TempCond.Count * input.CapTab_Results.Count, table.ResultTable.RowCount);
+                List<string> capacities = man.CurrentCalculation.Output.CapTabRes[0][0];
+                Assert.Equal(capacities, table.ResultTable.Rows[1].Cells.Cast<DataGridViewCell>().Skip(2).Select(c => (string)c.Value));
+                double q;
+                Assert.Contains(capacities, v => double.TryParse(v, NumberStyles.Float, CultureInfo.CurrentCulture, out q) && q > 0);
+            }
+        }
+
+        [Fact]
+        public void LimitsTabLoadsTheTypesDiagramWithTheOperatingPointAsSetPoint()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                Calculate(form);
+                Call(form, "UpdateLimitsTab", TabUpdateMode.ForceAlways);
+                LimitDiagram diagram = Field<LimitDiagram>(form, "limitDiagram");
+                Assert.False(Field<Label>(form, "limitErrorText").Visible, Field<Label>(form, "limitErrorText").Text);
+                Assert.StartsWith("HS_", Path.GetFileName(diagram.ImageFileName));
+                Assert.NotEmpty(diagram.Data.regions);
+                Assert.True(diagram.ShowSetPoint);
+                Assert.Equal(man.CurrentCalculation.Input.Temp0, diagram.Data.SetPointX, 3);
+                Assert.Equal(man.CurrentCalculation.Input.TempCond, diagram.Data.SetPointY, 3);
+            }
+        }
+
+        [Fact]
+        public void TechDataTabShowsTheTypesDataFromTheModulesTable()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                InputElement type = man.UILogic.FindElement(UILogicBase.InputID.ComprType);
+                type.SetField(0, true);
+                type.SetField(1, ((InputComboBox)type.Fields[1]).Elements.First(e => e.value as string == "HSK8591-180"));
+                Calculate(form);
+                Call(form, "UpdateTechDataTab", TabUpdateMode.ForceAlways);
+
+                DataGridView grid = Field<DataGridView>(form, "dataGridViewTechData");
+                DataGridViewRow displacement = grid.Rows.Cast<DataGridViewRow>()
+                    .Single(r => (string)r.Cells[0].Value == DataBase.Token("td_Displacement", enLanguage.EN));
+                Assert.Equal("410 m³/h", displacement.Cells[1].Value);                 // td_hs, HSK8591-180, SI
+            }
+        }
+
+        [Fact]
+        public void CsvExportOfTheResultHoldsTheValuesShown()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                Calculate(form);
+                DataGridView grid = Find<DataGridView>(form, "dataGridViewResult");
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()),
+                    c => c is DataGridViewImageCell && c.Tag is ResultMatrixCell && ((ResultMatrixCell)c.Tag).Special == "DOWNLD");
+                string sep = man.User.Options.CSVSeparator;
+                string[] written = man.CurrentCalculation.CSVExportResult().Split('\n')
+                    .First(l => l.StartsWith(DataBase.Token("GLOB_KLeis", enLanguage.EN) + sep)).Split(new[] { sep }, StringSplitOptions.None);
+                Assert.Equal(Shown(form, "GLOB_KLeis"), new[] { written[3], written[4].Trim() });     // value and unit
+            }
+        }
+
+        [Fact]
+        public void LotSheetsAreWrittenAsPdfOneOrAllInOneFile()
+        {
+            CalculationManager man;
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            using (ProjectForm form = Open(enModulID.LH, out man))
+            {
+                Assert.True(Field<ToolStripButton>(form, "toolBarButtonLotExport").Enabled);
+                CalculationBase calc = man.CurrentCalculation;
+                Func<string, LotSheetData> sheet = type => new LotSheetData("LOT sheet", type, "R134a", DataBase.Token("LOT_fixed", enLanguage.EN))
+                    { SeprResult = { [0] = new SeprData("-10", "5120", "3.05") } };
+                // the events CalculateLOT raises: one sheet per file, or Begin, a sheet per type, End for all sheets in one file
+                Call(form, "calc_CreateLotPdfEvent", calc, new CalculationBase.LotEventArgs(sheet(calc.Input.ComprType), Path.Combine(dir, "one.pdf"), false));
+                string all = Path.Combine(dir, "all.pdf");
+                Call(form, "calc_BeginLotPdfEvent", calc, new CalculationBase.LotEventArgs(null, all, true));
+                Call(form, "calc_AddLotPdfEvent", calc, new CalculationBase.LotEventArgs(sheet("LH44E/2DC-05.F1Y"), all, true));
+                Call(form, "calc_AddLotPdfEvent", calc, new CalculationBase.LotEventArgs(sheet("LH64E/2KES-05Y"), all, true));
+                Call(form, "calc_EndLotPdfEvent", calc, new CalculationBase.LotEventArgs(null, all, true));
+
+                Assert.Equal(1, Pages(Path.Combine(dir, "one.pdf")));
+                Assert.Equal(2, Pages(all));
+            }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void OptionsDialogWritesLanguageAndUnitSystemBack()
+        {
+            UserData user = new UserData(Guid.NewGuid());
+            KeepingRegistry(() =>
+            {
+                using (OptionsForm dialog = new OptionsForm(user, true))
+                {
+                    dialog.Show();
+                    ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().ToArray();     // language, unit system, country, separator
+                    boxes[0].SelectedItem = boxes[0].Items.Cast<ComboBoxItem<string>>().Single(i => i.Tag == "DE");
+                    boxes[1].SelectedIndex = 1;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+                Assert.Equal(new object[] { enLanguage.DE, enUnitSystem.IP }, new object[] { user.Options.Lang, user.Options.UnitSystem });
+                Assert.Equal(new object[] { enLanguage.DE, enUnitSystem.IP }, new object[] { new RegistryData().Language, new RegistryData().UnitSystem });
+            });
+        }
+
+        [Fact]
+        public void ModuleChoiceSwitchesTheWindowToTheOtherModulesInputPanel()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                ComboBox modules = Field<UcModelSelection>(form, "modelSelection").Controls.OfType<ComboBox>().Single();
+                modules.SelectedItem = modules.Items.Cast<ComboBoxItem<enModulID>>().Single(i => i.Tag == enModulID.OS);
+
+                Assert.Equal(enModulID.OS, man.CurrentCalculation.InheritedModule);
+                Assert.Equal(man.UILogic.InputElements.Where(e => e != null), Find<Panel>(form, "panelLeft").Controls.OfType<UcInputRow>().Select(r => r.Element));
+                Assert.EndsWith(man.CurrentCalculation.GetListOfCalcModules()[enModulID.OS], form.Text);
+                Assert.Equal(0, man.CurrentCalculation.Output.FatalErrorNr);
+                Assert.True(Find<DataGridView>(form, "dataGridViewResult").RowCount > 0);        // calculated at once
+            }
+        }
+
+        [Fact]
+        public void UnitSystemSwitchShowsImperialUnitsAndConvertedValues()
+        {
+            KeepingRegistry(() =>
+            {
+                CalculationManager man;
+                using (ProjectForm form = Open(enModulID.HS, out man))
+                {
+                    man.UILogic.FindElement(UILogicBase.InputID.ComprType).SetField(0, true);
+                    Row(form, man, UILogicBase.InputID.TempLiquid).Controls.OfType<TextBox>().Single().Text = "5";      // K subcooling
+                    Calculate(form);
+                    string[] si = Shown(form, "GLOB_KLeis");
+                    Assert.Equal("kW", si[1]);
+
+                    Field<ToolStripComboBox>(form, "toolBarCbUnitSystem").SelectedIndex = 1;           // SI -> IP
+                    Assert.Equal(enUnitSystem.IP, man.User.Options.UnitSystem);
+                    Assert.Equal("°F", Row(form, man, UILogicBase.InputID.Temp0).Controls.OfType<Label>().Last().Text);
+                    // the same point in IP: -10 °C = 14 °F, 45 °C = 113 °F, 5 K = 9 °F subcooling, the same type at 50 Hz
+                    Row(form, man, UILogicBase.InputID.Temp0).Controls.OfType<TextBox>().Single().Text = "14";
+                    Row(form, man, UILogicBase.InputID.TempCond).Controls.OfType<TextBox>().Single().Text = "113";
+                    Row(form, man, UILogicBase.InputID.TempLiquid).Controls.OfType<TextBox>().Single().Text = "9";
+                    InputElement hz = man.UILogic.FindElement(UILogicBase.InputID.PowerFrequence), type = man.UILogic.FindElement(UILogicBase.InputID.ComprType);
+                    hz.SetField(1, ((InputComboBox)hz.Fields[1]).Elements.Single(e => (enPowerFrequence)e.value == enPowerFrequence.Hertz50));
+                    type.SetField(0, true);
+                    type.SetField(1, ((InputComboBox)type.Fields[1]).Elements.Single(e => e.value as string == "HSK8591-180"));
+                    Calculate(form);
+                    string[] ip = Shown(form, "GLOB_KLeis");
+                    Assert.Equal("kBtu/h", ip[1]);
+                    double kW = double.Parse(si[0], CultureInfo.CurrentCulture);
+                    Assert.InRange(double.Parse(ip[0], CultureInfo.CurrentCulture), kW * 3.41214 * 0.995, kW * 3.41214 * 1.005);
+                }
+            });
+        }
+
+        /// <summary>Runs a step that stores the options (OptionsForm.Store) and puts the user's registry values back after it.</summary>
+        static void KeepingRegistry(Action step)
+        {
+            const string path = @"Software\TORDALIO\WindowsSoftware";
+            Dictionary<string, object> values;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(path))
+                values = key.GetValueNames().ToDictionary(n => n, n => key.GetValue(n));
+            try
+            {
+                step();
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(path))
+                {
+                    foreach (string added in key.GetValueNames().Except(values.Keys).ToArray())
+                        key.DeleteValue(added);
+                    foreach (KeyValuePair<string, object> v in values)
+                        key.SetValue(v.Key, v.Value);
+                }
+            }
+        }
+
+        static UcInputRow Row(ProjectForm form, CalculationManager man, UILogicBase.InputID id)
+        {
+            return Find<Panel>(form, "panelLeft").Controls.OfType<UcInputRow>().Single(r => r.Element == man.UILogic.FindElement(id));
+        }
+
+        /// <summary>Value and unit of a row of the result grid.</summary>
+        static string[] Shown(ProjectForm form, string token)
+        {
+            return Convert.ToString(Find<DataGridView>(form, "dataGridViewResult").Rows.Cast<DataGridViewRow>()
+                .Single(r => Convert.ToString(r.Cells[1].Value).Trim() == DataBase.Token(token, enLanguage.EN)).Cells[2].Value)
+                .Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>Pages of a PDF file.</summary>
+        static int Pages(string pdf)
+        {
+            string text = File.ReadAllText(pdf, System.Text.Encoding.ASCII);
+            Assert.StartsWith("%PDF", text);
+            return System.Text.RegularExpressions.Regex.Matches(text, @"/Type\s*/Page\b").Count;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace GalreVel
             Location = location;
             try
             {
-                Image = Image.FromFile(imagePath);
+                Image = Image.FromFile(imagePath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             }
             catch (Exception)
             {

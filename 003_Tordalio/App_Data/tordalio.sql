@@ -936,38 +936,41 @@ INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PF
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (130, 1, 2, 0, 25, 70, 0, 0, 'HHK', '6JE-33Y', '6JE-33', 'STD', '6je-33.jpg', '6JE-33', 'C2-6JE-33', 'C3-6JE-33', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (140, 1, 0, 0, 25, 70, 0, 0, 'HHK', '2KSL-1K', 'STD', 'CO2SUB', '2ksl-1k.jpg', '2KSL-1K', 'C2-2KSL-1K', 'C3-2KSL-1K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (150, 1, 0, 0, 25, 70, 0, 0, 'HHK', '2ESL-4K', 'STD', 'CO2SUB', '2esl-4k.jpg', '2ESL-4K', 'C2-2ESL-4K', 'C3-2ESL-4K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (160, 1, 0, 0, 25, 70, 0, 0, 'HHK', '4MTC-10K', 'STD', 'CO2TRK', '4mtc-10k.jpg', '4MTC-10K', 'C2-4MTC-10K', 'C3-4MTC-10K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (170, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4FTC-20K', 'STD', 'CO2TRK', '4ftc-20k.jpg', '4FTC-20K', 'C2-4FTC-20K', 'C3-4FTC-20K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (180, 1, 2, 0, 25, 70, 0, 0, 'HHK', '6FTE-50K', 'STD', 'CO2TRK', '6fte-50k.jpg', '6FTE-50K', 'C2-6FTE-50K', 'C3-6FTE-50K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (190, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSK7451-60', 'HSK', 'hsk7451-60.jpg', 'HSK7451-60', 'C2-HSK7451-60', 'C3-HSK7451-60', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (200, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSK8591-180', 'HSK', 'hsk8591-180.jpg', 'HSK8591-180', 'C2-HSK8591-180', 'C3-HSK8591-180', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R448A, R449A) VALUES (210, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSN8591-160', 'HSN', 'hsn8591-160.jpg', 'HSN8591-160', 'C2-HSN8591-160', 'C3-HSN8591-160', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R407C, R513A, R1234yf) VALUES (220, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH6553-35Y', 'CSH6553-35', 'CSH', 'csh6553-35.jpg', 'CSH6553-35', 'C2-CSH6553-35', 'C3-CSH6553-35', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R407C, R513A, R1234yf) VALUES (230, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH7573-60Y', 'CSH7573-60', 'CSH', 'csh7573-60.jpg', 'CSH7573-60', 'C2-CSH7573-60', 'C3-CSH7573-60', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (240, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSW6583-40Y', 'CSW6583-40', 'CSW', 'csw6583-40.jpg', 'CSW6583-40', 'C2-CSW6583-40', 'C3-CSW6583-40', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R410A, R32) VALUES (250, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH725Y', 'ESH725', 'ES', 'esh725.jpg', 'ESH725', 'C2-ESH725', 'C3-ESH725', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R410A, R32) VALUES (260, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH736Y', 'ESH736', 'ES', 'esh736.jpg', 'ESH736', 'C2-ESH736', 'C3-ESH736', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R410A, R32) VALUES (270, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH743Y', 'ESH743', 'ES', 'esh743.jpg', 'ESH743', 'C2-ESH743', 'C3-ESH743', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R290) VALUES (280, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSK5341-K', 'OSK5341', 'OSK', 'osk5341.jpg', 'OSK5341', 'C2-OSK5341', 'C3-OSK5341', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (290, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSKA7451-K', 'OSKA7451', 'OSKA', 'oska7451.jpg', 'OSKA7451', 'C2-OSKA7451', 'C3-OSKA7451', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (300, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSNA8571-K', 'OSNA8571', 'OSNA', 'osna8571.jpg', 'OSNA8571', 'C2-OSNA8571', 'C3-OSNA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C) VALUES (310, 0, 1, 0, 0, 0, 0, 0, 'OHK', 'W4NA', 'STD', 'w4na.jpg', 'W4NA', 'C2-W4NA', 'C3-W4NA', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C) VALUES (320, 0, 2, 0, 0, 0, 0, 0, 'OHK', 'W6HA', 'STD', 'w6ha.jpg', 'W6HA', 'C2-W6HA', 'C3-W6HA', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R407C, R513A, R1234yf) VALUES (330, 0, 1, 0, 0, 0, 0, 0, 'OHF', '4NFCY', '4NFC', 'STD', '4nfc.jpg', '4NFC', 'C2-4NFC', 'C3-4NFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R407C, R513A, R1234yf) VALUES (340, 0, 2, 0, 0, 0, 0, 0, 'OHF', '6PFCY', '6PFC', 'STD', '6pfc.jpg', '6PFC', 'C2-6PFC', 'C3-6PFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R448A, R449A) VALUES (350, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S4T-5.2Y', 'S4T-5.2', 'STD', 's4t-5.2.jpg', 'S4T-5.2', 'C2-S4T-5.2', 'C3-S4T-5.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R448A, R449A) VALUES (360, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S6F-30.2Y', 'S6F-30.2', 'STD', 's6f-30.2.jpg', 'S6F-30.2', 'C2-S6F-30.2', 'C3-S6F-30.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (370, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA8571-K', 'OSKA8571', 'OSKA', 'oska8571.jpg', 'OSKA8571', 'C2-OSKA8571', 'C3-OSKA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (380, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA95103-K', 'OSKA95103', 'OSKA', 'oska95103.jpg', 'OSKA95103', 'C2-OSKA95103', 'C3-OSKA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (390, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSNA95103-K', 'OSNA95103', 'OSNA', 'osna95103.jpg', 'OSNA95103', 'C2-OSNA95103', 'C3-OSNA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (400, 1, 0, 0, 0, 0, 350, 420, 'LH', 'LH64E/2KES-05Y', 'LH64E/2KES-05', 'LH', 'lh64e-2kes-05.jpg', 'LH64E-2KES-05', 'C2-LH64E-2KES-05', 'C3-LH64E-2KES-05', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (410, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH84E/4FES-5Y', 'LH84E/4FES-5', 'LH', 'lh84e-4fes-5.jpg', 'LH84E-4FES-5', 'C2-LH84E-4FES-5', 'C3-LH84E-4FES-5', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (420, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH114E/4PES-15Y', 'LH114E/4PES-15', 'LH', 'lh114e-4pes-15.jpg', 'LH114E-4PES-15', 'C2-LH114E-4PES-15', 'C3-LH114E-4PES-15', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R448A, R449A) VALUES (430, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH104E/S4T-5.2Y', 'LH104E/S4T-5.2', 'LH', 'lh104e-s4t-5.2.jpg', 'LH104E-S4T-5.2', 'C2-LH104E-S4T-5.2', 'C3-LH104E-S4T-5.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R448A, R449A) VALUES (440, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH135E/S6F-30.2Y', 'LH135E/S6F-30.2', 'LH', 'lh135e-s6f-30.2.jpg', 'LH135E-S6F-30.2', 'C2-LH135E-S6F-30.2', 'C3-LH135E-S6F-30.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (450, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K073H', 'STD', 'k073h.jpg', 'K073H', 'C2-K073H', 'C3-K073H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (460, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K203H', 'STD', 'k203h.jpg', 'K203H', 'C2-K203H', 'C3-K203H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (470, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K573H', 'STD', 'k573h.jpg', 'K573H', 'C2-K573H', 'C3-K573H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (160, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4CSL-12K', 'STD', 'CO2SUB', '4csl-12k.jpg', '4CSL-12K', 'C2-4CSL-12K', 'C3-4CSL-12K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (170, 1, 0, 0, 25, 70, 0, 0, 'HHK', '4MTC-10K', 'STD', 'CO2TRK', '4mtc-10k.jpg', '4MTC-10K', 'C2-4MTC-10K', 'C3-4MTC-10K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (180, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4FTC-20K', 'STD', 'CO2TRK', '4ftc-20k.jpg', '4FTC-20K', 'C2-4FTC-20K', 'C3-4FTC-20K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (190, 1, 2, 0, 25, 70, 0, 0, 'HHK', '6FTE-50K', 'STD', 'CO2TRK', '6fte-50k.jpg', '6FTE-50K', 'C2-6FTE-50K', 'C3-6FTE-50K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (200, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSK7451-60', 'HSK', 'hsk7451-60.jpg', 'HSK7451-60', 'C2-HSK7451-60', 'C3-HSK7451-60', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (210, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSK8591-180', 'HSK', 'hsk8591-180.jpg', 'HSK8591-180', 'C2-HSK8591-180', 'C3-HSK8591-180', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R448A, R449A) VALUES (220, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSN8591-160', 'HSN', 'hsn8591-160.jpg', 'HSN8591-160', 'C2-HSN8591-160', 'C3-HSN8591-160', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (230, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH6553-35Y', 'CSH6553-35', 'CSH', 'csh6553-35.jpg', 'CSH6553-35', 'C2-CSH6553-35', 'C3-CSH6553-35', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (240, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH7573-60Y', 'CSH7573-60', 'CSH', 'csh7573-60.jpg', 'CSH7573-60', 'C2-CSH7573-60', 'C3-CSH7573-60', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (250, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSW6583-40Y', 'CSW6583-40', 'CSW', 'csw6583-40.jpg', 'CSW6583-40', 'C2-CSW6583-40', 'C3-CSW6583-40', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (260, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH725Y', 'ESH725', 'ES', 'esh725.jpg', 'ESH725', 'C2-ESH725', 'C3-ESH725', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (270, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH736Y', 'ESH736', 'ES', 'esh736.jpg', 'ESH736', 'C2-ESH736', 'C3-ESH736', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (280, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH743Y', 'ESH743', 'ES', 'esh743.jpg', 'ESH743', 'C2-ESH743', 'C3-ESH743', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (290, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSU60235VL', 'ORBIT', 'gsu60235vl.jpg', 'GSU60235VL', 'C2-GSU60235VL', 'C3-GSU60235VL', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (300, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSU80485VL', 'ORBIT', 'gsu80485vl.jpg', 'GSU80485VL', 'C2-GSU80485VL', 'C3-GSU80485VL', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R290) VALUES (310, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSK5341-K', 'OSK5341', 'OSK', 'osk5341.jpg', 'OSK5341', 'C2-OSK5341', 'C3-OSK5341', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (320, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSKA7451-K', 'OSKA7451', 'OSKA', 'oska7451.jpg', 'OSKA7451', 'C2-OSKA7451', 'C3-OSKA7451', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (330, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSNA8571-K', 'OSNA8571', 'OSNA', 'osna8571.jpg', 'OSNA8571', 'C2-OSNA8571', 'C3-OSNA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C) VALUES (340, 0, 1, 0, 0, 0, 0, 0, 'OHK', 'W4NA', 'STD', 'w4na.jpg', 'W4NA', 'C2-W4NA', 'C3-W4NA', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C) VALUES (350, 0, 2, 0, 0, 0, 0, 0, 'OHK', 'W6HA', 'STD', 'w6ha.jpg', 'W6HA', 'C2-W6HA', 'C3-W6HA', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R717, R407C, R513A, R1234yf) VALUES (360, 0, 1, 0, 0, 0, 0, 0, 'OHF', '4NFCY', '4NFC', 'STD', '4nfc.jpg', '4NFC', 'C2-4NFC', 'C3-4NFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R717, R407C, R513A, R1234yf) VALUES (370, 0, 2, 0, 0, 0, 0, 0, 'OHF', '6PFCY', '6PFC', 'STD', '6pfc.jpg', '6PFC', 'C2-6PFC', 'C3-6PFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (380, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S4T-5.2Y', 'S4T-5.2', 'STD', 's4t-5.2.jpg', 'S4T-5.2', 'C2-S4T-5.2', 'C3-S4T-5.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (390, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S6F-30.2Y', 'S6F-30.2', 'STD', 's6f-30.2.jpg', 'S6F-30.2', 'C2-S6F-30.2', 'C3-S6F-30.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (400, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA8571-K', 'OSKA8571', 'OSKA', 'oska8571.jpg', 'OSKA8571', 'C2-OSKA8571', 'C3-OSKA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (410, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA95103-K', 'OSKA95103', 'OSKA', 'oska95103.jpg', 'OSKA95103', 'C2-OSKA95103', 'C3-OSKA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (420, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSNA95103-K', 'OSNA95103', 'OSNA', 'osna95103.jpg', 'OSNA95103', 'C2-OSNA95103', 'C3-OSNA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (430, 1, 0, 0, 0, 0, 350, 420, 'LH', 'LH64E/2KES-05Y', 'LH64E/2KES-05', 'LH', 'lh64e-2kes-05.jpg', 'LH64E-2KES-05', 'C2-LH64E-2KES-05', 'C3-LH64E-2KES-05', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (440, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH84E/4FES-5Y', 'LH84E/4FES-5', 'LH', 'lh84e-4fes-5.jpg', 'LH84E-4FES-5', 'C2-LH84E-4FES-5', 'C3-LH84E-4FES-5', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (450, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH114E/4PES-15Y', 'LH114E/4PES-15', 'LH', 'lh114e-4pes-15.jpg', 'LH114E-4PES-15', 'C2-LH114E-4PES-15', 'C3-LH114E-4PES-15', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (460, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH104E/S4T-5.2Y', 'LH104E/S4T-5.2', 'LH', 'lh104e-s4t-5.2.jpg', 'LH104E-S4T-5.2', 'C2-LH104E-S4T-5.2', 'C3-LH104E-S4T-5.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (470, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH135E/S6F-30.2Y', 'LH135E/S6F-30.2', 'LH', 'lh135e-s6f-30.2.jpg', 'LH135E-S6F-30.2', 'C2-LH135E-S6F-30.2', 'C3-LH135E-S6F-30.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (480, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K073H', 'STD', 'k073h.jpg', 'K073H', 'C2-K073H', 'C3-K073H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (490, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K203H', 'STD', 'k203h.jpg', 'K203H', 'C2-K203H', 'C3-K203H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (500, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K573H', 'STD', 'k573h.jpg', 'K573H', 'C2-K573H', 'C3-K573H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, prodgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (900, 0, 0, 0, 0, 0, 0, 0, 'ACC', 'OAHC65051A', 'OA', 'CC-OA', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, prodgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (910, 0, 0, 0, 0, 0, 0, 0, 'ACC', 'OAHC80051A', 'OA', 'CC-OA', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, prodgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (920, 0, 0, 0, 0, 0, 0, 0, 'ACC', 'OAHC100051A', 'OA', 'CC-OA', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
@@ -1016,6 +1019,8 @@ INSERT INTO td_hhk (type, unit, data01, data02, data03, data04, data05, data06, 
 ('2KSL-1K', 'IP', '95.7 cfh', '2', '130 lbs', '0.5 gal', '22 mm - 7/8 in', '16 mm - 5/8 in', '', '', '', '', '--', 'IP54'),
 ('2ESL-4K', 'SI', '4.8 m³/h', '2', '56 kg', '1 dm³', '22 mm - 7/8 in', '16 mm - 5/8 in', '', '', '', '', '--', 'IP54'),
 ('2ESL-4K', 'IP', '169 cfh', '2', '123 lbs', '0.3 gal', '22 mm - 7/8 in', '16 mm - 5/8 in', '', '', '', '', '--', 'IP54'),
+('4CSL-12K', 'SI', '13 m³/h', '4', '157 kg', '5.2 dm³', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
+('4CSL-12K', 'IP', '459 cfh', '4', '346 lbs', '1.4 gal', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
 ('4MTC-10K', 'SI', '6.5 m³/h', '4', '157 kg', '5.2 dm³', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
 ('4MTC-10K', 'IP', '230 cfh', '4', '346 lbs', '1.4 gal', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
 ('4FTC-20K', 'SI', '12.6 m³/h', '4', '151 kg', '3.8 dm³', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
@@ -1032,6 +1037,8 @@ INSERT INTO td_co2 (type, unit, data01, data02, data03, data04, data05, data06, 
 ('2KSL-1K', 'IP', '95.7 cfh', '2', '130 lbs', '0.5 gal', '22 mm - 7/8 in', '16 mm - 5/8 in', '', '', '', '', '--', 'IP54'),
 ('2ESL-4K', 'SI', '4.8 m³/h', '2', '56 kg', '1 dm³', '22 mm - 7/8 in', '16 mm - 5/8 in', '', '', '', '', '--', 'IP54'),
 ('2ESL-4K', 'IP', '169 cfh', '2', '123 lbs', '0.3 gal', '22 mm - 7/8 in', '16 mm - 5/8 in', '', '', '', '', '--', 'IP54'),
+('4CSL-12K', 'SI', '13 m³/h', '4', '157 kg', '5.2 dm³', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
+('4CSL-12K', 'IP', '459 cfh', '4', '346 lbs', '1.4 gal', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
 ('4MTC-10K', 'SI', '6.5 m³/h', '4', '157 kg', '5.2 dm³', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
 ('4MTC-10K', 'IP', '230 cfh', '4', '346 lbs', '1.4 gal', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
 ('4FTC-20K', 'SI', '12.6 m³/h', '4', '151 kg', '3.8 dm³', '35 mm - 1 3/8 in', '28 mm - 1 1/8 in', '', '', '', '', '100-50 %', 'IP54'),
@@ -1073,7 +1080,11 @@ INSERT INTO td_esc (type, unit, data01, data02, data03, data04, data05, data06, 
 ('ESH736', 'SI', '22.2 m³/h', 'Scroll', '34 kg', '7 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
 ('ESH736', 'IP', '784 cfh', 'Scroll', '75 lbs', '1.8 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
 ('ESH743', 'SI', '26.5 m³/h', 'Scroll', '32 kg', '6.5 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
-('ESH743', 'IP', '936 cfh', 'Scroll', '70.6 lbs', '1.7 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54');
+('ESH743', 'IP', '936 cfh', 'Scroll', '70.6 lbs', '1.7 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSU60235VL', 'SI', '40.9 m³/h', 'Scroll', '47 kg', '7.8 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSU60235VL', 'IP', '1444 cfh', 'Scroll', '104 lbs', '2 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSU80485VL', 'SI', '84.4 m³/h', 'Scroll', '36 kg', '2.5 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSU80485VL', 'IP', '2980 cfh', 'Scroll', '79.4 lbs', '0.7 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54');
 
 -- technical data of module OS (GetTechDataList): Legend = tokens, Extra = values the program fills in
 CREATE TABLE td_os (type TEXT COLLATE NOCASE, unit TEXT COLLATE NOCASE, data01 TEXT, data02 TEXT, data03 TEXT, data04 TEXT, data05 TEXT, data06 TEXT, data07 TEXT, data08 TEXT, data09 TEXT, data10 TEXT, data11 TEXT, data12 TEXT);
@@ -1296,39 +1307,53 @@ INSERT INTO LIMITALLOC (ALLOCID, MODUL, REF, limitclass, opmode, cr, crstep, use
 (200, 'CS', 'R513A', NULL, NULL, 0, 0, NULL, 'CS_R513A', 'CS_R513A', 'CS_R513A_IP', NULL),
 (210, 'CS', 'R1234yf', NULL, NULL, 0, 0, NULL, 'CS_R1234yf', 'CS_R1234yf', 'CS_R1234yf_IP', NULL),
 (220, 'CS', 'R407C', NULL, NULL, 0, 0, NULL, 'CS_R407C', 'CS_R407C', 'CS_R407C_IP', NULL),
-(230, 'ESC', 'R410A', NULL, NULL, 0, 0, NULL, 'ESC_R410A', 'ESC_R410A', 'ESC_R410A_IP', NULL),
-(240, 'ESC', 'R32', NULL, NULL, 0, 0, NULL, 'ESC_R32', 'ESC_R32', 'ESC_R32_IP', NULL),
-(250, 'OS', 'R134a', NULL, NULL, 0, 0, NULL, 'OS_R134a', 'OS_R134a', 'OS_R134a_IP', NULL),
-(260, 'OS', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'OS_R404A_R507A', 'OS_R404A_R507A', 'OS_R404A_R507A_IP', NULL),
-(270, 'OS', 'R407C', NULL, NULL, 0, 0, NULL, 'OS_R407C', 'OS_R407C', 'OS_R407C_IP', NULL),
-(280, 'OS', 'R22', NULL, NULL, 0, 0, NULL, 'OS_R22', 'OS_R22', 'OS_R22_IP', NULL),
-(290, 'OS', 'R290', NULL, NULL, 0, 0, NULL, 'OS_R290', 'OS_R290', 'OS_R290_IP', NULL),
-(300, 'OS', 'R717', NULL, NULL, 0, 0, NULL, 'OS_R717', 'OS_R717', 'OS_R717_IP', NULL),
-(310, 'OHK', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'OHK_R404A_R507A', 'OHK_R404A_R507A', 'OHK_R404A_R507A_IP', NULL),
-(320, 'OHK', 'R134a', NULL, NULL, 0, 0, NULL, 'OHK_R134a', 'OHK_R134a', 'OHK_R134a_IP', NULL),
-(330, 'OHK', 'R22', NULL, NULL, 0, 0, NULL, 'OHK_R22', 'OHK_R22', 'OHK_R22_IP', NULL),
-(340, 'OHK', 'R407C', NULL, NULL, 0, 0, NULL, 'OHK_R407C', 'OHK_R407C', 'OHK_R407C_IP', NULL),
-(350, 'OHF', 'R134a', NULL, NULL, 0, 0, NULL, 'OHF_R134a', 'OHF_R134a', 'OHF_R134a_IP', NULL),
-(360, 'OHF', 'R513A', NULL, NULL, 0, 0, NULL, 'OHF_R513A', 'OHF_R513A', 'OHF_R513A_IP', NULL),
-(370, 'OHF', 'R1234yf', NULL, NULL, 0, 0, NULL, 'OHF_R1234yf', 'OHF_R1234yf', 'OHF_R1234yf_IP', NULL),
-(380, 'OHF', 'R407C', NULL, NULL, 0, 0, NULL, 'OHF_R407C', 'OHF_R407C', 'OHF_R407C_IP', NULL),
-(390, 'SHK', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'SHK_R404A_R507A', 'SHK_R404A_R507A', 'SHK_R404A_R507A_IP', NULL),
-(400, 'SHK', 'R22', NULL, NULL, 0, 0, NULL, 'SHK_R22', 'SHK_R22', 'SHK_R22_IP', NULL),
-(410, 'SHK', 'R448A', NULL, NULL, 0, 0, NULL, 'SHK_R448A', 'SHK_R448A', 'SHK_R448A_IP', NULL),
-(420, 'SHK', 'R449A', NULL, NULL, 0, 0, NULL, 'SHK_R449A', 'SHK_R449A', 'SHK_R449A_IP', NULL),
-(430, 'TORNEVAN', 'R717', NULL, NULL, 0, 0, NULL, 'TORNEVAN_R717', 'TORNEVAN_R717', 'TORNEVAN_R717_IP', NULL),
-(440, 'LH', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'LH_R404A_R507A', 'LH_R404A_R507A', 'LH_R404A_R507A_IP', NULL),
-(450, 'LH', 'R134a', NULL, NULL, 0, 0, NULL, 'LH_R134a', 'LH_R134a', 'LH_R134a_IP', NULL),
-(460, 'LH', 'R407C', NULL, NULL, 0, 0, NULL, 'LH_R407C', 'LH_R407C', 'LH_R407C_IP', NULL),
-(470, 'LH', 'R448A', NULL, NULL, 0, 0, NULL, 'LH_R448A', 'LH_R448A', 'LH_R448A_IP', NULL),
-(480, 'LH', 'R449A', NULL, NULL, 0, 0, NULL, 'LH_R449A', 'LH_R449A', 'LH_R449A_IP', NULL),
-(490, 'LH', 'R22', NULL, NULL, 0, 0, NULL, 'LH_R22', 'LH_R22', 'LH_R22_IP', NULL),
-(500, 'LH', 'R513A', NULL, NULL, 0, 0, NULL, 'LH_R513A', 'LH_R513A', 'LH_R513A_IP', NULL),
-(510, 'LH', 'R1234yf', NULL, NULL, 0, 0, NULL, 'LH_R1234yf', 'LH_R1234yf', 'LH_R1234yf_IP', NULL),
-(520, 'LSH', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'LSH_R404A_R507A', 'LSH_R404A_R507A', 'LSH_R404A_R507A_IP', NULL),
-(530, 'LSH', 'R22', NULL, NULL, 0, 0, NULL, 'LSH_R22', 'LSH_R22', 'LSH_R22_IP', NULL),
-(540, 'LSH', 'R448A', NULL, NULL, 0, 0, NULL, 'LSH_R448A', 'LSH_R448A', 'LSH_R448A_IP', NULL),
-(550, 'LSH', 'R449A', NULL, NULL, 0, 0, NULL, 'LSH_R449A', 'LSH_R449A', 'LSH_R449A_IP', NULL);
+(230, 'CS', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'CS_R404A_R507A', 'CS_R404A_R507A', 'CS_R404A_R507A_IP', NULL),
+(240, 'CS', 'R22', NULL, NULL, 0, 0, NULL, 'CS_R22', 'CS_R22', 'CS_R22_IP', NULL),
+(250, 'CS', 'R448A', NULL, NULL, 0, 0, NULL, 'CS_R448A', 'CS_R448A', 'CS_R448A_IP', NULL),
+(260, 'CS', 'R449A', NULL, NULL, 0, 0, NULL, 'CS_R449A', 'CS_R449A', 'CS_R449A_IP', NULL),
+(270, 'ESC', 'R410A', NULL, NULL, 0, 0, NULL, 'ESC_R410A', 'ESC_R410A', 'ESC_R410A_IP', NULL),
+(280, 'ESC', 'R32', NULL, NULL, 0, 0, NULL, 'ESC_R32', 'ESC_R32', 'ESC_R32_IP', NULL),
+(290, 'ESC', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'ESC_R404A_R507A', 'ESC_R404A_R507A', 'ESC_R404A_R507A_IP', NULL),
+(300, 'ESC', 'R407C', NULL, NULL, 0, 0, NULL, 'ESC_R407C', 'ESC_R407C', 'ESC_R407C_IP', NULL),
+(310, 'ESC', 'R22', NULL, NULL, 0, 0, NULL, 'ESC_R22', 'ESC_R22', 'ESC_R22_IP', NULL),
+(320, 'ESC', 'R134a', NULL, NULL, 0, 0, NULL, 'ESC_R134a', 'ESC_R134a', 'ESC_R134a_IP', NULL),
+(330, 'ESC', 'R513A', NULL, NULL, 0, 0, NULL, 'ESC_R513A', 'ESC_R513A', 'ESC_R513A_IP', NULL),
+(340, 'ESC', 'R1234yf', NULL, NULL, 0, 0, NULL, 'ESC_R1234yf', 'ESC_R1234yf', 'ESC_R1234yf_IP', NULL),
+(350, 'OS', 'R134a', NULL, NULL, 0, 0, NULL, 'OS_R134a', 'OS_R134a', 'OS_R134a_IP', NULL),
+(360, 'OS', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'OS_R404A_R507A', 'OS_R404A_R507A', 'OS_R404A_R507A_IP', NULL),
+(370, 'OS', 'R407C', NULL, NULL, 0, 0, NULL, 'OS_R407C', 'OS_R407C', 'OS_R407C_IP', NULL),
+(380, 'OS', 'R22', NULL, NULL, 0, 0, NULL, 'OS_R22', 'OS_R22', 'OS_R22_IP', NULL),
+(390, 'OS', 'R290', NULL, NULL, 0, 0, NULL, 'OS_R290', 'OS_R290', 'OS_R290_IP', NULL),
+(400, 'OS', 'R717', NULL, NULL, 0, 0, NULL, 'OS_R717', 'OS_R717', 'OS_R717_IP', NULL),
+(410, 'OHK', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'OHK_R404A_R507A', 'OHK_R404A_R507A', 'OHK_R404A_R507A_IP', NULL),
+(420, 'OHK', 'R134a', NULL, NULL, 0, 0, NULL, 'OHK_R134a', 'OHK_R134a', 'OHK_R134a_IP', NULL),
+(430, 'OHK', 'R22', NULL, NULL, 0, 0, NULL, 'OHK_R22', 'OHK_R22', 'OHK_R22_IP', NULL),
+(440, 'OHK', 'R407C', NULL, NULL, 0, 0, NULL, 'OHK_R407C', 'OHK_R407C', 'OHK_R407C_IP', NULL),
+(450, 'OHF', 'R134a', NULL, NULL, 0, 0, NULL, 'OHF_R134a', 'OHF_R134a', 'OHF_R134a_IP', NULL),
+(460, 'OHF', 'R513A', NULL, NULL, 0, 0, NULL, 'OHF_R513A', 'OHF_R513A', 'OHF_R513A_IP', NULL),
+(470, 'OHF', 'R1234yf', NULL, NULL, 0, 0, NULL, 'OHF_R1234yf', 'OHF_R1234yf', 'OHF_R1234yf_IP', NULL),
+(480, 'OHF', 'R407C', NULL, NULL, 0, 0, NULL, 'OHF_R407C', 'OHF_R407C', 'OHF_R407C_IP', NULL),
+(490, 'OHF', 'R717', NULL, NULL, 0, 0, NULL, 'OHF_R717', 'OHF_R717', 'OHF_R717_IP', NULL),
+(500, 'SHK', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'SHK_R404A_R507A', 'SHK_R404A_R507A', 'SHK_R404A_R507A_IP', NULL),
+(510, 'SHK', 'R22', NULL, NULL, 0, 0, NULL, 'SHK_R22', 'SHK_R22', 'SHK_R22_IP', NULL),
+(520, 'SHK', 'R448A', NULL, NULL, 0, 0, NULL, 'SHK_R448A', 'SHK_R448A', 'SHK_R448A_IP', NULL),
+(530, 'SHK', 'R449A', NULL, NULL, 0, 0, NULL, 'SHK_R449A', 'SHK_R449A', 'SHK_R449A_IP', NULL),
+(540, 'SHK', 'R407C', NULL, NULL, 0, 0, NULL, 'SHK_R407C', 'SHK_R407C', 'SHK_R407C_IP', NULL),
+(550, 'TORNEVAN', 'R717', NULL, NULL, 0, 0, NULL, 'TORNEVAN_R717', 'TORNEVAN_R717', 'TORNEVAN_R717_IP', NULL),
+(560, 'TORNEVAN', 'R290', NULL, NULL, 0, 0, NULL, 'TORNEVAN_R290', 'TORNEVAN_R290', 'TORNEVAN_R290_IP', NULL),
+(570, 'LH', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'LH_R404A_R507A', 'LH_R404A_R507A', 'LH_R404A_R507A_IP', NULL),
+(580, 'LH', 'R134a', NULL, NULL, 0, 0, NULL, 'LH_R134a', 'LH_R134a', 'LH_R134a_IP', NULL),
+(590, 'LH', 'R407C', NULL, NULL, 0, 0, NULL, 'LH_R407C', 'LH_R407C', 'LH_R407C_IP', NULL),
+(600, 'LH', 'R448A', NULL, NULL, 0, 0, NULL, 'LH_R448A', 'LH_R448A', 'LH_R448A_IP', NULL),
+(610, 'LH', 'R449A', NULL, NULL, 0, 0, NULL, 'LH_R449A', 'LH_R449A', 'LH_R449A_IP', NULL),
+(620, 'LH', 'R22', NULL, NULL, 0, 0, NULL, 'LH_R22', 'LH_R22', 'LH_R22_IP', NULL),
+(630, 'LH', 'R513A', NULL, NULL, 0, 0, NULL, 'LH_R513A', 'LH_R513A', 'LH_R513A_IP', NULL),
+(640, 'LH', 'R1234yf', NULL, NULL, 0, 0, NULL, 'LH_R1234yf', 'LH_R1234yf', 'LH_R1234yf_IP', NULL),
+(650, 'LSH', 'R404A/R507A', NULL, NULL, 0, 0, NULL, 'LSH_R404A_R507A', 'LSH_R404A_R507A', 'LSH_R404A_R507A_IP', NULL),
+(660, 'LSH', 'R22', NULL, NULL, 0, 0, NULL, 'LSH_R22', 'LSH_R22', 'LSH_R22_IP', NULL),
+(670, 'LSH', 'R448A', NULL, NULL, 0, 0, NULL, 'LSH_R448A', 'LSH_R448A', 'LSH_R448A_IP', NULL),
+(680, 'LSH', 'R449A', NULL, NULL, 0, 0, NULL, 'LSH_R449A', 'LSH_R449A', 'LSH_R449A_IP', NULL),
+(690, 'LSH', 'R407C', NULL, NULL, 0, 0, NULL, 'LSH_R407C', 'LSH_R407C', 'LSH_R407C_IP', NULL);
 
 -- envelopes and diagram files (<images>/limits/<filename>.diagram)
 CREATE TABLE LIMITS (LIMITID TEXT, SI_filename TEXT, IP_filename TEXT, SI_tomin REAL, SI_tomax REAL, SI_tcmin REAL, SI_tcmax REAL, IP_tomin REAL, IP_tomax REAL, IP_tcmin REAL, IP_tcmax REAL, condition_si TEXT, condition_ip TEXT);
@@ -1355,8 +1380,18 @@ INSERT INTO LIMITS (LIMITID, SI_filename, IP_filename, SI_tomin, SI_tomax, SI_tc
 ('CS_R513A', 'CS_R513A', 'CS_R513A_IP', -20.0, 20.0, 25.0, 70.0, -4.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
 ('CS_R1234yf', 'CS_R1234yf', 'CS_R1234yf_IP', -20.0, 20.0, 25.0, 70.0, -4.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
 ('CS_R407C', 'CS_R407C', 'CS_R407C_IP', -20.0, 20.0, 25.0, 70.0, -4.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
+('CS_R404A_R507A', 'CS_R404A_R507A', 'CS_R404A_R507A_IP', -20.0, 20.0, 25.0, 70.0, -4.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
+('CS_R22', 'CS_R22', 'CS_R22_IP', -20.0, 20.0, 25.0, 70.0, -4.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
+('CS_R448A', 'CS_R448A', 'CS_R448A_IP', -20.0, 20.0, 25.0, 70.0, -4.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
+('CS_R449A', 'CS_R449A', 'CS_R449A_IP', -20.0, 20.0, 25.0, 70.0, -4.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
 ('ESC_R410A', 'ESC_R410A', 'ESC_R410A_IP', -20.0, 15.0, 25.0, 65.0, -4.0, 59.0, 77.0, 149.0, 'toh = 10 K', 'toh = 18 °F'),
 ('ESC_R32', 'ESC_R32', 'ESC_R32_IP', -20.0, 15.0, 25.0, 65.0, -4.0, 59.0, 77.0, 149.0, 'toh = 10 K', 'toh = 18 °F'),
+('ESC_R404A_R507A', 'ESC_R404A_R507A', 'ESC_R404A_R507A_IP', -20.0, 15.0, 25.0, 65.0, -4.0, 59.0, 77.0, 149.0, 'toh = 10 K', 'toh = 18 °F'),
+('ESC_R407C', 'ESC_R407C', 'ESC_R407C_IP', -20.0, 15.0, 25.0, 65.0, -4.0, 59.0, 77.0, 149.0, 'toh = 10 K', 'toh = 18 °F'),
+('ESC_R22', 'ESC_R22', 'ESC_R22_IP', -20.0, 15.0, 25.0, 65.0, -4.0, 59.0, 77.0, 149.0, 'toh = 10 K', 'toh = 18 °F'),
+('ESC_R134a', 'ESC_R134a', 'ESC_R134a_IP', -15.0, 20.0, 25.0, 70.0, 5.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
+('ESC_R513A', 'ESC_R513A', 'ESC_R513A_IP', -15.0, 20.0, 25.0, 70.0, 5.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
+('ESC_R1234yf', 'ESC_R1234yf', 'ESC_R1234yf_IP', -15.0, 20.0, 25.0, 70.0, 5.0, 68.0, 77.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
 ('OS_R134a', 'OS_R134a', 'OS_R134a_IP', -20.0, 20.0, 25.0, 60.0, -4.0, 68.0, 77.0, 140.0, 'toh = 10 K', 'toh = 18 °F'),
 ('OS_R404A_R507A', 'OS_R404A_R507A', 'OS_R404A_R507A_IP', -20.0, 20.0, 25.0, 60.0, -4.0, 68.0, 77.0, 140.0, 'toh = 10 K', 'toh = 18 °F'),
 ('OS_R407C', 'OS_R407C', 'OS_R407C_IP', -20.0, 20.0, 25.0, 60.0, -4.0, 68.0, 77.0, 140.0, 'toh = 10 K', 'toh = 18 °F'),
@@ -1371,11 +1406,14 @@ INSERT INTO LIMITS (LIMITID, SI_filename, IP_filename, SI_tomin, SI_tomax, SI_tc
 ('OHF_R513A', 'OHF_R513A', 'OHF_R513A_IP', -10.0, 15.0, 30.0, 70.0, 14.0, 59.0, 86.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
 ('OHF_R1234yf', 'OHF_R1234yf', 'OHF_R1234yf_IP', -10.0, 15.0, 30.0, 70.0, 14.0, 59.0, 86.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
 ('OHF_R407C', 'OHF_R407C', 'OHF_R407C_IP', -10.0, 15.0, 30.0, 70.0, 14.0, 59.0, 86.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
+('OHF_R717', 'OHF_R717', 'OHF_R717_IP', -10.0, 15.0, 30.0, 70.0, 14.0, 59.0, 86.0, 158.0, 'toh = 10 K', 'toh = 18 °F'),
 ('SHK_R404A_R507A', 'SHK_R404A_R507A', 'SHK_R404A_R507A_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
 ('SHK_R22', 'SHK_R22', 'SHK_R22_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
 ('SHK_R448A', 'SHK_R448A', 'SHK_R448A_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
 ('SHK_R449A', 'SHK_R449A', 'SHK_R449A_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
+('SHK_R407C', 'SHK_R407C', 'SHK_R407C_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
 ('TORNEVAN_R717', 'TORNEVAN_R717', 'TORNEVAN_R717_IP', -50.0, 15.0, 20.0, 55.0, -58.0, 59.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
+('TORNEVAN_R290', 'TORNEVAN_R290', 'TORNEVAN_R290_IP', -50.0, 15.0, 20.0, 55.0, -58.0, 59.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
 ('LH_R404A_R507A', 'LH_R404A_R507A', 'LH_R404A_R507A_IP', -40.0, 10.0, 20.0, 60.0, -40.0, 50.0, 68.0, 140.0, 'toh = 10 K', 'toh = 18 °F'),
 ('LH_R134a', 'LH_R134a', 'LH_R134a_IP', -40.0, 10.0, 20.0, 60.0, -40.0, 50.0, 68.0, 140.0, 'toh = 10 K', 'toh = 18 °F'),
 ('LH_R407C', 'LH_R407C', 'LH_R407C_IP', -40.0, 10.0, 20.0, 60.0, -40.0, 50.0, 68.0, 140.0, 'toh = 10 K', 'toh = 18 °F'),
@@ -1387,7 +1425,8 @@ INSERT INTO LIMITS (LIMITID, SI_filename, IP_filename, SI_tomin, SI_tomax, SI_tc
 ('LSH_R404A_R507A', 'LSH_R404A_R507A', 'LSH_R404A_R507A_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
 ('LSH_R22', 'LSH_R22', 'LSH_R22_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
 ('LSH_R448A', 'LSH_R448A', 'LSH_R448A_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
-('LSH_R449A', 'LSH_R449A', 'LSH_R449A_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F');
+('LSH_R449A', 'LSH_R449A', 'LSH_R449A_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F'),
+('LSH_R407C', 'LSH_R407C', 'LSH_R407C_IP', -70.0, -25.0, 20.0, 55.0, -94.0, -13.0, 68.0, 131.0, 'toh = 10 K', 'toh = 18 °F');
 
 -- CAD downloads named by product."cad2d-id"/"cad3d-id"; note = token
 CREATE TABLE cad (sort INTEGER, cadid TEXT COLLATE NOCASE, cadfile TEXT, format TEXT, size TEXT, date TEXT, types TEXT, note TEXT, legend TEXT, fileformat TEXT);
@@ -1404,70 +1443,76 @@ INSERT INTO cad (sort, cadid, cadfile, format, size, date, types, note, legend, 
 (10, 'C3-2KSL-1K', 'c3-2ksl-1k', 'stp', '633 KB', '2024-03-15', '2KSL-1K', 'cadnote_3D', NULL, 'STP'),
 (11, 'C2-2ESL-4K', 'c2-2esl-4k', 'dxf', '670 KB', '2024-03-15', '2ESL-4K', 'cadnote_2D', NULL, 'DXF'),
 (12, 'C3-2ESL-4K', 'c3-2esl-4k', 'stp', '707 KB', '2024-03-15', '2ESL-4K', 'cadnote_3D', NULL, 'STP'),
-(13, 'C2-4MTC-10K', 'c2-4mtc-10k', 'dxf', '744 KB', '2024-03-15', '4MTC-10K', 'cadnote_2D', NULL, 'DXF'),
-(14, 'C3-4MTC-10K', 'c3-4mtc-10k', 'stp', '781 KB', '2024-03-15', '4MTC-10K', 'cadnote_3D', NULL, 'STP'),
-(15, 'C2-4FTC-20K', 'c2-4ftc-20k', 'dxf', '818 KB', '2024-03-15', '4FTC-20K', 'cadnote_2D', NULL, 'DXF'),
-(16, 'C3-4FTC-20K', 'c3-4ftc-20k', 'stp', '855 KB', '2024-03-15', '4FTC-20K', 'cadnote_3D', NULL, 'STP'),
-(17, 'C2-6FTE-50K', 'c2-6fte-50k', 'dxf', '892 KB', '2024-03-15', '6FTE-50K', 'cadnote_2D', NULL, 'DXF'),
-(18, 'C3-6FTE-50K', 'c3-6fte-50k', 'stp', '929 KB', '2024-03-15', '6FTE-50K', 'cadnote_3D', NULL, 'STP'),
-(19, 'C2-HSK7451-60', 'c2-hsk7451-60', 'dxf', '966 KB', '2024-03-15', 'HSK7451-60', 'cadnote_2D', NULL, 'DXF'),
-(20, 'C3-HSK7451-60', 'c3-hsk7451-60', 'stp', '1003 KB', '2024-03-15', 'HSK7451-60', 'cadnote_3D', NULL, 'STP'),
-(21, 'C2-HSK8591-180', 'c2-hsk8591-180', 'dxf', '1040 KB', '2024-03-15', 'HSK8591-180', 'cadnote_2D', NULL, 'DXF'),
-(22, 'C3-HSK8591-180', 'c3-hsk8591-180', 'stp', '1077 KB', '2024-03-15', 'HSK8591-180', 'cadnote_3D', NULL, 'STP'),
-(23, 'C2-HSN8591-160', 'c2-hsn8591-160', 'dxf', '1114 KB', '2024-03-15', 'HSN8591-160', 'cadnote_2D', NULL, 'DXF'),
-(24, 'C3-HSN8591-160', 'c3-hsn8591-160', 'stp', '1151 KB', '2024-03-15', 'HSN8591-160', 'cadnote_3D', NULL, 'STP'),
-(25, 'C2-CSH6553-35', 'c2-csh6553-35', 'dxf', '1188 KB', '2024-03-15', 'CSH6553-35Y', 'cadnote_2D', NULL, 'DXF'),
-(26, 'C3-CSH6553-35', 'c3-csh6553-35', 'stp', '325 KB', '2024-03-15', 'CSH6553-35Y', 'cadnote_3D', NULL, 'STP'),
-(27, 'C2-CSH7573-60', 'c2-csh7573-60', 'dxf', '362 KB', '2024-03-15', 'CSH7573-60Y', 'cadnote_2D', NULL, 'DXF'),
-(28, 'C3-CSH7573-60', 'c3-csh7573-60', 'stp', '399 KB', '2024-03-15', 'CSH7573-60Y', 'cadnote_3D', NULL, 'STP'),
-(29, 'C2-CSW6583-40', 'c2-csw6583-40', 'dxf', '436 KB', '2024-03-15', 'CSW6583-40Y', 'cadnote_2D', NULL, 'DXF'),
-(30, 'C3-CSW6583-40', 'c3-csw6583-40', 'stp', '473 KB', '2024-03-15', 'CSW6583-40Y', 'cadnote_3D', NULL, 'STP'),
-(31, 'C2-ESH725', 'c2-esh725', 'dxf', '510 KB', '2024-03-15', 'ESH725Y', 'cadnote_2D', NULL, 'DXF'),
-(32, 'C3-ESH725', 'c3-esh725', 'stp', '547 KB', '2024-03-15', 'ESH725Y', 'cadnote_3D', NULL, 'STP'),
-(33, 'C2-ESH736', 'c2-esh736', 'dxf', '584 KB', '2024-03-15', 'ESH736Y', 'cadnote_2D', NULL, 'DXF'),
-(34, 'C3-ESH736', 'c3-esh736', 'stp', '621 KB', '2024-03-15', 'ESH736Y', 'cadnote_3D', NULL, 'STP'),
-(35, 'C2-ESH743', 'c2-esh743', 'dxf', '658 KB', '2024-03-15', 'ESH743Y', 'cadnote_2D', NULL, 'DXF'),
-(36, 'C3-ESH743', 'c3-esh743', 'stp', '695 KB', '2024-03-15', 'ESH743Y', 'cadnote_3D', NULL, 'STP'),
-(37, 'C2-OSK5341', 'c2-osk5341', 'dxf', '732 KB', '2024-03-15', 'OSK5341-K', 'cadnote_2D', NULL, 'DXF'),
-(38, 'C3-OSK5341', 'c3-osk5341', 'stp', '769 KB', '2024-03-15', 'OSK5341-K', 'cadnote_3D', NULL, 'STP'),
-(39, 'C2-OSKA7451', 'c2-oska7451', 'dxf', '806 KB', '2024-03-15', 'OSKA7451-K', 'cadnote_2D', NULL, 'DXF'),
-(40, 'C3-OSKA7451', 'c3-oska7451', 'stp', '843 KB', '2024-03-15', 'OSKA7451-K', 'cadnote_3D', NULL, 'STP'),
-(41, 'C2-OSNA8571', 'c2-osna8571', 'dxf', '880 KB', '2024-03-15', 'OSNA8571-K', 'cadnote_2D', NULL, 'DXF'),
-(42, 'C3-OSNA8571', 'c3-osna8571', 'stp', '917 KB', '2024-03-15', 'OSNA8571-K', 'cadnote_3D', NULL, 'STP'),
-(43, 'C2-W4NA', 'c2-w4na', 'dxf', '954 KB', '2024-03-15', 'W4NA', 'cadnote_2D', NULL, 'DXF'),
-(44, 'C3-W4NA', 'c3-w4na', 'stp', '991 KB', '2024-03-15', 'W4NA', 'cadnote_3D', NULL, 'STP'),
-(45, 'C2-W6HA', 'c2-w6ha', 'dxf', '1028 KB', '2024-03-15', 'W6HA', 'cadnote_2D', NULL, 'DXF'),
-(46, 'C3-W6HA', 'c3-w6ha', 'stp', '1065 KB', '2024-03-15', 'W6HA', 'cadnote_3D', NULL, 'STP'),
-(47, 'C2-4NFC', 'c2-4nfc', 'dxf', '1102 KB', '2024-03-15', '4NFCY', 'cadnote_2D', NULL, 'DXF'),
-(48, 'C3-4NFC', 'c3-4nfc', 'stp', '1139 KB', '2024-03-15', '4NFCY', 'cadnote_3D', NULL, 'STP'),
-(49, 'C2-6PFC', 'c2-6pfc', 'dxf', '1176 KB', '2024-03-15', '6PFCY', 'cadnote_2D', NULL, 'DXF'),
-(50, 'C3-6PFC', 'c3-6pfc', 'stp', '313 KB', '2024-03-15', '6PFCY', 'cadnote_3D', NULL, 'STP'),
-(51, 'C2-S4T-5.2', 'c2-s4t-5.2', 'dxf', '350 KB', '2024-03-15', 'S4T-5.2Y', 'cadnote_2D', NULL, 'DXF'),
-(52, 'C3-S4T-5.2', 'c3-s4t-5.2', 'stp', '387 KB', '2024-03-15', 'S4T-5.2Y', 'cadnote_3D', NULL, 'STP'),
-(53, 'C2-S6F-30.2', 'c2-s6f-30.2', 'dxf', '424 KB', '2024-03-15', 'S6F-30.2Y', 'cadnote_2D', NULL, 'DXF'),
-(54, 'C3-S6F-30.2', 'c3-s6f-30.2', 'stp', '461 KB', '2024-03-15', 'S6F-30.2Y', 'cadnote_3D', NULL, 'STP'),
-(55, 'C2-OSKA8571', 'c2-oska8571', 'dxf', '498 KB', '2024-03-15', 'OSKA8571-K', 'cadnote_2D', NULL, 'DXF'),
-(56, 'C3-OSKA8571', 'c3-oska8571', 'stp', '535 KB', '2024-03-15', 'OSKA8571-K', 'cadnote_3D', NULL, 'STP'),
-(57, 'C2-OSKA95103', 'c2-oska95103', 'dxf', '572 KB', '2024-03-15', 'OSKA95103-K', 'cadnote_2D', NULL, 'DXF'),
-(58, 'C3-OSKA95103', 'c3-oska95103', 'stp', '609 KB', '2024-03-15', 'OSKA95103-K', 'cadnote_3D', NULL, 'STP'),
-(59, 'C2-OSNA95103', 'c2-osna95103', 'dxf', '646 KB', '2024-03-15', 'OSNA95103-K', 'cadnote_2D', NULL, 'DXF'),
-(60, 'C3-OSNA95103', 'c3-osna95103', 'stp', '683 KB', '2024-03-15', 'OSNA95103-K', 'cadnote_3D', NULL, 'STP'),
-(61, 'C2-LH64E-2KES-05', 'c2-lh64e-2kes-05', 'dxf', '720 KB', '2024-03-15', 'LH64E/2KES-05Y', 'cadnote_2D', NULL, 'DXF'),
-(62, 'C3-LH64E-2KES-05', 'c3-lh64e-2kes-05', 'stp', '757 KB', '2024-03-15', 'LH64E/2KES-05Y', 'cadnote_3D', NULL, 'STP'),
-(63, 'C2-LH84E-4FES-5', 'c2-lh84e-4fes-5', 'dxf', '794 KB', '2024-03-15', 'LH84E/4FES-5Y', 'cadnote_2D', NULL, 'DXF'),
-(64, 'C3-LH84E-4FES-5', 'c3-lh84e-4fes-5', 'stp', '831 KB', '2024-03-15', 'LH84E/4FES-5Y', 'cadnote_3D', NULL, 'STP'),
-(65, 'C2-LH114E-4PES-15', 'c2-lh114e-4pes-15', 'dxf', '868 KB', '2024-03-15', 'LH114E/4PES-15Y', 'cadnote_2D', NULL, 'DXF'),
-(66, 'C3-LH114E-4PES-15', 'c3-lh114e-4pes-15', 'stp', '905 KB', '2024-03-15', 'LH114E/4PES-15Y', 'cadnote_3D', NULL, 'STP'),
-(67, 'C2-LH104E-S4T-5.2', 'c2-lh104e-s4t-5.2', 'dxf', '942 KB', '2024-03-15', 'LH104E/S4T-5.2Y', 'cadnote_2D', NULL, 'DXF'),
-(68, 'C3-LH104E-S4T-5.2', 'c3-lh104e-s4t-5.2', 'stp', '979 KB', '2024-03-15', 'LH104E/S4T-5.2Y', 'cadnote_3D', NULL, 'STP'),
-(69, 'C2-LH135E-S6F-30.2', 'c2-lh135e-s6f-30.2', 'dxf', '1016 KB', '2024-03-15', 'LH135E/S6F-30.2Y', 'cadnote_2D', NULL, 'DXF'),
-(70, 'C3-LH135E-S6F-30.2', 'c3-lh135e-s6f-30.2', 'stp', '1053 KB', '2024-03-15', 'LH135E/S6F-30.2Y', 'cadnote_3D', NULL, 'STP'),
-(71, 'C2-K073H', 'c2-k073h', 'dxf', '1090 KB', '2024-03-15', 'K073H', 'cadnote_2D', NULL, 'DXF'),
-(72, 'C3-K073H', 'c3-k073h', 'stp', '1127 KB', '2024-03-15', 'K073H', 'cadnote_3D', NULL, 'STP'),
-(73, 'C2-K203H', 'c2-k203h', 'dxf', '1164 KB', '2024-03-15', 'K203H', 'cadnote_2D', NULL, 'DXF'),
-(74, 'C3-K203H', 'c3-k203h', 'stp', '301 KB', '2024-03-15', 'K203H', 'cadnote_3D', NULL, 'STP'),
-(75, 'C2-K573H', 'c2-k573h', 'dxf', '338 KB', '2024-03-15', 'K573H', 'cadnote_2D', NULL, 'DXF'),
-(76, 'C3-K573H', 'c3-k573h', 'stp', '375 KB', '2024-03-15', 'K573H', 'cadnote_3D', NULL, 'STP');
+(13, 'C2-4CSL-12K', 'c2-4csl-12k', 'dxf', '744 KB', '2024-03-15', '4CSL-12K', 'cadnote_2D', NULL, 'DXF'),
+(14, 'C3-4CSL-12K', 'c3-4csl-12k', 'stp', '781 KB', '2024-03-15', '4CSL-12K', 'cadnote_3D', NULL, 'STP'),
+(15, 'C2-4MTC-10K', 'c2-4mtc-10k', 'dxf', '818 KB', '2024-03-15', '4MTC-10K', 'cadnote_2D', NULL, 'DXF'),
+(16, 'C3-4MTC-10K', 'c3-4mtc-10k', 'stp', '855 KB', '2024-03-15', '4MTC-10K', 'cadnote_3D', NULL, 'STP'),
+(17, 'C2-4FTC-20K', 'c2-4ftc-20k', 'dxf', '892 KB', '2024-03-15', '4FTC-20K', 'cadnote_2D', NULL, 'DXF'),
+(18, 'C3-4FTC-20K', 'c3-4ftc-20k', 'stp', '929 KB', '2024-03-15', '4FTC-20K', 'cadnote_3D', NULL, 'STP'),
+(19, 'C2-6FTE-50K', 'c2-6fte-50k', 'dxf', '966 KB', '2024-03-15', '6FTE-50K', 'cadnote_2D', NULL, 'DXF'),
+(20, 'C3-6FTE-50K', 'c3-6fte-50k', 'stp', '1003 KB', '2024-03-15', '6FTE-50K', 'cadnote_3D', NULL, 'STP'),
+(21, 'C2-HSK7451-60', 'c2-hsk7451-60', 'dxf', '1040 KB', '2024-03-15', 'HSK7451-60', 'cadnote_2D', NULL, 'DXF'),
+(22, 'C3-HSK7451-60', 'c3-hsk7451-60', 'stp', '1077 KB', '2024-03-15', 'HSK7451-60', 'cadnote_3D', NULL, 'STP'),
+(23, 'C2-HSK8591-180', 'c2-hsk8591-180', 'dxf', '1114 KB', '2024-03-15', 'HSK8591-180', 'cadnote_2D', NULL, 'DXF'),
+(24, 'C3-HSK8591-180', 'c3-hsk8591-180', 'stp', '1151 KB', '2024-03-15', 'HSK8591-180', 'cadnote_3D', NULL, 'STP'),
+(25, 'C2-HSN8591-160', 'c2-hsn8591-160', 'dxf', '1188 KB', '2024-03-15', 'HSN8591-160', 'cadnote_2D', NULL, 'DXF'),
+(26, 'C3-HSN8591-160', 'c3-hsn8591-160', 'stp', '325 KB', '2024-03-15', 'HSN8591-160', 'cadnote_3D', NULL, 'STP'),
+(27, 'C2-CSH6553-35', 'c2-csh6553-35', 'dxf', '362 KB', '2024-03-15', 'CSH6553-35Y', 'cadnote_2D', NULL, 'DXF'),
+(28, 'C3-CSH6553-35', 'c3-csh6553-35', 'stp', '399 KB', '2024-03-15', 'CSH6553-35Y', 'cadnote_3D', NULL, 'STP'),
+(29, 'C2-CSH7573-60', 'c2-csh7573-60', 'dxf', '436 KB', '2024-03-15', 'CSH7573-60Y', 'cadnote_2D', NULL, 'DXF'),
+(30, 'C3-CSH7573-60', 'c3-csh7573-60', 'stp', '473 KB', '2024-03-15', 'CSH7573-60Y', 'cadnote_3D', NULL, 'STP'),
+(31, 'C2-CSW6583-40', 'c2-csw6583-40', 'dxf', '510 KB', '2024-03-15', 'CSW6583-40Y', 'cadnote_2D', NULL, 'DXF'),
+(32, 'C3-CSW6583-40', 'c3-csw6583-40', 'stp', '547 KB', '2024-03-15', 'CSW6583-40Y', 'cadnote_3D', NULL, 'STP'),
+(33, 'C2-ESH725', 'c2-esh725', 'dxf', '584 KB', '2024-03-15', 'ESH725Y', 'cadnote_2D', NULL, 'DXF'),
+(34, 'C3-ESH725', 'c3-esh725', 'stp', '621 KB', '2024-03-15', 'ESH725Y', 'cadnote_3D', NULL, 'STP'),
+(35, 'C2-ESH736', 'c2-esh736', 'dxf', '658 KB', '2024-03-15', 'ESH736Y', 'cadnote_2D', NULL, 'DXF'),
+(36, 'C3-ESH736', 'c3-esh736', 'stp', '695 KB', '2024-03-15', 'ESH736Y', 'cadnote_3D', NULL, 'STP'),
+(37, 'C2-ESH743', 'c2-esh743', 'dxf', '732 KB', '2024-03-15', 'ESH743Y', 'cadnote_2D', NULL, 'DXF'),
+(38, 'C3-ESH743', 'c3-esh743', 'stp', '769 KB', '2024-03-15', 'ESH743Y', 'cadnote_3D', NULL, 'STP'),
+(39, 'C2-GSU60235VL', 'c2-gsu60235vl', 'dxf', '806 KB', '2024-03-15', 'GSU60235VL', 'cadnote_2D', NULL, 'DXF'),
+(40, 'C3-GSU60235VL', 'c3-gsu60235vl', 'stp', '843 KB', '2024-03-15', 'GSU60235VL', 'cadnote_3D', NULL, 'STP'),
+(41, 'C2-GSU80485VL', 'c2-gsu80485vl', 'dxf', '880 KB', '2024-03-15', 'GSU80485VL', 'cadnote_2D', NULL, 'DXF'),
+(42, 'C3-GSU80485VL', 'c3-gsu80485vl', 'stp', '917 KB', '2024-03-15', 'GSU80485VL', 'cadnote_3D', NULL, 'STP'),
+(43, 'C2-OSK5341', 'c2-osk5341', 'dxf', '954 KB', '2024-03-15', 'OSK5341-K', 'cadnote_2D', NULL, 'DXF'),
+(44, 'C3-OSK5341', 'c3-osk5341', 'stp', '991 KB', '2024-03-15', 'OSK5341-K', 'cadnote_3D', NULL, 'STP'),
+(45, 'C2-OSKA7451', 'c2-oska7451', 'dxf', '1028 KB', '2024-03-15', 'OSKA7451-K', 'cadnote_2D', NULL, 'DXF'),
+(46, 'C3-OSKA7451', 'c3-oska7451', 'stp', '1065 KB', '2024-03-15', 'OSKA7451-K', 'cadnote_3D', NULL, 'STP'),
+(47, 'C2-OSNA8571', 'c2-osna8571', 'dxf', '1102 KB', '2024-03-15', 'OSNA8571-K', 'cadnote_2D', NULL, 'DXF'),
+(48, 'C3-OSNA8571', 'c3-osna8571', 'stp', '1139 KB', '2024-03-15', 'OSNA8571-K', 'cadnote_3D', NULL, 'STP'),
+(49, 'C2-W4NA', 'c2-w4na', 'dxf', '1176 KB', '2024-03-15', 'W4NA', 'cadnote_2D', NULL, 'DXF'),
+(50, 'C3-W4NA', 'c3-w4na', 'stp', '313 KB', '2024-03-15', 'W4NA', 'cadnote_3D', NULL, 'STP'),
+(51, 'C2-W6HA', 'c2-w6ha', 'dxf', '350 KB', '2024-03-15', 'W6HA', 'cadnote_2D', NULL, 'DXF'),
+(52, 'C3-W6HA', 'c3-w6ha', 'stp', '387 KB', '2024-03-15', 'W6HA', 'cadnote_3D', NULL, 'STP'),
+(53, 'C2-4NFC', 'c2-4nfc', 'dxf', '424 KB', '2024-03-15', '4NFCY', 'cadnote_2D', NULL, 'DXF'),
+(54, 'C3-4NFC', 'c3-4nfc', 'stp', '461 KB', '2024-03-15', '4NFCY', 'cadnote_3D', NULL, 'STP'),
+(55, 'C2-6PFC', 'c2-6pfc', 'dxf', '498 KB', '2024-03-15', '6PFCY', 'cadnote_2D', NULL, 'DXF'),
+(56, 'C3-6PFC', 'c3-6pfc', 'stp', '535 KB', '2024-03-15', '6PFCY', 'cadnote_3D', NULL, 'STP'),
+(57, 'C2-S4T-5.2', 'c2-s4t-5.2', 'dxf', '572 KB', '2024-03-15', 'S4T-5.2Y', 'cadnote_2D', NULL, 'DXF'),
+(58, 'C3-S4T-5.2', 'c3-s4t-5.2', 'stp', '609 KB', '2024-03-15', 'S4T-5.2Y', 'cadnote_3D', NULL, 'STP'),
+(59, 'C2-S6F-30.2', 'c2-s6f-30.2', 'dxf', '646 KB', '2024-03-15', 'S6F-30.2Y', 'cadnote_2D', NULL, 'DXF'),
+(60, 'C3-S6F-30.2', 'c3-s6f-30.2', 'stp', '683 KB', '2024-03-15', 'S6F-30.2Y', 'cadnote_3D', NULL, 'STP'),
+(61, 'C2-OSKA8571', 'c2-oska8571', 'dxf', '720 KB', '2024-03-15', 'OSKA8571-K', 'cadnote_2D', NULL, 'DXF'),
+(62, 'C3-OSKA8571', 'c3-oska8571', 'stp', '757 KB', '2024-03-15', 'OSKA8571-K', 'cadnote_3D', NULL, 'STP'),
+(63, 'C2-OSKA95103', 'c2-oska95103', 'dxf', '794 KB', '2024-03-15', 'OSKA95103-K', 'cadnote_2D', NULL, 'DXF'),
+(64, 'C3-OSKA95103', 'c3-oska95103', 'stp', '831 KB', '2024-03-15', 'OSKA95103-K', 'cadnote_3D', NULL, 'STP'),
+(65, 'C2-OSNA95103', 'c2-osna95103', 'dxf', '868 KB', '2024-03-15', 'OSNA95103-K', 'cadnote_2D', NULL, 'DXF'),
+(66, 'C3-OSNA95103', 'c3-osna95103', 'stp', '905 KB', '2024-03-15', 'OSNA95103-K', 'cadnote_3D', NULL, 'STP'),
+(67, 'C2-LH64E-2KES-05', 'c2-lh64e-2kes-05', 'dxf', '942 KB', '2024-03-15', 'LH64E/2KES-05Y', 'cadnote_2D', NULL, 'DXF'),
+(68, 'C3-LH64E-2KES-05', 'c3-lh64e-2kes-05', 'stp', '979 KB', '2024-03-15', 'LH64E/2KES-05Y', 'cadnote_3D', NULL, 'STP'),
+(69, 'C2-LH84E-4FES-5', 'c2-lh84e-4fes-5', 'dxf', '1016 KB', '2024-03-15', 'LH84E/4FES-5Y', 'cadnote_2D', NULL, 'DXF'),
+(70, 'C3-LH84E-4FES-5', 'c3-lh84e-4fes-5', 'stp', '1053 KB', '2024-03-15', 'LH84E/4FES-5Y', 'cadnote_3D', NULL, 'STP'),
+(71, 'C2-LH114E-4PES-15', 'c2-lh114e-4pes-15', 'dxf', '1090 KB', '2024-03-15', 'LH114E/4PES-15Y', 'cadnote_2D', NULL, 'DXF'),
+(72, 'C3-LH114E-4PES-15', 'c3-lh114e-4pes-15', 'stp', '1127 KB', '2024-03-15', 'LH114E/4PES-15Y', 'cadnote_3D', NULL, 'STP'),
+(73, 'C2-LH104E-S4T-5.2', 'c2-lh104e-s4t-5.2', 'dxf', '1164 KB', '2024-03-15', 'LH104E/S4T-5.2Y', 'cadnote_2D', NULL, 'DXF'),
+(74, 'C3-LH104E-S4T-5.2', 'c3-lh104e-s4t-5.2', 'stp', '301 KB', '2024-03-15', 'LH104E/S4T-5.2Y', 'cadnote_3D', NULL, 'STP'),
+(75, 'C2-LH135E-S6F-30.2', 'c2-lh135e-s6f-30.2', 'dxf', '338 KB', '2024-03-15', 'LH135E/S6F-30.2Y', 'cadnote_2D', NULL, 'DXF'),
+(76, 'C3-LH135E-S6F-30.2', 'c3-lh135e-s6f-30.2', 'stp', '375 KB', '2024-03-15', 'LH135E/S6F-30.2Y', 'cadnote_3D', NULL, 'STP'),
+(77, 'C2-K073H', 'c2-k073h', 'dxf', '412 KB', '2024-03-15', 'K073H', 'cadnote_2D', NULL, 'DXF'),
+(78, 'C3-K073H', 'c3-k073h', 'stp', '449 KB', '2024-03-15', 'K073H', 'cadnote_3D', NULL, 'STP'),
+(79, 'C2-K203H', 'c2-k203h', 'dxf', '486 KB', '2024-03-15', 'K203H', 'cadnote_2D', NULL, 'DXF'),
+(80, 'C3-K203H', 'c3-k203h', 'stp', '523 KB', '2024-03-15', 'K203H', 'cadnote_3D', NULL, 'STP'),
+(81, 'C2-K573H', 'c2-k573h', 'dxf', '560 KB', '2024-03-15', 'K573H', 'cadnote_2D', NULL, 'DXF'),
+(82, 'C3-K573H', 'c3-k573h', 'stp', '597 KB', '2024-03-15', 'K573H', 'cadnote_3D', NULL, 'STP');
 
 -- HTML help texts, module notes (note_<module>), training links, note_styles (CSS); one column per language
 CREATE TABLE info (infoID TEXT COLLATE RTRIM, CN TEXT, DE TEXT, EN TEXT, ES TEXT, FR TEXT, ID TEXT, IT TEXT, JP TEXT, KO TEXT, PT TEXT, RU TEXT, VN TEXT, FI TEXT, TH TEXT);

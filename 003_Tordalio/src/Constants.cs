@@ -775,7 +775,8 @@ namespace Tordalio
 		TAB,					// Electrical connection Diagram
 		PHD,					// Pressure Enthalpy Diagram
 		TRN,					// Training Display Debugging Values
-		CapTab, Capacity, CapacityTab, CoolingCapacity, Edit, PAR, RangeDiagrams, Refrigeration_CompressorTable, Summary,
+		// the calculations' names of the capacity table view (TAB)
+		CapTab = TAB, Capacity = TAB, CapacityTab = TAB, CoolingCapacity = TAB, Edit = TAB, PAR = TAB, RangeDiagrams = TAB, Refrigeration_CompressorTable = TAB, Summary = TAB,
 	}
 
 	public enum enTempDiffCondMode	  // Defined Condenser temperature differences

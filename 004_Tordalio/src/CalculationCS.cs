@@ -630,19 +630,19 @@ namespace Tordalio
       string series = "";
       switch (Input.Series) {
         case enSeries.CS_CSH:
-          series = " and series like '" + enSeries.CS_CSH + "' ";
+          series = " and series like 'CSH' ";
           break;
         case enSeries.CS_CSH6:
-          series = " and series like '" + enSeries.CS_CSH6 + "' ";
+          series = " and series like 'CSH6' ";
           break;
         case enSeries.CS_CSW:
-          series = " and series like '" + enSeries.CS_CSW + SqlDataBase.JokerN + "' ";
+          series = " and series like 'CSW" + SqlDataBase.JokerN + "' ";
           break;
         case enSeries.CS_CSVH:
-          series = " and series like '" + enSeries.CS_CSVH + "' ";
+          series = " and series like 'CSVH' ";
           break;
         case enSeries.CS_CSVW:
-          series = " and series like '" + enSeries.CS_CSVW + "' ";
+          series = " and series like 'CSVW' ";
           break;
         default:
           break;

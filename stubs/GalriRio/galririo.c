@@ -114,8 +114,8 @@ static double dt_in(int f, double d) { return (f & 1) ? d / 1.8 : d; }
 static double dt_out(int f, double d) { return (f & 1) ? d * 1.8 : d; }
 static double p_in(int f, double p) { return (f & 1) ? p / 14.5038 : p; }
 static double p_out(int f, double p) { return (f & 1) ? p * 14.5038 : p; }
-static double q_in(int f, double q) { return (f & 1) ? q / 3412.14 : q; }
-static double q_out(int f, double q) { return (f & 1) ? q * 3412.14 : q; }
+static double q_in(int f, double q) { return (f & 1) ? q / 3.41214 : q; }   /* kW <-> kBtu/h */
+static double q_out(int f, double q) { return (f & 1) ? q * 3.41214 : q; }
 static double m_out(int f, double m) { return (f & 1) ? m * 2.20462 : m; }
 static double v_out(int f, double v) { return (f & 1) ? v * 35.3147 : v; }
 
@@ -206,6 +206,11 @@ static const ctype_t CTYPES[] = {
         { -0.1501345, -0.2237337, 0.2207205, -0.005925708, 0.00786653, -0.001971877, -4.682531e-05, 8.578314e-05, -5.240806e-05, 1.484866e-05 },
         { 434.5206, 10.57532, -0.5212107, 0.08310576, 0.0006811194, -0.004605412, 0.0002162262, 1.884501e-06, 4.475243e-06, -1.938568e-05 },
         { 0.44329, -0.3280376, 0.3359568, -0.008776355, 0.01215487, -0.001923651, -7.020452e-05, 0.0001299827, -6.424049e-05, 5.61707e-05 } } },
+    { "4CSL-12K", M_HHK, K_RECIP, "R744", 13, -50, -20, -20, 10, 7.5, 2, 25, 70, 1450,
+      { { 79.4346, 2.029379, -1.216039, 0.01740281, -0.02571372, 0.0005014016, 5.312152e-05, -0.0001568427, -2.71427e-06, 8.432204e-06 },
+        { -0.4066143, -0.6059454, 0.5977847, -0.01604879, 0.02130519, -0.0053405, -0.0001268185, 0.0002323293, -0.0001419385, 4.021512e-05 },
+        { 1176.827, 28.64149, -1.411612, 0.2250781, 0.001844698, -0.01247299, 0.0005856126, 5.103857e-06, 1.212045e-05, -5.250288e-05 },
+        { 1.200577, -0.8884352, 0.909883, -0.02376929, 0.03291944, -0.005209888, -0.0001901372, 0.0003520365, -0.0001739847, 0.000152129 } } },
     { "4MTC-10K", M_HHK, K_RECIP, "R744", 6.5, -20, 10, 15, 45, 12, 1, 25, 70, 1450,
       { { 38.45167, 0.9977354, -0.4927697, 0.008447257, -0.01351219, -0.004144062, 2.276665e-05, -0.0001006976, -4.762036e-06, 5.080681e-05 },
         { 2.966195, -0.3248225, -0.06557265, -0.009315154, 0.01180267, 0.01012458, -7.357958e-05, 0.0001714764, -5.937471e-05, -0.0001085171 },
@@ -236,12 +241,12 @@ static const ctype_t CTYPES[] = {
         { 155.4519, 12.72515, -3.506309, 0.3344733, -0.3360423, 0.04901999, 0.002534348, -0.004581469, 0.001666333, 3.778825e-05 },
         { 10506.66, 299.8637, -5.115774, 2.86485, 0.00214796, -0.02766986, 0.008664206, -0.0001821274, 0.0004328954, -0.000591049 },
         { 235.2369, 18.82577, -2.907005, 0.5015712, -0.4830509, 0.02094369, 0.003783498, -0.006847132, 0.002210729, 0.000394553 } } },
-    { "CSH6553-35Y", M_CS, K_SCREW, "R134a,R513A,R1234yf,R407C", 165, -20, 20, 25, 70, 45, 3, 25, 70, 2900,
+    { "CSH6553-35Y", M_CS, K_SCREW, "R134a,R513A,R1234yf,R407C,R404A,R507A,R22,R448A,R449A", 165, -20, 20, 25, 70, 45, 3, 25, 70, 2900,
       { { 116.174, 4.041475, -0.9030047, 0.05151819, -0.0288346, -0.001198907, 0.0001990103, -0.0003412526, -6.675172e-06, 9.845872e-06 },
         { 15.7722, -0.203936, -0.472423, -0.008639359, 0.01004493, 0.01865904, 0.0002775638, 0.0002710363, -0.0001638917, -8.773239e-05 },
         { 2107.218, 69.74811, -0.9190619, 0.8280131, 0.003492902, -0.0146965, 0.003711596, -8.747094e-06, 8.642029e-05, -0.0001098809 },
         { 22.63683, -0.436992, -0.1505367, -0.01524364, 0.0216772, 0.02078144, 0.0003536333, 0.0004213298, -0.0003108365, -0.0001104413 } } },
-    { "CSH7573-60Y", M_CS, K_SCREW, "R134a,R513A,R1234yf,R407C", 270, -20, 20, 25, 70, 75, 3, 25, 70, 2900,
+    { "CSH7573-60Y", M_CS, K_SCREW, "R134a,R513A,R1234yf,R407C,R404A,R507A,R22,R448A,R449A", 270, -20, 20, 25, 70, 75, 3, 25, 70, 2900,
       { { 190.1028, 6.613322, -1.477644, 0.08430249, -0.04718389, -0.001961848, 0.0003256532, -0.0005584133, -1.092301e-05, 1.611143e-05 },
         { 25.80906, -0.3337134, -0.7730559, -0.01413713, 0.01643715, 0.03053298, 0.0004541952, 0.000443514, -0.0002681864, -0.0001435621 },
         { 3448.175, 114.1333, -1.50392, 1.35493, 0.005715658, -0.02404882, 0.00607352, -1.431343e-05, 0.000141415, -0.0001798051 },
@@ -251,21 +256,31 @@ static const ctype_t CTYPES[] = {
         { -6.237477, -1.853763, 1.694537, -0.07539697, 0.1103504, -0.03770974, -0.001051125, 0.002062521, -0.001397742, 0.0003632926 },
         { 2454.7, 81.08805, -1.137095, 0.9299666, 0.001878036, -0.0158297, 0.006401692, -3.857967e-05, 0.000119064, -0.0001349797 },
         { -9.68284, -3.107142, 3.18232, -0.1210224, 0.1823133, -0.06617323, -0.001624225, 0.003232337, -0.002287888, 0.0005849103 } } },
-    { "ESH725Y", M_ESC, K_SCROLL, "R410A,R32", 14, -20, 15, 25, 65, 7.5, 1, 25, 70, 2900,
+    { "ESH725Y", M_ESC, K_SCROLL, "R410A,R32,R404A,R507A,R407C,R22", 14, -20, 15, 25, 65, 7.5, 1, 25, 70, 2900,
       { { 24.67286, 0.7452272, -0.201595, 0.00783221, -0.005546214, -0.0001954932, 2.035755e-05, -5.327752e-05, -6.444555e-07, 1.892037e-06 },
         { 1.399495, -0.220353, 0.06818215, -0.007376097, 0.01076274, -0.0001568209, -4.299068e-05, 0.0001828256, -0.0001262721, 1.063043e-05 },
         { 398.5787, 11.48833, -0.1580384, 0.111783, 0.0002768289, -0.003211996, 0.0002808473, -7.321687e-06, 1.850897e-05, -1.292428e-05 },
         { 0.3057138, -0.4006771, 0.3477678, -0.01210315, 0.0193095, -0.005379385, -6.02984e-05, 0.0002952608, -0.0002247376, 4.940592e-05 } } },
-    { "ESH736Y", M_ESC, K_SCROLL, "R410A,R32", 22.2, -20, 15, 25, 65, 11.5, 1, 25, 70, 2900,
+    { "ESH736Y", M_ESC, K_SCROLL, "R410A,R32,R404A,R507A,R407C,R22", 22.2, -20, 15, 25, 65, 11.5, 1, 25, 70, 2900,
       { { 39.12411, 1.181717, -0.3196721, 0.01241965, -0.00879471, -0.0003099964, 3.228126e-05, -8.448292e-05, -1.021922e-06, 3.000231e-06 },
         { 2.219199, -0.3494168, 0.1081174, -0.01169638, 0.01706662, -0.0002486731, -6.817094e-05, 0.0002899091, -0.0002002315, 1.685683e-05 },
         { 632.0319, 18.21721, -0.2506038, 0.1772559, 0.0004389715, -0.005093309, 0.0004453436, -1.16101e-05, 2.934994e-05, -2.049422e-05 },
         { -0.2233684, -0.6306705, 0.6111854, -0.01930353, 0.03044219, -0.01022904, -9.507508e-05, 0.000472675, -0.0003550924, 9.285027e-05 } } },
-    { "ESH743Y", M_ESC, K_SCROLL, "R410A,R32", 26.5, -20, 15, 25, 65, 13.5, 1, 25, 70, 2900,
+    { "ESH743Y", M_ESC, K_SCROLL, "R410A,R32,R404A,R507A,R407C,R22", 26.5, -20, 15, 25, 65, 13.5, 1, 25, 70, 2900,
       { { 46.7022, 1.410609, -0.3815906, 0.01482526, -0.01049819, -0.0003700408, 3.853393e-05, -0.0001008467, -1.219862e-06, 3.581356e-06 },
         { 2.649044, -0.4170967, 0.1290591, -0.0139619, 0.02037232, -0.0002968396, -8.137522e-05, 0.0003460627, -0.0002390151, 2.012189e-05 },
         { 754.4525, 21.74577, -0.2991441, 0.2115892, 0.0005239975, -0.00607985, 0.0005316039, -1.385891e-05, 3.503484e-05, -2.446382e-05 },
         { -0.640923, -0.7491503, 0.7616195, -0.02307717, 0.0361899, -0.01314541, -0.000113287, 0.0005660296, -0.0004225999, 0.0001189956 } } },
+    { "GSU60235VL", M_ESC, K_SCROLL, "R134a,R513A,R1234yf", 40.9, -15, 20, 25, 70, 8.5, 1, 25, 70, 2900,
+      { { 28.78966, 0.8695727, -0.2352323, 0.00913906, -0.00647163, -0.0002281124, 2.375432e-05, -6.216714e-05, -7.519863e-07, 2.207734e-06 },
+        { 1.633008, -0.2571201, 0.07955873, -0.00860684, 0.01255856, -0.0001829873, -5.016391e-05, 0.000213331, -0.0001473413, 1.240418e-05 },
+        { 512.96, 14.78517, -0.2033911, 0.1438617, 0.0003562713, -0.004133752, 0.0003614429, -9.422815e-06, 2.382055e-05, -1.66332e-05 },
+        { -0.3950982, -0.4618152, 0.4695018, -0.01422597, 0.02230933, -0.008103514, -6.983599e-05, 0.00034893, -0.0002605125, 7.335507e-05 } } },
+    { "GSU80485VL", M_ESC, K_SCROLL, "R134a,R513A,R1234yf", 84.4, -15, 20, 25, 70, 17, 1, 25, 70, 2900,
+      { { 59.40947, 1.794424, -0.4854182, 0.01885909, -0.01335466, -0.0004707258, 4.901869e-05, -0.0001282862, -1.551776e-06, 4.555813e-06 },
+        { 3.369826, -0.5305852, 0.164175, -0.01776081, 0.02591546, -0.0003776071, -0.0001035167, 0.0004402234, -0.0003040491, 2.559689e-05 },
+        { 1058.529, 30.51023, -0.4197118, 0.2968686, 0.0007351906, -0.008530286, 0.0007458627, -1.944463e-05, 4.915536e-05, -3.432377e-05 },
+        { -0.8153127, -0.9529878, 0.9688497, -0.02935627, 0.04603687, -0.01672216, -0.0001441114, 0.0007200415, -0.0005375858, 0.0001513733 } } },
     { "OSK5341-K", M_OS, K_SCREW, "R134a,R404A,R507A,R407C,R22,R290", 84, -20, 20, 25, 60, 30, 4, 1500, 3600, 2900,
       { { 59.14907, 2.056315, -0.4598681, 0.02623404, -0.01466131, -0.0006140064, 0.0001054994, -0.0001735729, -3.769113e-06, 5.080002e-06 },
         { 5.566368, -0.4726418, 0.02496515, -0.02194165, 0.02743244, 0.002576791, -0.0002140287, 0.0005661415, -0.0003386043, 2.534862e-06 },
@@ -291,37 +306,37 @@ static const ctype_t CTYPES[] = {
         { 3.536321, 0.5642396, 0.4936236, 0.03141892, -0.0238623, 0.003224019, 0.0003575733, -0.000573407, 0.00025993, -1.225449e-05 },
         { 3103.259, 92.01764, -4.375222, 0.8842719, 0.003777857, -0.04559033, 0.002670238, 6.795896e-05, 4.436905e-05, -0.0002804152 },
         { 6.78403, 0.8220258, 1.309233, 0.04793746, -0.03440864, -0.006535957, 0.0005475915, -0.0008904117, 0.0003579409, 4.464292e-05 } } },
-    { "4NFCY", M_OHF, K_RECIP, "R134a,R513A,R1234yf,R407C", 56.3, -10, 15, 30, 70, 30, 2, 500, 3000, 1450,
+    { "4NFCY", M_OHF, K_RECIP, "R134a,R513A,R1234yf,R407C,R717", 56.3, -10, 15, 30, 70, 30, 2, 500, 3000, 1450,
       { { 43.54374, 1.567453, -0.3796057, 0.01984787, -0.01137673, -0.0009903932, 9.580665e-05, -0.0001356206, -2.735706e-06, 9.677876e-06 },
         { 1.337803, -0.522755, 0.265905, -0.01819993, 0.02787833, -0.004725792, -5.187977e-06, 0.0004218732, -0.0003243555, 5.384296e-05 },
         { 791.4697, 27.12648, -1.214777, 0.3118839, 8.831044e-05, -0.01724066, 0.001966083, 2.669449e-05, 1.207858e-05, -8.98869e-05 },
         { 4.266239, -0.9211268, 0.4755658, -0.03310414, 0.04979477, -0.007086879, -6.079513e-05, 0.0007620863, -0.000578885, 7.986317e-05 } } },
-    { "6PFCY", M_OHF, K_RECIP, "R134a,R513A,R1234yf,R407C", 87, -10, 15, 30, 70, 45, 3, 500, 3000, 1450,
+    { "6PFCY", M_OHF, K_RECIP, "R134a,R513A,R1234yf,R407C,R717", 87, -10, 15, 30, 70, 45, 3, 500, 3000, 1450,
       { { 67.28784, 2.422174, -0.5866021, 0.03067078, -0.01758039, -0.001530448, 0.0001480494, -0.0002095735, -4.227467e-06, 1.495515e-05 },
         { 2.067298, -0.8078097, 0.4109012, -0.02812423, 0.04308019, -0.007302733, -8.016945e-06, 0.0006519177, -0.0005012244, 8.320315e-05 },
         { 1223.053, 41.91837, -1.877186, 0.481952, 0.0001364655, -0.02664187, 0.003038174, 4.125081e-05, 1.866494e-05, -0.0001389016 },
         { 6.615635, -1.411202, 0.7298449, -0.05076374, 0.0763156, -0.01082605, -9.513073e-05, 0.001168365, -0.0008871917, 0.0001218627 } } },
-    { "S4T-5.2Y", M_SHK, K_TWO, "R404A,R507A,R22,R448A,R449A", 26.8, -70, -25, 20, 55, 8.5, 1, 25, 70, 1450,
+    { "S4T-5.2Y", M_SHK, K_TWO, "R404A,R507A,R22,R448A,R449A,R407C", 26.8, -70, -25, 20, 55, 8.5, 1, 25, 70, 1450,
       { { 33.42335, 0.9788453, -0.3192606, 0.009731475, -0.007640281, 0.0001780392, 3.203652e-05, -4.864221e-05, 2.209527e-06, 2.987045e-07 },
         { 2.615713, -0.08059711, 0.1926175, -0.002611058, 0.00588931, -0.0004386373, -1.618512e-05, 4.514913e-05, -1.398225e-05, -1.067421e-06 },
         { 764.809, 22.64226, -0.5657574, 0.2376718, -0.008748648, -0.001500611, 0.0008899323, -3.937577e-05, -1.964778e-05, -3.126699e-06 },
         { 4.499091, -0.2440132, 0.2963002, -0.007055583, 0.008905272, -0.0008038723, -4.474201e-05, 6.770308e-05, -2.743158e-05, -3.282278e-06 } } },
-    { "S6F-30.2Y", M_SHK, K_TWO, "R404A,R507A,R22,R448A,R449A", 84.5, -70, -25, 20, 55, 30, 1, 25, 70, 1450,
+    { "S6F-30.2Y", M_SHK, K_TWO, "R404A,R507A,R22,R448A,R449A,R407C", 84.5, -70, -25, 20, 55, 30, 1, 25, 70, 1450,
       { { 105.3833, 3.086285, -1.006624, 0.03068319, -0.02408969, 0.0005613549, 0.0001010107, -0.0001533681, 6.966606e-06, 9.418109e-07 },
         { 8.247305, -0.2541215, 0.60732, -0.008232628, 0.01856891, -0.001383017, -5.103144e-05, 0.0001423545, -4.408584e-05, -3.365562e-06 },
         { 2411.431, 71.39072, -1.783825, 0.7493757, -0.02758436, -0.004731403, 0.002805943, -0.0001241512, -6.194916e-05, -9.858435e-06 },
         { 14.60523, -0.7643667, 0.9755987, -0.02226247, 0.0293326, -0.002625411, -0.0001412231, 0.000222796, -8.868018e-05, -1.021465e-05 } } },
-    { "OSKA8571-K", M_TORNEVAN, K_SCREW, "R717", 535, -40, 15, 20, 55, 180, 4, 1500, 3600, 2950,
+    { "OSKA8571-K", M_TORNEVAN, K_SCREW, "R717,R290", 535, -40, 15, 20, 55, 180, 4, 1500, 3600, 2950,
       { { 589.7542, 20.33149, -2.421902, 0.2494516, -0.0734059, -0.005483998, 0.001066838, -0.000769753, -5.735066e-08, 8.325498e-06 },
         { 54.86684, 2.881731, -2.190229, 0.1475466, -0.1443848, 0.114759, 0.001801657, -0.002680702, 0.001490282, -0.0007286468 },
         { 1653.843, 56.6604, -0.861299, 0.7052359, 0.00106224, -0.009767304, 0.003343904, -2.907119e-05, 9.08101e-05, -0.0001172954 },
         { 88.34383, 3.848241, -1.367141, 0.2200666, -0.192533, 0.1487363, 0.002676346, -0.00404392, 0.001944663, -0.001085082 } } },
-    { "OSKA95103-K", M_TORNEVAN, K_SCREW, "R717", 1050, -40, 15, 20, 55, 360, 4, 1500, 3600, 2950,
+    { "OSKA95103-K", M_TORNEVAN, K_SCREW, "R717,R290", 1050, -40, 15, 20, 55, 360, 4, 1500, 3600, 2950,
       { { 1157.461, 39.90292, -4.753266, 0.4895779, -0.1440676, -0.01076299, 0.002093795, -0.00151073, -1.125574e-07, 1.633976e-05 },
         { 107.6826, 5.655734, -4.298579, 0.2895774, -0.283372, 0.225228, 0.003535963, -0.00526119, 0.002924852, -0.001430055 },
         { 3245.86, 111.2027, -1.6904, 1.384108, 0.002084771, -0.01916948, 0.006562803, -5.70556e-05, 0.0001782254, -0.000230206 },
         { 175.9534, 7.585437, -2.92341, 0.4334275, -0.3803229, 0.3001011, 0.005283722, -0.007950519, 0.003857166, -0.002201234 } } },
-    { "OSNA95103-K", M_TORNEVAN, K_SCREW, "R717", 1050, -50, -10, 20, 50, 300, 4, 1500, 3600, 2950,
+    { "OSNA95103-K", M_TORNEVAN, K_SCREW, "R717,R290", 1050, -50, -10, 20, 50, 300, 4, 1500, 3600, 2950,
       { { 1148.433, 38.63653, -4.716537, 0.4505128, -0.1265157, -0.007247754, 0.001796332, -0.001089917, 3.345544e-05, -8.113436e-06 },
         { 121.909, 0.02454556, -9.123219, -0.1251075, -0.5958887, 0.212248, -0.001737863, -0.006122328, 0.006390203, -0.0001069098 },
         { 3234.062, 109.4346, -1.767129, 1.309791, -0.0003813514, -0.01777276, 0.005620335, -7.492104e-05, 0.0002009695, -0.0002377397 },
@@ -510,11 +525,11 @@ static int design_one(const ctype_t *c, const dpar_t *dp, dres_t *d)
 }
 
 /* The type named in dp (result 1), or, with no type, the smallest type of the module meeting dp->q (result 1) and
-   the next smaller one (result 2). */
+   the next smaller one (result 2); when no type reaches dp->q, the largest one with hint 1 and the next smaller one. */
 static int design(const dpar_t *dp, dres_t *d1, dres_t *d2)
 {
-    int best = -1, below = -1, rc = E_NOFIT, k;
-    double qb = 0, qs = 0;
+    int best = -1, below = -1, below2 = -1, rc = E_NOFIT, k;
+    double qb = 0, qs = 0, qs2 = 0;
     memset(d1, 0, sizeof *d1); memset(d2, 0, sizeof *d2);
     if (!find_ref(dp->ref)) { snprintf(d1->err, sizeof d1->err, "%s", dp->ref); return E_REF; }
     if (dp->t0 >= dp->tc) return E_INPUT;
@@ -531,12 +546,15 @@ static int design(const dpar_t *dp, dres_t *d1, dres_t *d2)
         p.fcf = 0;
         if (design_one(&CTYPES[k], &p, &d) != 0) continue;
         if (q_in(dp->flags, d.q) >= dp->q && (best < 0 || d.q < qb)) { best = k; qb = d.q; }
-        if (q_in(dp->flags, d.q) < dp->q && (below < 0 || d.q > qs)) { below = k; qs = d.q; }
+        if (q_in(dp->flags, d.q) < dp->q && (below < 0 || d.q > qs)) { below2 = below; qs2 = qs; below = k; qs = d.q; }
+        else if (q_in(dp->flags, d.q) < dp->q && (below2 < 0 || d.q > qs2)) { below2 = k; qs2 = d.q; }
     }
+    if (best < 0 && below >= 0) { best = below; below = below2; }
     if (best >= 0) {
         dpar_t p = *dp;
         if (!p.fi) p.fcf = 0;
         rc = design_one(&CTYPES[best], &p, d1);
+        if (rc == 0 && q_in(dp->flags, d1->q) < dp->q) d1->hint |= 1;
         if (below >= 0) design_one(&CTYPES[below], &p, d2);
     }
     return rc;
@@ -546,7 +564,7 @@ static int design(const dpar_t *dp, dres_t *d1, dres_t *d2)
     memset(&dp, 0, sizeof dp); dp.mod = module; dp.flags = in->i_Flags; \
     S16(in->i_Typ, dp.typ); S16(in->i_Ref, dp.ref); \
     dp.q = q_in(dp.flags, in->i_Q); dp.t0 = t_in(dp.flags, in->i_T0); dp.tc = t_in(dp.flags, in->i_TC); \
-    dp.ts = t_in(dp.flags, in->i_TS); dp.tl = in->i_TL != 0 ? t_in(dp.flags, in->i_TL) : -999; dp.tn = dt_in(dp.flags, in->i_TN); \
+    dp.ts = t_in(dp.flags, in->i_TS); dp.tl = in->i_TL == 0 ? -999 : (dp.flags & 16) ? dp.tc - dt_in(dp.flags, in->i_TL) : t_in(dp.flags, in->i_TL); dp.tn = dt_in(dp.flags, in->i_TN); \
     dp.cr = 100; dp.hz = 50; dp.speed = 1; dp.volt = 400;
 
 
@@ -1133,7 +1151,7 @@ typedef struct { const char *name; double ua, area, dp; } cond_t;   /* UA kW/K a
 static const cond_t CONDS[] = {
     { "K073H", 3.0, 0.0060, 0.12 },
     { "K203H", 8.0, 0.0150, 0.15 },
-    { "K573H", 20.0, 0.0380, 0.18 },
+    { "K573H", 20.0, 0.0240, 0.18 },
 };
 #define NCONDS ((int)(sizeof CONDS / sizeof CONDS[0]))
 
@@ -1165,7 +1183,7 @@ int LWV_Design(const LWV_Design_Input *in, uint8_t *buf, int32_t *size)
                 vol = in->i_Vol > 0 ? in->i_Vol : qc * 3600.0 / (cp * 1000 * (two - twi));
                 v = vol / 3600.0 / (c->area / pass);
                 if (v < 0.5 || v > 3.0 || o->n_o_Data >= 16) continue;
-                ua = hx * c->ua * pow(v / 1.5, 0.4) / (1 + c->ua * in->i_Ri * 1000);
+                ua = hx * c->ua * pow(v / 1.5, 0.4) / (1 + in->i_Ri * 1000);   /* fouling (m2K/W) at k = 1 kW/m2K */
                 dtw = qc * 3600.0 / (cp * 1000 * vol);
                 ntu = ua / (vol / 3600.0 * 1000 * cp);
                 tca = twi + dtw / (1 - exp(-ntu));
@@ -1383,7 +1401,7 @@ int SACC_OCWDesign(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
 }
 
 typedef struct { const char *name; double mf, ov; } os_t;   /* max. refrigerant mass flow kg/h at 40 C condensing, max. oil flow m3/h */
-static const os_t OSEPS[] = { { "OAHC65051A", 2500, 8 }, { "OAHC80051A", 6000, 16 }, { "OAHC100051A", 12000, 30 } };
+static const os_t OSEPS[] = { { "OAHC65051A", 2500, 8 }, { "OAHC80051A", 6000, 16 }, { "OAHC100051A", 25000, 30 } };
 static const os_t OSSEC[] = { { "OAS-2", 600, 1 }, { "OAS-4", 1500, 2 } };   /* secondary separators (R744) */
 
 /* Primary (and for R744 secondary) oil separator for the summed mass and oil flows of the compressors. */
@@ -1893,7 +1911,7 @@ int WBSEPR_SEPRCoefficient(const uint8_t *data, int32_t n, WBSEPR_SEPRCoefficien
     return o->result;
 }
 
-/* ---------------------------------------------------------------- TORNEVAN compressor packages (R717) */
+/* ---------------------------------------------------------------- TORNEVAN compressor packages (R290) */
 static const oc_t TOC[] = { { "3HH-78/3/1", 2.0, 10 }, { "3HH-116/3/1", 3.0, 16 }, { "3HH-168/3/1", 4.5, 24 }, { "3HH-222/3/1", 6.0, 32 } };
 static const char *const MOTLIST = "55,75,90,110,132,160,200,250,315,355";
 
@@ -1941,21 +1959,56 @@ int SACP_GetMotorList(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *siz
     EMIT(SACP_GetMotorList_Output, o, buf, size);
 }
 
-/* Performance of the package at each operating point: compressors at their speed, oil cooler, oil separator. */
+/* Capacity mode (no compressors given): the smallest package of 2 or 3 equal compressors of the application (i_App)
+   meeting i_Q at the first operating point at mains speed; without one, the largest (hint 1). */
+static int tv_select(const SACP_Design_Input *in, const refr_t *r, SACP_CompressorConfig *cfg, int *nc)
+{
+    double t0 = t_in(in->i_Flags, in->i_T0[0]), tc = t_in(in->i_Flags, in->i_TC[0]), q = q_in(in->i_Flags, in->i_Q), qb = 0, ql = 0;
+    const ctype_t *best = NULL, *big = NULL;
+    int nb = 0, nl = 0;
+    for (int k = 0; k < NTYPES; k++) {
+        const ctype_t *c = &CTYPES[k];
+        perf_t p;
+        if (c->mod != M_TORNEVAN || (in->i_App == 1 && c->t0max < 0) || (in->i_App == 2 && c->t0min > -45)) continue;
+        if (perf(c, r, t0, tc, in->i_FCOF * 60.0 / c->nrpm, &p) != 0) continue;
+        for (int m = 2; m <= 3; m++) {
+            if (m * p.q >= q && (!best || m * p.q < qb)) { best = c; nb = m; qb = m * p.q; }
+            if (m * p.q > ql) { big = c; nl = m; ql = m * p.q; }
+        }
+    }
+    if (!best && !big) return E_NOFIT;
+    if (!best) { best = big; nb = nl; }
+    memset(cfg, 0, 3 * sizeof *cfg);
+    for (int k = 0; k < nb; k++) { STR(cfg[k].i_Compressor, best->name); cfg[k].i_Speed = in->i_FCOF * 60; }
+    *nc = nb;
+    return qb >= q ? 0 : 1;
+}
+
+/* Performance of the package at each operating point: compressors at their speed, oil cooler, oil separator.
+   The packages run on propane (R290), the module's refrigerant; "Auto" (any name not in the tables) for the oil
+   separator or cooler selects one. */
 int SACP_Design(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
 {
     READ_IN(SACP_Design_Input, in, data, n)
     SACP_Design_Output *o = calloc(1, sizeof *o);
-    const refr_t *r = find_ref("R717");
-    int f = in->i_Flags, nop = in->i_NumOp, nc = in->i_NumCompressor;
-    if (bad_ || nop < 1 || nop > 4 || nc < 1 || nc > in->n_i_CompressorConfig) o->result = E_INPUT;
+    const refr_t *r = find_ref("R290");
+    const SACP_CompressorConfig *cfgs = in->i_CompressorConfig;
+    SACP_CompressorConfig sel[3];
+    int f = in->i_Flags, nop = in->i_NumOp, nc = in->i_NumCompressor, short_ = 0, osauto = 1, ocauto = 1;
+    for (int k = 0; k < 3; k++) osauto &= !same(in->i_OilSeparator, OSEPS[k].name);
+    for (int k = 0; k < 4; k++) ocauto &= !same(in->i_OilCoolerData.i_Type, TOC[k].name);
+    if (!bad_ && in->i_Q > 0 && (nc < 1 || !cfgs[0].i_Compressor[0])) {
+        if ((short_ = tv_select(in, r, sel, &nc)) < 0) o->result = short_;
+        cfgs = sel;
+    }
+    if (bad_ || nop < 1 || nop > 4 || nc < 1 || nc > 3) o->result = o->result ? o->result : E_INPUT;
     for (int i = 0; i < nop && o->result == 0; i++) {
         SACP_Single_TORNEVAN_Data *d = &o->o_TData[o->n_o_TData++];
         double t0 = t_in(f, in->i_T0[i]), tc = t_in(f, in->i_TC[i]);
         perf_t sum = { 0 };
         d->o_NumCompressor = nc; d->n_o_CompressorConfig = nc;
         for (int k = 0; k < nc && d->o_Error == 0; k++) {
-            const SACP_CompressorConfig *cc = &in->i_CompressorConfig[k];
+            const SACP_CompressorConfig *cc = &cfgs[k];
             const ctype_t *c = find_type(cc->i_Compressor);
             perf_t p;
             d->o_CompressorConfig[k] = *cc;
@@ -1968,6 +2021,7 @@ int SACP_Design(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
             if (k == 0) STR(d->o_PerformanceData.o_Typ, c->name);
         }
         if (d->o_Error) continue;
+        if (short_ > 0) d->o_Hint1 |= 1;
         {
             SACP_PerformanceData *pd = &d->o_PerformanceData;
             double qa = 0.35 * sum.p, eco = in->i_OP == 4 || in->i_OP == 5, tl = in->i_OP == 1 ? t_in(f, in->i_TL) : tc;
@@ -1987,8 +2041,8 @@ int SACP_Design(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
                 double twi = t_in(f, in->i_OilCoolerData.i_CoolantInletTemp), dtw, vw;
                 int idx = -1;
                 for (int k = 0; k < 4 && idx < 0; k++)
-                    if ((!in->i_OilCoolerData.i_Type[0] || same(in->i_OilCoolerData.i_Type, TOC[k].name)) && TOC[k].ua * (60 - twi - 3) >= qa) idx = k;
-                if (idx < 0) { d->o_Error = E_NOFIT; STR(d->o_Err, in->i_OilCoolerData.i_Type[0] ? in->i_OilCoolerData.i_Type : "oil cooler"); continue; }
+                    if ((ocauto || same(in->i_OilCoolerData.i_Type, TOC[k].name)) && TOC[k].ua * (60 - twi - 3) >= qa) idx = k;
+                if (idx < 0) { d->o_Error = E_NOFIT; STR(d->o_Err, !ocauto ? in->i_OilCoolerData.i_Type : "oil cooler"); continue; }
                 if (in->i_OilCoolerData.i_CoolantFlag) { vw = in->i_OilCoolerData.i_CoolantVolumeFlow; dtw = vw > 0 ? qa * 3600 / (4.18 * 1000 * vw) : 0; }
                 else { dtw = t_in(f, in->i_OilCoolerData.i_CoolantOutletTemp) - twi; vw = dtw > 0 ? qa * 3600 / (4.18 * 1000 * dtw) : 0; }
                 STR(oc->o_Type, TOC[idx].name);
@@ -2003,8 +2057,8 @@ int SACP_Design(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
                 double fd = clampd(psat(r, tc, 1) / psat(r, 40, 1), 0.3, 4);
                 int idx = -1;
                 for (int k = 0; k < 3 && idx < 0; k++)
-                    if ((!in->i_OilSeparator[0] || same(in->i_OilSeparator, OSEPS[k].name)) && OSEPS[k].mf * fd >= sum.m) idx = k;
-                if (idx < 0) { d->o_Error = E_NOFIT; STR(d->o_Err, in->i_OilSeparator[0] ? in->i_OilSeparator : "oil separator"); continue; }
+                    if ((osauto || same(in->i_OilSeparator, OSEPS[k].name)) && OSEPS[k].mf * fd >= sum.m) idx = k;
+                if (idx < 0) { d->o_Error = E_NOFIT; STR(d->o_Err, !osauto ? in->i_OilSeparator : "oil separator"); continue; }
                 STR(os->o_Typ, OSEPS[idx].name); os->o_OilVolume = 0.02 * OSEPS[idx].ov * 1000;
                 os->o_Load = 100 * sum.m / (OSEPS[idx].mf * fd);
             }

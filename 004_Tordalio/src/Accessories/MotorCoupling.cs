@@ -65,6 +65,8 @@ namespace Tordalio.Accessories
         public override List<KeyValuePair<string, string>> GetAccessoryTypeList(string compr)
         {
             List<KeyValuePair<string, string>> ret = base.GetAccessoryTypeList(compr);
+            if (string.IsNullOrEmpty(compr))
+                return ret;
             enAccKind kind = Calculation.Input.Acc_Kind;
             string type = Calculation.Input.ComprType;
             Calculation.Input.Acc_Kind = Type;
