@@ -54,5 +54,56 @@ namespace Tests
                 Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf.ToArray(), 0, 4));
             }
         }
+
+        /// <summary>The window's season button (ProjectForm.ToggleSeasonView).</summary>
+        private static CalculationInput ToggleSeasonView(CalculationManager man, enModulID module)
+        {
+            Assert.True(man.SetCurrentModule(module, true));
+            Assert.True(man.CurrentCalculation.GetIconEnabledStatus(enIcon.eer, man.User));
+            man.CurrentCalculation.Input.ModeEER = !man.CurrentCalculation.Input.ModeEER;
+            man.UILogic.UpdateAll(false);
+            return man.CurrentCalculation.Input;
+        }
+
+        [Fact]
+        public void SeasonViewAndLotSheetCalculateFromTheRatingPointsOfTheirMethod()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Action calculate = () =>
+            {
+                man.CurrentCalculation.Calculate();
+                Assert.True(man.CurrentCalculation.Output.FatalErrorNr == 0, man.CurrentCalculation.Output.FatalErrorTxt);
+                double v = man.CurrentCalculation.Output.EERCoeff;
+                Assert.True(v > 0 && !double.IsInfinity(v));
+            };
+
+            // CS: ESEER (Eurovent) at 35/30/25/20 degC air, weights 3/33/41/23 %
+            CalculationInput input = ToggleSeasonView(man, enModulID.CS);
+            Assert.Equal(new[] { 35.0, 30, 25, 20 }, input.SelPerOpPoints.Select(p => p.TempCA));
+            Assert.Equal(new[] { 0.03, 0.33, 0.41, 0.23 }, input.SelPerOpPoints.Select(p => p.Wght));
+            calculate();
+            // another method chosen in its row gets its points: IPLV (AHRI) at 95/80/65/55 degF
+            InputElement method = man.UILogic.FindElement(UILogicBase.InputID.CalcMethod);
+            method.SetField(1, ((InputComboBox)method.Fields[1]).Elements[1].value);
+            Assert.Equal(new[] { 95.0, 80, 65, 55 }, input.SelPerOpPoints.Select(p => Math.Round(p.TempCA * 1.8 + 32, 6)));
+
+            // LH: SEPR (EN 13215), points A-E at -10 degC
+            input = ToggleSeasonView(man, enModulID.LH);
+            Assert.Equal(enCalcMethod.SEPR, input.CalcMethod);
+            Assert.Equal(new[] { 32.0, 25, 15, 5, 43 }, input.SelPerOpPoints.Select(p => p.TempCA));
+            Assert.All(input.SelPerOpPoints, p => Assert.Equal(-10, p.Temp0));
+            calculate();
+
+            // LOT sheet (toolBarButtonLotExport_Click): SEPR at -10 and -35 degC on a new calculation
+            CalculationLH lot = new CalculationLH(man.User);
+            lot.Input.Series = input.Series;
+            lot.Input.Refrigerant = input.Refrigerant;
+            lot.Input.ComprType = input.ComprType;
+            LotSheetData sheet = null;
+            lot.CreateLotPdfEvent += (s, e) => sheet = e.Data;
+            Assert.Equal("", lot.CalculateLOT(false, "lot.pdf"));
+            Assert.Equal(new[] { "-10", "-35" }, sheet.SeprResult.Select(r => r.T));
+            Assert.All(sheet.SeprResult, r => Assert.True(double.Parse(r.SEPR, System.Globalization.CultureInfo.InvariantCulture) > 0));
+        }
     }
 }

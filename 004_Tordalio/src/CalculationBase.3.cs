@@ -776,6 +776,8 @@ namespace Tordalio
                 case enCalcMethod.RQ_Tc:
                 case enCalcMethod.RQ_To:
                 case enCalcMethod.RQ_Tc_To:
+                case enCalcMethod.Points2: case enCalcMethod.Points4: case enCalcMethod.Points6: case enCalcMethod.twoDesign:
+                case enCalcMethod.twoLowSideDesign: case enCalcMethod.twoDesignOil: case enCalcMethod.twoLowSideDesignOil:
                     hdln2 = "to [" + txtU_Temp + "]";
                     hdln3 = "tc [" + txtU_Temp + "]";
                     break;
@@ -783,12 +785,15 @@ namespace Tordalio
                 case enCalcMethod.COP_tc:
                 case enCalcMethod.COP_to:
                 case enCalcMethod.COP_tc_to:
+                case enCalcMethod.ESEER: case enCalcMethod.IPLV: case enCalcMethod.EERman: case enCalcMethod.twoSelection: case enCalcMethod.twoSelectionOil:
+                case enCalcMethod.twoSelectionNonTordalio: case enCalcMethod.EN12900_EER: case enCalcMethod.EN12900_EER_SI:
                     hdln1 = "L [%]";
                     hdln2 = "to [" + txtU_Temp + "]";
                     hdln3 = "t" + ((Input.UsageType == enUsageType.Brine) ? "aq" : "amb") + " [" + txtU_Temp + "]";
                     hdln4 = "W";
                     break;
                 case enCalcMethod.EERStandardRating_Rqs:
+                case enCalcMethod.SEPR: case enCalcMethod.Sepcalc: case enCalcMethod.EER: case enCalcMethod.HP:
                     hdln2 = "to [" + txtU_Temp + "]";
                     hdln3 = "tamb [" + txtU_Temp + "]";
                     break;

@@ -955,7 +955,7 @@ namespace Tordalio
             if (InheritedModule == enModulID.twidXX)
                 tmpSuction = Input.TempSuctionArray[(int)co2step];
 
-            if (Input.SucTempMode == enSucTempMode.SuctionTemp)
+            if (Input.SucTempMode == enSucTempMode.SuctionSuperheat)
             {
                 result.Min = 0;
                 result.Max = 100;
@@ -972,7 +972,7 @@ namespace Tordalio
                 result.Text = Dbl2Str(result.Value, -1, true);
                 result.Unit = Units(enUnits.wtUnitdT);
             }
-            if (Input.SucTempMode == enSucTempMode.twstTempSaturation)
+            if (Input.SucTempMode == enSucTempMode.SuctionTemp)
             {
                 result.Min = -200;
                 result.Max = 200;
@@ -1062,7 +1062,7 @@ namespace Tordalio
                 GetEdit_CheckMinMax(result, ref reset, Input.TempUsefSuperh);
                 if (reset == true)
                 {
-                    if (Input.SucTempMode == enSucTempMode.twstTempSaturation)
+                    if (Input.SucTempMode == enSucTempMode.SuctionTemp)
                     {
                         Input.TempUsefSuperh = Input.TempSuction - Input.Temp0;
                     }

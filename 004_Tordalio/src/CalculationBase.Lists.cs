@@ -217,8 +217,69 @@ namespace Tordalio
             return result;
         }
 
+        private List<CalculationInput.selperoppointdata> opPointsList;   // the points GetOpPointsMatrix last saw ...
+        private enCalcMethod opPointsMethod;                             // ... and the method they belong to
+
+        /// <summary>
+        /// The default operating points of the calculation method, in the user's units: load [%], to, tc (PAR) or
+        /// ambient air / condenser water inlet (seasonal methods), weight (share); sets the number of points used.
+        /// </summary>
+        protected virtual void SetOpPointsDefaults()
+        {
+            if (Input.ModeTORNEVAN)
+            {
+                Input.GetTornevanOpPoints();   // the grid of the TORNEVAN temperatures
+                return;
+            }
+            bool ip = Input.Flags_IPUnits;
+            Func<double, double> c = t => ip ? t * 1.8 + 32 : t;       // a published value in degC
+            Func<double, double> f = t => ip ? t : (t - 32) / 1.8;     // a published value in degF
+            List<CalculationInput.selperoppointdata> points = new List<CalculationInput.selperoppointdata>();
+            Action<double, double, double, double> add = (l, t, a, w) =>
+                points.Add(new CalculationInput.selperoppointdata { Load = l, Temp0 = t, TempCA = a, Wght = w });
+            bool water = Input.UsageType == enUsageType.ChillerWC || Input.UsageType == enUsageType.Brine;   // condenser water
+            double[] tca = null, wght = null;
+            int count = 1;
+            switch (Input.CalcMethod)
+            {
+                case enCalcMethod.ESEER: case enCalcMethod.twoSelection: case enCalcMethod.EN12900_EER_SI: case enCalcMethod.COP:
+                case enCalcMethod.EERman: case enCalcMethod.twoSelectionNonTordalio: case enCalcMethod.COP_tc_to:
+                    // ESEER (Eurovent): 100/75/50/25 % at 35/30/25/20 degC air or 30/26/22/18 degC condenser water inlet
+                    tca = water ? new[] { c(30), c(26), c(22), c(18) } : new[] { c(35), c(30), c(25), c(20) };
+                    wght = new[] { 0.03, 0.33, 0.41, 0.23 };
+                    count = 4;
+                    break;
+                case enCalcMethod.IPLV: case enCalcMethod.twoSelectionOil: case enCalcMethod.EN12900_EER: case enCalcMethod.COP_tc:
+                    // IPLV (AHRI 550/590): 100/75/50/25 % at 95/80/65/55 degF air or 85/75/65/65 degF condenser water inlet
+                    tca = water ? new[] { f(85), f(75), f(65), f(65) } : new[] { f(95), f(80), f(65), f(55) };
+                    wght = new[] { 0.01, 0.42, 0.45, 0.12 };
+                    count = 4;
+                    break;
+                case enCalcMethod.SEPR: case enCalcMethod.Sepcalc: case enCalcMethod.EERStandardRating_Rqs: case enCalcMethod.EER: case enCalcMethod.HP:
+                    // SEPR (EN 13215) of condensing units: A-D at 32/25/15/5 degC ambient, to -10 degC (medium) or -35 degC (low
+                    // temperature); load as the calculation's part load ratios; E: full load at 43 degC ambient
+                    double lo = Input.UsageType == enUsageType.Life ? 0.8 : 0.6;
+                    double to = c(Input.UsageType == enUsageType.LowTemp || InheritedModule == enModulID.LSH ? -35 : -10);
+                    foreach (double ta in new double[] { 32, 25, 15, 5, 43 })
+                        add(ta >= 32 ? 100 : 100 * (lo + (1 - lo) * (ta - 5) / 27), to, c(ta), 0);
+                    count = 5;
+                    break;
+                case enCalcMethod.Points2: case enCalcMethod.twoLowSideDesign: case enCalcMethod.RQ_Tc: count = 2; break;
+                case enCalcMethod.Points4: case enCalcMethod.twoDesignOil: case enCalcMethod.RQ_To: count = 4; break;
+                case enCalcMethod.Points6: case enCalcMethod.twoLowSideDesignOil: case enCalcMethod.RQ_Tc_To: count = 6; break;
+            }
+            for (int i = 0; tca != null && i < 4; i++)
+                add(100 - 25 * i, Input.Temp0, tca[i], wght[i]);
+            // PAR: the current point, 10 K lower condensing and 5 K, 10 K lower evaporating temperatures
+            for (int i = points.Count > 0 ? 6 : 0; i < 6; i++)
+                add(100, Input.Temp0 - (ip ? 9 : 5) * (i / 2), Input.TempCond - (ip ? 18 : 10) * (i % 2), 1);
+            Input.SelPerOpPoints = points;
+            Input.NumbOfOpPoints = count;
+        }
+
         /// <summary>
         /// The operating points as edited in the matrix: load, to, tc (or tamb), weight per point.
+        /// Made anew on reset, when there are none and when the calculation method changed.
         /// </summary>
         public virtual GetOpPointsMatrixResult GetOpPointsMatrix(bool reset)
         {
@@ -226,7 +287,12 @@ namespace Tordalio
             string h1, h2, h3, h4;
             GetOpPointsMatrixHdLn(out h1, out h2, out h3, out h4);
             result.hdln1 = h1; result.hdln2 = h2; result.hdln3 = h3; result.hdln4 = h4;
-            List<CalculationInput.selperoppointdata> points = Input.SelPerOpPoints;
+            if (Input.SelPerOpPoints != opPointsList)   // points of a project file are kept as they are
+                opPointsMethod = Input.CalcMethod;
+            if (reset || Input.SelPerOpPoints.Count == 0 || opPointsMethod != Input.CalcMethod)
+                SetOpPointsDefaults();
+            List<CalculationInput.selperoppointdata> points = opPointsList = Input.SelPerOpPoints;
+            opPointsMethod = Input.CalcMethod;
             result.MaxOpCnt = points.Count;
             if (reset || Input.NumbOfOpPoints > points.Count || Input.NumbOfOpPoints < 1)
                 Input.NumbOfOpPoints = Math.Max(1, Math.Min(Input.NumbOfOpPoints, points.Count));
@@ -235,7 +301,7 @@ namespace Tordalio
             result.Min1 = 0; result.Max1 = 100;
             result.Min2 = limits[1].Min; result.Max2 = limits[1].Max;
             result.Min3 = limits[2].Min; result.Max3 = limits[2].Max;
-            result.Min4 = 0; result.Max4 = 100;
+            result.Min4 = 0; result.Max4 = 1;
             for (int i = 0; i < points.Count; i++)
             {
                 GetOpPointsMatrixResult.oplistdata row = new GetOpPointsMatrixResult.oplistdata();

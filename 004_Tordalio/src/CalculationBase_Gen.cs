@@ -828,7 +828,7 @@ namespace Tordalio
             }
             else if (Input.ModeEER) // EER -> PAR*                
             {
-                if (Input.ModulID == enModulID.KB || Input.ModulID == enModulID.RP)
+                if (Input.ModulID == enModulID.LH || Input.ModulID == enModulID.LSH)   // condensing units: SEPR
                 {
                     CalculateSEPR();
                 }

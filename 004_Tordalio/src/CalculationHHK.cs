@@ -32,7 +32,7 @@ namespace Tordalio
 
             Input.LiqTempMode = enLiqTempMode.Bubble;
             Input.TempLiquid = 0;
-            Input.SucTempMode = enSucTempMode.Evaporation;
+            Input.SucTempMode = enSucTempMode.SuctionTemp;
             Input.TempSuction = 20;
 
             Input.FCType = enFCType.None;
@@ -165,7 +165,7 @@ namespace Tordalio
                 }
                 if (Input.ComprKind == enComprKind.HHK_CO2Sub)
                 {
-                    Input.SucTempMode = enSucTempMode.Saturation;
+                    Input.SucTempMode = enSucTempMode.SuctionSuperheat;
                     Input.TempSuction = GetTempSuctionEdit_Value(false, !Input.Flags_IPUnits);
 
                     Input.LiqTempMode = enLiqTempMode.Bubble;
@@ -615,7 +615,7 @@ namespace Tordalio
             List<string> normen = new List<string>();
 
             // Norms of calculation
-            if (Output.FatalErrorNr == 0 && Input.FCType == enFCType.None && Input.Method == enMethod.heatpump)
+            if (Output.FatalErrorNr == 0 && Input.FCType == enFCType.None && Input.Method == enMethod.cooling)
             {
                 if (Input.Flags_IPUnits)
                 {
@@ -880,7 +880,7 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetMethodList_Fill(result, enMethod.heatpump, ref lastindex);
+            GetMethodList_Fill(result, enMethod.cooling, ref lastindex);
 
             newindex = lastindex;
 
@@ -1341,9 +1341,9 @@ namespace Tordalio
             result.ErrorText = "";
             result.WarningAutoChange = false;
 
-            GetSucTempModeList_Fill(result, enSucTempMode.Saturation, ref lastindex);
+            GetSucTempModeList_Fill(result, enSucTempMode.SuctionSuperheat, ref lastindex);
             newindex = lastindex;
-            GetSucTempModeList_Fill(result, enSucTempMode.Evaporation, ref lastindex);
+            GetSucTempModeList_Fill(result, enSucTempMode.SuctionTemp, ref lastindex);
             if (Input.Refrigerant != enRef.R744)
             {
                 newindex = lastindex;

@@ -281,7 +281,7 @@ static const ctype_t CTYPES[] = {
         { 3.369826, -0.5305852, 0.164175, -0.01776081, 0.02591546, -0.0003776071, -0.0001035167, 0.0004402234, -0.0003040491, 2.559689e-05 },
         { 1058.529, 30.51023, -0.4197118, 0.2968686, 0.0007351906, -0.008530286, 0.0007458627, -1.944463e-05, 4.915536e-05, -3.432377e-05 },
         { -0.8153127, -0.9529878, 0.9688497, -0.02935627, 0.04603687, -0.01672216, -0.0001441114, 0.0007200415, -0.0005375858, 0.0001513733 } } },
-    { "OSK5341-K", M_OS, K_SCREW, "R134a,R404A,R507A,R407C,R22,R290", 84, -20, 20, 25, 60, 30, 4, 1500, 3600, 2900,
+    { "OSK5341-K", M_OS, K_SCREW, "R134a,R404A,R507A,R407C,R22,R290,R448A,R449A", 84, -20, 20, 25, 60, 30, 4, 1500, 3600, 2900,
       { { 59.14907, 2.056315, -0.4598681, 0.02623404, -0.01466131, -0.0006140064, 0.0001054994, -0.0001735729, -3.769113e-06, 5.080002e-06 },
         { 5.566368, -0.4726418, 0.02496515, -0.02194165, 0.02743244, 0.002576791, -0.0002140287, 0.0005661415, -0.0003386043, 2.534862e-06 },
         { 1072.444, 35.49163, -0.4407949, 0.4213067, 0.002719986, -0.008183539, 0.001888817, 3.029559e-06, 3.193852e-05, -5.040455e-05 },
@@ -344,10 +344,33 @@ static const ctype_t CTYPES[] = {
 };
 #define NTYPES ((int)(sizeof CTYPES / sizeof CTYPES[0]))
 
+/* The program's internal name of a type (Converter.InternalComprName): no brackets, trailing Y or P, or -K. */
+static void internal_name(const char *name, char *out, size_t size)
+{
+    size_t n = 0;
+    for (; *name && n + 1 < size; name++)
+        if (*name != '(' && *name != ')') out[n++] = *name;
+    out[n] = 0;
+    if (n && (out[n - 1] == 'Y' || out[n - 1] == 'y')) out[--n] = 0;
+    if (n && (out[n - 1] == 'P' || out[n - 1] == 'p')) out[--n] = 0;
+    if (n > 1 && out[n - 2] == '-' && (out[n - 1] == 'K' || out[n - 1] == 'k')) out[n -= 2] = 0;
+}
+
+/* Type names match as given or as the program's internal names (2KES-05 = 2KES-05Y, OSKA7451 = OSKA7451-K). */
+static int same_type(const char *a, const char *b)
+{
+    char ia[256], ib[256];
+    if (same(a, b)) return 1;
+    internal_name(a, ia, sizeof ia); internal_name(b, ib, sizeof ib);
+    return ia[0] && same(ia, ib);
+}
+
 static const ctype_t *find_type(const char *name)
 {
     for (int i = 0; i < NTYPES; i++)
         if (same(CTYPES[i].name, name)) return &CTYPES[i];
+    for (int i = 0; i < NTYPES; i++)
+        if (same_type(CTYPES[i].name, name)) return &CTYPES[i];
     return NULL;
 }
 
@@ -1086,7 +1109,7 @@ static int units(int mod, const char *typ, const char *ref, int f, double q, dou
     for (int k = 0; k < NUNITS && n < cap; k++) {
         perf_t o; double tc;
         int e;
-        if (UNITS[k].mod != mod || (typ[0] && !same(typ, UNITS[k].name))) continue;
+        if (UNITS[k].mod != mod || (typ[0] && !same_type(typ, UNITS[k].name))) continue;
         if ((e = unit_point(&UNITS[k], r, t0, ta, speed, &tc, &o)) != 0) { rc = e; continue; }
         if (!typ[0] && q > 0 && o.q < q) continue;
         put(out, n++, &UNITS[k], find_type(UNITS[k].compr), &o, tc, ta, f);
@@ -1162,35 +1185,55 @@ static const cond_t *find_cond(const char *name)
     return NULL;
 }
 
-/* Water side: velocity range 0.5..3 m/s; glycol (medium 1) lowers heat capacity and transfer. */
+/* Water side: velocity range 0.5..3 m/s; glycol (medium 1) lowers heat capacity and transfer. With i_QC the condensing
+   temperature for that heat (not above i_TC when given), else the heat at the condensing temperature i_TC; the water
+   flow is i_Vol or the one giving the outlet temperature i_TWO. */
+static double lwv_ua(const cond_t *c, int pass, double vol, double hx, double ri)
+{
+    double v = vol / 3600.0 / (c->area / pass);
+    return hx * c->ua * pow(v / 1.5, 0.4) / (1 + ri * 1000);   /* fouling (m2K/W) at k = 1 kW/m2K */
+}
+
 int LWV_Design(const LWV_Design_Input *in, uint8_t *buf, int32_t *size)
 {
     LWV_Design_Output *o = calloc(1, sizeof *o);
     char typ[256], ref[256];
     int f = in->i_Flags;
-    double qc = q_in(f, in->i_QC), tc = t_in(f, in->i_TC), twi = t_in(f, in->i_TWI), two = t_in(f, in->i_TWO);
+    double qc = q_in(f, in->i_QC), tc = in->i_TC != 0 ? t_in(f, in->i_TC) : 0, twi = t_in(f, in->i_TWI), two = t_in(f, in->i_TWO);
     double cp = in->i_Medium ? 4.18 * (1 - 0.005 * in->i_Conc) : 4.18, hx = in->i_Medium ? 0.85 : 1.0;
     S16(in->i_Typ, typ); S16(in->i_Ref, ref);
     if (!find_ref(ref)) o->result = E_REF;
-    else if (qc <= 0 || twi >= tc || (in->i_Vol <= 0 && two <= twi)) o->result = E_INPUT;
+    else if ((qc <= 0 && tc <= twi) || (tc != 0 && twi >= tc) || (in->i_Vol <= 0 && (two <= twi || (qc <= 0 && two >= tc)))) o->result = E_INPUT;
     else {
         o->result = E_NOFIT;
         for (int k = 0; k < NCONDS; k++)
-            for (int pass = 1; pass <= 4; pass *= 2) {
+            for (int pass = 1; pass <= 4; pass++) {
                 const cond_t *c = &CONDS[k];
-                double vol, v, ua, ntu, tca, dtw;
+                double vol = in->i_Vol, v, ntu, q = qc, tca = tc, dtw;
                 if ((typ[0] && !same(typ, c->name)) || (in->i_Pass > 0 && in->i_Pass != pass)) continue;
-                vol = in->i_Vol > 0 ? in->i_Vol : qc * 3600.0 / (cp * 1000 * (two - twi));
+                if (vol <= 0 && q > 0) vol = q * 3600.0 / (cp * 1000 * (two - twi));
+                else if (vol <= 0) {   /* rating to an outlet temperature: the flow whose effectiveness gives it */
+                    double lo = 0.01, hi = 1000, e = (two - twi) / (tc - twi);
+                    for (int it = 0; it < 60; it++) {
+                        vol = sqrt(lo * hi);
+                        ntu = lwv_ua(c, pass, vol, hx, in->i_Ri) / (vol / 3600.0 * 1000 * cp);
+                        if (1 - exp(-ntu) > e) lo = vol; else hi = vol;
+                    }
+                }
                 v = vol / 3600.0 / (c->area / pass);
-                if (v < 0.5 || v > 3.0 || o->n_o_Data >= 16) continue;
-                ua = hx * c->ua * pow(v / 1.5, 0.4) / (1 + in->i_Ri * 1000);   /* fouling (m2K/W) at k = 1 kW/m2K */
-                dtw = qc * 3600.0 / (cp * 1000 * vol);
-                ntu = ua / (vol / 3600.0 * 1000 * cp);
-                tca = twi + dtw / (1 - exp(-ntu));
-                if (tca > tc) continue;
+                if (((v < 0.5 || v > 3.0) && !(typ[0] && in->i_Pass > 0)) || o->n_o_Data >= 16) continue;   /* a given set-up is rated anyway */
+                ntu = lwv_ua(c, pass, vol, hx, in->i_Ri) / (vol / 3600.0 * 1000 * cp);
+                if (q > 0) {
+                    dtw = q * 3600.0 / (cp * 1000 * vol);
+                    tca = twi + dtw / (1 - exp(-ntu));
+                    if (tc != 0 && tca > tc) continue;
+                } else {
+                    q = (1 - exp(-ntu)) * vol / 3600.0 * 1000 * cp * (tc - twi);
+                    dtw = q * 3600.0 / (cp * 1000 * vol);
+                }
                 LWV_Design_OutputData *d = &o->o_Data[o->n_o_Data++];
                 STR(d->o_Typ, c->name); d->o_Pass = pass;
-                d->o_QC = q_out(f, qc); d->o_TC = t_out(f, tca); d->o_TWA = t_out(f, twi + dtw);
+                d->o_QC = q_out(f, q); d->o_TC = t_out(f, tca); d->o_TWA = t_out(f, twi + dtw);
                 d->o_VI = v; d->o_WI = v_out(f, vol); d->o_DP = p_out(f, c->dp * pass * pow(v / 1.5, 1.8));
                 o->result = 0;
             }
@@ -1802,8 +1845,8 @@ static void perf_mix(perf_t *a, const perf_t *b, double w)   /* a += w * b */
     a->cos = b->cos;
 }
 
-/* Part load 100/75/50/25 % at the four points; each compressor runs between the capacity steps over and below the
-   load (runtime share in o_RTAry); SEER = sum w Q / sum w P. */
+/* Part load 100/75/50/25 % at the four points (tc = air or water temperature + i_DT); each compressor runs between the
+   capacity steps over and below the load (runtime share in o_RTAry); SEER = sum w Q / sum w P. */
 int WBSEER_SEERCoefficient(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
 {
     READ_IN(WBSEER_SEERCoefficient_Input, in, data, n)
@@ -1824,7 +1867,7 @@ int WBSEER_SEERCoefficient(const uint8_t *data, int32_t n, uint8_t *buf, int32_t
     o->c_o_MeanAry1 = o->c_o_MeanAry2 = 4; o->c_o_OpAry1 = o->c_o_OpAry2 = 7;
     o->n_o_MeanAryC = o->n_o_MeanAryC1 = o->n_o_MeanAryC2 = o->n_o_RTAry = 4;
     for (int i = 0; i < 4 && o->result == 0; i++) {
-        double t0 = t_in(f, in->i_T0Ary[i]), tc = t_in(f, in->i_TIAry[i]), qt = 0, x, rt = 1;
+        double t0 = t_in(f, in->i_T0Ary[i]), tc = t_in(f, in->i_TIAry[i]) + dt_in(f, in->i_DT), qt = 0, x, rt = 1;
         perf_t pc[2][4], tot = { 0 }, circ[2] = { { 0 } };
         for (int c = 0; c < 2; c++)
             for (int j = 0; j < ncs[c]; j++) {

@@ -80,7 +80,7 @@ namespace Tordalio.Accessories
         {
             get
             {
-                return Image.FromFile(Path.Combine(GlobalOptions.PathToImagesDirectory, "products\\4785-14_6G-40.jpg"));
+                return Image.FromFile(Path.Combine(GlobalOptions.PathToImagesDirectory, "products/4785-14_6G-40.jpg"));
             }
         }
 
