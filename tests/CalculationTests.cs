@@ -66,6 +66,30 @@ namespace Tests
         }
 
         [Fact]
+        public void ParallelViewCalculatesThePackAtEachOperatingPoint()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            foreach (enModulID module in new[] { enModulID.HS, enModulID.SHK })   // a pack of 3; one compressor (no pack input), 2 points
+            {
+                Assert.True(man.SetCurrentModule(module, true));
+                CalculationBase calc = man.CurrentCalculation;
+                Assert.True(calc.GetIconEnabledStatus(enIcon.parallel, man.User));
+                calc.Input.ModePAR = true;   // ProjectForm.ToggleParallelView
+                man.UILogic.UpdateAll(false);
+                calc.Calculate();
+                Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+                for (int op = 1; op <= calc.Input.NumbOfOpPoints; op++)
+                {
+                    OpPointResult total = calc.Output.CalcResList.Single(r => r.OppointNo == op && r.ComprNo == 0);
+                    OpPointResult[] compr = calc.Output.CalcResList.Where(r => r.OppointNo == op && r.ComprNo > 0).ToArray();
+                    Assert.Equal(Math.Max(1, calc.Input.NumbOfCompr1), compr.Length);
+                    Assert.All(compr, r => Assert.True(r.ComprType != "" && r.Capacity > 0));
+                    Assert.Equal(total.Capacity, compr.Sum(r => r.Capacity), 3);
+                }
+            }
+        }
+
+        [Fact]
         public void SeasonViewAndLotSheetCalculateFromTheRatingPointsOfTheirMethod()
         {
             CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));

@@ -38,6 +38,8 @@ namespace Tordalio
             strrowi = -1;
 
             GetPresetList();
+            if (Input.SelPerOpPoints.Count == 0)
+                GetOpPointsMatrix(false);   // modules without the points matrix input (OHF, SHK): default points of the method
             
             // remember set-preset
             double sevaptemp = Input.Temp0;

@@ -1744,20 +1744,22 @@ int HeatRecovery_Design(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *s
 }
 
 /* ---------------------------------------------------------------- compressor packs (parallel operation) */
-static int module_of(int modul) { return modul == M_CO2 ? M_HHK : modul; }
+/* CO2 and the condensing units (LH, LSH) are packed from the semi-hermetic reciprocating (low temperature two-stage) types. */
+static int module_of(int modul) { return modul == M_CO2 || modul == M_LH ? M_HHK : modul == M_LSH ? M_SHK : modul; }
 
-/* Type for a share q of a pack: the one given, or the smallest of the module with that capacity. */
+/* Type for a share q of a pack: the one given, or the smallest of the module with that capacity (else its largest). */
 static const ctype_t *pack_type(const char *typ, int mod, const refr_t *r, double t0, double tc, double q)
 {
-    const ctype_t *best = NULL;
-    double qb = 0;
+    const ctype_t *best = NULL, *big = NULL;
+    double qb = 0, qg = 0;
     if (typ[0]) return find_type(typ);
     for (int k = 0; k < NTYPES; k++) {
         perf_t p;
-        if (CTYPES[k].mod != mod || perf(&CTYPES[k], r, t0, tc, 1.0, &p) != 0 || p.q < q) continue;
-        if (!best || p.q < qb) { best = &CTYPES[k]; qb = p.q; }
+        if (CTYPES[k].mod != mod || perf(&CTYPES[k], r, t0, tc, 1.0, &p) != 0) continue;
+        if (p.q > qg) { big = &CTYPES[k]; qg = p.q; }
+        if (p.q >= q && (!best || p.q < qb)) { best = &CTYPES[k]; qb = p.q; }
     }
-    return best;
+    return best ? best : big;
 }
 
 int WBCFG_Package(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
@@ -1765,17 +1767,18 @@ int WBCFG_Package(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
     READ_IN(WBCFG_Package_Input, in, data, n)
     WBCFG_Package_Output *o = calloc(1, sizeof *o);
     const refr_t *r = find_ref(in->i_Ref);
-    int f = in->i_Flags, nc = in->i_NC < 10 ? in->i_NC : 10, mod = module_of(in->i_Modul);
+    int f = in->i_Flags, nc = in->i_NC <= 0 ? 1 : in->i_NC < 10 ? in->i_NC : 10, mod = module_of(in->i_Modul);
     double t0 = t_in(f, in->i_T0), tc = t_in(f, in->i_TC), q = q_in(f, in->i_Q);
     double sp = in->i_FCF > 0 ? in->i_FCF / 50.0 : hz_of(in->i_Freq) / 50.0;
-    if (bad_ || nc <= 0) o->result = E_INPUT;
+    /* no pack given (modules without a compressor list): one compressor for the capacity */
+    if (bad_) o->result = E_INPUT;
     else if (!r) o->result = E_REF;
     for (int k = 0; k < nc && o->result == 0; k++) {
         double part = in->i_Part[k] > 0 ? in->i_Part[k] / 100.0 : 1.0 / nc;
         const ctype_t *c = pack_type(k < in->n_i_TTyp ? in->i_TTyp[k] : "", mod, r, t0, tc, q * part);
         WBCFG_Package_Output_Data *d = &o->o_TData[o->n_o_TData];
         perf_t p;
-        int rc, dup = 0;
+        int rc;
         double cr = 100;
         if (!c) { o->result = k < in->n_i_TTyp && in->i_TTyp[k][0] ? E_TYPE : E_NOFIT; STR(o->o_Err, k < in->n_i_TTyp ? in->i_TTyp[k] : ""); break; }
         if ((rc = perf(c, r, t0, tc, sp, &p)) != 0) { o->result = rc; STR(o->o_Err, c->name); break; }
@@ -1798,8 +1801,7 @@ int WBCFG_Package(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
         o->o_Q0C += d->o_Q0; o->o_QC += d->o_Q; o->o_QCC += d->o_QCS; o->o_QHC += d->o_QHS; o->o_PC += p.p; o->o_IC += p.i;
         o->o_WCC += d->o_WC; o->o_MC += d->o_M; o->o_QAC += d->o_QA; o->o_VOLC += d->o_VOL;
         if (d->o_THS > o->o_THC) o->o_THC = o->o_THCC = d->o_THS;
-        for (int j = 0; j < o->n_o_TTyp; j++) dup |= same(o->o_TTyp[j], c->name);
-        if (!dup) STR(o->o_TTyp[o->n_o_TTyp++], c->name);
+        STR(o->o_TTyp[o->n_o_TTyp++], c->name);   /* o_TTyp[o_No - 1]: type of each compressor */
     }
     if (o->result == 0) {
         o->o_NT = o->n_o_TTyp; o->o_OP1 = 1; o->o_QCR = q_out(f, q);
@@ -1871,7 +1873,8 @@ int WBSEER_SEERCoefficient(const uint8_t *data, int32_t n, uint8_t *buf, int32_t
         perf_t pc[2][4], tot = { 0 }, circ[2] = { { 0 } };
         for (int c = 0; c < 2; c++)
             for (int j = 0; j < ncs[c]; j++) {
-                int rc = perf(cs[c][j], r, t0, tc, spd, &pc[c][j]);
+                /* tc floats with the air/water temperature down to the lowest of the type (as the units' condenser) */
+                int rc = perf(cs[c][j], r, t0, tc < cs[c][j]->tcmin ? cs[c][j]->tcmin : tc, spd, &pc[c][j]);
                 if (rc) { o->result = rc; snprintf(o->o_Err, sizeof o->o_Err, "%s, %.1f/%.1f", cs[c][j]->name, t0, tc); break; }
                 qt += pc[c][j].q;
             }
