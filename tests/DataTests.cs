@@ -54,7 +54,7 @@ namespace Tests
                 " SELECT * FROM product WHERE (name0 = '4fes-5' OR name8 = '4fes-5') AND (edition is null) AND software LIKE '1' ORDER BY comprid ");
             Assert.True(r.Success);
             var row = Assert.Single(r.Data);
-            Assert.Equal("4FES-5Y", row["name0"].s);
+            Assert.Equal("4FES-5", row["name0"].s);
             Assert.Equal(enSqlResType.Int, row["CR"].type);
             Assert.Equal(1, row["CR"].i);
             Assert.Equal("X", row["R134a"].s);

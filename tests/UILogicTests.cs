@@ -49,6 +49,21 @@ namespace Tests
             Assert.Contains(man.CurrentCalculation.Input.ComprType, r404a);
         }
 
+        [Theory]
+        [InlineData(enModulID.HHK, "Refrigeration", "2KES-05", "2KES-05Y")]
+        [InlineData(enModulID.ESC, "Product selection", "GSU60235VL", "GSU60235VL")]
+        [InlineData(enModulID.OHK, "Performance data", "W4NA", "W4NA-K")]
+        public void ModeAndTypeListsShowTheirTexts(enModulID module, string mode, string type, string shown)
+        {
+            var man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(module, true));
+            var modes = (InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.Method).Fields[1];
+            Assert.Equal(mode, modes.Elements[modes.SelectedIndex].ToString());
+            // the list holds the internal name (product.name0) and shows it with the module's markers
+            var types = (InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.ComprType).Fields[1];
+            Assert.Equal(shown, types.Elements.Single(e => (string)e.value == type).ToString());
+        }
+
         [Fact]
         public void NumberOutsideItsLimitsFailsValidationAndKeepsTheInput()
         {

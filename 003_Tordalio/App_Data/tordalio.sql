@@ -11,6 +11,9 @@ CREATE TABLE token (tokenID TEXT COLLATE NOCASE, CN TEXT, DE TEXT, EN TEXT, ES T
 INSERT INTO token (tokenID, EN, DE) VALUES
 ('GLOB_ModeRef', 'Refrigeration', 'Kälte'),
 ('GLOB_ModeHeatp', 'Heat pump', 'Wärmepumpe'),
+('GLOB_ModeOpPerf', 'Performance data', 'Leistungsdaten'),
+('GLOB_ModeProduct', 'Product selection', 'Produktauswahl'),
+('GLOB_ModeCapacity', 'Condenser capacity', 'Verflüssigerleistung'),
 ('GLOB_DewPoint', 'Dew point temperature', 'Taupunkttemperatur'),
 ('GLOB_MiddTemp', 'Mean temperature', 'Mitteltemperatur'),
 ('GLOB_SucTempA', 'Suction gas temperature', 'Sauggastemperatur'),
@@ -405,11 +408,11 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('PAR_runtime', 'Running time', 'Laufzeit'),
 ('SEL_CondTempCapMode_CondTemp', 'Condensing temperature', 'Verflüssigungstemperatur'),
 ('SEL_CoolingMethod_ExternalCooling', 'External cooling', 'Externe Kühlung'),
-('SEL_LiqTempMode_HHK_GasCoolOutl', 'Gas cooler outlet temperature', 'Gaskühler-Austrittstemperatur'),
+('SEL_LiqTempMode_HHK_GasCoolOutl', 'Gas cooler outlet temperature', 'Gaskühler-Austrittstemperatur');
+INSERT INTO token (tokenID, EN, DE) VALUES
 ('SEL_LiqTempMode_LiquidSubcooling', 'Liquid subcooling', 'Flüssigkeitsunterkühlung'),
 ('SEL_UsageType_Auto', 'Automatic', 'Automatisch'),
-('TORNEVAN_All', 'All', 'Alle');
-INSERT INTO token (tokenID, EN, DE) VALUES
+('TORNEVAN_All', 'All', 'Alle'),
 ('TORNEVAN_Automatic_Mode', 'Automatic selection', 'Automatische Auswahl'),
 ('TORNEVAN_Head_Compressor_Config', 'Compressor configuration', 'Verdichterkonfiguration'),
 ('TORNEVAN_Head_Config', 'Configuration', 'Konfiguration'),
@@ -464,6 +467,7 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('SEL_WaterOutTempVolMode_WaterOutTemp', 'Water outlet temperature', 'Wasser-Austrittstemperatur'),
 ('SEL_WaterOutTempVolMode_VolumeFlow', 'Water volume flow', 'Wasservolumenstrom'),
 ('SEL_LiqTempMode_LiquidTemp', 'Liquid temperature', 'Flüssigkeitstemperatur'),
+('SEL_LiqTempMode_PREDEF', 'Liquid subcooling', 'Flüssigkeitsunterkühlung'),
 ('SEL_LiqTempSubcMode_LiquidTempSC', 'Liquid temperature', 'Flüssigkeitstemperatur'),
 ('SEL_LiqTempSubcMode_LiquidSubcSC', 'Liquid subcooling', 'Flüssigkeitsunterkühlung'),
 ('SEL_LiqTempSubcMode_HSCS_Auto', 'Automatic', 'Automatisch'),
@@ -681,7 +685,6 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('SEL_LiqTempMode_Bubble', 'Bubble', 'Bubble'),
 ('SEL_LiqTempMode_Manuell', 'Manuell', 'Manuell'),
 ('SEL_LiqTempMode_Offset', 'Offset', 'Offset'),
-('SEL_LiqTempMode_PREDEF', 'PREDEF', 'PREDEF'),
 ('SEL_LiqTempMode_Quality', 'Quality', 'Quality'),
 ('SEL_LiqTempMode_RELATIVE', 'RELATIVE', 'RELATIVE'),
 ('SEL_LiqTempMode_Subcooled', 'Subcooled', 'Subcooled'),
@@ -806,11 +809,11 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('SEL_UsageType_Brine', 'Brine', 'Brine'),
 ('SEL_UsageType_Life', 'Life', 'Life'),
 ('SEL_UsageType_OffPeak', 'Off Peak', 'Off Peak'),
-('SEL_UsageType_PerAv', 'Per Av', 'Per Av'),
+('SEL_UsageType_PerAv', 'Per Av', 'Per Av');
+INSERT INTO token (tokenID, EN, DE) VALUES
 ('SEL_UsageType_SWP', 'SWP', 'SWP'),
 ('SEL_SysDesign_CO2', 'CO2', 'CO2'),
-('SEL_SysDesign_Subcooling', 'Subcooling', 'Subcooling');
-INSERT INTO token (tokenID, EN, DE) VALUES
+('SEL_SysDesign_Subcooling', 'Subcooling', 'Subcooling'),
 ('SEL_SysDesign_Subcritical', 'Subcritical', 'Subcritical'),
 ('SEL_SysDesign_sdIAValve', 'sd IAValve', 'sd IAValve'),
 ('SEL_ComprKind_FULLHERMETIC', 'FULLHERMETIC', 'FULLHERMETIC'),
@@ -930,10 +933,10 @@ INSERT INTO countries (CCODE, CN, DE, EN, ES, FR, ID, IT, JP, KO, PT, RU, VN, FI
 
 -- products of every module (modul = enModulID name; ACC = accessories): flags per refrigerant column (X)
 CREATE TABLE product (comprid INTEGER, mot INTEGER, CR INTEGER, CRsteplessMin INTEGER, fcmin INTEGER, fcmax INTEGER, PFan50Hz INTEGER, PFan60Hz INTEGER, modul TEXT, name0 TEXT COLLATE NOCASE, name8 TEXT COLLATE NOCASE, name9 TEXT COLLATE NOCASE, old TEXT, series TEXT, comprkind TEXT, prodgrp TEXT, limitclass TEXT, extra TEXT, opmode TEXT, foto TEXT, draw TEXT, "cad2d-id" TEXT, "cad3d-id" TEXT, iqmodulset TEXT, minitool TEXT, docp50 TEXT, docp60 TEXT, docb TEXT, doch TEXT, doce TEXT, docc TEXT, docv TEXT, docw TEXT, doci TEXT, docgrp TEXT, software TEXT, edition TEXT, notedition TEXT, onlyfor TEXT, notfor TEXT, R12 TEXT, R22 TEXT, R134a TEXT, R502 TEXT, R404A TEXT, R507A TEXT, R717 TEXT, R407C TEXT, R410A TEXT, R744 TEXT, R290 TEXT, R1270 TEXT, R407A TEXT, R407F TEXT, R448A TEXT, R449A TEXT, R450A TEXT, R513A TEXT, R1234ze TEXT, R1234yf TEXT, R454B TEXT, R32 TEXT, R452B TEXT, R454C TEXT, R455A TEXT, R515B TEXT, LowGWP TEXT, NH3 TEXT, R125 TEXT, R143a TEXT, R227ea TEXT, R23 TEXT, R417A TEXT, R427A TEXT, R452A TEXT, R454A TEXT, R459A TEXT, R466A TEXT, R512A TEXT, R517A TEXT, TKFOURONE TEXT, twrRefFluidOperating TEXT);
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (100, 1, 0, 0, 25, 70, 0, 0, 'HHK', '2KES-05Y', '2KES-05', 'STD', '2kes-05.jpg', '2KES-05', 'C2-2KES-05', 'C3-2KES-05', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (110, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4FES-5Y', '4FES-5', 'STD', '4fes-5.jpg', '4FES-5', 'C2-4FES-5', 'C3-4FES-5', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (120, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4PES-15Y', '4PES-15', 'STD', '4pes-15.jpg', '4PES-15', 'C2-4PES-15', 'C3-4PES-15', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (130, 1, 2, 0, 25, 70, 0, 0, 'HHK', '6JE-33Y', '6JE-33', 'STD', '6je-33.jpg', '6JE-33', 'C2-6JE-33', 'C3-6JE-33', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (100, 1, 0, 0, 25, 70, 0, 0, 'HHK', '2KES-05', 'STD', '2kes-05.jpg', '2KES-05', 'C2-2KES-05', 'C3-2KES-05', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (110, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4FES-5', 'STD', '4fes-5.jpg', '4FES-5', 'C2-4FES-5', 'C3-4FES-5', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (120, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4PES-15', 'STD', '4pes-15.jpg', '4PES-15', 'C2-4PES-15', 'C3-4PES-15', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (130, 1, 2, 0, 25, 70, 0, 0, 'HHK', '6JE-33', 'STD', '6je-33.jpg', '6JE-33', 'C2-6JE-33', 'C3-6JE-33', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (140, 1, 0, 0, 25, 70, 0, 0, 'HHK', '2KSL-1K', 'STD', 'CO2SUB', '2ksl-1k.jpg', '2KSL-1K', 'C2-2KSL-1K', 'C3-2KSL-1K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (150, 1, 0, 0, 25, 70, 0, 0, 'HHK', '2ESL-4K', 'STD', 'CO2SUB', '2esl-4k.jpg', '2ESL-4K', 'C2-2ESL-4K', 'C3-2ESL-4K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, comprkind, foto, draw, "cad2d-id", "cad3d-id", iqmodulset, docp50, docb, docgrp, software, R744) VALUES (160, 1, 1, 0, 25, 70, 0, 0, 'HHK', '4CSL-12K', 'STD', 'CO2SUB', '4csl-12k.jpg', '4CSL-12K', 'C2-4CSL-12K', 'C3-4CSL-12K', 'IQ-HHK', 'KP-104', 'KB-104', 'HHK', '1', 'X');
@@ -943,31 +946,31 @@ INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PF
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (200, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSK7451-60', 'HSK', 'hsk7451-60.jpg', 'HSK7451-60', 'C2-HSK7451-60', 'C3-HSK7451-60', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (210, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSK8591-180', 'HSK', 'hsk8591-180.jpg', 'HSK8591-180', 'C2-HSK8591-180', 'C3-HSK8591-180', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R448A, R449A) VALUES (220, 0, 3, 25, 25, 70, 0, 0, 'HS', 'HSN8591-160', 'HSN', 'hsn8591-160.jpg', 'HSN8591-160', 'C2-HSN8591-160', 'C3-HSN8591-160', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (230, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH6553-35Y', 'CSH6553-35', 'CSH', 'csh6553-35.jpg', 'CSH6553-35', 'C2-CSH6553-35', 'C3-CSH6553-35', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (240, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH7573-60Y', 'CSH7573-60', 'CSH', 'csh7573-60.jpg', 'CSH7573-60', 'C2-CSH7573-60', 'C3-CSH7573-60', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (250, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSW6583-40Y', 'CSW6583-40', 'CSW', 'csw6583-40.jpg', 'CSW6583-40', 'C2-CSW6583-40', 'C3-CSW6583-40', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (260, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH725Y', 'ESH725', 'ES', 'esh725.jpg', 'ESH725', 'C2-ESH725', 'C3-ESH725', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (270, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH736Y', 'ESH736', 'ES', 'esh736.jpg', 'ESH736', 'C2-ESH736', 'C3-ESH736', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (280, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH743Y', 'ESH743', 'ES', 'esh743.jpg', 'ESH743', 'C2-ESH743', 'C3-ESH743', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (230, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH6553-35', 'CSH', 'csh6553-35.jpg', 'CSH6553-35', 'C2-CSH6553-35', 'C3-CSH6553-35', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (240, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSH7573-60', 'CSH', 'csh7573-60.jpg', 'CSH7573-60', 'C2-CSH7573-60', 'C3-CSH7573-60', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (250, 0, 2, 25, 25, 70, 0, 0, 'CS', 'CSW6583-40', 'CSW', 'csw6583-40.jpg', 'CSW6583-40', 'C2-CSW6583-40', 'C3-CSW6583-40', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (260, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH725', 'ES', 'esh725.jpg', 'ESH725', 'C2-ESH725', 'C3-ESH725', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (270, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH736', 'ES', 'esh736.jpg', 'ESH736', 'C2-ESH736', 'C3-ESH736', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (280, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH743', 'ES', 'esh743.jpg', 'ESH743', 'C2-ESH743', 'C3-ESH743', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (290, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSU60235VL', 'ORBIT', 'gsu60235vl.jpg', 'GSU60235VL', 'C2-GSU60235VL', 'C3-GSU60235VL', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (300, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSU80485VL', 'ORBIT', 'gsu80485vl.jpg', 'GSU80485VL', 'C2-GSU80485VL', 'C3-GSU80485VL', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R290, R448A, R449A) VALUES (310, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSK5341-K', 'OSK5341', 'OSK', 'osk5341.jpg', 'OSK5341', 'C2-OSK5341', 'C3-OSK5341', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (320, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSKA7451-K', 'OSKA7451', 'OSKA', 'oska7451.jpg', 'OSKA7451', 'C2-OSKA7451', 'C3-OSKA7451', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (330, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSNA8571-K', 'OSNA8571', 'OSNA', 'osna8571.jpg', 'OSNA8571', 'C2-OSNA8571', 'C3-OSNA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R290, R448A, R449A) VALUES (310, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSK5341', 'OSK', 'osk5341.jpg', 'OSK5341', 'C2-OSK5341', 'C3-OSK5341', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (320, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSKA7451', 'OSKA', 'oska7451.jpg', 'OSKA7451', 'C2-OSKA7451', 'C3-OSKA7451', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (330, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSNA8571', 'OSNA', 'osna8571.jpg', 'OSNA8571', 'C2-OSNA8571', 'C3-OSNA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C) VALUES (340, 0, 1, 0, 0, 0, 0, 0, 'OHK', 'W4NA', 'STD', 'w4na.jpg', 'W4NA', 'C2-W4NA', 'C3-W4NA', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C) VALUES (350, 0, 2, 0, 0, 0, 0, 0, 'OHK', 'W6HA', 'STD', 'w6ha.jpg', 'W6HA', 'C2-W6HA', 'C3-W6HA', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R717, R407C, R513A, R1234yf) VALUES (360, 0, 1, 0, 0, 0, 0, 0, 'OHF', '4NFCY', '4NFC', 'STD', '4nfc.jpg', '4NFC', 'C2-4NFC', 'C3-4NFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R717, R407C, R513A, R1234yf) VALUES (370, 0, 2, 0, 0, 0, 0, 0, 'OHF', '6PFCY', '6PFC', 'STD', '6pfc.jpg', '6PFC', 'C2-6PFC', 'C3-6PFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (380, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S4T-5.2Y', 'S4T-5.2', 'STD', 's4t-5.2.jpg', 'S4T-5.2', 'C2-S4T-5.2', 'C3-S4T-5.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (390, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S6F-30.2Y', 'S6F-30.2', 'STD', 's6f-30.2.jpg', 'S6F-30.2', 'C2-S6F-30.2', 'C3-S6F-30.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (400, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA8571-K', 'OSKA8571', 'OSKA', 'oska8571.jpg', 'OSKA8571', 'C2-OSKA8571', 'C3-OSKA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (410, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA95103-K', 'OSKA95103', 'OSKA', 'oska95103.jpg', 'OSKA95103', 'C2-OSKA95103', 'C3-OSKA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (420, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSNA95103-K', 'OSNA95103', 'OSNA', 'osna95103.jpg', 'OSNA95103', 'C2-OSNA95103', 'C3-OSNA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (430, 1, 0, 0, 0, 0, 350, 420, 'LH', 'LH64E/2KES-05Y', 'LH64E/2KES-05', 'LH', 'lh64e-2kes-05.jpg', 'LH64E-2KES-05', 'C2-LH64E-2KES-05', 'C3-LH64E-2KES-05', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (440, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH84E/4FES-5Y', 'LH84E/4FES-5', 'LH', 'lh84e-4fes-5.jpg', 'LH84E-4FES-5', 'C2-LH84E-4FES-5', 'C3-LH84E-4FES-5', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (450, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH114E/4PES-15Y', 'LH114E/4PES-15', 'LH', 'lh114e-4pes-15.jpg', 'LH114E-4PES-15', 'C2-LH114E-4PES-15', 'C3-LH114E-4PES-15', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (460, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH104E/S4T-5.2Y', 'LH104E/S4T-5.2', 'LH', 'lh104e-s4t-5.2.jpg', 'LH104E-S4T-5.2', 'C2-LH104E-S4T-5.2', 'C3-LH104E-S4T-5.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X');
-INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, name8, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (470, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH135E/S6F-30.2Y', 'LH135E/S6F-30.2', 'LH', 'lh135e-s6f-30.2.jpg', 'LH135E-S6F-30.2', 'C2-LH135E-S6F-30.2', 'C3-LH135E-S6F-30.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R717, R407C, R513A, R1234yf) VALUES (360, 0, 1, 0, 0, 0, 0, 0, 'OHF', '4NFC', 'STD', '4nfc.jpg', '4NFC', 'C2-4NFC', 'C3-4NFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R717, R407C, R513A, R1234yf) VALUES (370, 0, 2, 0, 0, 0, 0, 0, 'OHF', '6PFC', 'STD', '6pfc.jpg', '6PFC', 'C2-6PFC', 'C3-6PFC', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (380, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S4T-5.2', 'STD', 's4t-5.2.jpg', 'S4T-5.2', 'C2-S4T-5.2', 'C3-S4T-5.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (390, 1, 0, 0, 25, 70, 0, 0, 'SHK', 'S6F-30.2', 'STD', 's6f-30.2.jpg', 'S6F-30.2', 'C2-S6F-30.2', 'C3-S6F-30.2', 'KP-104', 'KB-104', 'HHK', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (400, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA8571', 'OSKA', 'oska8571.jpg', 'OSKA8571', 'C2-OSKA8571', 'C3-OSKA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (410, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSKA95103', 'OSKA', 'oska95103.jpg', 'OSKA95103', 'C2-OSKA95103', 'C3-OSKA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717, R290) VALUES (420, 0, 3, 25, 0, 0, 0, 0, 'TORNEVAN', 'OSNA95103', 'OSNA', 'osna95103.jpg', 'OSNA95103', 'C2-OSNA95103', 'C3-OSNA95103', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A, R1234yf) VALUES (430, 1, 0, 0, 0, 0, 350, 420, 'LH', 'LH64E/2KES-05', 'LH', 'lh64e-2kes-05.jpg', 'LH64E-2KES-05', 'C2-LH64E-2KES-05', 'C3-LH64E-2KES-05', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (440, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH84E/4FES-5', 'LH', 'lh84e-4fes-5.jpg', 'LH84E-4FES-5', 'C2-LH84E-4FES-5', 'C3-LH84E-4FES-5', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R448A, R449A, R513A) VALUES (450, 1, 1, 0, 0, 0, 350, 420, 'LH', 'LH114E/4PES-15', 'LH', 'lh114e-4pes-15.jpg', 'LH114E-4PES-15', 'C2-LH114E-4PES-15', 'C3-LH114E-4PES-15', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (460, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH104E/S4T-5.2', 'LH', 'lh104e-s4t-5.2.jpg', 'LH104E-S4T-5.2', 'C2-LH104E-S4T-5.2', 'C3-LH104E-S4T-5.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R448A, R449A) VALUES (470, 1, 0, 0, 0, 0, 350, 420, 'LSH', 'LH135E/S6F-30.2', 'LH', 'lh135e-s6f-30.2.jpg', 'LH135E-S6F-30.2', 'C2-LH135E-S6F-30.2', 'C3-LH135E-S6F-30.2', 'KP-200', 'KB-200', 'LH', '1', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (480, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K073H', 'STD', 'k073h.jpg', 'K073H', 'C2-K073H', 'C3-K073H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (490, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K203H', 'STD', 'k203h.jpg', 'K203H', 'C2-K203H', 'C3-K203H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R410A, R290, R448A, R449A, R513A, R1234yf, R32) VALUES (500, 0, 0, 0, 0, 0, 0, 0, 'WV', 'K573H', 'STD', 'k573h.jpg', 'K573H', 'C2-K573H', 'C3-K573H', 'KP-600', 'KB-600', 'WV', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
@@ -1435,14 +1438,14 @@ INSERT INTO LIMITS (LIMITID, SI_filename, IP_filename, SI_tomin, SI_tomax, SI_tc
 -- CAD downloads named by product."cad2d-id"/"cad3d-id"; note = token
 CREATE TABLE cad (sort INTEGER, cadid TEXT COLLATE NOCASE, cadfile TEXT, format TEXT, size TEXT, date TEXT, types TEXT, note TEXT, legend TEXT, fileformat TEXT);
 INSERT INTO cad (sort, cadid, cadfile, format, size, date, types, note, legend, fileformat) VALUES
-(1, 'C2-2KES-05', 'c2-2kes-05', 'dxf', '300 KB', '2024-03-15', '2KES-05Y', 'cadnote_2D', NULL, 'DXF'),
-(2, 'C3-2KES-05', 'c3-2kes-05', 'stp', '337 KB', '2024-03-15', '2KES-05Y', 'cadnote_3D', NULL, 'STP'),
-(3, 'C2-4FES-5', 'c2-4fes-5', 'dxf', '374 KB', '2024-03-15', '4FES-5Y', 'cadnote_2D', NULL, 'DXF'),
-(4, 'C3-4FES-5', 'c3-4fes-5', 'stp', '411 KB', '2024-03-15', '4FES-5Y', 'cadnote_3D', NULL, 'STP'),
-(5, 'C2-4PES-15', 'c2-4pes-15', 'dxf', '448 KB', '2024-03-15', '4PES-15Y', 'cadnote_2D', NULL, 'DXF'),
-(6, 'C3-4PES-15', 'c3-4pes-15', 'stp', '485 KB', '2024-03-15', '4PES-15Y', 'cadnote_3D', NULL, 'STP'),
-(7, 'C2-6JE-33', 'c2-6je-33', 'dxf', '522 KB', '2024-03-15', '6JE-33Y', 'cadnote_2D', NULL, 'DXF'),
-(8, 'C3-6JE-33', 'c3-6je-33', 'stp', '559 KB', '2024-03-15', '6JE-33Y', 'cadnote_3D', NULL, 'STP'),
+(1, 'C2-2KES-05', 'c2-2kes-05', 'dxf', '300 KB', '2024-03-15', '2KES-05', 'cadnote_2D', NULL, 'DXF'),
+(2, 'C3-2KES-05', 'c3-2kes-05', 'stp', '337 KB', '2024-03-15', '2KES-05', 'cadnote_3D', NULL, 'STP'),
+(3, 'C2-4FES-5', 'c2-4fes-5', 'dxf', '374 KB', '2024-03-15', '4FES-5', 'cadnote_2D', NULL, 'DXF'),
+(4, 'C3-4FES-5', 'c3-4fes-5', 'stp', '411 KB', '2024-03-15', '4FES-5', 'cadnote_3D', NULL, 'STP'),
+(5, 'C2-4PES-15', 'c2-4pes-15', 'dxf', '448 KB', '2024-03-15', '4PES-15', 'cadnote_2D', NULL, 'DXF'),
+(6, 'C3-4PES-15', 'c3-4pes-15', 'stp', '485 KB', '2024-03-15', '4PES-15', 'cadnote_3D', NULL, 'STP'),
+(7, 'C2-6JE-33', 'c2-6je-33', 'dxf', '522 KB', '2024-03-15', '6JE-33', 'cadnote_2D', NULL, 'DXF'),
+(8, 'C3-6JE-33', 'c3-6je-33', 'stp', '559 KB', '2024-03-15', '6JE-33', 'cadnote_3D', NULL, 'STP'),
 (9, 'C2-2KSL-1K', 'c2-2ksl-1k', 'dxf', '596 KB', '2024-03-15', '2KSL-1K', 'cadnote_2D', NULL, 'DXF'),
 (10, 'C3-2KSL-1K', 'c3-2ksl-1k', 'stp', '633 KB', '2024-03-15', '2KSL-1K', 'cadnote_3D', NULL, 'STP'),
 (11, 'C2-2ESL-4K', 'c2-2esl-4k', 'dxf', '670 KB', '2024-03-15', '2ESL-4K', 'cadnote_2D', NULL, 'DXF'),
@@ -1461,56 +1464,56 @@ INSERT INTO cad (sort, cadid, cadfile, format, size, date, types, note, legend, 
 (24, 'C3-HSK8591-180', 'c3-hsk8591-180', 'stp', '1151 KB', '2024-03-15', 'HSK8591-180', 'cadnote_3D', NULL, 'STP'),
 (25, 'C2-HSN8591-160', 'c2-hsn8591-160', 'dxf', '1188 KB', '2024-03-15', 'HSN8591-160', 'cadnote_2D', NULL, 'DXF'),
 (26, 'C3-HSN8591-160', 'c3-hsn8591-160', 'stp', '325 KB', '2024-03-15', 'HSN8591-160', 'cadnote_3D', NULL, 'STP'),
-(27, 'C2-CSH6553-35', 'c2-csh6553-35', 'dxf', '362 KB', '2024-03-15', 'CSH6553-35Y', 'cadnote_2D', NULL, 'DXF'),
-(28, 'C3-CSH6553-35', 'c3-csh6553-35', 'stp', '399 KB', '2024-03-15', 'CSH6553-35Y', 'cadnote_3D', NULL, 'STP'),
-(29, 'C2-CSH7573-60', 'c2-csh7573-60', 'dxf', '436 KB', '2024-03-15', 'CSH7573-60Y', 'cadnote_2D', NULL, 'DXF'),
-(30, 'C3-CSH7573-60', 'c3-csh7573-60', 'stp', '473 KB', '2024-03-15', 'CSH7573-60Y', 'cadnote_3D', NULL, 'STP'),
-(31, 'C2-CSW6583-40', 'c2-csw6583-40', 'dxf', '510 KB', '2024-03-15', 'CSW6583-40Y', 'cadnote_2D', NULL, 'DXF'),
-(32, 'C3-CSW6583-40', 'c3-csw6583-40', 'stp', '547 KB', '2024-03-15', 'CSW6583-40Y', 'cadnote_3D', NULL, 'STP'),
-(33, 'C2-ESH725', 'c2-esh725', 'dxf', '584 KB', '2024-03-15', 'ESH725Y', 'cadnote_2D', NULL, 'DXF'),
-(34, 'C3-ESH725', 'c3-esh725', 'stp', '621 KB', '2024-03-15', 'ESH725Y', 'cadnote_3D', NULL, 'STP'),
-(35, 'C2-ESH736', 'c2-esh736', 'dxf', '658 KB', '2024-03-15', 'ESH736Y', 'cadnote_2D', NULL, 'DXF'),
-(36, 'C3-ESH736', 'c3-esh736', 'stp', '695 KB', '2024-03-15', 'ESH736Y', 'cadnote_3D', NULL, 'STP'),
-(37, 'C2-ESH743', 'c2-esh743', 'dxf', '732 KB', '2024-03-15', 'ESH743Y', 'cadnote_2D', NULL, 'DXF'),
-(38, 'C3-ESH743', 'c3-esh743', 'stp', '769 KB', '2024-03-15', 'ESH743Y', 'cadnote_3D', NULL, 'STP'),
+(27, 'C2-CSH6553-35', 'c2-csh6553-35', 'dxf', '362 KB', '2024-03-15', 'CSH6553-35', 'cadnote_2D', NULL, 'DXF'),
+(28, 'C3-CSH6553-35', 'c3-csh6553-35', 'stp', '399 KB', '2024-03-15', 'CSH6553-35', 'cadnote_3D', NULL, 'STP'),
+(29, 'C2-CSH7573-60', 'c2-csh7573-60', 'dxf', '436 KB', '2024-03-15', 'CSH7573-60', 'cadnote_2D', NULL, 'DXF'),
+(30, 'C3-CSH7573-60', 'c3-csh7573-60', 'stp', '473 KB', '2024-03-15', 'CSH7573-60', 'cadnote_3D', NULL, 'STP'),
+(31, 'C2-CSW6583-40', 'c2-csw6583-40', 'dxf', '510 KB', '2024-03-15', 'CSW6583-40', 'cadnote_2D', NULL, 'DXF'),
+(32, 'C3-CSW6583-40', 'c3-csw6583-40', 'stp', '547 KB', '2024-03-15', 'CSW6583-40', 'cadnote_3D', NULL, 'STP'),
+(33, 'C2-ESH725', 'c2-esh725', 'dxf', '584 KB', '2024-03-15', 'ESH725', 'cadnote_2D', NULL, 'DXF'),
+(34, 'C3-ESH725', 'c3-esh725', 'stp', '621 KB', '2024-03-15', 'ESH725', 'cadnote_3D', NULL, 'STP'),
+(35, 'C2-ESH736', 'c2-esh736', 'dxf', '658 KB', '2024-03-15', 'ESH736', 'cadnote_2D', NULL, 'DXF'),
+(36, 'C3-ESH736', 'c3-esh736', 'stp', '695 KB', '2024-03-15', 'ESH736', 'cadnote_3D', NULL, 'STP'),
+(37, 'C2-ESH743', 'c2-esh743', 'dxf', '732 KB', '2024-03-15', 'ESH743', 'cadnote_2D', NULL, 'DXF'),
+(38, 'C3-ESH743', 'c3-esh743', 'stp', '769 KB', '2024-03-15', 'ESH743', 'cadnote_3D', NULL, 'STP'),
 (39, 'C2-GSU60235VL', 'c2-gsu60235vl', 'dxf', '806 KB', '2024-03-15', 'GSU60235VL', 'cadnote_2D', NULL, 'DXF'),
 (40, 'C3-GSU60235VL', 'c3-gsu60235vl', 'stp', '843 KB', '2024-03-15', 'GSU60235VL', 'cadnote_3D', NULL, 'STP'),
 (41, 'C2-GSU80485VL', 'c2-gsu80485vl', 'dxf', '880 KB', '2024-03-15', 'GSU80485VL', 'cadnote_2D', NULL, 'DXF'),
 (42, 'C3-GSU80485VL', 'c3-gsu80485vl', 'stp', '917 KB', '2024-03-15', 'GSU80485VL', 'cadnote_3D', NULL, 'STP'),
-(43, 'C2-OSK5341', 'c2-osk5341', 'dxf', '954 KB', '2024-03-15', 'OSK5341-K', 'cadnote_2D', NULL, 'DXF'),
-(44, 'C3-OSK5341', 'c3-osk5341', 'stp', '991 KB', '2024-03-15', 'OSK5341-K', 'cadnote_3D', NULL, 'STP'),
-(45, 'C2-OSKA7451', 'c2-oska7451', 'dxf', '1028 KB', '2024-03-15', 'OSKA7451-K', 'cadnote_2D', NULL, 'DXF'),
-(46, 'C3-OSKA7451', 'c3-oska7451', 'stp', '1065 KB', '2024-03-15', 'OSKA7451-K', 'cadnote_3D', NULL, 'STP'),
-(47, 'C2-OSNA8571', 'c2-osna8571', 'dxf', '1102 KB', '2024-03-15', 'OSNA8571-K', 'cadnote_2D', NULL, 'DXF'),
-(48, 'C3-OSNA8571', 'c3-osna8571', 'stp', '1139 KB', '2024-03-15', 'OSNA8571-K', 'cadnote_3D', NULL, 'STP'),
+(43, 'C2-OSK5341', 'c2-osk5341', 'dxf', '954 KB', '2024-03-15', 'OSK5341', 'cadnote_2D', NULL, 'DXF'),
+(44, 'C3-OSK5341', 'c3-osk5341', 'stp', '991 KB', '2024-03-15', 'OSK5341', 'cadnote_3D', NULL, 'STP'),
+(45, 'C2-OSKA7451', 'c2-oska7451', 'dxf', '1028 KB', '2024-03-15', 'OSKA7451', 'cadnote_2D', NULL, 'DXF'),
+(46, 'C3-OSKA7451', 'c3-oska7451', 'stp', '1065 KB', '2024-03-15', 'OSKA7451', 'cadnote_3D', NULL, 'STP'),
+(47, 'C2-OSNA8571', 'c2-osna8571', 'dxf', '1102 KB', '2024-03-15', 'OSNA8571', 'cadnote_2D', NULL, 'DXF'),
+(48, 'C3-OSNA8571', 'c3-osna8571', 'stp', '1139 KB', '2024-03-15', 'OSNA8571', 'cadnote_3D', NULL, 'STP'),
 (49, 'C2-W4NA', 'c2-w4na', 'dxf', '1176 KB', '2024-03-15', 'W4NA', 'cadnote_2D', NULL, 'DXF'),
 (50, 'C3-W4NA', 'c3-w4na', 'stp', '313 KB', '2024-03-15', 'W4NA', 'cadnote_3D', NULL, 'STP'),
 (51, 'C2-W6HA', 'c2-w6ha', 'dxf', '350 KB', '2024-03-15', 'W6HA', 'cadnote_2D', NULL, 'DXF'),
 (52, 'C3-W6HA', 'c3-w6ha', 'stp', '387 KB', '2024-03-15', 'W6HA', 'cadnote_3D', NULL, 'STP'),
-(53, 'C2-4NFC', 'c2-4nfc', 'dxf', '424 KB', '2024-03-15', '4NFCY', 'cadnote_2D', NULL, 'DXF'),
-(54, 'C3-4NFC', 'c3-4nfc', 'stp', '461 KB', '2024-03-15', '4NFCY', 'cadnote_3D', NULL, 'STP'),
-(55, 'C2-6PFC', 'c2-6pfc', 'dxf', '498 KB', '2024-03-15', '6PFCY', 'cadnote_2D', NULL, 'DXF'),
-(56, 'C3-6PFC', 'c3-6pfc', 'stp', '535 KB', '2024-03-15', '6PFCY', 'cadnote_3D', NULL, 'STP'),
-(57, 'C2-S4T-5.2', 'c2-s4t-5.2', 'dxf', '572 KB', '2024-03-15', 'S4T-5.2Y', 'cadnote_2D', NULL, 'DXF'),
-(58, 'C3-S4T-5.2', 'c3-s4t-5.2', 'stp', '609 KB', '2024-03-15', 'S4T-5.2Y', 'cadnote_3D', NULL, 'STP'),
-(59, 'C2-S6F-30.2', 'c2-s6f-30.2', 'dxf', '646 KB', '2024-03-15', 'S6F-30.2Y', 'cadnote_2D', NULL, 'DXF'),
-(60, 'C3-S6F-30.2', 'c3-s6f-30.2', 'stp', '683 KB', '2024-03-15', 'S6F-30.2Y', 'cadnote_3D', NULL, 'STP'),
-(61, 'C2-OSKA8571', 'c2-oska8571', 'dxf', '720 KB', '2024-03-15', 'OSKA8571-K', 'cadnote_2D', NULL, 'DXF'),
-(62, 'C3-OSKA8571', 'c3-oska8571', 'stp', '757 KB', '2024-03-15', 'OSKA8571-K', 'cadnote_3D', NULL, 'STP'),
-(63, 'C2-OSKA95103', 'c2-oska95103', 'dxf', '794 KB', '2024-03-15', 'OSKA95103-K', 'cadnote_2D', NULL, 'DXF'),
-(64, 'C3-OSKA95103', 'c3-oska95103', 'stp', '831 KB', '2024-03-15', 'OSKA95103-K', 'cadnote_3D', NULL, 'STP'),
-(65, 'C2-OSNA95103', 'c2-osna95103', 'dxf', '868 KB', '2024-03-15', 'OSNA95103-K', 'cadnote_2D', NULL, 'DXF'),
-(66, 'C3-OSNA95103', 'c3-osna95103', 'stp', '905 KB', '2024-03-15', 'OSNA95103-K', 'cadnote_3D', NULL, 'STP'),
-(67, 'C2-LH64E-2KES-05', 'c2-lh64e-2kes-05', 'dxf', '942 KB', '2024-03-15', 'LH64E/2KES-05Y', 'cadnote_2D', NULL, 'DXF'),
-(68, 'C3-LH64E-2KES-05', 'c3-lh64e-2kes-05', 'stp', '979 KB', '2024-03-15', 'LH64E/2KES-05Y', 'cadnote_3D', NULL, 'STP'),
-(69, 'C2-LH84E-4FES-5', 'c2-lh84e-4fes-5', 'dxf', '1016 KB', '2024-03-15', 'LH84E/4FES-5Y', 'cadnote_2D', NULL, 'DXF'),
-(70, 'C3-LH84E-4FES-5', 'c3-lh84e-4fes-5', 'stp', '1053 KB', '2024-03-15', 'LH84E/4FES-5Y', 'cadnote_3D', NULL, 'STP'),
-(71, 'C2-LH114E-4PES-15', 'c2-lh114e-4pes-15', 'dxf', '1090 KB', '2024-03-15', 'LH114E/4PES-15Y', 'cadnote_2D', NULL, 'DXF'),
-(72, 'C3-LH114E-4PES-15', 'c3-lh114e-4pes-15', 'stp', '1127 KB', '2024-03-15', 'LH114E/4PES-15Y', 'cadnote_3D', NULL, 'STP'),
-(73, 'C2-LH104E-S4T-5.2', 'c2-lh104e-s4t-5.2', 'dxf', '1164 KB', '2024-03-15', 'LH104E/S4T-5.2Y', 'cadnote_2D', NULL, 'DXF'),
-(74, 'C3-LH104E-S4T-5.2', 'c3-lh104e-s4t-5.2', 'stp', '301 KB', '2024-03-15', 'LH104E/S4T-5.2Y', 'cadnote_3D', NULL, 'STP'),
-(75, 'C2-LH135E-S6F-30.2', 'c2-lh135e-s6f-30.2', 'dxf', '338 KB', '2024-03-15', 'LH135E/S6F-30.2Y', 'cadnote_2D', NULL, 'DXF'),
-(76, 'C3-LH135E-S6F-30.2', 'c3-lh135e-s6f-30.2', 'stp', '375 KB', '2024-03-15', 'LH135E/S6F-30.2Y', 'cadnote_3D', NULL, 'STP'),
+(53, 'C2-4NFC', 'c2-4nfc', 'dxf', '424 KB', '2024-03-15', '4NFC', 'cadnote_2D', NULL, 'DXF'),
+(54, 'C3-4NFC', 'c3-4nfc', 'stp', '461 KB', '2024-03-15', '4NFC', 'cadnote_3D', NULL, 'STP'),
+(55, 'C2-6PFC', 'c2-6pfc', 'dxf', '498 KB', '2024-03-15', '6PFC', 'cadnote_2D', NULL, 'DXF'),
+(56, 'C3-6PFC', 'c3-6pfc', 'stp', '535 KB', '2024-03-15', '6PFC', 'cadnote_3D', NULL, 'STP'),
+(57, 'C2-S4T-5.2', 'c2-s4t-5.2', 'dxf', '572 KB', '2024-03-15', 'S4T-5.2', 'cadnote_2D', NULL, 'DXF'),
+(58, 'C3-S4T-5.2', 'c3-s4t-5.2', 'stp', '609 KB', '2024-03-15', 'S4T-5.2', 'cadnote_3D', NULL, 'STP'),
+(59, 'C2-S6F-30.2', 'c2-s6f-30.2', 'dxf', '646 KB', '2024-03-15', 'S6F-30.2', 'cadnote_2D', NULL, 'DXF'),
+(60, 'C3-S6F-30.2', 'c3-s6f-30.2', 'stp', '683 KB', '2024-03-15', 'S6F-30.2', 'cadnote_3D', NULL, 'STP'),
+(61, 'C2-OSKA8571', 'c2-oska8571', 'dxf', '720 KB', '2024-03-15', 'OSKA8571', 'cadnote_2D', NULL, 'DXF'),
+(62, 'C3-OSKA8571', 'c3-oska8571', 'stp', '757 KB', '2024-03-15', 'OSKA8571', 'cadnote_3D', NULL, 'STP'),
+(63, 'C2-OSKA95103', 'c2-oska95103', 'dxf', '794 KB', '2024-03-15', 'OSKA95103', 'cadnote_2D', NULL, 'DXF'),
+(64, 'C3-OSKA95103', 'c3-oska95103', 'stp', '831 KB', '2024-03-15', 'OSKA95103', 'cadnote_3D', NULL, 'STP'),
+(65, 'C2-OSNA95103', 'c2-osna95103', 'dxf', '868 KB', '2024-03-15', 'OSNA95103', 'cadnote_2D', NULL, 'DXF'),
+(66, 'C3-OSNA95103', 'c3-osna95103', 'stp', '905 KB', '2024-03-15', 'OSNA95103', 'cadnote_3D', NULL, 'STP'),
+(67, 'C2-LH64E-2KES-05', 'c2-lh64e-2kes-05', 'dxf', '942 KB', '2024-03-15', 'LH64E/2KES-05', 'cadnote_2D', NULL, 'DXF'),
+(68, 'C3-LH64E-2KES-05', 'c3-lh64e-2kes-05', 'stp', '979 KB', '2024-03-15', 'LH64E/2KES-05', 'cadnote_3D', NULL, 'STP'),
+(69, 'C2-LH84E-4FES-5', 'c2-lh84e-4fes-5', 'dxf', '1016 KB', '2024-03-15', 'LH84E/4FES-5', 'cadnote_2D', NULL, 'DXF'),
+(70, 'C3-LH84E-4FES-5', 'c3-lh84e-4fes-5', 'stp', '1053 KB', '2024-03-15', 'LH84E/4FES-5', 'cadnote_3D', NULL, 'STP'),
+(71, 'C2-LH114E-4PES-15', 'c2-lh114e-4pes-15', 'dxf', '1090 KB', '2024-03-15', 'LH114E/4PES-15', 'cadnote_2D', NULL, 'DXF'),
+(72, 'C3-LH114E-4PES-15', 'c3-lh114e-4pes-15', 'stp', '1127 KB', '2024-03-15', 'LH114E/4PES-15', 'cadnote_3D', NULL, 'STP'),
+(73, 'C2-LH104E-S4T-5.2', 'c2-lh104e-s4t-5.2', 'dxf', '1164 KB', '2024-03-15', 'LH104E/S4T-5.2', 'cadnote_2D', NULL, 'DXF'),
+(74, 'C3-LH104E-S4T-5.2', 'c3-lh104e-s4t-5.2', 'stp', '301 KB', '2024-03-15', 'LH104E/S4T-5.2', 'cadnote_3D', NULL, 'STP'),
+(75, 'C2-LH135E-S6F-30.2', 'c2-lh135e-s6f-30.2', 'dxf', '338 KB', '2024-03-15', 'LH135E/S6F-30.2', 'cadnote_2D', NULL, 'DXF'),
+(76, 'C3-LH135E-S6F-30.2', 'c3-lh135e-s6f-30.2', 'stp', '375 KB', '2024-03-15', 'LH135E/S6F-30.2', 'cadnote_3D', NULL, 'STP'),
 (77, 'C2-K073H', 'c2-k073h', 'dxf', '412 KB', '2024-03-15', 'K073H', 'cadnote_2D', NULL, 'DXF'),
 (78, 'C3-K073H', 'c3-k073h', 'stp', '449 KB', '2024-03-15', 'K073H', 'cadnote_3D', NULL, 'STP'),
 (79, 'C2-K203H', 'c2-k203h', 'dxf', '486 KB', '2024-03-15', 'K203H', 'cadnote_2D', NULL, 'DXF'),

@@ -499,6 +499,21 @@ public class Converter
                     resst = DataBase.Token("GLOB_ModeHeatp", lang);
                     break;
                 }
+            case enMethod.OP_Performance:
+                {
+                    resst = DataBase.Token("GLOB_ModeOpPerf", lang);
+                    break;
+                }
+            case enMethod.Product:
+                {
+                    resst = DataBase.Token("GLOB_ModeProduct", lang);
+                    break;
+                }
+            case enMethod.CAPACITY:
+                {
+                    resst = DataBase.Token("GLOB_ModeCapacity", lang);
+                    break;
+                }
         }
 
         return resst;

@@ -640,7 +640,7 @@ namespace Tordalio
                 }
             }
 
-            if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling || Input.LiqTempMode == enLiqTempMode.PREDEF)   // PREDEF: the subcooling WV presets
             {
                 result.Min = 0;
                 result.Max = 100;
