@@ -295,6 +295,149 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void AccessoriesButtonShowsTheModulesAccessoriesAndCalculatesThem()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                SelectType(man, "HSK8591-180");
+                Calculate(form);
+                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                Assert.True(list.Visible);
+                Assert.Equal(enAccKind.OilSepar, man.CurrentCalculation.Input.Acc_Kind);
+                TabControl pages = list.Controls.OfType<TabControl>().Single();
+                TabPage page = pages.TabPages.Cast<TabPage>().Single(p => ((Tordalio.Accessories.AccessoryBase)p.Tag).Type == enAccKind.OilSepar);
+                Assert.Equal("HSK8591-180", page.Controls.OfType<Label>().Single().Text);
+                Assert.True(page.Controls.OfType<ComboBox>().Single().Items.Count > 1);           // Auto and the separators of the type
+                pages.SelectedTab = page;
+                list.Controls.OfType<Button>().Single().PerformClick();
+                Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.AccessoryBase)page.Tag).Compressors.Single();
+                Assert.Equal("", compr.ErrorText);
+                string recommended = compr.Result.Single().RecommText;
+                Assert.StartsWith("OAHC", recommended);
+                Assert.Contains(man.CurrentCalculation.Output.ResMatrix.Mx, r => r.Count > 2 && r[2].Text1 == recommended);     // the result the window shows
+            }
+        }
+
+        [Fact]
+        public void DimensionTabListsTheTypesDrawingsAndCadFiles()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                SelectType(man, "HSK8591-180");
+                Calculate(form);
+                string drawing = Image(Path.Combine("drawings", "HSK8591-180.jpg"), 60, 40);       // the drawing the data names
+                Call(form, "UpdateDimensionTab", TabUpdateMode.ForceAlways);
+                ComboBox draw = Field<ComboBox>(form, "comboBoxDimDraw");
+                Assert.Equal("HSK8591-180", ((ComboBoxItem<string>)Field<ComboBox>(form, "comboBoxDimCompr").SelectedItem).Tag);
+                Assert.NotEmpty(draw.Items);
+                Assert.Equal(60, Field<PictureBox>(form, "pictureBoxDim").Image.Width);
+                DataGridView cad = Field<DataGridView>(form, "dataGridViewDim");      // cad table: 2D and 3D file of the type
+                Assert.Equal(new[] { "2D (dxf)", "3D (stp)" }, cad.Rows.Cast<DataGridViewRow>().Skip(1).Select(r => (string)r.Cells[0].Value));
+                Assert.All(cad.Rows.Cast<DataGridViewRow>().Skip(1), r => Assert.StartsWith("HSK8591-180", (string)r.Cells[4].Value));
+                File.Delete(drawing);
+            }
+        }
+
+        [Fact]
+        public void DocumentationTabListsTheTypesDocumentsInTheUsersLanguage()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                SelectType(man, "HSK8591-180");
+                Calculate(form);
+                Call(form, "UpdateDocumentationTab", TabUpdateMode.ForceAlways);
+                DataGridView grid = Field<DataGridView>(form, "dataGridViewDoc");
+                TechDocuResultList docs = man.CurrentCalculation.GetTechDocuList(new SortedDictionary<string, string> { { "HSK8591-180", "HSK8591-180" } });
+                Assert.NotEmpty(docs.Data);
+                Assert.Equal(docs.Data.Count, grid.RowCount);
+                DataGridViewRow doc = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "ST-150-3");
+                Assert.Equal(new object[] { "PDF", "EN | DE", "Additional cooling of screw compressors" }, new[] { doc.Cells[1].Value, doc.Cells[2].Value, doc.Cells[3].Value });
+            }
+        }
+
+        [Fact]
+        public void InfoButtonOfAnInputRowShowsTheHelpTextOfTheDataFile()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                UcInputRow row = Row(form, man, UILogicBase.InputID.AdditionalCooling);
+                string shown = null;
+                Timer close = new Timer { Interval = 100 };
+                close.Tick += (s, e) =>
+                {
+                    Form info = Application.OpenForms.OfType<InfoForm>().FirstOrDefault();
+                    if (info == null) return;
+                    close.Stop();
+                    shown = info.Controls[0].Text;
+                    info.Close();
+                };
+                close.Start();
+                row.Controls.OfType<Button>().First().PerformClick();
+                Assert.StartsWith("Additional cooling\r\nScrew compressors need additional cooling", shown);     // info_AddCool_HS
+            }
+        }
+
+        [Fact]
+        public void MoreInfoPanelShowsTheProductImageAndSchema()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                SelectType(man, "HSK8591-180");
+                Calculate(form);
+                string[] files = { Image(Path.Combine("products", "hsk8591-180.jpg"), 40, 30),     // the photo and schema the data name
+                    Image(Path.Combine("schema", "400x240", man.CurrentCalculation.GetSchemaDrawingData().FileName + ".png"), 400, 240) };
+                Field<CheckBox>(form, "checkBoxMoreInfo").Checked = true;
+                Call(form, "UpdateInfoPanel");
+                Assert.True(Field<PictureBox>(form, "pictureBoxProductImage").Visible);
+                Assert.Equal(40, Field<PictureBox>(form, "pictureBoxProductImage").Image.Width);
+                Assert.Equal(240, Field<PictureBox>(form, "pictureBoxSchemaDrawing").Image.Height);
+                Array.ForEach(files, File.Delete);
+            }
+        }
+
+        [Fact]
+        public void MoreInfoPanelOfCo2DrawsTheSchemaAndThePhDiagram()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.CO2, out man))
+            {
+                Calculate(form);
+                Field<CheckBox>(form, "checkBoxMoreInfo").Checked = true;
+                Call(form, "UpdateInfoPanel");
+                Assert.NotNull(Field<PictureBox>(form, "pictureBoxSchemaDrawing").Image);
+                Assert.NotNull(Field<PictureBox>(form, "pictureBoxThDiagram").Image);
+                Assert.True(Field<PictureBox>(form, "pictureBoxThDiagram").Visible);
+                Assert.Equal(((CalculationCO2)man.CurrentCalculation).GetCO2StepName(enCO2Step.MT), Field<Label>(form, "labelLegendLeft").Text);
+            }
+        }
+
+        [Fact]
+        public void PdfExportWritesThePdfWhileTheWaitFormShows()
+        {
+            CalculationManager man;
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                Calculate(form);
+                using (FileStream pdf = File.Create(file))
+                using (DocuGenerator gen = new DocuGenerator { PageTitle = true, PageResults = true, PageTechData = true })
+                using (PdfWaitForm wait = new PdfWaitForm { _docgen = gen, _pdf = pdf, _mode = DocuResultPageMode.Details, _calc = man.CurrentCalculation })
+                {
+                    wait.ShowDialog(form);              // closes itself when the PDF is written
+                    Assert.True(wait._success);
+                }
+                Assert.True(Pages(file) > 0);
+            }
+            File.Delete(file);
+        }
+
         /// <summary>Runs a step that stores the options (OptionsForm.Store) and puts the user's registry values back after it.</summary>
         static void KeepingRegistry(Action step)
         {
@@ -316,6 +459,26 @@ namespace Tests
                         key.SetValue(v.Key, v.Value);
                 }
             }
+        }
+
+        static void SelectType(CalculationManager man, string type)
+        {
+            InputElement element = man.UILogic.FindElement(UILogicBase.InputID.ComprType);
+            element.SetField(0, true);
+            element.SetField(1, ((InputComboBox)element.Fields[1]).Elements.First(e => e.value as string == type));
+        }
+
+        /// <summary>A blank picture of the program's images folder (pictures are not part of the data file).</summary>
+        static string Image(string name, int width, int height)
+        {
+            string file = Path.Combine(GlobalOptions.PathToImagesDirectory.Replace('\\', Path.DirectorySeparatorChar), name);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(width, height))
+            {
+                System.Drawing.Graphics.FromImage(bmp).Clear(System.Drawing.Color.White);
+                bmp.Save(file);
+            }
+            return file;
         }
 
         static UcInputRow Row(ProjectForm form, CalculationManager man, UILogicBase.InputID id)

@@ -396,7 +396,7 @@ namespace Tordalio
 		LiquidTemp,
 		LiquidSubcooling,
 		HHK_GasCoolOutl,
-		AT_DEW, Bubble, Manuell, Offset, PREDEF, Quality, RELATIVE, Subcooled, twltTCritical,
+		AT_DEW, Manuell, Offset, PREDEF, Quality, RELATIVE, twltTCritical,
 	}
 
 	/**

@@ -437,7 +437,7 @@ namespace Tordalio
 
         #region "Renew acc result readonly list, using saved output and app session"
 
-        void UpdateAccResult()
+        public void UpdateAccResult()
         {
             Output.AccRes.ResList.Clear();
             if (LastViewedAccResult != enAccKind.UNSET)
@@ -457,6 +457,7 @@ namespace Tordalio
                         acc = GetAccessoryType<OilCooler>();
                         break;
                     case enAccKind.AC_SUC_LINE:
+                    case enAccKind.AC_OIL_SEPARATOR:
                         acc = GetAccessoryType<OilSeparator>();
                         break;
                     case enAccKind.AC_EXTRFI:

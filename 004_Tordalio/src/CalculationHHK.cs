@@ -30,7 +30,7 @@ namespace Tordalio
             Input.Temp0 = -10;
             Input.TempCond = 45;
 
-            Input.LiqTempMode = enLiqTempMode.Bubble;
+            Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
             Input.TempLiquid = 0;
             Input.SucTempMode = enSucTempMode.SuctionTemp;
             Input.TempSuction = 20;
@@ -168,7 +168,7 @@ namespace Tordalio
                     Input.SucTempMode = enSucTempMode.SuctionSuperheat;
                     Input.TempSuction = GetTempSuctionEdit_Value(false, !Input.Flags_IPUnits);
 
-                    Input.LiqTempMode = enLiqTempMode.Bubble;
+                    Input.LiqTempMode = enLiqTempMode.LiquidSubcooling;
                     Input.TempLiquid = 0;
                 }
             }
@@ -213,7 +213,7 @@ namespace Tordalio
                 Input.TempLiquid = (Options.UnitSystem == enUnitSystem.SI) ? 25 : 75;
 
             }
-            else if (Input.LiqTempMode == enLiqTempMode.Bubble)
+            else if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
             {
                 Input.TempLiquid = (Options.UnitSystem == enUnitSystem.SI) ? 0 : 0;
             }
@@ -1315,9 +1315,9 @@ namespace Tordalio
             }
             else
             {
-                GetLiqTempModeList_Fill(result, enLiqTempMode.Bubble, ref lastindex);
+                GetLiqTempModeList_Fill(result, enLiqTempMode.LiquidSubcooling, ref lastindex);
                 newindex = lastindex;
-                GetLiqTempModeList_Fill(result, enLiqTempMode.Subcooled, ref lastindex);
+                GetLiqTempModeList_Fill(result, enLiqTempMode.LiquidTemp, ref lastindex);
             }
 
             if (result.NewItemIndex < 0)
@@ -2007,11 +2007,11 @@ namespace Tordalio
             {
                 return GetSchemaDrawing_Temp(7, Input.TempLiquid, enUnits.Temp);
             }
-            if (Input.LiqTempMode == enLiqTempMode.Bubble)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidSubcooling)
             {
                 myres = GetTCBubble((Input.ModePAR || Input.ModeEER) ? Input.SelPerOpPoints[0].TempCA : Input.TempCond) - Input.TempLiquid;
             }
-            if (Input.LiqTempMode == enLiqTempMode.Subcooled)
+            if (Input.LiqTempMode == enLiqTempMode.LiquidTemp)
             {
                 myres = Input.TempLiquid;
             }

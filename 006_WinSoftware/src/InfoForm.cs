@@ -54,7 +54,7 @@ namespace WinSoftware
         /// <summary>Plain text of an HTML fragment: block tags become line breaks, other tags and styles are dropped.</summary>
         internal static string HtmlToText(string html)
         {
-            string s = Regex.Replace(html ?? "", @"<(style|script)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            string s = Regex.Replace(html ?? "", @"<(style|script|title)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             s = Regex.Replace(s, @"\s+", " ");
             s = Regex.Replace(s, @"<(br|/p|/div|/h\d|/li|/tr)[^>]*>", "\r\n", RegexOptions.IgnoreCase);
             s = Regex.Replace(s, @"<li[^>]*>", "- ", RegexOptions.IgnoreCase);

@@ -70,7 +70,7 @@ namespace WinSoftware
                                 c.Tag = "http://" + valueData[0];
                                 c.ToolTipText = "http://" + valueData[0];
                                 c.LinkColor = Color.Navy;
-                                dataGridViewTechData.Rows[x].Cells[1] = c;
+                                ReplaceCell(dataGridViewTechData.Rows[x], 1, c);
                             }
                         }
                     }
@@ -218,7 +218,7 @@ namespace WinSoftware
                         }
                         comboBoxDimDraw.Enabled = comboBoxDimDraw.Items.Count > 1;
                         comboBoxDimDraw.SelectedIndex = selIndex;
-                        pictureBoxDim.Image = new Bitmap(firstPlot);
+                        pictureBoxDim.Image = LoadBitmap(firstPlot);
                         pictureBoxDim.Show();
                         dataGridViewLegend.Show();
 
@@ -289,7 +289,7 @@ namespace WinSoftware
                             linkcell.Tag = row.link;
                             linkcell.ToolTipText = row.link;
                             linkcell.LinkColor = Color.Navy;
-                            dataGridViewDim.Rows[rindex].Cells[1] = linkcell;
+                            ReplaceCell(dataGridViewDim.Rows[rindex], 1, linkcell);
                         }
                         else
                         {
@@ -345,7 +345,7 @@ namespace WinSoftware
             ComboBoxItem<string> c = this.comboBoxDimDraw.SelectedItem as ComboBoxItem<string>;
             calcMan.CurrentCalculation.Input.TechData_SelectedDraw = c.Tag;
 
-            pictureBoxDim.Image = new Bitmap(c.Tag);
+            pictureBoxDim.Image = LoadBitmap(c.Tag);
             pictureBoxDim.Show();
             dataGridViewLegend.Show();
         }
@@ -478,7 +478,7 @@ namespace WinSoftware
                                     linkcell.Tag = row;
                                     linkcell.ToolTipText = row.urlHPDownload;
                                     linkcell.LinkColor = Color.Navy;
-                                    dataGridViewDoc.Rows[i].Cells[0] = linkcell;
+                                    ReplaceCell(dataGridViewDoc.Rows[i], 0, linkcell);
                                 }
                                 else
                                 {
@@ -491,7 +491,7 @@ namespace WinSoftware
                                     linkcell.Tag = row;
                                     linkcell.ToolTipText = row.urlHPDownload;
                                     linkcell.LinkColor = Color.Navy;
-                                    dataGridViewDoc.Rows[i].Cells[0] = linkcell;
+                                    ReplaceCell(dataGridViewDoc.Rows[i], 0, linkcell);
                                 }
                                 // grau statt schwarz
                                 dataGridViewDoc.Rows[i].Cells[1].Style.ForeColor = Color.DimGray;
@@ -861,7 +861,7 @@ namespace WinSoftware
                         string file = calcMan.CurrentCalculation.GetProductImg(false);
                         if (file != this.currentProcductImageFile)
                         {
-                            bmp = new Bitmap(file);
+                            bmp = LoadBitmap(file);
                             file = currentProcductImageFile;
                         }
                     }
@@ -884,7 +884,7 @@ namespace WinSoftware
                             if (this.currentSchemaImage != null)
                                 this.currentSchemaImage.Dispose();
 
-                            this.currentSchemaImage = new Bitmap(file);
+                            this.currentSchemaImage = LoadBitmap(file);
                             this.currentSchemaImageFile = file;
                         }
                   

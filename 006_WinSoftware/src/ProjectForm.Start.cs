@@ -444,6 +444,22 @@ namespace WinSoftware
 
         #endregion
 
+        /// <summary>A picture file named by a program path (Windows separators: Mono's GDI+ opens the path as given).</summary>
+        private static Bitmap LoadBitmap(string file)
+        {
+            return new Bitmap(file.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+        }
+
+        /// <summary>Puts a cell of another kind in place of a row's cell (Mono's cell collection inserts on assignment).</summary>
+        private static void ReplaceCell(DataGridViewRow row, int index, DataGridViewCell cell)
+        {
+            row.Cells[index] = cell;
+            if (row.Cells.Count > row.DataGridView.ColumnCount)
+            {
+                row.Cells.RemoveAt(index + 1);
+            }
+        }
+
         #region CO2 info panel
 
         /// <summary>
@@ -462,7 +478,7 @@ namespace WinSoftware
                 string file = co2.GetProductImg(false);
                 if (file != currentProcductImageFile && System.IO.File.Exists(file))
                 {
-                    pictureBoxProductImage.Image = new Bitmap(file);
+                    pictureBoxProductImage.Image = LoadBitmap(file);
                     currentProcductImageFile = file;
                 }
             }

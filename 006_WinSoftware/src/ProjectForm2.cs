@@ -590,7 +590,7 @@ namespace WinSoftware
                             PictureBox pictureBox = new PictureBox();
                             pictureBox.Dock = DockStyle.Top;
                             pictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
-                            pictureBox.Image = new Bitmap(imgPath);
+                            pictureBox.Image = LoadBitmap(imgPath);
 
                             panelLimits.Controls.Add(pictureBox);
                         }

@@ -172,7 +172,7 @@ namespace WinSoftware
 								try
 								{
 									DataGridViewImageCell imageCell = new DataGridViewImageCell();
-									imageCell.Value = new Bitmap(imgPath);
+									imageCell.Value = LoadBitmap(imgPath);
 									string link;
 									imageCell.ToolTipText = link = calcMan.CurrentCalculation.GetAsercomLink();
 									imageCell.Tag = link;

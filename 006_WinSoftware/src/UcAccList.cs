@@ -76,7 +76,7 @@ namespace WinSoftware
             {
                 acc.Calculate();
                 calculation.LastViewedAccResult = acc.Type;
-                calculation.GetListOfUsedProducts();   // takes the viewed accessory's result into the output
+                calculation.UpdateAccResult();   // takes the viewed accessory's result into the output
             }
             finally
             {
