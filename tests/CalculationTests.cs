@@ -31,6 +31,7 @@ namespace Tests
 
             InputElement type = ui.FindElement(UILogicBase.InputID.ComprType);
             ComboBoxElement hsk = ((InputComboBox)type.Fields[1]).Elements.First(e => e.value as string == "HSK8591-180");
+            type.SetField(0, true);     // "Compressor type" instead of "Cooling capacity", as the user picks it
             type.SetField(1, hsk);
             InputElement t0 = ui.FindElement(UILogicBase.InputID.Temp0);
             t0.SetField(NumberField(t0), -10.0);

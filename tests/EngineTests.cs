@@ -13,7 +13,7 @@ namespace Tests
 
         private static HS_Design Screw(string type, double t0, double tc)
         {
-            var input = new CalculationInput { ComprType = type, Refrigerant = enRef.R134a, Temp0 = t0, TempCond = tc };
+            var input = new CalculationInput { Flags_PreselCapa = false, ComprType = type, Refrigerant = enRef.R134a, Temp0 = t0, TempCond = tc };
             var hs = new HS_Design(input, new GlobalOptions());
             Assert.Equal(0, hs.Invoke());
             return hs;
@@ -51,11 +51,11 @@ namespace Tests
         [Fact]
         public void UnknownTypeAndPointOutsideTheLimitsGiveErrorCodes()
         {
-            var unknown = new HS_Design(new CalculationInput { ComprType = "NOSUCHTYPE", Refrigerant = enRef.R134a, Temp0 = -10, TempCond = 40 }, new GlobalOptions());
+            var unknown = new HS_Design(new CalculationInput { Flags_PreselCapa = false, ComprType = "NOSUCHTYPE", Refrigerant = enRef.R134a, Temp0 = -10, TempCond = 40 }, new GlobalOptions());
             Assert.Equal(-101, unknown.Invoke());
             Assert.Equal(-101, unknown.Error);
 
-            var outside = new HS_Design(new CalculationInput { ComprType = "HSK7451-60", Refrigerant = enRef.R134a, Temp0 = -40, TempCond = 40 }, new GlobalOptions());
+            var outside = new HS_Design(new CalculationInput { Flags_PreselCapa = false, ComprType = "HSK7451-60", Refrigerant = enRef.R134a, Temp0 = -40, TempCond = 40 }, new GlobalOptions());
             Assert.Equal(-103, outside.Invoke());
         }
     }

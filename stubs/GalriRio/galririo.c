@@ -556,7 +556,7 @@ static int design(const dpar_t *dp, dres_t *d1, dres_t *d2)
     memset(d1, 0, sizeof *d1); memset(d2, 0, sizeof *d2);
     if (!find_ref(dp->ref)) { snprintf(d1->err, sizeof d1->err, "%s", dp->ref); return E_REF; }
     if (dp->t0 >= dp->tc) return E_INPUT;
-    if (dp->typ[0]) {
+    if (dp->typ[0] && !(dp->flags & 2)) {   /* flag 2: select the type by the required capacity */
         const ctype_t *c = find_type(dp->typ);
         if (!c || c->mod != dp->mod) { snprintf(d1->err, sizeof d1->err, "%s", dp->typ); return E_TYPE; }
         return design_one(c, dp, d1);
