@@ -192,6 +192,14 @@ namespace Tests
                 DataGridView grid = Find<DataGridView>(form, "dataGridViewResult");
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()),
                     c => c is DataGridViewImageCell && c.Tag is ResultMatrixCell && ((ResultMatrixCell)c.Tag).Special == "DOWNLD");
+                List<List<ResultMatrixCell>> mx = man.CurrentCalculation.Output.ResMatrix.Mx;     // each cell in the column the result puts it in
+                Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal(grid.ColumnCount, r.Cells.Count));
+                for (int i = 0; i < mx.Count; i++)
+                    for (int c = 0; c < mx[i].Count; c++)
+                        if (mx[i][c].Special == "DOWNLD" || mx[i][c].Special.StartsWith("TYPVORG"))
+                            Assert.Same(mx[i][c], grid.Rows[i].Cells[c].Tag);
+                        else if (mx[i][c].Special == "" && mx[i][c].Image == "")
+                            Assert.Equal(mx[i][c].Text1 + " " + mx[i][c].Text2, grid.Rows[i].Cells[c].Value);
                 string sep = man.User.Options.CSVSeparator;
                 string[] written = man.CurrentCalculation.CSVExportResult().Split('\n')
                     .First(l => l.StartsWith(DataBase.Token("GLOB_KLeis", enLanguage.EN) + sep)).Split(new[] { sep }, StringSplitOptions.None);
@@ -317,7 +325,9 @@ namespace Tests
                 Assert.Equal("", compr.ErrorText);
                 string recommended = compr.Result.Single().RecommText;
                 Assert.StartsWith("OAHC", recommended);
-                Assert.Contains(man.CurrentCalculation.Output.ResMatrix.Mx, r => r.Count > 2 && r[2].Text1 == recommended);     // the result the window shows
+                DataGridView grid = Find<DataGridView>(form, "dataGridViewResult");
+                Assert.Equal(man.CurrentCalculation.Output.ResMatrix.Mx.Count, grid.RowCount);
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells[2].Value).Trim() == recommended);     // the result the window shows
             }
         }
 

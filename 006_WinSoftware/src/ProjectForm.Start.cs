@@ -88,7 +88,7 @@ namespace WinSoftware
             _limitTabUpates.Completed += UpdateLimitDiagram;
 
             accessoryList = new UcAccList { Dock = DockStyle.Fill, Visible = false };
-            accessoryList.ResultChanged += (s, compr) => { UpdateResultTab(compr); UpdateTabPages(TabUpdateMode.ForceIfVisible); };
+            accessoryList.ResultChanged += (s, compr) => { UpdateTabPages(TabUpdateMode.ForceIfVisible); UpdateResultTab(compr); };   // the tabs' update empties the grid in accessory mode
             splitContainerRight.Panel1.Controls.Add(accessoryList);
             CreateModelSelectionControl();
             panelLeft.Controls.Add(modelSelection);

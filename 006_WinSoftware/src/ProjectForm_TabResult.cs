@@ -176,7 +176,7 @@ namespace WinSoftware
 									string link;
 									imageCell.ToolTipText = link = calcMan.CurrentCalculation.GetAsercomLink();
 									imageCell.Tag = link;
-									this.dataGridViewResult.Rows[rowNr].Cells[colNr] = imageCell;
+									ReplaceCell(this.dataGridViewResult.Rows[rowNr], colNr, imageCell);
 								}
 								catch
 								{
@@ -195,7 +195,7 @@ namespace WinSoftware
 								downloadCell.Value = Resources.buttonDownload;
 								downloadCell.Tag = row[colNr];
 								downloadCell.Style.Padding = new Padding(2);
-								this.dataGridViewResult.Rows[rowNr].Cells[colNr] = downloadCell;
+								ReplaceCell(this.dataGridViewResult.Rows[rowNr], colNr, downloadCell);
 							}
 							else if (row[colNr].Special == "TYPVORG_GR")
 							{
@@ -204,7 +204,7 @@ namespace WinSoftware
 								larger_Cell.Value = Resources.arrow_up;
 								larger_Cell.Tag = row[colNr];
 								larger_Cell.Style.Padding = new Padding(2);
-								this.dataGridViewResult.Rows[rowNr].Cells[colNr] = larger_Cell;
+								ReplaceCell(this.dataGridViewResult.Rows[rowNr], colNr, larger_Cell);
 							}
 							else if (row[colNr].Special == "TYPVORG_KL")
 							{
@@ -213,7 +213,7 @@ namespace WinSoftware
 								smaller_Cell.Value = Resources.arrow_down;
 								smaller_Cell.Tag = row[colNr];
 								smaller_Cell.Style.Padding = new Padding(2);
-								this.dataGridViewResult.Rows[rowNr].Cells[colNr] = smaller_Cell;
+								ReplaceCell(this.dataGridViewResult.Rows[rowNr], colNr, smaller_Cell);
 							}
 							else if (row[colNr].Special == "TYPVORG")
 							{
@@ -222,7 +222,7 @@ namespace WinSoftware
 								linkCell.Value = row[colNr].Text1;
 								linkCell.Tag = row[colNr];
 								linkCell.LinkColor = Color.Navy;
-								this.dataGridViewResult.Rows[rowNr].Cells[colNr] = linkCell;
+								ReplaceCell(this.dataGridViewResult.Rows[rowNr], colNr, linkCell);
 								cell = linkCell;
 							}
 							else if (row[colNr].Special == "OPNCLS")
@@ -255,7 +255,7 @@ namespace WinSoftware
 									}
 								}
 								linkCell.Value = otherText + row[colNr].Text1 + " " + row[colNr].Text2;
-								this.dataGridViewResult.Rows[rowNr].Cells[colNr] = linkCell;
+								ReplaceCell(this.dataGridViewResult.Rows[rowNr], colNr, linkCell);
 								cell = linkCell;
 							}
 							else
