@@ -4,7 +4,7 @@
 #   make run    start the program under Xvfb
 SHELL := /bin/bash
 .SHELLFLAGS := -eo pipefail -c
-NUGET := $(or $(NUGET_PACKAGES),$(HOME)/.nuget/packages)
+NUGET := $(or $(NUGET_PACKAGES),$(shell dotnet nuget locals global-packages --list | sed "s/^global-packages: //"))
 # The runner runs from bin/ in the test process itself, so that the program folder (App_Data, native libraries) is bin/.
 XUNIT := $(NUGET)/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 

@@ -128,7 +128,21 @@ namespace Tests
             lot.CreateLotPdfEvent += (s, e) => sheet = e.Data;
             Assert.Equal("", lot.CalculateLOT(false, "lot.pdf"));
             Assert.Equal(new[] { "-10", "-35" }, sheet.SeprResult.Select(r => r.T));
-            Assert.All(sheet.SeprResult, r => Assert.True(double.Parse(r.SEPR, System.Globalization.CultureInfo.InvariantCulture) > 0));
+            Func<string, double> num = t => double.Parse(t, System.Globalization.CultureInfo.InvariantCulture);
+            Assert.All(sheet.SeprResult, r => Assert.True(num(r.SEPR) > 0));
+            Assert.Equal(lot.Output.CalcResList[0].ComprType, sheet.Model);
+            Assert.StartsWith(input.ComprType, sheet.Model);
+            // P, D, COP of A, B+, C+, D+, E+ as calculated (the -35 degC calculation is the last one); Q: kWh a year
+            int[] pts = { 0, 2, 5, 8, 11 };
+            for (int i = 0; i < pts.Length; i++)
+            {
+                OpPointResult op = lot.Output.CalcResList[pts[i]];
+                SeprData.OpPoint cell = sheet.SeprResult[1].Data[i];
+                Assert.Equal(op.Capacity, num(cell.P), 0.006);
+                Assert.Equal(op.PowerConsum, num(cell.D), 0.006);
+                Assert.Equal(op.COP, num(cell.COP), 0.006);
+            }
+            Assert.All(sheet.SeprResult, r => Assert.True(num(r.Q) > 100 * num(r.Data[0].D), r.Q));
         }
     }
 }

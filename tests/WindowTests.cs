@@ -425,6 +425,22 @@ namespace Tests
                 Assert.NotNull(Field<PictureBox>(form, "pictureBoxThDiagram").Image);
                 Assert.True(Field<PictureBox>(form, "pictureBoxThDiagram").Visible);
                 Assert.Equal(((CalculationCO2)man.CurrentCalculation).GetCO2StepName(enCO2Step.MT), Field<Label>(form, "labelLegendLeft").Text);
+                // the MT cycle: lines joined end to start from the discharge (2) back to it, compression raises p and h
+                object[,] mt = ((CalculationCO2)man.CurrentCalculation).GetPhDiagramData(enCO2Step.MT);
+                Func<int, int> from = nr => Enumerable.Range(0, mt.GetLength(0)).First(i => (int)mt[i, 0] == nr);
+                List<int> cycle = new List<int> { 2 };
+                for (int row = from(2); (int)mt[row, 4] != 2; row = from((int)mt[row, 4]))
+                {
+                    Assert.Equal((double)mt[row, 5], (double)mt[from((int)mt[row, 4]), 1]);
+                    cycle.Add((int)mt[row, 4]);
+                }
+                Assert.Equal(new[] { 2, 3, 4, 5, 11, 12 }, cycle.Intersect(new[] { 2, 3, 4, 5, 11, 12 }));
+                int evap = from(11), comp = Enumerable.Range(0, mt.GetLength(0)).First(i => (int)mt[i, 4] == 2);
+                Assert.Equal(man.CurrentCalculation.Input.Temp0Array[1], (double)mt[evap, 3], 3);
+                Assert.True((double)mt[evap, 2] < (double)mt[from(2), 2] && (double)mt[comp, 5] > (double)mt[comp, 1]);
+                System.Drawing.Bitmap chart = (System.Drawing.Bitmap)Field<PictureBox>(form, "pictureBoxThDiagram").Image;
+                Assert.Contains(Enumerable.Range(0, chart.Width * chart.Height),
+                    i => chart.GetPixel(i % chart.Width, i / chart.Width).ToArgb() == System.Drawing.Color.DarkRed.ToArgb());
             }
         }
 

@@ -360,6 +360,39 @@ show;txt_gl_5;sw_glb
         }
 
         /// <summary>
+        /// Lines of a stage's cycle for the p-h diagram, one row per state point line as PHDiagram reads them:
+        /// number, enthalpy, pressure and temperature of the start (Nr1) and of the end (Nr2); the ninth column stays empty.
+        /// </summary>
+        /// <param name="step">LT, MT or PA</param>
+        /// <returns>null without calculated state points</returns>
+        public object[,] GetPhDiagramData(enCO2Step step)
+        {
+            int index = step == enCO2Step.LT ? 0 : step == enCO2Step.MT ? 1 : step == enCO2Step.PA ? 2 : -1;
+            if (co2Output == null || index < 0 || index >= co2Output.o_Data.Length || co2Output.o_Data[index] == null
+                || co2Output.o_Data[index].SP.Length == 0)
+            {
+                return null;
+            }
+            CO2CALC_CO2BoosterDesign_SP[] sp = co2Output.o_Data[index].SP;
+            object[,] data = new object[sp.Length, 9];
+            for (int i = 0; i < sp.Length; i++)
+            {
+                if (sp[i] != null)
+                {
+                    data[i, 0] = sp[i].Nr1;
+                    data[i, 1] = sp[i].H1;
+                    data[i, 2] = sp[i].P1;
+                    data[i, 3] = sp[i].T1;
+                    data[i, 4] = sp[i].Nr2;
+                    data[i, 5] = sp[i].H2;
+                    data[i, 6] = sp[i].P2;
+                    data[i, 7] = sp[i].T2;
+                }
+            }
+            return data;
+        }
+
+        /// <summary>
         /// Gets the list of preset calculation inputs and assigns the result to the Output PresetLegend and PresetValues list
         /// </summary>
         public override void GetPresetList()

@@ -8,7 +8,7 @@ namespace Tordalio {
     public enum enWBErrors { WB_OK = 0, ERR_BASE_FAIL = -999994, ERR_CND_TEBUB_FAIL = -999993 }
 
     /// <summary>Rows of the EER result matrix (header rows, then the rows GetResultMatrix adds in EER mode).</summary>
-    public enum enResultMatrixRows { CompressorModelSeries = 0, COP = 4, NominalCapacity = 5, PowerConsumption = 7 }
+    public enum enResultMatrixRows { CompressorModelSeries = 3, COP = 7, NominalCapacity = 8, PowerConsumption = 10 }
 
 
     enum HtmlTags { 

@@ -491,7 +491,8 @@ namespace WinSoftware
             pictureBoxSchemaDrawing.Image = co2.CreateSchemaPicture(pictureBoxSchemaDrawing.Width, Math.Min(height, pictureBoxSchemaDrawing.Height));
 
             PHDiagram chart = new PHDiagram(MyOptions.UnitSystem == enUnitSystem.IP, co2.Input.CO2EjectorEnabled);
-            pictureBoxThDiagram.Image = chart.Draw(pictureBoxThDiagram.Width, pictureBoxThDiagram.Height);
+            pictureBoxThDiagram.Image = chart.Draw(pictureBoxThDiagram.Width, pictureBoxThDiagram.Height,
+                co2.GetPhDiagramData(enCO2Step.MT), co2.GetPhDiagramData(enCO2Step.LT), co2.GetPhDiagramData(enCO2Step.PA));
             labelLegendLeft.Text = co2.GetCO2StepName(enCO2Step.MT);
             labelLegendLeft.ForeColor = chart.MTColor;
             labelLegendRight.Text = co2.GetCO2StepName(enCO2Step.LT);

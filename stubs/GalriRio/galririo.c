@@ -1571,11 +1571,52 @@ static const ctype_t *co2_type(const char *typ, double t0, double tc, double q, 
     return best;
 }
 
-static void add_sp(CO2CALC_CO2Booster_OutData *d, int nr, double t, double p, int f)
+/* R744 (IIR reference, Span-Wagner): saturated liquid and vapour enthalpy (kJ/kg) by temperature (C), and the
+   enthalpy above the critical point by gas cooler pressure (75, 90, 105, 120 bar) and temperature (20..50 C). */
+static const double CO2_T[] = { -50, -40, -30, -20, -10, 0, 10, 20, 25, 30, 30.98 };
+static const double CO2_HL[] = { 93.2, 113.0, 133.4, 154.5, 176.6, 200.0, 225.6, 255.6, 274.4, 305.1, 333.9 };
+static const double CO2_HV[] = { 432.4, 435.0, 436.5, 436.5, 434.8, 430.7, 422.8, 408.2, 395.2, 367.0, 333.9 };
+static const double CO2_HGC[4][7] = { { 248.2, 265.4, 291.8, 397.4, 419.2, 433.8, 445.6 }, { 244.5, 259.1, 276.2, 299.1, 343.9, 390.1, 413.6 },
+                                      { 241.8, 255.1, 269.7, 286.3, 306.7, 334.4, 367.7 }, { 239.8, 252.2, 265.5, 279.9, 295.9, 314.4, 336.3 } };
+#define CO2_CPV 1.2      /* superheated vapour near saturation, kJ/kg K */
+
+static double co2_sat(const double *h, double t)
 {
+    int i = 0;
+    t = clampd(t, CO2_T[0], CO2_T[10]);
+    while (i < 9 && t > CO2_T[i + 1]) i++;
+    return h[i] + (h[i + 1] - h[i]) * (t - CO2_T[i]) / (CO2_T[i + 1] - CO2_T[i]);
+}
+
+/* Enthalpy at the gas cooler outlet (t, p above the critical pressure), bilinear in the table. */
+static double co2_hgc(double t, double p)
+{
+    double x = clampd((p - 75) / 15, 0, 2.999), y = clampd((t - 20) / 5, 0, 5.999);
+    int i = (int)x, j = (int)y;
+    x -= i; y -= j;
+    return (1 - x) * ((1 - y) * CO2_HGC[i][j] + y * CO2_HGC[i][j + 1]) + x * ((1 - y) * CO2_HGC[i + 1][j] + y * CO2_HGC[i + 1][j + 1]);
+}
+
+/* Discharge enthalpy: ideal gas compression (kappa 1.3, R 0.1889 kJ/kg K) from hs/ts at ps to pd with the
+   isentropic efficiency 0.75 of the types (as for the discharge temperature in perf). */
+static double co2_hdis(double hs, double ts, double ps, double pd)
+{
+    return hs + 1.3 / 0.3 * 0.1889 * (ts + 273.15) * (pow(pd / ps, 0.3 / 1.3) - 1) / 0.75;
+}
+
+/* A state point: number in the schema, temperature (C), pressure (bar), enthalpy (kJ/kg). */
+typedef struct { int nr; double t, p, h; } co2pt;
+
+static co2pt cpt(int nr, double t, double p, double h) { co2pt c = { nr, t, p, h }; return c; }
+
+/* Line of the cycle from a to b in the caller's units (b.nr 0: a alone). */
+static void add_sp(CO2CALC_CO2Booster_OutData *d, co2pt a, co2pt b, int f)
+{
+    CO2CALC_CO2BoosterDesign_SP *s = &d->SP[d->n_SP];
+    double hf = (f & 1) ? 1 / 2.326 : 1;   /* kJ/kg -> Btu/lb */
     if (d->n_SP >= 32) return;
-    d->SP[d->n_SP].Nr1 = nr; d->SP[d->n_SP].Nr2 = 0;
-    d->SP[d->n_SP].T1 = t_out(f, t); d->SP[d->n_SP].P2 = p_out(f, p);
+    s->Nr1 = a.nr; s->T1 = t_out(f, a.t); s->P1 = p_out(f, a.p); s->H1 = a.h * hf;
+    s->Nr2 = b.nr; s->T2 = t_out(f, b.t); s->P2 = p_out(f, b.p); s->H2 = b.h * hf;
     d->n_SP++;
 }
 
@@ -1628,7 +1669,8 @@ static void co2_design(CO2CALC_CO2BoosterDesign_Input *in, CO2CALC_CO2BoosterDes
     const refr_t *r = find_ref("R744");
     int f = in->i_Flags, trans = in->i_OC[1].OP == 5, rc;
     double speed = hz_of(in->i_Freq) / 50.0;
-    double t0m = t_in(f, in->i_OC[1].T0), t0l = t_in(f, in->i_OC[0].T0), tgc, hp, tce, pr, tr, x, mevm, mevl = 0, mfg;
+    double t0m = t_in(f, in->i_OC[1].T0), t0l = t_in(f, in->i_OC[0].T0), tgc, hp, tce, pr, tr, x, mevm, mevl = 0, mfg, p0, hlt = 0, tlt = 0;
+    co2pt p1, p2, p3, p4, p5, p7, p11, p12, p18, p21, p22, p24;
     CO2CALC_CO2Booster_OutData *lt = &o->o_Data[0], *mt = &o->o_Data[1], *pa = &o->o_Data[2];
     o->n_o_Data = 3;
     if (trans) {
@@ -1650,9 +1692,17 @@ static void co2_design(CO2CALC_CO2BoosterDesign_Input *in, CO2CALC_CO2BoosterDes
         }
         mevl = lt->QU * 3600 / clampd(co2_latent(t0l) - 2.5 * (tr - t0l), 50, 400);   /* evaporators get receiver liquid */
         lt->MEvap = mevl; lt->MCond = lt->M; lt->PC = psat(r, t0m, 1);
-        add_sp(lt, 1, t0m, lt->PC, f); add_sp(lt, 2, lt->TH, lt->PC, f);
-        add_sp(lt, 11, t0l, psat(r, t0l, 1), f); add_sp(lt, 12, t0l + 10, psat(r, t0l, 1), f);
-        if (in->i_OC[0].TDS != 0) add_sp(lt, 3, t_in(f, in->i_OC[0].TDS), lt->PC, f);
+        /* receiver liquid 5 -> evaporation 11 -> suction gas 12 -> discharge 2 (-> desuperheater 3) -> MT suction pressure 1 */
+        p5 = cpt(5, tr, pr, co2_sat(CO2_HL, tr)); p11 = cpt(11, t0l, psat(r, t0l, 1), p5.h);
+        p12 = cpt(12, t0l + 10, p11.p, co2_sat(CO2_HV, t0l) + 10 * CO2_CPV);
+        p2 = cpt(2, lt->TH, lt->PC, co2_hdis(p12.h, p12.t, p12.p, lt->PC)); p1 = cpt(1, t0m, lt->PC, co2_sat(CO2_HV, t0m));
+        add_sp(lt, p5, p11, f); add_sp(lt, p11, p12, f); add_sp(lt, p12, p2, f);
+        if (in->i_OC[0].TDS != 0) {
+            p3 = cpt(3, t_in(f, in->i_OC[0].TDS), lt->PC, p1.h + CO2_CPV * (t_in(f, in->i_OC[0].TDS) - t0m));
+            add_sp(lt, p2, p3, f); p2 = p3;
+        }
+        hlt = p2.h; tlt = p2.t;
+        add_sp(lt, p2, p1, f); add_sp(lt, p1, cpt(0, p1.t, p1.p, p1.h), f);
     }
     mevm = q_in(f, in->i_OC[1].QU) * 3600 / clampd(co2_latent(t0m) - 2.5 * (tr - t0m), 50, 400);
     mfg = x / (1 - x) * (mevm + mevl);
@@ -1662,16 +1712,35 @@ static void co2_design(CO2CALC_CO2BoosterDesign_Input *in, CO2CALC_CO2BoosterDes
         if ((rc = co2_stage(&in->i_OC[1], r, t0m, tce, qeq, speed, f, mt, o->o_Err)) != 0) { o->result = rc; o->o_Err2 = -2; return; }
     }
     mt->MEvap = mevm; mt->MFG = in->i_WithPaStage ? 0 : mfg; mt->MCond = mevm + mevl + mfg; mt->PC = hp;
-    add_sp(mt, 1, tce, hp, f); add_sp(mt, 2, mt->TH, hp, f);
-    if (trans) add_sp(mt, 3, tgc, hp, f);
-    add_sp(mt, 4, tr, pr, f); add_sp(mt, 5, tr, pr, f); add_sp(mt, 7, t0m, psat(r, t0m, 1), f);
-    add_sp(mt, 11, t0m, psat(r, t0m, 1), f); add_sp(mt, 12, t0m + 10, psat(r, t0m, 1), f);
-    if (in->i_WithLtStage) add_sp(mt, 18, (mevm * (t0m + 10) + lt->M * lt->TH) / (mevm + lt->M), psat(r, t0m, 1), f);
+    /* suction 12 (with LT discharge and flash gas 7: 18) -> discharge 2 -> 1 -> gas cooler/condenser outlet 3
+       -> receiver 4 -> receiver liquid 5 -> evaporation 11 -> 12 */
+    p0 = psat(r, t0m, 1);
+    p12 = cpt(12, t0m + 10, p0, co2_sat(CO2_HV, t0m) + 10 * CO2_CPV); p18 = p12;
+    p7 = cpt(7, t0m, p0, co2_sat(CO2_HV, tr));
+    if (p7.h > co2_sat(CO2_HV, t0m)) p7.t += (p7.h - co2_sat(CO2_HV, t0m)) / CO2_CPV;
+    if (in->i_WithLtStage || !in->i_WithPaStage) {
+        double m = mevm + lt->M + mt->MFG;
+        p18 = cpt(18, (mevm * p12.t + lt->M * tlt + mt->MFG * p7.t) / m, p0, (mevm * p12.h + lt->M * hlt + mt->MFG * p7.h) / m);
+    }
+    p2 = cpt(2, mt->TH, hp, co2_hdis(p18.h, p18.t, p0, hp));
+    p1 = cpt(1, tce, hp, trans ? co2_hgc(tce, hp) : co2_sat(CO2_HV, tce));
+    p3 = cpt(3, tgc, hp, trans ? co2_hgc(tgc, hp) : co2_sat(CO2_HL, tce));
+    p4 = cpt(4, tr, pr, p3.h); p5 = cpt(5, tr, pr, co2_sat(CO2_HL, tr)); p11 = cpt(11, t0m, p0, p5.h);
+    add_sp(mt, p2, p1, f); add_sp(mt, p1, p3, f); add_sp(mt, p3, p4, f); add_sp(mt, p4, p5, f);
+    add_sp(mt, p5, p11, f); add_sp(mt, p11, p12, f);
+    if (p18.nr == 18) {
+        add_sp(mt, p12, p18, f);
+        if (!in->i_WithPaStage) add_sp(mt, p7, p18, f);
+    }
+    add_sp(mt, p18, p2, f);
     if (in->i_WithPaStage) {
         double qpa = mfg * dh_ref(r, tr, tce) / 3600 + q_in(f, in->i_OC[2].AC);
         if ((rc = co2_stage(&in->i_OC[2], r, tr, tce, qpa, speed, f, pa, o->o_Err)) != 0) { o->result = rc; o->o_Err2 = -3; return; }
         pa->MFG = mfg; pa->MEvap = mfg; pa->MCond = pa->M; pa->PC = hp;
-        add_sp(pa, 21, pa->TH, hp, f); add_sp(pa, 22, tr, pr, f); add_sp(pa, 24, pa->TH, hp, f);
+        /* receiver gas 22 -> discharge 21 -> mixed with the MT discharge 24 -> gas cooler outlet 3 */
+        p22 = cpt(22, tr, pr, co2_sat(CO2_HV, tr)); p21 = cpt(21, pa->TH, hp, co2_hdis(p22.h, tr, pr, hp));
+        p24 = cpt(24, (mt->M * p2.t + pa->M * p21.t) / (mt->M + pa->M), hp, (mt->M * p2.h + pa->M * p21.h) / (mt->M + pa->M));
+        add_sp(pa, p4, p22, f); add_sp(pa, p22, p21, f); add_sp(pa, p21, p24, f); add_sp(pa, p24, p3, f);
     }
     o->o_E = (lt->QU + q_in(f, in->i_OC[1].QU)) / (lt->P + mt->P + pa->P);
     if (in->i_WithEjector && in->EjectorOpCond.NE > 0) {
@@ -1949,7 +2018,7 @@ int WBSEPR_SEPRCoefficient(const uint8_t *data, int32_t n, WBSEPR_SEPRCoefficien
     }
     if (o->result == 0) {
         for (int j = 0; j < 4; j++) { num += H[j] * pr[j] * q[0].Q0; den += H[j] * pr[j] * q[0].Q0 / e[j]; }
-        o->o_SEPR = num / den; o->o_PA = q[0].PE;
+        o->o_SEPR = num / den; o->o_PA = 8760 * den;   /* annual consumption [kWh]: the weights share the 8760 h of the year */
         o->o_EA = e[0]; o->o_EB = e[1]; o->o_EC = e[2]; o->o_ED = e[3];
         o->o_QRB = pr[1]; o->o_QRC = pr[2]; o->o_QRD = pr[3];
     }

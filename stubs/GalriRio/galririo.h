@@ -254,6 +254,10 @@ typedef struct CO2CALC_CO2BoosterDesign_SP {
     int32_t Nr2;
     double T1;
     double P2;
+    double P1;
+    double H1;
+    double T2;
+    double H2;
 } CO2CALC_CO2BoosterDesign_SP;
 
 typedef struct CO2CALC_CO2Booster_OutData {
@@ -2158,6 +2162,10 @@ static void wr_CO2CALC_CO2BoosterDesign_SP(wr_t *w, const CO2CALC_CO2BoosterDesi
     wr_i32(w, o->Nr2);
     wr_f64(w, o->T1);
     wr_f64(w, o->P2);
+    wr_f64(w, o->P1);
+    wr_f64(w, o->H1);
+    wr_f64(w, o->T2);
+    wr_f64(w, o->H2);
 }
 
 static void wr_CO2CALC_CO2BoosterDesign_EjectorData(wr_t *w, const CO2CALC_CO2BoosterDesign_EjectorData *o)

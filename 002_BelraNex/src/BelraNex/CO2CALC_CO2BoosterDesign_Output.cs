@@ -110,6 +110,9 @@ namespace BelraNex
         }
     }
 
+    /// <summary>
+    /// A line of the cycle between two state points: from Nr1 (T1, P1, H1) to Nr2 (T2, P2, H2).
+    /// </summary>
     [Serializable]
     public class CO2CALC_CO2BoosterDesign_SP
     {
@@ -117,6 +120,10 @@ namespace BelraNex
         public int Nr2;
         public double T1;
         public double P2;
+        public double P1;
+        public double H1;
+        public double T2;
+        public double H2;
 
         public void FromData(BinaryReader r)
         {
@@ -124,6 +131,10 @@ namespace BelraNex
             Nr2 = r.ReadInt32();
             T1 = r.ReadDouble();
             P2 = r.ReadDouble();
+            P1 = r.ReadDouble();
+            H1 = r.ReadDouble();
+            T2 = r.ReadDouble();
+            H2 = r.ReadDouble();
         }
     }
 
