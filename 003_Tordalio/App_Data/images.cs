@@ -1,7 +1,7 @@
 // Build step: writes what the jobs open under <program>/App_Data/images and cannot be committed as text:
 // the application-limit diagrams (limits/<file>.diagram, BinaryFormatter of GalreVel.LimitData) from the envelopes of the
 // LIMITS table of the data file, one closed region per envelope in C (SI) and F (IP), and blank placeholder images for
-// pictures the program opens without asking whether they exist (CO2 schema parts, the general-options product image).
+// pictures the program opens (CO2 schema parts, the general-options product image, the products' photos and drawings).
 //   mcs -out:bin/images.exe 003_Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
 //   mono bin/images.exe bin/App_Data/tordalio.db bin/App_Data/images
 using System.Drawing;
@@ -34,6 +34,16 @@ static class Images
                     using (var f = File.Create(Path.Combine(limits, r.GetString(i) + ".diagram")))
                         new BinaryFormatter().Serialize(f, data);
                 }
+            }
+            // the product photos and dimension drawings the product rows name
+            r = new SqliteCommand("SELECT foto, draw FROM product", con).ExecuteReader();
+            while (r.Read())
+            {
+                if (!r.IsDBNull(0) && r.GetString(0) != "")
+                    Blank(Path.Combine(args[1], "products", r.GetString(0)), r.GetString(0).EndsWith(".png") ? ImageFormat.Png : ImageFormat.Jpeg);
+                if (!r.IsDBNull(1))
+                    foreach (string draw in r.GetString(1).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+                        Blank(Path.Combine(args[1], "drawings", draw.Trim() + ".jpg"), ImageFormat.Jpeg);
             }
         }
         foreach (string name in new[] { "CO2Flow_Base", "CO2Flow_GLBase", "CO2Flow_ParallelCompressor", "CO2LtStage", "CO2Flow_AC", "CO2Flow_Desuperheater",
