@@ -259,6 +259,9 @@ namespace Tests
             using (ProjectForm form = Open(enModulID.HS, out man))
             {
                 ComboBox modules = Field<UcModelSelection>(form, "modelSelection").Controls.OfType<ComboBox>().Single();
+                modules.SelectedItem = modules.Items.Cast<ComboBoxItem<enModulID>>().Single(i => i.Tag == enModulID.WV);
+                Assert.Equal(new[] { 25, 4E-05 }, new[] { man.CurrentCalculation.Input.WaterInTemp, man.CurrentCalculation.Input.Fouling });
+                Assert.Equal(0, man.CurrentCalculation.Output.FatalErrorNr);    // WV's defaults, not the raw input of a new object
                 modules.SelectedItem = modules.Items.Cast<ComboBoxItem<enModulID>>().Single(i => i.Tag == enModulID.OS);
 
                 Assert.Equal(enModulID.OS, man.CurrentCalculation.InheritedModule);

@@ -50,7 +50,7 @@ namespace WinSoftware
         public ProjectForm OpenNewProject(enModulID module)
         {
             CalculationManager calcMan = new CalculationManager(Program.MyUser);
-            calcMan.SetCurrentModule(module);
+            calcMan.SetCurrentModule(module, true);     // reset: the rows get the module's defaults
             return OpenProject(calcMan);
         }
 

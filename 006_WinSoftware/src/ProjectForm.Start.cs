@@ -212,7 +212,8 @@ namespace WinSoftware
                 return;
             }
             calcMan.CurrentCalculation.UILogic.LogicChangeBeginEvent -= UILogic_LogicChangeBeginEvent;
-            calcMan.SetCurrentModule(modelSelection.SelectedModule);
+            // another module: a new calculation filled with the module's defaults (the loaded project's module is already current)
+            calcMan.SetCurrentModule(modelSelection.SelectedModule, modelSelection.SelectedModule != calcMan.CurrentCalculation.InheritedModule);
             calcMan.CurrentCalculation.UILogic.LogicChangeBeginEvent += UILogic_LogicChangeBeginEvent;
             HideAccessories();
             SetStaticText();
