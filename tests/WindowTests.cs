@@ -467,6 +467,73 @@ namespace Tests
             File.Delete(file);
         }
 
+        [Fact]
+        public void SeasonViewDrawsTheEerChartAndShowsTheSeasonalValue()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.CS, out man))
+            {
+                SelectType(man, ((InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.ComprType).Fields[1]).Elements.First().value as string);
+                Field<CheckBox>(form, "checkBoxMoreInfo").Checked = true;
+                Call(form, "toolBarButtonSeason_Click", form, EventArgs.Empty);
+                Assert.True(Field<ToolStripButton>(form, "toolBarButtonSeason").Checked);
+                Calculate(form);
+
+                CalculationOutput output = man.CurrentCalculation.Output;
+                Assert.Equal(0, output.FatalErrorNr);
+                Assert.Equal(enCalcMethod.ESEER, man.CurrentCalculation.Input.CalcMethod);     // the view's default method
+                Assert.True(output.EERCoeff > 0);
+                Assert.Equal("ESEER: " + output.EERCoeff_s, Field<Label>(form, "resultLabel1").Text);
+                Assert.True(Field<Label>(form, "resultLabel1").Visible);
+                DataGridView grid = Find<DataGridView>(form, "dataGridViewResult");            // a column group per load step
+                Assert.Equal(new[] { "100%", "75%", "50%", "25%" }, grid.Rows[0].Cells.Cast<DataGridViewCell>()
+                    .Select(c => Convert.ToString(c.Value).Trim()).Where(v => v.EndsWith("%")));
+                System.Drawing.Image chart = Field<PictureBox>(form, "pictureBoxProductImage").Image;
+                Assert.Equal(new[] { 200, 220 }, new[] { chart.Width, chart.Height });
+            }
+        }
+
+        [Fact]
+        public void ParallelViewShowsAColumnPerOperatingPoint()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                SelectType(man, "HSK8591-180");
+                Call(form, "toolBarButtonParallel_Click", form, EventArgs.Empty);
+                Assert.True(Field<ToolStripButton>(form, "toolBarButtonParallel").Checked);
+                InputElement count = man.UILogic.FindElement(UILogicBase.InputID.OpPointsMatrixCount);
+                Assert.True(count.IsVisible);
+                count.SetField(1, ((InputComboBox)count.Fields[1]).Elements.Single(e => (int)e.value == 3));   // 3 of the points
+                Calculate(form);
+
+                Assert.Equal(0, man.CurrentCalculation.Output.FatalErrorNr);
+                string[] capacities = Find<DataGridView>(form, "dataGridViewResult").Rows.Cast<DataGridViewRow>()
+                    .Single(r => Convert.ToString(r.Cells[0].Value).Trim() == DataBase.Token("PAR_Total", enLanguage.EN))
+                    .Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value).Trim()).ToArray();
+                Assert.Equal(new[] { "A", "B", "C" }, Find<DataGridView>(form, "dataGridViewResult").Rows[0].Cells.Cast<DataGridViewCell>()
+                    .Select(c => Convert.ToString(c.Value).Trim()).Where(v => v != ""));
+                Assert.Equal(3, new[] { capacities[1], capacities[5], capacities[9] }.Distinct().Count());   // Qe of A, B, C (Qe, Pe, EER, share)
+            }
+        }
+
+        [Fact]
+        public void NewProjectResetsTheInputToTheModulesDefaults()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                double t0 = man.CurrentCalculation.Input.Temp0;
+                Row(form, man, UILogicBase.InputID.Temp0).Controls.OfType<TextBox>().Single().Text = "-23";
+                Assert.Equal(-23.0, man.CurrentCalculation.Input.Temp0);
+
+                Call(form, "toolBarButtonNew_Click", form, EventArgs.Empty);
+                Assert.Equal(t0, man.CurrentCalculation.Input.Temp0);
+                Assert.Equal(man.UILogic.InputElements.Where(e => e != null), Find<Panel>(form, "panelLeft").Controls.OfType<UcInputRow>().Select(r => r.Element));
+                Assert.Equal(t0.ToString(CultureInfo.CurrentCulture), Row(form, man, UILogicBase.InputID.Temp0).Controls.OfType<TextBox>().Single().Text);
+            }
+        }
+
         /// <summary>Runs a step that stores the options (OptionsForm.Store) and puts the user's registry values back after it.</summary>
         static void KeepingRegistry(Action step)
         {

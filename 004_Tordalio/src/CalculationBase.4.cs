@@ -303,19 +303,19 @@ namespace Tordalio
 
             if (Input.ModeEER)
             {
-                GetCalcMethodList_Fill(result, enCalcMethod.twoSelection, ref idx);
+                GetCalcMethodList_Fill(result, enCalcMethod.ESEER, ref idx);
                 defaultidx = idx;
-                GetCalcMethodList_Fill(result, enCalcMethod.twoSelectionOil, ref idx);
+                GetCalcMethodList_Fill(result, enCalcMethod.IPLV, ref idx);
                 if (Options.UnitSystem == enUnitSystem.IP)
                     defaultidx = idx;
                 GetCalcMethodList_Fill(result, enCalcMethod.twoSelectionNonTordalio, ref idx);
             }
-            if ((Input.CalcMethod == enCalcMethod.twoSelection) && (Options.UnitSystem == enUnitSystem.IP))
+            if ((Input.CalcMethod == enCalcMethod.ESEER) && (Options.UnitSystem == enUnitSystem.IP))
             {
                 result.WarningCode = -10001;
                 result.WarningText = DataBase.Token("PAR_ChangeToSI", Options.Lang) + "<br>";
             }
-            if ((Input.CalcMethod == enCalcMethod.twoSelectionOil) && (Options.UnitSystem == enUnitSystem.SI))
+            if ((Input.CalcMethod == enCalcMethod.IPLV) && (Options.UnitSystem == enUnitSystem.SI))
             {
                 result.WarningCode = -10002;
                 result.WarningText = DataBase.Token("PAR_ChangeToIP", Options.Lang) + "<br>";
