@@ -11,8 +11,6 @@ namespace Tests
     {
         static CalculationTests()
         {
-            if (Environment.GetEnvironmentVariable("BITZERDEV") == null)
-                Environment.SetEnvironmentVariable("BITZERDEV", Path.Combine(Path.GetDirectoryName(typeof(CalculationTests).Assembly.Location), "App_Data"));
             TordalioFunction.TordalioDLL = new GalriRio.GalriRio();
         }
 

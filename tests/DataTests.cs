@@ -11,15 +11,6 @@ namespace Tests
     /// <summary>The data file (bin/App_Data/tordalio.db, built from 003_Tordalio/App_Data/tordalio.sql) read through SqlDataBase.</summary>
     public class DataTests
     {
-        static DataTests()
-        {
-            // %BITZERDEV% of the settings -> App_Data beside the assemblies (the test runner is not the entry assembly there)
-            if (Environment.GetEnvironmentVariable("BITZERDEV") == null)
-            {
-                Environment.SetEnvironmentVariable("BITZERDEV", Path.Combine(Path.GetDirectoryName(typeof(DataTests).Assembly.Location), "App_Data"));
-            }
-        }
-
         [Fact]
         public void TokenGivesTheTextOfTheLanguage()
         {

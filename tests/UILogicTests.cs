@@ -9,12 +9,6 @@ namespace Tests
     /// <summary>The input logic (UILogic) of a module as the window drives it: rows of InputElements set through SetField.</summary>
     public class UILogicTests
     {
-        static UILogicTests()
-        {
-            if (Environment.GetEnvironmentVariable("BITZERDEV") == null)
-                Environment.SetEnvironmentVariable("BITZERDEV", Path.Combine(Path.GetDirectoryName(typeof(UILogicTests).Assembly.Location), "App_Data"));
-        }
-
         static CalculationManager HsModule()
         {
             var man = new CalculationManager(new UserData(Guid.NewGuid()));

@@ -18,8 +18,6 @@ namespace Tests
     {
         static WindowTests()
         {
-            if (Environment.GetEnvironmentVariable("BITZERDEV") == null)
-                Environment.SetEnvironmentVariable("BITZERDEV", Path.Combine(Path.GetDirectoryName(typeof(WindowTests).Assembly.Location), "App_Data"));
             TordalioFunction.TordalioDLL = new GalriRio.GalriRio();
         }
 
