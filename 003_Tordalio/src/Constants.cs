@@ -279,9 +279,7 @@ namespace Tordalio
 		twoDesignOil,
 		twoLowSideDesign,
 		twoLowSideDesignOil,
-		twoSelection,
 		twoSelectionNonTordalio,
-		twoSelectionOil,
     }
 
 	/**

@@ -785,7 +785,7 @@ namespace Tordalio
                 case enCalcMethod.COP_tc:
                 case enCalcMethod.COP_to:
                 case enCalcMethod.COP_tc_to:
-                case enCalcMethod.ESEER: case enCalcMethod.IPLV: case enCalcMethod.EERman: case enCalcMethod.twoSelection: case enCalcMethod.twoSelectionOil:
+                case enCalcMethod.ESEER: case enCalcMethod.IPLV: case enCalcMethod.EERman:
                 case enCalcMethod.twoSelectionNonTordalio: case enCalcMethod.EN12900_EER: case enCalcMethod.EN12900_EER_SI:
                     hdln1 = "L [%]";
                     hdln2 = "to [" + txtU_Temp + "]";

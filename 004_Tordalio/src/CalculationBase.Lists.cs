@@ -242,14 +242,14 @@ namespace Tordalio
             int count = 1;
             switch (Input.CalcMethod)
             {
-                case enCalcMethod.ESEER: case enCalcMethod.twoSelection: case enCalcMethod.EN12900_EER_SI: case enCalcMethod.COP:
+                case enCalcMethod.ESEER: case enCalcMethod.EN12900_EER_SI: case enCalcMethod.COP:
                 case enCalcMethod.EERman: case enCalcMethod.twoSelectionNonTordalio: case enCalcMethod.COP_tc_to:
                     // ESEER (Eurovent): 100/75/50/25 % at 35/30/25/20 degC air or 30/26/22/18 degC condenser water inlet
                     tca = water ? new[] { c(30), c(26), c(22), c(18) } : new[] { c(35), c(30), c(25), c(20) };
                     wght = new[] { 0.03, 0.33, 0.41, 0.23 };
                     count = 4;
                     break;
-                case enCalcMethod.IPLV: case enCalcMethod.twoSelectionOil: case enCalcMethod.EN12900_EER: case enCalcMethod.COP_tc:
+                case enCalcMethod.IPLV: case enCalcMethod.EN12900_EER: case enCalcMethod.COP_tc:
                     // IPLV (AHRI 550/590): 100/75/50/25 % at 95/80/65/55 degF air or 85/75/65/65 degF condenser water inlet
                     tca = water ? new[] { f(85), f(75), f(65), f(65) } : new[] { f(95), f(80), f(65), f(55) };
                     wght = new[] { 0.01, 0.42, 0.45, 0.12 };
