@@ -96,6 +96,27 @@ namespace Tests
         }
 
         [Fact]
+        public void AnInputChangeAfterAnErrorResultCalculatesAgain()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HHK, out man))
+            {
+                DataGridView grid = Find<DataGridView>(form, "dataGridViewResult");
+                man.UILogic.FindElement(UILogicBase.InputID.ComprType).SetField(0, true);
+                InputElement t0 = man.UILogic.FindElement(UILogicBase.InputID.Temp0);
+                t0.SetField(Array.FindIndex(t0.Fields, f => f is InputNumber), -45.0);     // outside the envelope
+                Calculate(form);
+                Assert.NotEqual(0, man.CurrentCalculation.Output.FatalErrorNr);
+                Assert.Equal(1, grid.ColumnCount);                                        // the error row with the larger/smaller arrows
+
+                t0.SetField(Array.FindIndex(t0.Fields, f => f is InputNumber), -10.0);     // the next input empties the grid
+                Calculate(form);
+                Assert.Equal(0, man.CurrentCalculation.Output.FatalErrorNr);
+                Assert.Equal(man.CurrentCalculation.Output.ResMatrix.Mx.Count, grid.RowCount);
+            }
+        }
+
+        [Fact]
         public void SavedProjectOpensInAWindowOfAnotherModule()
         {
             CalculationManager hs, cs;

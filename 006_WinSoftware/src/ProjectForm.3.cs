@@ -487,6 +487,8 @@ namespace WinSoftware
 				tableView.LegendTable.Rows[row].Cells[col+1].Value=calcMan.CurrentCalculation.CapTabLeg(capTabType,true);
 				if (++row==linesPerCol) {row=0;col=2;}
 			}
+			tableView.LegendTable.AutoResizeColumns();
+			foreach (DataGridViewColumn c in tableView.LegendTable.Columns) c.Width += 10;	// the rows' padding, which Mono's sizing leaves out
 			tableView.LegendNorm.Text="";
 			foreach (string norm in calcMan.CurrentCalculation.GetNormen())
 			{

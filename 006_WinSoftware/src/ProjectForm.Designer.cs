@@ -735,6 +735,12 @@ namespace WinSoftware
             grid.Name = name;
             grid.ReadOnly = true;
             grid.RowHeadersVisible = false;
+            grid.RowTemplate.MinimumHeight = 26;     // room for the rows' vertical padding: Mono's AutoResizeRows leaves it out and goes below the minimum
+            grid.RowHeightChanged += (s, e) => { if (e.Row.Height < e.Row.MinimumHeight) e.Row.Height = e.Row.MinimumHeight; };
+            grid.CellValueChanged += (s, e) =>    // Mono sizes AllCells columns only when rows are added
+            {
+                if (grid.Columns[e.ColumnIndex].InheritedAutoSizeMode == System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells) grid.AutoResizeColumn(e.ColumnIndex);
+            };
             foreach (System.Windows.Forms.DataGridViewColumn column in columns)
             {
                 column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;

@@ -454,6 +454,7 @@ namespace WinSoftware
         /// <summary>Puts a cell of another kind in place of a row's cell (Mono's cell collection inserts on assignment).</summary>
         private static void ReplaceCell(DataGridViewRow row, int index, DataGridViewCell cell)
         {
+            row.DataGridView.CurrentCell = null;    // Mono renumbers a replaced current cell and keeps pointing at it
             row.Cells[index] = cell;
             if (row.Cells.Count > row.DataGridView.ColumnCount)
             {

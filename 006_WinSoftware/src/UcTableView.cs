@@ -62,6 +62,7 @@ namespace WinSoftware
             Controls.Add(rows);
             LegendLinkImg.Image = PolynomLinkImg.Image = Properties.Resources.buttonDownload;
             LegendTable.Columns[0].DefaultCellStyle.Font = LegendTable.Columns[2].DefaultCellStyle.Font = new Font(Font, FontStyle.Bold);
+            LegendTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;     // sized when filled (UpdateTableView): Mono does not size AllCells columns on value changes
         }
 
         private static FlowLayoutPanel Row(params Control[] controls)
