@@ -181,6 +181,26 @@ namespace Tests
         }
 
         [Fact]
+        public void TechDataTabOfTornevanShowsThePackagesTableForTheSelectedMotors()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()) { Usergroup_TORNEVAN = true });  // the gate as Program opens it
+            Assert.True(man.SetCurrentModule(enModulID.TORNEVAN, true));
+            using (ProjectForm form = new ProjectForm(man))
+            {
+                form.Show();
+                Calculate(form);
+                Call(form, "UpdateTechDataTab", TabUpdateMode.ForceAlways);
+
+                BelraNex.SACP_Single_TORNEVAN_Data package = man.CurrentCalculation.Output.CalcResList[0].TORNEVANData;
+                Assert.EndsWith("-K", package.o_PerformanceData.o_Typ);
+                DataGridViewRow[] rows = Field<DataGridView>(form, "dataGridViewTechData").Rows.Cast<DataGridViewRow>().ToArray();
+                Func<string, string> shown = token => Convert.ToString(rows.First(r => (string)r.Cells[0].Value == DataBase.Token(token, enLanguage.EN)).Cells[1].Value);
+                Assert.Equal("\u0002" + package.o_PerformanceData.o_Typ, shown("TORNEVAN_TORNEVAN"));
+                Assert.Equal("\u0002" + (int)package.o_CompressorConfig[0].i_MotorSize, shown("TORNEVAN_Motor_MaxPower"));     // td_motor: the motor selected
+            }
+        }
+
+        [Fact]
         public void CsvExportOfTheResultHoldsTheValuesShown()
         {
             CalculationManager man;

@@ -2999,7 +2999,7 @@ namespace Tordalio
 
             for (int i = 0; i < Output.CalcResList.Count; i++)
             {
-                if (Output.CalcResList[i].TORNEVANData.o_PerformanceData.o_Typ == typ)
+                if (Converter.InternalComprName(Output.CalcResList[i].TORNEVANData.o_PerformanceData.o_Typ, Input.ModulID.ToString()) == typ)
                 {
                     resIndex = i;
                     break;

@@ -2079,6 +2079,17 @@ int SACP_GetMotorList(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *siz
     EMIT(SACP_GetMotorList_Output, o, buf, size);
 }
 
+/* The smallest motor of the motor list (SACP_GetMotorList) for the shaft power p (kW); 0 if none is large enough. */
+static float tv_motor(double p, int fcof, int vsd)
+{
+    for (const char *s = MOTLIST; *s; s += strcspn(s, ","), s += *s == ',') {
+        double kw = atof(s) * (fcof == 60 ? 1.15 : 1.0);
+        if (vsd && kw > 250) break;
+        if (kw >= p) return (float)kw;
+    }
+    return 0;
+}
+
 /* Capacity mode (no compressors given): the smallest package of 2 or 3 equal compressors of the application (i_App)
    meeting i_Q at the first operating point at mains speed; without one, the largest (hint 1). */
 static int tv_select(const SACP_Design_Input *in, const refr_t *r, SACP_CompressorConfig *cfg, int *nc)
@@ -2137,6 +2148,7 @@ int SACP_Design(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
             if (rpm < c->fmin || rpm > c->fmax) { d->o_Error = E_LIMIT; STR(d->o_Err, c->name); break; }
             if ((d->o_Error = perf(c, r, t0, tc, rpm / c->nrpm, &p)) != 0) { snprintf(d->o_Err, GR_STR, "%s, %.1f/%.1f", c->name, t0, tc); break; }
             if (cc->i_MotorSize > 0 && p.p > cc->i_MotorSize) { d->o_Error = E_MOTOR; STR(d->o_Err, c->name); break; }
+            if (cc->i_MotorSize <= 0 && !(d->o_CompressorConfig[k].i_MotorSize = tv_motor(p.p, in->i_FCOF, cc->i_VSD))) { d->o_Error = E_MOTOR; STR(d->o_Err, c->name); break; }
             perf_mix(&sum, &p, 1);
             if (k == 0) STR(d->o_PerformanceData.o_Typ, c->name);
         }
