@@ -415,6 +415,18 @@ namespace Tests
         }
 
         [Fact]
+        public void InfoTabShowsTheModulesInfoTextOfTheDataFile()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                Call(form, "UpdateInfoTab", TabUpdateMode.ForceAlways);       // the page the tab's browser gets (Mono's WebBrowser keeps no text)
+                Assert.Contains("<div id=\"htmlinfo\"><h3>Semi-hermetic screw compressors</h3><p>Enter the operating point",
+                    man.CurrentCalculation.ModulData.ModulInfoText);                                             // note_HS
+            }
+        }
+
+        [Fact]
         public void MoreInfoPanelShowsTheProductImageAndSchema()
         {
             CalculationManager man;
