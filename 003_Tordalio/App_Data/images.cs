@@ -1,7 +1,8 @@
 // Build step: writes what the jobs open under <program>/App_Data/images and cannot be committed as text:
 // the application-limit diagrams (limits/<file>.diagram, BinaryFormatter of GalreVel.LimitData) from the envelopes of the
 // LIMITS table of the data file, one closed region per envelope in C (SI) and F (IP), and blank placeholder images for
-// pictures the program opens (CO2 schema parts, the general-options product image, the products' photos and drawings).
+// pictures the program opens (CO2 schema parts, the general-options product image, the products' photos and drawings, the other
+// modules' schema pictures), and the modules' training pages.
 //   mcs -out:bin/images.exe 003_Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
 //   mono bin/images.exe bin/App_Data/tordalio.db bin/App_Data/images
 using System.Drawing;
@@ -45,17 +46,32 @@ static class Images
                     foreach (string draw in r.GetString(1).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
                         Blank(Path.Combine(args[1], "drawings", draw.Trim() + ".jpg"), ImageFormat.Jpeg);
             }
+            // the plainest training page (training/training_<module>_<language>.html) from each language of the training_<module> info rows
+            Directory.CreateDirectory(Path.Combine(args[1], "training"));
+            r = new SqliteCommand("SELECT * FROM info WHERE infoID LIKE 'training_%'", con).ExecuteReader();
+            while (r.Read())
+                for (int i = 1; i < r.FieldCount; i++)
+                    if (!r.IsDBNull(i) && r.GetString(i) != "")
+                        File.WriteAllText(Path.Combine(args[1], "training", r.GetString(0) + "_" + r.GetName(i) + ".html"),
+                            "<html><head><meta charset=\"utf-8\"></head><body>" + r.GetString(i) + "</body></html>");
         }
         foreach (string name in new[] { "CO2Flow_Base", "CO2Flow_GLBase", "CO2Flow_ParallelCompressor", "CO2LtStage", "CO2Flow_AC", "CO2Flow_Desuperheater",
             "CO2Flow_IHKFlashGas", "CO2Flow_IHXFlow_Flash", "CO2Flow_GLIWT", "CO2_Bypass", "CO2Flow_HeatReclaim", "CO2Ejektor" })
             Blank(Path.Combine(args[1], "schema", "Dynamic", name + ".png"), ImageFormat.Png);
         Blank(Path.Combine(args[1], "products", "4785-14_6G-40.jpg"), ImageFormat.Jpeg);
+        // the schema pictures of the other modules (GetSchemaDrawing_Points), 400x240 for the state-point temperatures drawn on them
+        foreach (string name in new[] { "hhk_stnd", "hhk_co2trans", "hhk_extwt", "hhk_intwt", "ohk_nh3_stnd", "shk_stnd", "shk_subc", "wv_stnd", "es_stnd", "es_eco",
+            "hs_stnd", "hs_extwt", "hs_intwt", "hs_eco", "hs_eco_li", "hs_eco_oilc", "hs_stnd_li", "hs_extwt_li", "hs_intwt_li", "hs_stnd_oilc", "hs_extwt_oilc",
+            "hs_intwt_oilc", "os_nh3_stnd", "os_nh3_eco", "os_nh3_eco_oilc", "os_nh3_stnd_oilc", "os_tornevan_stnd_oilc", "os_tornevan_eco_oilc", "os_tornevan_open_eco_oilc",
+            "cs_stnd", "cs_stnd_li", "cs_stnd_oilc", "cs_eco", "cs_eco_li", "cs_eco_oilc" })
+            foreach (string code in name.StartsWith("cs_") ? new[] { "", "chiller_wc_", "chiller_ac_" } : new[] { "" })
+                Blank(Path.Combine(args[1], "schema", "400x240", "schema_" + name.Insert(name.IndexOf('_') + 1, code) + ".png"), ImageFormat.Png, 400, 240);
     }
 
-    static void Blank(string file, ImageFormat format)
+    static void Blank(string file, ImageFormat format, int width = 16, int height = 16)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        using (var bmp = new Bitmap(16, 16))
+        using (var bmp = new Bitmap(width, height))
         {
             using (Graphics g = Graphics.FromImage(bmp))
                 g.Clear(Color.White);
