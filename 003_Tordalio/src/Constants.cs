@@ -1461,7 +1461,7 @@ namespace Tordalio
 		TemperatureT = T,
 		Undefined = undefined,
 		UnitFouling = Rw,
-		Unit_Cap_small = Q,
+		Unit_Cap_small = Q2,
 		Unit_Current = I,
 		Unit_DiffTemp = dT,
 		Unit_Frequ = Hz,
