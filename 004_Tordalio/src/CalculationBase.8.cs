@@ -567,11 +567,11 @@ namespace Tordalio
                     {
                         if (Input.ModeCO2)
                         {
-                            cell.Text1 = ResDbl(Input.Temp0);
+                            cell.Text1 = ResDbl(Input.Temp0, enUnits.undefined, false);
                         }
                         else
                         {
-                            cell.Text1 = ResDbl(Input.SelPerOpPoints[op.OppointNo - 1].Temp0);
+                            cell.Text1 = ResDbl(Input.SelPerOpPoints[op.OppointNo - 1].Temp0, enUnits.undefined, false);
                         }
                         cell.Text2 = Converter.Units(enUnits.Temp_Catalog, this.Options.UnitSystem == enUnitSystem.IP);
                     }
