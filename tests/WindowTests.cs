@@ -271,6 +271,34 @@ namespace Tests
         }
 
         [Fact]
+        public void FirstWindowAfterARestartWithImperialUnitsCalculatesWithTheirDefaults()
+        {
+            Type program = typeof(MainForm).Assembly.GetType("WinSoftware.Program");
+            object user = program.GetProperty("MyUser").GetValue(null);
+            KeepingRegistry(() =>
+            {
+                RegistryData registry = new RegistryData();
+                _ = registry.ShowWelcomeDialog;                                       // the first start is past (reading it marks so)
+                registry.UnitSystem = enUnitSystem.IP;                                // chosen in the options, then a restart
+                program.GetProperty("MyUser").SetValue(null, program.GetMethod("LoadUser", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { registry }));
+                using (MainForm main = new MainForm())
+                {
+                    main.Show();
+                    Application.DoEvents();                                           // Shown: the main window opens the first project window
+                    using (ProjectForm first = Application.OpenForms.OfType<ProjectForm>().Single())
+                    {
+                        CalculationManager man = Field<CalculationManager>(first, "calcMan");
+                        Assert.Equal(new object[] { enUnitSystem.IP, 20.0 }, new object[] { man.User.Options.UnitSystem, man.CurrentCalculation.Input.Temp0 });   // HHK's IP t0
+                        Calculate(first);
+                        Assert.Equal(0, man.CurrentCalculation.Output.FatalErrorNr);
+                        Assert.True(man.CurrentCalculation.Output.CalcResList[0].Capacity > 0);
+                    }
+                }
+            });
+            program.GetProperty("MyUser").SetValue(null, user);
+        }
+
+        [Fact]
         public void ModuleChoiceSwitchesTheWindowToTheOtherModulesInputPanel()
         {
             CalculationManager man;

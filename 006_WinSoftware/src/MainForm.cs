@@ -43,7 +43,7 @@ namespace WinSoftware
                 }
             }
 
-            OpenProject(calcMan);
+            OpenNewProject(calcMan.CurrentCalculation.InheritedModule);    // as the others: the module's defaults in the user's units
         }
 
         /// <summary>Opens a new project window with a calculation of the given module.</summary>
