@@ -202,6 +202,26 @@ namespace Tests
         }
 
         [Fact]
+        public void TechDataTabOfTornevanShowsThePackagesTableForTheSelectedMotors()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()) { Usergroup_TORNEVAN = true });  // the gate as Program opens it
+            Assert.True(man.SetCurrentModule(enModulID.TORNEVAN, true));
+            using (ProjectForm form = new ProjectForm(man))
+            {
+                form.Show();
+                Calculate(form);
+                Call(form, "UpdateTechDataTab", TabUpdateMode.ForceAlways);
+
+                BelraNex.SACP_Single_TORNEVAN_Data package = man.CurrentCalculation.Output.CalcResList[0].TORNEVANData;
+                Assert.EndsWith("-K", package.o_PerformanceData.o_Typ);
+                DataGridViewRow[] rows = Field<DataGridView>(form, "dataGridViewTechData").Rows.Cast<DataGridViewRow>().ToArray();
+                Func<string, string> shown = token => Convert.ToString(rows.First(r => (string)r.Cells[0].Value == DataBase.Token(token, enLanguage.EN)).Cells[1].Value);
+                Assert.Equal("\u0002" + package.o_PerformanceData.o_Typ, shown("TORNEVAN_TORNEVAN"));
+                Assert.Equal("\u0002" + (int)package.o_CompressorConfig[0].i_MotorSize, shown("TORNEVAN_Motor_MaxPower"));     // td_motor: the motor selected
+            }
+        }
+
+        [Fact]
         public void CsvExportOfTheResultHoldsTheValuesShown()
         {
             CalculationManager man;
@@ -269,6 +289,34 @@ namespace Tests
                 Assert.Equal(new object[] { enLanguage.DE, enUnitSystem.IP }, new object[] { user.Options.Lang, user.Options.UnitSystem });
                 Assert.Equal(new object[] { enLanguage.DE, enUnitSystem.IP }, new object[] { new RegistryData().Language, new RegistryData().UnitSystem });
             });
+        }
+
+        [Fact]
+        public void FirstWindowAfterARestartWithImperialUnitsCalculatesWithTheirDefaults()
+        {
+            Type program = typeof(MainForm).Assembly.GetType("WinSoftware.Program");
+            object user = program.GetProperty("MyUser").GetValue(null);
+            KeepingRegistry(() =>
+            {
+                RegistryData registry = new RegistryData();
+                _ = registry.ShowWelcomeDialog;                                       // the first start is past (reading it marks so)
+                registry.UnitSystem = enUnitSystem.IP;                                // chosen in the options, then a restart
+                program.GetProperty("MyUser").SetValue(null, program.GetMethod("LoadUser", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { registry }));
+                using (MainForm main = new MainForm())
+                {
+                    main.Show();
+                    Application.DoEvents();                                           // Shown: the main window opens the first project window
+                    using (ProjectForm first = Application.OpenForms.OfType<ProjectForm>().Single())
+                    {
+                        CalculationManager man = Field<CalculationManager>(first, "calcMan");
+                        Assert.Equal(new object[] { enUnitSystem.IP, 20.0 }, new object[] { man.User.Options.UnitSystem, man.CurrentCalculation.Input.Temp0 });   // HHK's IP t0
+                        Calculate(first);
+                        Assert.Equal(0, man.CurrentCalculation.Output.FatalErrorNr);
+                        Assert.True(man.CurrentCalculation.Output.CalcResList[0].Capacity > 0);
+                    }
+                }
+            });
+            program.GetProperty("MyUser").SetValue(null, user);
         }
 
         [Fact]
@@ -412,6 +460,18 @@ namespace Tests
                 close.Start();
                 row.Controls.OfType<Button>().First().PerformClick();
                 Assert.StartsWith("Additional cooling\r\nScrew compressors need additional cooling", shown);     // info_AddCool_HS
+            }
+        }
+
+        [Fact]
+        public void InfoTabShowsTheModulesInfoTextOfTheDataFile()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                Call(form, "UpdateInfoTab", TabUpdateMode.ForceAlways);       // the page the tab's browser gets (Mono's WebBrowser keeps no text)
+                Assert.Contains("<div id=\"htmlinfo\"><h3>Semi-hermetic screw compressors</h3><p>Enter the operating point",
+                    man.CurrentCalculation.ModulData.ModulInfoText);                                             // note_HS
             }
         }
 
