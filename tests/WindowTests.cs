@@ -329,6 +329,50 @@ namespace Tests
                 DataGridView grid = Find<DataGridView>(form, "dataGridViewResult");
                 Assert.Equal(man.CurrentCalculation.Output.ResMatrix.Mx.Count, grid.RowCount);
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells[2].Value).Trim() == recommended);     // the result the window shows
+                Assert.InRange(compr.Result.Single().PMFU, 1, 100);         // the separator's load in % of its capacity
+                Assert.Equal(compr.Result.Single().PMFU.ToString("0.00"), Shown(form, "Acc_HDMassPrct")[0]);
+            }
+        }
+
+        [Fact]
+        public void FrequencyInverterPageShowsTheInvertersResult()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HHK, out man))
+            {
+                SelectType(man, "4PES-15");          // shown as 4PES-15Y
+                man.UILogic.FindElement(UILogicBase.InputID.PowerControlVaripack).SetField(0, true);     // VSD8bar: the page of the inverter
+                Calculate(form);
+                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                TabControl pages = list.Controls.OfType<TabControl>().Single();
+                pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Tag is Tordalio.Accessories.ExtFrequInverter);
+                list.Controls.OfType<Button>().Single().PerformClick();
+                Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.AccessoryBase)pages.SelectedTab.Tag).Compressors.Single();
+                Assert.StartsWith("FDU", compr.Result.Single().Type);
+                Assert.Equal(compr.Result.Single().Type, Shown(form, "GLOB_Auswahl")[0]);       // the inverter in the grid, not the previous accessory
+            }
+        }
+
+        [Fact]
+        public void WaterCooledCondenserPageShowsTheCondenserAndItsWaterFlow()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.CS, out man))
+            {
+                SelectType(man, ((InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.ComprType).Fields[1]).Elements.First().value as string);
+                Calculate(form);
+                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;
+                Assert.IsType<Tordalio.Accessories.WaterCooledCondenser>(page.Tag);
+                list.Controls.OfType<Button>().Single().PerformClick();          // the window's Calculate (F5) does the same
+                Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.AccessoryBase)page.Tag).Compressors.Single();
+                Assert.Equal("", compr.ErrorText);                                 // the water temperatures of the WV module's defaults
+                AccResultList result = compr.Result.Single();
+                Assert.Equal(result.Type, Shown(form, "GLOB_Auswahl")[0]);
+                Assert.Equal(result.OCVI.Split(' '), Shown(form, "FWV_Vol"));
+                Assert.Equal(result.WV_QC.Split(' '), Shown(form, "FWV_QC"));
             }
         }
 

@@ -79,7 +79,6 @@ namespace Tordalio
 		WaterCooledCondenser,     // Water cooled condenser
 		ExtFrequInverter,    // Frequency Inverter
 		GeneralOptions,    // General options
-		ACC_IQ,
 		AC_CF,
 		AC_SUC_LINE,
 		CO2_DUO,
@@ -107,7 +106,7 @@ namespace Tordalio
 		iQShirm,
 		iq,
 		sound,
-		water_cooled_hcs,
+		water_cooled,
 		PowerCapHoriz = LiqReceiverHoriz,
 		PowerCapVert = LiqReceiverVert,
 		PowerCons = MotorCoupl,
@@ -117,6 +116,7 @@ namespace Tordalio
 		ACC_GO = GeneralOptions,
 		AC_CPL = MotorCoupl,
 		AC_EXTRFI = ExtFrequInverter,
+		ACC_IQ = ExtFrequInverter,
 		AC_GEN_OPTIONS = GeneralOptions,
 		AC_LIQ_REC = LiqReceiverHoriz,
 		AC_OIL_COOLER_AIR = OilCoolerAir,
@@ -138,7 +138,7 @@ namespace Tordalio
 		oil_cooler = OilCoolerWater,
 		oil_seperator = OilSepar,
 		options = GeneralOptions,
-		water_cooled = WaterCooledCondenser,
+		water_cooled_hcs = WaterCooledCondenser,
 	};
 
 

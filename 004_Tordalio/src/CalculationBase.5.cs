@@ -463,6 +463,9 @@ namespace Tordalio
                     case enAccKind.AC_EXTRFI:
                         acc = GetAccessoryType<ExtFrequInverter>();
                         break;
+                    case enAccKind.WaterCooledCondenser:
+                        acc = GetAccessoryType<WaterCooledCondenser>();
+                        break;
                 }
                 if (acc != null)
                 {

@@ -1472,7 +1472,7 @@ int SACC_OSDesign(const uint8_t *data, int32_t n, SACC_OSDesign_Output *o)
                 if (in->i_PTyp[0] && !same(in->i_PTyp, OSEPS[k].name)) continue;
                 if (num * OSEPS[k].mf * fd < mf || num * OSEPS[k].ov < ov) continue;
                 TO16(o->o_PTyp, OSEPS[k].name); o->o_NTyp = num;
-                o->o_MFD = (float)m_out(f, num * OSEPS[k].mf * fd); o->o_OVD = (float)(num * OSEPS[k].ov);
+                o->o_MFD = (float)(100 * mf / (num * OSEPS[k].mf * fd)); o->o_OVD = (float)(100 * ov / (num * OSEPS[k].ov));   /* load in % */
                 o->result = 0;
                 break;
             }
@@ -1484,7 +1484,7 @@ int SACC_OSDesign(const uint8_t *data, int32_t n, SACC_OSDesign_Output *o)
                 if (in->i_STyp[0] && !same(in->i_STyp, OSSEC[k].name)) continue;
                 if (OSSEC[k].mf < smf) continue;
                 TO16(o->o_STyp, OSSEC[k].name); o->o_NSTyp = 1;
-                o->o_SMF = m_out(f, smf); o->o_SMFD = (float)m_out(f, OSSEC[k].mf);
+                o->o_SMF = m_out(f, smf); o->o_SMFD = (float)(100 * smf / OSSEC[k].mf);
                 o->result = 0;
                 break;
             }

@@ -43,6 +43,7 @@ namespace Tordalio.Accessories {
             base.Init(calc);
 
             wvcalc = new CalculationWV(calc.User);
+            wvcalc.Reset();     // the WV module's defaults (water temperatures, fouling)
             WVCalc.Input.Refrigerant = Calculation.Input.Refrigerant;
             Enabled = true;
             SelectedOpPoint = enAccOpPoints.Design;
