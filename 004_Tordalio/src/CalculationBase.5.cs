@@ -805,8 +805,8 @@ namespace Tordalio
                 s = "<html dir='ltr'>" +
                     "<head>" +
                     "<title></title>" +
-                    "<style type='text/css'>" + streference + "</style>";
-                s += "</head>" +
+                    "<style type='text/css'>" + streference + "</style>" +
+                    "</head>" +
                     "<body>" +
                     "<div id=\"htmlinfo\">" +
                     s +
@@ -817,8 +817,8 @@ namespace Tordalio
                 t = "<html dir='ltr'>" +
                     "<head>" +
                     "<title></title>" +
-                    "<style type='text/css'>" + streference + "</style>";
-                t += "</head>" +
+                    "<style type='text/css'>" + streference + "</style>" +
+                    "</head>" +
                     "<body>" +
                     "<div id=\"htmlinfo\">" +
                     t +

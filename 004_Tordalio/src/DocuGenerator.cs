@@ -47,6 +47,7 @@ namespace Tordalio
             }
             if (PageAccessories && calc.Output.AccRes.ResList.Count > 0)
                 AddAccessories(sec, calc, lang);
+            calc.GetModulData();     // the module's info text, which only the Info tab would fill otherwise
             if ((PageDetails || PageTechData) && !string.IsNullOrEmpty(calc.ModulData.ModulInfoText))
             {
                 sec.AddParagraph(calc.ModulData.ModulInfoTitle ?? "").Format.Font.Bold = true;
