@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
+using System.Reflection;
 using PdfSharpCore.Drawing;
 
 namespace MigraDocCore.Rendering.Printing
@@ -40,6 +41,11 @@ namespace MigraDocCore.Rendering.Printing
             g.PageUnit = GraphicsUnit.Point;
             if (!PrintController.IsPreview)
                 g.TranslateTransform(-e.PageSettings.HardMarginX * 0.72f, -e.PageSettings.HardMarginY * 0.72f);
+            else
+            {   // the preview's bitmap: libgdiplus sets text there in pixels under PageUnit Point, so points become the world units
+                g.PageUnit = GraphicsUnit.Pixel;
+                g.ScaleTransform(g.DpiX / 72f, g.DpiY / 72f);
+            }
             PageInfo info = renderer.FormattedDocument.GetPageInfo(page);
             XGraphics gfx = XGraphics.FromRenderer(new GdiRenderer(g), new XSize(info.Width.Point, info.Height.Point), XGraphicsUnit.Point, XPageDirection.Downwards);
             renderer.RenderPage(gfx, page);
@@ -125,8 +131,11 @@ namespace MigraDocCore.Rendering.Printing
             }
             public void DrawString(string s, XFont font, XBrush brush, XRect layout, XStringFormat format)
             {
-                FontStyle st = (font.Bold ? FontStyle.Bold : 0) | (font.Italic ? FontStyle.Italic : 0) | (font.Underline ? FontStyle.Underline : 0);
-                using (Font f = new Font(font.FontFamily.Name, (float)font.Size, st, GraphicsUnit.Point))
+                // the face the layout was measured with (internal to PdfSharpCore; without the document's font its fallback face may be bold)
+                object face = typeof(XFont).GetProperty("GlyphTypeface", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(font, null);
+                bool bold = (bool)face.GetType().GetProperty("IsBold").GetValue(face, null), italic = (bool)face.GetType().GetProperty("IsItalic").GetValue(face, null);
+                FontStyle st = (bold ? FontStyle.Bold : 0) | (italic ? FontStyle.Italic : 0) | (font.Underline ? FontStyle.Underline : 0);
+                using (Font f = new Font(font.FontFamily.Name, (float)font.Size, st, GraphicsUnit.World))     // sizes in points, as the page
                 using (Brush b = B(brush))
                 using (StringFormat sf = new StringFormat(StringFormat.GenericTypographic))
                 {
