@@ -54,6 +54,26 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void EscSeriesOfferAndCalculateTheirOwnTypes()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.ESC, true));
+            CalculationBase calc = man.CurrentCalculation;
+            man.UILogic.FindElement(UILogicBase.InputID.Refrigerant).SetField(1, enRef.R134a);
+            InputElement series = man.UILogic.FindElement(UILogicBase.InputID.Series);
+            InputElement type = man.UILogic.FindElement(UILogicBase.InputID.ComprType);
+            foreach (enSeries s in new[] { enSeries.OS, enSeries.ESC_ORBITPlus, enSeries.ESC_ORBIT, enSeries.ESC_ORBITBoreal })
+            {
+                series.SetField(1, s);
+                string[] offered = ((InputComboBox)type.Fields[1]).Elements.Select(e => (string)e.value).ToArray();
+                calc.Calculate();   // by the cooling capacity: the series' own types
+                Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+                Assert.All(calc.Output.CalcResList, r => Assert.Contains(r.ComprType, offered));
+                Assert.True(calc.Output.CalcResList[0].Capacity > 0);
+            }
+        }
+
         /// <summary>The window's season button (ProjectForm.ToggleSeasonView).</summary>
         private static CalculationInput ToggleSeasonView(CalculationManager man, enModulID module)
         {

@@ -625,7 +625,7 @@ public class Converter
     public static int SeriesNo(CalculationInput input, bool package = false, enCO2Step co2step = enCO2Step.undefined)
     {
         enSeries ser = input.Series;
-        if (co2step == enCO2Step.undefined)
+        if (co2step == enCO2Step.LT)
             ser = input.SeriesArray[0];
         if (co2step == enCO2Step.MT)
             ser = input.SeriesArray[1];

@@ -283,6 +283,21 @@ static const ctype_t CTYPES[] = {
         { 3.369826, -0.5305852, 0.164175, -0.01776081, 0.02591546, -0.0003776071, -0.0001035167, 0.0004402234, -0.0003040491, 2.559689e-05 },
         { 1058.529, 30.51023, -0.4197118, 0.2968686, 0.0007351906, -0.008530286, 0.0007458627, -1.944463e-05, 4.915536e-05, -3.432377e-05 },
         { -0.8153127, -0.9529878, 0.9688497, -0.02935627, 0.04603687, -0.01672216, -0.0001441114, 0.0007200415, -0.0005375858, 0.0001513733 } }, 0.73 },
+    { "GSU80295VL", M_ESC, K_SCROLL, "R134a,R513A,R1234yf", 51.3, -15, 20, 25, 70, 10.5, 1, 25, 70, 2900,
+      { { 36.11026, 1.090687, -0.2950469, 0.01146293, -0.008117228, -0.0002861165, 2.979454e-05, -7.797492e-05, -9.432004e-07, 2.769114e-06 },
+        { 2.048247, -0.3225003, 0.09978882, -0.01079538, 0.01575193, -0.0002295171, -6.291953e-05, 0.0002675765, -0.0001848071, 1.55583e-05 },
+        { 643.3948, 18.54472, -0.2551091, 0.1804427, 0.0004468635, -0.005184877, 0.0004533501, -1.181884e-05, 2.987761e-05, -2.086267e-05 },
+        { -0.4955633, -0.579245, 0.5888861, -0.01784333, 0.02798212, -0.01016407, -8.75938e-05, 0.0004376555, -0.0003267553, 9.20077e-05 } }, 0.71 },
+    { "GED60235VA", M_ESC, K_SCROLL, "R134a,R513A,R1234yf", 42.3, -15, 20, 25, 70, 8.8, 1, 25, 70, 2900,
+      { { 29.77513, 0.899338, -0.2432843, 0.009451888, -0.006693153, -0.0002359206, 2.456743e-05, -6.429511e-05, -7.777267e-07, 2.283304e-06 },
+        { 1.688906, -0.2659213, 0.08228201, -0.008901451, 0.01298844, -0.0001892509, -5.188101e-05, 0.0002206333, -0.0001523848, 1.282877e-05 },
+        { 530.5185, 15.29126, -0.2103531, 0.1487861, 0.0003684664, -0.00427525, 0.000373815, -9.745356e-06, 2.463592e-05, -1.720255e-05 },
+        { -0.4086223, -0.4776231, 0.4855728, -0.01471292, 0.02307297, -0.008380896, -7.222646e-05, 0.0003608738, -0.0002694298, 7.5866e-05 } }, 0.72 },
+    { "GSD80235VA", M_ESC, K_SCROLL, "R134a,R513A,R1234yf", 43.6, -15, 20, 25, 70, 9, 1, 25, 70, 2900,
+      { { 30.6902, 0.9269773, -0.2507611, 0.009742372, -0.006898853, -0.0002431712, 2.532245e-05, -6.627108e-05, -8.016284e-07, 2.353477e-06 },
+        { 1.74081, -0.2740938, 0.08481077, -0.009175018, 0.01338761, -0.0001950671, -5.347546e-05, 0.000227414, -0.000157068, 1.322304e-05 },
+        { 546.8229, 15.76121, -0.2168179, 0.1533587, 0.0003797904, -0.00440664, 0.0003853034, -1.004486e-05, 2.539306e-05, -1.773124e-05 },
+        { -0.4211805, -0.4923018, 0.5004958, -0.01516509, 0.02378207, -0.008638465, -7.444619e-05, 0.0003719645, -0.0002777101, 7.819758e-05 } }, 0.70 },
     { "OSK5341-K", M_OS, K_SCREW, "R134a,R404A,R507A,R407C,R22,R290,R448A,R449A", 84, -20, 20, 25, 60, 30, 4, 1500, 3600, 2900,
       { { 59.14907, 2.056315, -0.4598681, 0.02623404, -0.01466131, -0.0006140064, 0.0001054994, -0.0001735729, -3.769113e-06, 5.080002e-06 },
         { 5.566368, -0.4726418, 0.02496515, -0.02194165, 0.02743244, 0.002576791, -0.0002140287, 0.0005661415, -0.0003386043, 2.534862e-06 },
@@ -457,7 +472,7 @@ static double motor_size(double p)
 
 /* ---------------------------------------------------------------- design of the compressor modules */
 typedef struct {
-    int flags, mod, fi, op;
+    int flags, mod, fi, op, serie;
     char typ[256], ref[256];
     double q, t0, tc, ts, tl, tn, tol, cr, fcf, hz, speed, volt;
 } dpar_t;
@@ -549,6 +564,17 @@ static int design_one(const ctype_t *c, const dpar_t *dp, dres_t *d)
     return 0;
 }
 
+/* Series number (i_Serie, Converter.SeriesNo) of a scroll type: ES 1, ORBIT 2, ORBIT Boreal 4, ORBITPlus 8192, else (OS) 0;
+   without a type, ESC_Design selects among the types of the series asked for. */
+static int esc_serie(const char *name)
+{
+    static const char *S[] = { "ESH725Y", "ESH736Y", "ESH743Y", "GED60235VA", "GSD80235VA", "GSU80295VL" };
+    static const int N[] = { 1, 1, 1, 2, 4, 8192 };
+    for (int i = 0; i < 6; i++)
+        if (same(S[i], name)) return N[i];
+    return 0;
+}
+
 /* The type named in dp (result 1), or, with no type, the smallest type of the module meeting dp->q (result 1) and
    the next smaller one (result 2); when no type reaches dp->q, the largest one with hint 1 and the next smaller one. */
 static int design(const dpar_t *dp, dres_t *d1, dres_t *d2)
@@ -567,7 +593,7 @@ static int design(const dpar_t *dp, dres_t *d1, dres_t *d2)
     for (k = 0; k < NTYPES; k++) {
         dres_t d;
         dpar_t p = *dp;
-        if (CTYPES[k].mod != dp->mod) continue;
+        if (CTYPES[k].mod != dp->mod || (dp->mod == M_ESC && esc_serie(CTYPES[k].name) != dp->serie)) continue;
         p.fcf = 0;
         if (design_one(&CTYPES[k], &p, &d) != 0) continue;
         if (q_in(dp->flags, d.q) >= dp->q && (best < 0 || d.q < qb)) { best = k; qb = d.q; }
@@ -642,7 +668,7 @@ int ESC_Design(const ESC_Design_Input *in, ESC_Design_Output *o)
 {
     dpar_t dp; dres_t d1, d2; int rc;
     DPAR(dp, in, M_ESC);
-    dp.cr = in->i_CR > 0 ? in->i_CR : 100; dp.fi = in->i_FI; dp.fcf = in->i_FCF; dp.op = in->i_OP;
+    dp.cr = in->i_CR > 0 ? in->i_CR : 100; dp.fi = in->i_FI; dp.fcf = in->i_FCF; dp.op = in->i_OP; dp.serie = in->i_Serie;
     dp.hz = hz_of(in->i_FCOF); dp.speed = dp.hz / 50.0; dp.volt = in->i_OV;
     rc = design(&dp, &d1, &d2);
     memset(o, 0, sizeof *o);
