@@ -74,6 +74,29 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void CondensingUnitIsTheOneMeetingTheRequiredCapacity()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            foreach (enModulID module in new[] { enModulID.LH, enModulID.LSH })
+            {
+                Assert.True(man.SetCurrentModule(module, true));
+                CalculationBase calc = man.CurrentCalculation;
+                InputElement capacity = man.UILogic.FindElement(UILogicBase.InputID.Capacity);
+                capacity.SetField(NumberField(capacity), 2.0);
+                calc.Calculate();
+                Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+                OpPointResult small = calc.Output.CalcResList.Single();
+                Assert.True(small.Capacity >= 2.0, small.ComprType + " " + small.Capacity);
+                // more than the largest unit gives: the largest one
+                capacity.SetField(NumberField(capacity), 30.0);
+                calc.Calculate();
+                OpPointResult large = calc.Output.CalcResList.Single();
+                Assert.NotEqual(small.ComprType, large.ComprType);
+                Assert.True(large.Capacity > small.Capacity);
+            }
+        }
+
         /// <summary>The window's season button (ProjectForm.ToggleSeasonView).</summary>
         private static CalculationInput ToggleSeasonView(CalculationManager man, enModulID module)
         {

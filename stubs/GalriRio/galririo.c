@@ -1132,8 +1132,17 @@ typedef void (*unit_put)(void *out, int n, const unit_t *u, const ctype_t *c, co
 static int units(int mod, const char *typ, const char *ref, int f, double q, double t0, double ta, double speed, void *out, unit_put put, int cap)
 {
     const refr_t *r = find_ref(ref);
-    int n = 0, rc = E_NOFIT;
+    int n = 0, rc = E_NOFIT, pick = -1;
     if (!r) return E_REF;
+    if (f & 2) {   /* flag 2: the smallest unit meeting q at ta (the table is by size), else the largest one */
+        for (int k = 0; k < NUNITS; k++) {
+            perf_t o; double tc;
+            if (UNITS[k].mod != mod || unit_point(&UNITS[k], r, t0, ta, speed, &tc, &o) != 0) continue;
+            pick = k;
+            if (o.q >= q) break;
+        }
+        typ = pick < 0 ? "" : UNITS[pick].name;
+    }
     for (int k = 0; k < NUNITS && n < cap; k++) {
         perf_t o; double tc;
         int e;
@@ -1182,6 +1191,7 @@ int LH_Design(const LH_Design_Input *in, uint8_t *buf, int32_t *size)
     double sp = in->i_FCF > 0 ? in->i_FCF / 50.0 : hz_of(in->i_FCOF) / 50.0;
     S16(in->i_Typ, typ); S16(in->i_Ref, ref);
     o->result = units(M_LH, typ, ref, f, q_in(f, in->i_Q), t_in(f, in->i_T0), t_in(f, in->i_Tamb), sp, o, lh_put, 16);
+    if (!o->result && (f & 2) && o->o_Data[0].o_Q < in->i_Q) o->o_Hint1 |= 1;
     if (o->result) snprintf(o->o_Err, sizeof o->o_Err, "%s", typ[0] ? typ : ref);
     EMIT(LH_Design_Output, o, buf, size);
 }
@@ -1194,6 +1204,7 @@ int LLSH_Design(const LLSH_Design_Input *in, uint8_t *buf, int32_t *size)
     double sp = in->i_FCF > 0 ? in->i_FCF / 50.0 : hz_of(in->i_FCOF) / 50.0;
     S16(in->i_Typ, typ); S16(in->i_Ref, ref);
     o->result = units(M_LSH, typ, ref, f, q_in(f, in->i_Q), t_in(f, in->i_T0), t_in(f, in->i_Tamb), sp, o, llsh_put, 16);
+    if (!o->result && (f & 2) && o->o_Data[0].o_Q < in->i_Q) o->o_Hint1 |= 1;
     if (o->result) snprintf(o->o_Err, sizeof o->o_Err, "%s", typ[0] ? typ : ref);
     EMIT(LLSH_Design_Output, o, buf, size);
 }
