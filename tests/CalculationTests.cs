@@ -97,6 +97,29 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void WaterCooledCondenserShowsTheGivenWaterFlowAndItsVelocity()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.WV, true));
+            CalculationBase calc = man.CurrentCalculation;
+            InputElement capacity = man.UILogic.FindElement(UILogicBase.InputID.Capacity);
+            capacity.SetField(NumberField(capacity), 40.0);
+            InputElement water = man.UILogic.FindElement(UILogicBase.InputID.WaterOutTempVol);
+            water.SetField(0, enWaterOutTempVolMode.VolumeFlow);
+            water.SetField(NumberField(water), 10.0);
+            calc.Calculate();
+            Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+            Assert.NotEmpty(calc.Output.CalcResList);
+            Assert.All(calc.Output.CalcResList, r =>
+            {
+                Assert.Equal(10.0, r.VolFlow, 6);
+                Assert.InRange(r.FlowSpeed, 0.5, r.FlowSpeedMax);   // m/s in the condenser's tubes
+            });
+            var row = calc.Output.ResMatrix.Mx.Single(l => l.Count > 2 && l[1].Text1 == DataBase.Token("FWV_WI", calc.Options.Lang));
+            Assert.Equal(" m/s", row[2].Text2);
+        }
+
         /// <summary>The window's season button (ProjectForm.ToggleSeasonView).</summary>
         private static CalculationInput ToggleSeasonView(CalculationManager man, enModulID module)
         {

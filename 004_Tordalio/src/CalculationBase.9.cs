@@ -291,10 +291,10 @@ namespace Tordalio
               cell.SetTexts("", res1.VolFlowMax, enUnits.ut_VolFlowWater, this.Options, res1.VolFlowMax <= 0);
               break;
             case "FWV_WI":
-              cell.SetTexts("", res1.FlowSpeed, enUnits.ut_Length, this.Options, res1.FlowSpeed <= 0);
+              cell.SetTexts("", res1.FlowSpeed, enUnits.G, this.Options, res1.FlowSpeed <= 0);
               break;
             case "FWV_Vmax":
-              cell.SetTexts("", res1.FlowSpeedMax, enUnits.ut_Length, this.Options, res1.FlowSpeedMax <= 0);
+              cell.SetTexts("", res1.FlowSpeedMax, enUnits.G, this.Options, res1.FlowSpeedMax <= 0);
               break;
             case "FWV_DP":
               cell.SetTexts("", res1.PressDrop, enUnits.ut_J_Druckdiff, this.Options, res1.PressDrop <= 0);

@@ -1273,7 +1273,7 @@ int LWV_Design(const LWV_Design_Input *in, uint8_t *buf, int32_t *size)
                 LWV_Design_OutputData *d = &o->o_Data[o->n_o_Data++];
                 STR(d->o_Typ, c->name); d->o_Pass = pass;
                 d->o_QC = q_out(f, q); d->o_TC = t_out(f, tca); d->o_TWA = t_out(f, twi + dtw);
-                d->o_VI = v; d->o_WI = v_out(f, vol); d->o_DP = p_out(f, c->dp * pass * pow(v / 1.5, 1.8));
+                d->o_VI = v_out(f, vol); d->o_WI = v; d->o_DP = p_out(f, c->dp * pass * pow(v / 1.5, 1.8));
                 o->result = 0;
             }
         if (o->result) STR(o->o_Err, typ[0] ? typ : "");
