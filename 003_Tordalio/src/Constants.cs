@@ -755,7 +755,7 @@ namespace Tordalio
 		VI_hermetic,
 		VI_open,
 		VI_semihermetic,
-		modulFHHC,
+		modulFHHC = CO2,
 		modulGLHH,
 		twidA08,
 		twidB04,
