@@ -200,7 +200,7 @@ namespace Tests
                             Assert.Equal(mx[i][c].Text1 + " " + mx[i][c].Text2, grid.Rows[i].Cells[c].Value);
                 string sep = man.User.Options.CSVSeparator;
                 string[] written = man.CurrentCalculation.CSVExportResult().Split('\n')
-                    .First(l => l.StartsWith(DataBase.Token("GLOB_KLeis", enLanguage.EN) + sep)).Split(new[] { sep }, StringSplitOptions.None);
+                    .Last(l => l.StartsWith(DataBase.Token("GLOB_KLeis", enLanguage.EN) + sep)).Split(new[] { sep }, StringSplitOptions.None);
                 Assert.Equal(Shown(form, "GLOB_KLeis"), new[] { written[3], written[4].Trim() });     // value and unit
             }
         }

@@ -23,7 +23,7 @@ namespace Tordalio
 					// Leistung / -reglung
 					if (Input.Flags_PreselCapa)
 					{
-						if (Input.Method == enMethod.cooling) Output.PresetLegend.Add(DataBase.Token("GLOB_Heatcap", Options.Lang));
+						if (Input.Method == enMethod.heatpump) Output.PresetLegend.Add(DataBase.Token("GLOB_Heatcap", Options.Lang));
 						else Output.PresetLegend.Add(DataBase.Token(((Input.ModulID == enModulID.WV) ? "FWV_QC" : "GLOB_KLeis"), Options.Lang));
 						Output.PresetValues.Add(ResDbl(Input.Capacity, enUnits.Power, true));
 					}
