@@ -264,7 +264,7 @@ namespace Tordalio
 					break;
 				case "ADDCOOL":
 					// Zusatzkühlung
-					Output.PresetLegend.Add(DataBase.Token("HSOS_ZKLeist", Options.Lang));
+					Output.PresetLegend.Add(DataBase.Token("GLOB_CoolingMethod", Options.Lang));
 					Output.PresetValues.Add(DataBase.Token("SEL_CoolingMethod_" + Input.CoolingMethod, Options.Lang));
 					// Druckgaszieltemperatur
 					Output.PresetLegend.Add(DataBase.Token("GLOBAL_THM", Options.Lang));
