@@ -54,6 +54,93 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void EscSeriesOfferAndCalculateTheirOwnTypes()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.ESC, true));
+            CalculationBase calc = man.CurrentCalculation;
+            man.UILogic.FindElement(UILogicBase.InputID.Refrigerant).SetField(1, enRef.R134a);
+            InputElement series = man.UILogic.FindElement(UILogicBase.InputID.Series);
+            InputElement type = man.UILogic.FindElement(UILogicBase.InputID.ComprType);
+            foreach (enSeries s in new[] { enSeries.OS, enSeries.ESC_ORBITPlus, enSeries.ESC_ORBIT, enSeries.ESC_ORBITBoreal })
+            {
+                series.SetField(1, s);
+                string[] offered = ((InputComboBox)type.Fields[1]).Elements.Select(e => (string)e.value).ToArray();
+                calc.Calculate();   // by the cooling capacity: the series' own types
+                Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+                Assert.All(calc.Output.CalcResList, r => Assert.Contains(r.ComprType, offered));
+                Assert.True(calc.Output.CalcResList[0].Capacity > 0);
+            }
+        }
+
+        [Fact]
+        public void CondensingUnitIsTheOneMeetingTheRequiredCapacity()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            foreach (enModulID module in new[] { enModulID.LH, enModulID.LSH })
+            {
+                Assert.True(man.SetCurrentModule(module, true));
+                CalculationBase calc = man.CurrentCalculation;
+                InputElement capacity = man.UILogic.FindElement(UILogicBase.InputID.Capacity);
+                capacity.SetField(NumberField(capacity), 2.0);
+                calc.Calculate();
+                Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+                OpPointResult small = calc.Output.CalcResList.Single();
+                Assert.True(small.Capacity >= 2.0, small.ComprType + " " + small.Capacity);
+                // more than the largest unit gives: the largest one
+                capacity.SetField(NumberField(capacity), 30.0);
+                calc.Calculate();
+                OpPointResult large = calc.Output.CalcResList.Single();
+                Assert.NotEqual(small.ComprType, large.ComprType);
+                Assert.True(large.Capacity > small.Capacity);
+            }
+        }
+
+        [Fact]
+        public void WaterCooledCondenserShowsTheGivenWaterFlowAndItsVelocity()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.WV, true));
+            CalculationBase calc = man.CurrentCalculation;
+            InputElement capacity = man.UILogic.FindElement(UILogicBase.InputID.Capacity);
+            capacity.SetField(NumberField(capacity), 40.0);
+            InputElement water = man.UILogic.FindElement(UILogicBase.InputID.WaterOutTempVol);
+            water.SetField(0, enWaterOutTempVolMode.VolumeFlow);
+            water.SetField(NumberField(water), 10.0);
+            calc.Calculate();
+            Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+            Assert.NotEmpty(calc.Output.CalcResList);
+            Assert.All(calc.Output.CalcResList, r =>
+            {
+                Assert.Equal(10.0, r.VolFlow, 6);
+                Assert.InRange(r.FlowSpeed, 0.5, r.FlowSpeedMax);   // m/s in the condenser's tubes
+            });
+            var row = calc.Output.ResMatrix.Mx.Single(l => l.Count > 2 && l[1].Text1 == DataBase.Token("FWV_WI", calc.Options.Lang));
+            Assert.Equal(" m/s", row[2].Text2);
+        }
+
+        [Fact]
+        public void Co2ResultBlocksListTheValuesOfTheirOwnStage()
+        {
+            CalculationManager man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.CO2, true));
+            CalculationBase calc = man.CurrentCalculation;
+            calc.Calculate();
+            Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
+            var mx = calc.Output.ResMatrix.Mx;
+            // one "Power input" row per stage block (LT, MT), each with the values of its stage's results
+            var power = mx.Where(l => l.Count > 2 && l[1].Text1 == DataBase.Token("GLOB_LAufn", calc.Options.Lang)).ToArray();
+            Assert.Equal(2, power.Length);
+            for (int stage = 1; stage <= 2; stage++)
+            {
+                OpPointResult[] res = calc.Output.CalcResList.Where(r => r.CircleNo == stage).ToArray();
+                Assert.Equal(res.Select(r => Converter.DblStr(r.PowerConsum, calc.Options.DecimalCharMode)), power[stage - 1].Skip(2).Select(c => c.Text1));
+            }
+            // rows of mass flows (kg/h) are not named as capacities
+            Assert.All(mx.Where(l => l.Count > 2 && l.Skip(2).Any(c => c.Text2 == " kg/h")), l => Assert.DoesNotContain("capacity", l[1].Text1));
+        }
+
         /// <summary>The window's season button (ProjectForm.ToggleSeasonView).</summary>
         private static CalculationInput ToggleSeasonView(CalculationManager man, enModulID module)
         {

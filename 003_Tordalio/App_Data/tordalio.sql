@@ -98,8 +98,8 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('GLOB_VdpfL', 'Evaporator capacity', 'Verdampferleistung'),
 ('GLOB_LAufn', 'Power input', 'Leistungsaufnahme'),
 ('GLOB_Strom', 'Current', 'Strom'),
-('GLOB_QH2', 'Heating capacity stage 2', 'Heizleistung Stufe 2'),
-('GLOB_QC2', 'Condenser capacity stage 2', 'Verflüssigerleistung Stufe 2'),
+('GLOB_QH2', 'Condenser heating capacity', 'Heizleistung am Verflüssiger'),
+('GLOB_QC2', 'Condenser capacity', 'Verflüssigerleistung'),
 ('GLOB_HCOP', 'Heating COP', 'Heiz-COP'),
 ('GLOB_LZ', 'COP/EER', 'COP/EER'),
 ('GLOB_LZN', 'COP/EER (rated)', 'COP/EER (Nennwert)'),
@@ -108,7 +108,7 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('GLOB_HGTemp', 'Discharge gas temperature', 'Druckgastemperatur'),
 ('GLOB_MassN', 'Mass flow LP', 'Massenstrom ND'),
 ('GLOB_MassH', 'Mass flow HP', 'Massenstrom HD'),
-('HSOS_ZKLeist', 'Economiser capacity', 'Economiser-Leistung'),
+('HSOS_ZKLeist', 'Additional cooling capacity', 'Zusatzkühlleistung'),
 ('HSOS_TL', 'Liquid temperature', 'Flüssigkeitstemperatur'),
 ('HSOS_MDrk', 'Intermediate pressure', 'Mitteldruck'),
 ('HSOS_Tab11', 'Capacity of liquid subcooler', 'Leistung über Flüssigkeitsunterkühler'),
@@ -226,7 +226,7 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('GLOB_UsageType', 'Application', 'Anwendung'),
 ('GLOB_TLrelSc', 'Liquid subcooling', 'Flüssigkeitsunterkühlung'),
 ('GLOB_Netz', 'Power supply', 'Netz'),
-('GLOB_TTn', 'Evaporating temperature', 'Verdampfungstemperatur'),
+('GLOB_TTn', 'Useful superheat', 'Nutzüberhitzung'),
 ('GLOBAL_THM', 'Max. discharge gas temperature', 'Max. Druckgastemperatur'),
 ('FOHF_VDreh', 'Compressor speed', 'Verdichter-Drehzahl'),
 ('FOHK_MDreh', 'Motor speed', 'Motordrehzahl'),
@@ -357,8 +357,8 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('GLOB_KLeisErf', 'Required cooling capacity', 'Erforderliche Kälteleistung'),
 ('GLOB_LeistRegl', 'Capacity control', 'Leistungsregelung'),
 ('GLOB_LogDeltaT', 'Logarithmic mean temperature difference', 'Mittlere logarithmische Temperaturdifferenz'),
-('GLOB_MC', 'Condenser capacity', 'Verflüssigerleistung'),
-('GLOB_MCGas', 'Gas cooler capacity', 'Gaskühlerleistung'),
+('GLOB_MC', 'Condenser mass flow', 'Verflüssiger-Massenstrom'),
+('GLOB_MCGas', 'Gas cooler mass flow', 'Gaskühler-Massenstrom'),
 ('GLOB_MMF', 'Motive mass flow', 'Treibmassenstrom'),
 ('GLOB_MassE', 'Mass flow economiser', 'Massenstrom Economiser'),
 ('GLOB_MassFlash', 'Flash gas mass flow', 'Flashgas-Massenstrom'),
@@ -373,7 +373,7 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('GLOB_QHGas', 'Heating capacity gas cooler', 'Heizleistung Gaskühler'),
 ('GLOB_SMF', 'Suction mass flow', 'Saugmassenstrom'),
 ('GLOB_SpannBer', 'Voltage range', 'Spannungsbereich'),
-('GLOB_TFU', 'Frequency', 'Frequenz'),
+('GLOB_TFU', 'Liquid subcooling', 'Flüssigkeitsunterkühlung'),
 ('GLOB_Typ', 'Compressor type', 'Verdichtertyp'),
 ('GLOB_UsesFC', 'Frequency inverter', 'Frequenzumrichter'),
 ('GLOB_Utilization', 'Utilisation', 'Auslastung'),
@@ -393,12 +393,12 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('HHK_optHPress', 'Optimum high pressure', 'Optimaler Hochdruck'),
 ('HSOS_ECOMass', 'Economiser mass flow', 'Economiser-Massenstrom'),
 ('HSOS_ECOTemp', 'Economiser temperature', 'Economiser-Temperatur'),
-('HSOS_FEDruck', 'Pressure at economiser inlet', 'Druck am Economiser-Eintritt'),
-('HSOS_FETemp', 'Temperature at economiser inlet', 'Temperatur am Economiser-Eintritt'),
+('HSOS_FEDruck', 'Liquid injection pressure', 'Druck der Flüssigkeitseinspritzung'),
+('HSOS_FETemp', 'Liquid injection temperature', 'Temperatur der Flüssigkeitseinspritzung'),
 ('HSOS_SubcLeist', 'Subcooler capacity', 'Unterkühlerleistung'),
 ('HSOS_TLsc', 'Liquid temperature after subcooler', 'Flüssigkeitstemperatur nach Unterkühler'),
-('HSOS_ZKTemp', 'Intermediate temperature', 'Zwischentemperatur'),
-('HSOS_ZKVol', 'Economiser volume flow', 'Economiser-Volumenstrom'),
+('HSOS_ZKTemp', 'Oil cooler outlet temperature', 'Ölkühler-Austrittstemperatur'),
+('HSOS_ZKVol', 'Oil volume flow', 'Ölvolumenstrom'),
 ('LINK_DETAIL', 'Details', 'Details'),
 ('LINK_OVERVIEW', 'Overview', 'Übersicht'),
 ('PAR_CapSteps', 'Capacity steps', 'Leistungsstufen'),
@@ -543,7 +543,7 @@ INSERT INTO token (tokenID, EN, DE) VALUES
 ('Err_101', 'Unknown compressor or accessory type', 'Unbekannter Verdichter- oder Zubehörtyp'),
 ('Err_102', 'The refrigerant is not released for this type', 'Das Kältemittel ist für diesen Typ nicht freigegeben'),
 ('Err_103', 'The operating point is outside the application limits', 'Der Betriebspunkt liegt außerhalb der Einsatzgrenzen'),
-('Err_104', 'Invalid input (the condensing temperature must be above the evaporating temperature)', 'Ungültige Eingabe (die Verflüssigungstemperatur muss über der Verdampfungstemperatur liegen)'),
+('Err_104', 'Invalid input (check the temperatures and the required capacity)', 'Ungültige Eingabe (Temperaturen und erforderliche Leistung prüfen)'),
 ('Err_105', 'No type meets the requirement', 'Kein Typ erfüllt die Anforderung'),
 ('Err_106', 'No motor for the type, frequency or voltage', 'Kein Motor für Typ, Frequenz oder Spannung'),
 ('Mess_1', 'The operating data were limited to the possible range; please check the details', 'Die Betriebsdaten wurden auf den möglichen Bereich begrenzt; bitte prüfen Sie die Details'),
@@ -952,6 +952,9 @@ INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PF
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R404A, R507A, R407C, R410A, R32) VALUES (280, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'ESH743', 'ES', 'esh743.jpg', 'ESH743', 'C2-ESH743', 'C3-ESH743', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (290, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSU60235VL', 'ORBIT', 'gsu60235vl.jpg', 'GSU60235VL', 'C2-GSU60235VL', 'C3-GSU60235VL', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (300, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSU80485VL', 'ORBIT', 'gsu80485vl.jpg', 'GSU80485VL', 'C2-GSU80485VL', 'C3-GSU80485VL', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (302, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSU80295VL', 'ORBITPlus', 'gsu80295vl.jpg', 'GSU80295VL', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (304, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GED60235VA', 'ORBITFIT', 'ged60235va.jpg', 'GED60235VA', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
+INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, docp50, docb, docgrp, software, R134a, R513A, R1234yf) VALUES (306, 0, 0, 0, 25, 70, 0, 0, 'ESC', 'GSD80235VA', 'ORBITBOR', 'gsd80235va.jpg', 'GSD80235VA', 'EP-100', 'EB-100', 'SCROLL', '1', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R22, R134a, R404A, R507A, R407C, R290, R448A, R449A) VALUES (310, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSK5341', 'OSK', 'osk5341.jpg', 'OSK5341', 'C2-OSK5341', 'C3-OSK5341', 'SP-100', 'SB-100', 'SCREW', '1', 'X', 'X', 'X', 'X', 'X', 'X', 'X', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (320, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSKA7451', 'OSKA', 'oska7451.jpg', 'OSKA7451', 'C2-OSKA7451', 'C3-OSKA7451', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
 INSERT INTO product (comprid, mot, CR, CRsteplessMin, fcmin, fcmax, PFan50Hz, PFan60Hz, modul, name0, series, foto, draw, "cad2d-id", "cad3d-id", docp50, docb, docgrp, software, R717) VALUES (330, 0, 3, 25, 0, 0, 0, 0, 'OS', 'OSNA8571', 'OSNA', 'osna8571.jpg', 'OSNA8571', 'C2-OSNA8571', 'C3-OSNA8571', 'SP-100', 'SB-100', 'SCREW', '1', 'X');
@@ -1085,7 +1088,13 @@ INSERT INTO td_esc (type, unit, data01, data02, data03, data04, data05, data06, 
 ('GSU60235VL', 'SI', '40.9 m³/h', 'Scroll', '47 kg', '7.8 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
 ('GSU60235VL', 'IP', '1444 cfh', 'Scroll', '104 lbs', '2 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
 ('GSU80485VL', 'SI', '84.4 m³/h', 'Scroll', '36 kg', '2.5 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
-('GSU80485VL', 'IP', '2980 cfh', 'Scroll', '79.4 lbs', '0.7 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54');
+('GSU80485VL', 'IP', '2980 cfh', 'Scroll', '79.4 lbs', '0.7 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSU80295VL', 'SI', '51.3 m³/h', 'Scroll', '49 kg', '7.8 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSU80295VL', 'IP', '1812 cfh', 'Scroll', '108 lbs', '2 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GED60235VA', 'SI', '42.3 m³/h', 'Scroll', '45 kg', '7.8 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GED60235VA', 'IP', '1494 cfh', 'Scroll', '99.2 lbs', '2 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSD80235VA', 'SI', '43.6 m³/h', 'Scroll', '48 kg', '7.8 dm³', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54'),
+('GSD80235VA', 'IP', '1540 cfh', 'Scroll', '106 lbs', '2 gal', '35 mm - 1 3/8 in', '22 mm - 7/8 in', '', '', '', '', '--', 'IP54');
 
 -- technical data of module OS (GetTechDataList): Legend = tokens, Extra = values the program fills in
 CREATE TABLE td_os (type TEXT COLLATE NOCASE, unit TEXT COLLATE NOCASE, data01 TEXT, data02 TEXT, data03 TEXT, data04 TEXT, data05 TEXT, data06 TEXT, data07 TEXT, data08 TEXT, data09 TEXT, data10 TEXT, data11 TEXT, data12 TEXT);
