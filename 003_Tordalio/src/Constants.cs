@@ -755,7 +755,6 @@ namespace Tordalio
 		VI_hermetic,
 		VI_open,
 		VI_semihermetic,
-		modulFHHC = CO2,
 		modulGLHH,
 		twidA08,
 		twidB04,
@@ -766,6 +765,7 @@ namespace Tordalio
 		twidF06,
 		twidV14,
 		twidXX,
+		modulFHHC = CO2,
 	}
 
 	public enum enMotorSeries
