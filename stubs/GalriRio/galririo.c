@@ -1687,14 +1687,14 @@ static int co2_stage(const CO2CALC_CO2BoosterDesign_OC *oc, const refr_t *r, dou
     }
     *eta = d->M > 0 ? me / d->M : ETA_REF;
     /* capacity control: the stage runs at the share of its full capacity that the load needs */
-    d->Part = q > 0 && q < d->QU ? 100.0 * q / d->QU : 100;
+    d->Part = q > 0 && q < d->QU ? q / d->QU : 1;     /* shares as fractions (the caller shows them in %) */
     for (int k = 0; k < d->n_CompData; k++) {
         CO2CALC_CO2Booster_CompData *cd = &d->CompData[k];
-        double s = d->Part / 100;
-        cd->Part = 100.0 * q_in(f, cd->QU) / d->QU;
+        double s = d->Part;
+        cd->Part = q_in(f, cd->QU) / d->QU;
         cd->QU *= s; cd->QC *= s; cd->P *= s; cd->I *= s; cd->M *= s;
     }
-    d->QU *= d->Part / 100; d->QC *= d->Part / 100; d->P *= d->Part / 100; d->I *= d->Part / 100; d->M *= d->Part / 100;
+    d->QU *= d->Part; d->QC *= d->Part; d->P *= d->Part; d->I *= d->Part; d->M *= d->Part;
     d->E = d->QU / d->P;
     return 0;
 }
