@@ -1433,7 +1433,7 @@ namespace Tordalio
 		Hertz = Hz,
 		IntegerSmall = undefined,
 		Load = pct,
-		MassAndVolumeFlow = m,
+		MassAndVolumeFlow = V2,
 		MassF = m,
 		Massflow_kg = m,
 		None = undefined,

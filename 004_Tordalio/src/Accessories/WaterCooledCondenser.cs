@@ -236,7 +236,7 @@ namespace Tordalio.Accessories {
                     RSLT.OCVI = Converter.DblStr(IF.VolFlow, "A", false) + " " + Converter.Units(enUnits.MassAndVolumeFlow, Calculation.Options.IpUnits);
                     RSLT.WV_Volmin = Converter.DblStr(IF.VolFlowMin, "A", false) + " " + Converter.Units(enUnits.MassAndVolumeFlow, Calculation.Options.IpUnits);
                     RSLT.WV_Volmax = Converter.DblStr(IF.VolFlowMax, "A", false) + " " + Converter.Units(enUnits.MassAndVolumeFlow, Calculation.Options.IpUnits);
-                    RSLT.WV_WI = Converter.DblStr(IF.FlowSpeedMax, "A", false) + " " + Converter.Units(enUnits.MassAndVolumeFlow, Calculation.Options.IpUnits);
+                    RSLT.WV_WI = Converter.DblStr(IF.FlowSpeedMax, "A", false) + " " + Converter.Units(enUnits.G, Calculation.Options.IpUnits);
                     RSLT.OCDP = Converter.DblStr(IF.PressDrop, "A", false) + " " + Converter.Units(enUnits.Pressure, Calculation.Options.IpUnits);
                     Compressors[cpidx].ResultBuffer.Add(RSLT);
                 }
