@@ -2211,7 +2211,11 @@ int SACP_Design(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
                 int idx = -1;
                 for (int k = 0; k < 4 && idx < 0; k++)
                     if ((ocauto || same(in->i_OilCoolerData.i_Type, TOC[k].name)) && TOC[k].ua * (60 - twi - 3) >= qa) idx = k;
-                if (idx < 0) { d->o_Error = E_NOFIT; STR(d->o_Err, !ocauto ? in->i_OilCoolerData.i_Type : "oil cooler"); continue; }
+                if (idx < 0) {   /* none takes the load: the named or the largest one, overloaded, with the error */
+                    d->o_Error = E_NOFIT; STR(d->o_Err, !ocauto ? in->i_OilCoolerData.i_Type : "oil cooler");
+                    for (int k = 0; k < 4; k++) if (ocauto || same(in->i_OilCoolerData.i_Type, TOC[k].name)) idx = k;
+                    if (idx < 0) continue;
+                }
                 if (in->i_OilCoolerData.i_CoolantFlag) { vw = in->i_OilCoolerData.i_CoolantVolumeFlow; dtw = vw > 0 ? qa * 3600 / (4.18 * 1000 * vw) : 0; }
                 else { dtw = t_in(f, in->i_OilCoolerData.i_CoolantOutletTemp) - twi; vw = dtw > 0 ? qa * 3600 / (4.18 * 1000 * dtw) : 0; }
                 STR(oc->o_Type, TOC[idx].name);
