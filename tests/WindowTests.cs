@@ -388,7 +388,8 @@ namespace Tests
                 TabControl pages = list.Controls.OfType<TabControl>().Single();
                 TabPage page = pages.TabPages.Cast<TabPage>().Single(p => ((Tordalio.Accessories.AccessoryBase)p.Tag).Type == enAccKind.OilSepar);
                 Assert.Equal("HSK8591-180", page.Controls.OfType<Label>().Single().Text);
-                Assert.True(page.Controls.OfType<ComboBox>().Single().Items.Count > 1);           // Auto and the separators of the type
+                Assert.True(page.Controls.OfType<ComboBox>().Single(c => c.Tag != null).Items.Count > 1);           // Auto and the separators of the type
+                Assert.Equal(((Tordalio.Accessories.OilSeparator)page.Tag).GetDesigns().Single().Text, page.Controls.OfType<ComboBox>().First().Text);    // its design above
                 pages.SelectedTab = page;
                 list.Controls.OfType<Button>().Single().PerformClick();
                 Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.AccessoryBase)page.Tag).Compressors.Single();
@@ -420,6 +421,10 @@ namespace Tests
                 Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.AccessoryBase)pages.SelectedTab.Tag).Compressors.Single();
                 Assert.StartsWith("FDU", compr.Result.Single().Type);
                 Assert.Equal(compr.Result.Single().Type, Shown(form, "GLOB_Auswahl")[0]);       // the inverter in the grid, not the previous accessory
+                ComboBox enclosure = pages.SelectedTab.Controls.OfType<ComboBox>().First();         // the enclosure class above the compressor's row
+                enclosure.SelectedItem = enclosure.Items.Cast<Tordalio.Accessories.AccessoryOption<enAccIP>>().Single(o => o.Value == enAccIP.IP20);
+                list.Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal("IP20", Shown(form, "td_enclclass")[0]);
             }
         }
 
@@ -442,6 +447,77 @@ namespace Tests
                 Assert.Equal(result.Type, Shown(form, "GLOB_Auswahl")[0]);
                 Assert.Equal(result.OCVI.Split(' '), Shown(form, "FWV_Vol"));
                 Assert.Equal(result.WV_QC.Split(' '), Shown(form, "FWV_QC"));
+            }
+        }
+
+        [Fact]
+        public void IqModulesPageListsTheModulesPartsInsteadOfThePreviousResult()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HHK, out man))
+            {
+                SelectType(man, "4PES-15");
+                Calculate(form);
+                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                TabControl pages = list.Controls.OfType<TabControl>().Single();
+                list.Controls.OfType<Button>().Single().PerformClick();             // the first page's result
+                pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Tag is Tordalio.Accessories.GeneralOptions);
+                list.Controls.OfType<Button>().Single().PerformClick();
+                DataGridView grid = Find<DataGridView>(form, "dataGridViewResult");
+                Assert.Equal(DataBase.Token("iq_tbl_sel", enLanguage.EN), Convert.ToString(grid.Rows[0].Cells[1].Value).Trim());
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells[1].Value).Trim() == DataBase.Token("iq_sel_Module", enLanguage.EN));
+            }
+        }
+
+        [Fact]
+        public void OilCoolerPageCalculatesTheAirAndTheWaterCooledCooler()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HS, out man))
+            {
+                SelectType(man, "HSK7451-60");
+                Calculate(form);
+                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                TabControl pages = list.Controls.OfType<TabControl>().Single();
+                TabPage page = pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Tag is Tordalio.Accessories.OilCooler);
+                Button calculate = list.Controls.OfType<Button>().Single();
+                calculate.PerformClick();
+                AccResultList air = ((Tordalio.Accessories.AccessoryBase)page.Tag).Compressors.Single().Result.Single();
+                Assert.Equal(air.OCCapa.Split(' '), Shown(form, "Acc_OCCap"));
+                Assert.Equal("%", Shown(form, "Acc_OCCapPrct")[1]);                   // the load in % of the cooler's capacity
+                page.Controls.OfType<ComboBox>().First().SelectedIndex = 1;          // water-cooled: the page is built anew with its water temperature
+                Application.DoEvents();
+                Assert.Equal(man.CurrentCalculation.User.GetToken("Acc_OCW"), page.Text);
+                page.Controls.OfType<TextBox>().Single().Text = "30";
+                calculate.PerformClick();
+                Assert.StartsWith("OCW", Shown(form, "GLOB_Auswahl")[0]);
+                Assert.Equal(30 + 5, double.Parse(Shown(form, "FWV_TWA")[0], CultureInfo.CurrentCulture));     // the water warmed by 5 K
+            }
+        }
+
+        [Fact]
+        public void MotorCouplingPageShowsTheRecommendedAndTheSelectedMotorSize()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.OHK, out man))
+            {
+                SelectType(man, ((InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.ComprType).Fields[1]).Elements.Select(e => e.value as string).First(v => v.StartsWith("W6HA")));
+                Calculate(form);
+                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;
+                Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.MotorCoupling)page.Tag).Compressors.Single();
+                list.Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal("30.0 kW", compr.Result.Single().RecommText);          // the smallest of W6HA's motors for its shaft power + 10 %
+                Assert.Equal(1, compr.Result.Single().RecommOpPoint);
+                Assert.Equal(new[] { "30.0", "kW" }, Shown(form, "Acc_CPMotorsize"));
+                compr.SelectedAccessory = compr.AccessoryTypes.FindIndex(t => t.Key == "37000");
+                list.Controls.OfType<Button>().Single().PerformClick();
+                Assert.Equal("30.0 kW", compr.Result.Single().RecommText);
+                Assert.Equal("37.0 kW", compr.Result.Single().SelectText);
+                Assert.Equal(new[] { "37.0", "kW" }, Shown(form, "Acc_CPMotorpower"));
             }
         }
 

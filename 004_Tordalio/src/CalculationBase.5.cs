@@ -466,6 +466,9 @@ namespace Tordalio
                     case enAccKind.WaterCooledCondenser:
                         acc = GetAccessoryType<WaterCooledCondenser>();
                         break;
+                    case enAccKind.GeneralOptions:
+                        acc = GetAccessoryType<GeneralOptions>();
+                        break;
                 }
                 if (acc != null)
                 {

@@ -39,26 +39,80 @@ namespace WinSoftware
                     continue;
                 }
                 acc.UpdateCompressorList();
-                TabPage page = new TabPage(string.IsNullOrEmpty(acc.AccessoryType) ? acc.MainTitle : acc.AccessoryType) { Tag = acc, AutoScroll = true };
-                int y = 8;
-                foreach (AccessoryCompressor compr in acc.Compressors)
-                {
-                    page.Controls.Add(new Label { Text = compr.CompressorName, Location = new Point(8, y + 3), Width = 180, AutoEllipsis = true });
-                    ComboBox types = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(192, y), Width = 220, Tag = compr };
-                    foreach (KeyValuePair<string, string> type in compr.AccessoryTypes)
-                    {
-                        types.Items.Add(new ComboBoxItem<string>(type.Value, type.Key));
-                    }
-                    if (compr.SelectedAccessory < types.Items.Count)
-                    {
-                        types.SelectedIndex = compr.SelectedAccessory;
-                    }
-                    types.SelectedIndexChanged += (s, e) => ((AccessoryCompressor)((ComboBox)s).Tag).SelectedAccessory = ((ComboBox)s).SelectedIndex;
-                    page.Controls.Add(types);
-                    y += 30;
-                }
+                TabPage page = new TabPage { Tag = acc, AutoScroll = true };
+                FillPage(page, acc);
                 pages.TabPages.Add(page);
             }
+        }
+
+        /// <summary>
+        /// The page of an accessory: the options its class offers (oil cooler type and temperature, oil separator design,
+        /// inverter enclosure class), then a type combo per compressor.
+        /// </summary>
+        private void FillPage(TabPage page, AccessoryBase acc)
+        {
+            page.Controls.Clear();
+            page.Text = string.IsNullOrEmpty(acc.AccessoryType) ? acc.MainTitle : acc.AccessoryType;
+            int y = 8;
+            OilCooler cooler = acc as OilCooler;
+            if (cooler != null)
+            {
+                // the type changes the page's title, its temperature and the types offered: the page is built anew
+                AddOptions(page, ref y, "", cooler.Types, type => { cooler.SetType(type); BeginInvoke((Action)(() => FillPage(page, acc))); });
+                page.Controls.Add(new Label { Text = cooler.OptionText, Location = new Point(8, y + 3), Width = 180, AutoEllipsis = true });
+                TextBox temperature = new TextBox { Text = cooler.Option.ToString(), Location = new Point(192, y), Width = 80 };
+                temperature.TextChanged += (s, e) => { double value; if (double.TryParse(temperature.Text, out value)) cooler.Option = value; };
+                page.Controls.Add(temperature);
+                page.Controls.Add(new Label { Text = cooler.UnitText, Location = new Point(276, y + 3), AutoSize = true });
+                y += 30;
+            }
+            OilSeparator separator = acc as OilSeparator;
+            if (separator != null)
+            {
+                AddOptions(page, ref y, "", separator.GetDesigns(), design => separator.Design = design);
+            }
+            ExtFrequInverter inverter = acc as ExtFrequInverter;
+            if (inverter != null)
+            {
+                AddOptions(page, ref y, inverter.OptionText, inverter.GetOptions(), option => inverter.Option = option);
+            }
+            foreach (AccessoryCompressor compr in acc.Compressors)
+            {
+                page.Controls.Add(new Label { Text = compr.CompressorName, Location = new Point(8, y + 3), Width = 180, AutoEllipsis = true });
+                ComboBox types = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(192, y), Width = 220, Tag = compr };
+                foreach (KeyValuePair<string, string> type in compr.AccessoryTypes)
+                {
+                    types.Items.Add(new ComboBoxItem<string>(type.Value, type.Key));
+                }
+                if (compr.SelectedAccessory < types.Items.Count)
+                {
+                    types.SelectedIndex = compr.SelectedAccessory;
+                }
+                types.SelectedIndexChanged += (s, e) => ((AccessoryCompressor)((ComboBox)s).Tag).SelectedAccessory = ((ComboBox)s).SelectedIndex;
+                page.Controls.Add(types);
+                y += 30;
+            }
+        }
+
+        /// <summary>An option list of the accessory as a combo (with its label, if it has one) in the style of the type combos.</summary>
+        private static void AddOptions<T>(TabPage page, ref int y, string text, List<AccessoryOption<T>> options, Action<T> select)
+        {
+            if (text != "")
+            {
+                page.Controls.Add(new Label { Text = text, Location = new Point(8, y + 3), Width = 180, AutoEllipsis = true });
+            }
+            ComboBox box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(192, y), Width = 220 };
+            foreach (AccessoryOption<T> option in options)
+            {
+                box.Items.Add(option);
+                if (option.Selected)
+                {
+                    box.SelectedItem = option;
+                }
+            }
+            box.SelectedIndexChanged += (s, e) => select(((AccessoryOption<T>)box.SelectedItem).Value);
+            page.Controls.Add(box);
+            y += 30;
         }
 
         /// <summary>

@@ -1435,8 +1435,10 @@ int SACC_OCADesign(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
         d->o_Err = oc_pick(OCAS, 4, pre, qol, ov, tol - t_in(f, in->i_Tamb), &idx, &cnt);
         d->o_NTyp = cnt; d->o_QOL = q_out(f, qol); d->o_OV = ov;
         if (d->o_Err == 0) {
-            STR(d->o_Typ, OCAS[idx].name);
-            d->o_QOD = q_out(f, cnt * OCAS[idx].ua * (tol - t_in(f, in->i_Tamb))); d->o_OVD = cnt * OCAS[idx].ov;
+            double cap = cnt * OCAS[idx].ua * (tol - t_in(f, in->i_Tamb));
+            STR(d->o_Typ, OCAS[idx].name);   /* the coolers' capacity and max. oil flow, the loads in % of them */
+            d->o_QOL = q_out(f, cap); d->o_QOD = (float)(100 * qol / cap);
+            d->o_OV = cnt * OCAS[idx].ov; d->o_OVD = (float)(100 * ov / d->o_OV);
             used += cnt;
         } else o->result = d->o_Err;
     }
@@ -1470,8 +1472,10 @@ int SACC_OCWDesign(const uint8_t *data, int32_t n, uint8_t *buf, int32_t *size)
         d->o_NTyp = cnt; d->o_QOL = q_out(f, qol); d->o_OV = ov;
         if (d->o_Err == 0) {
             double vw = qol * 3600.0 / (4.18 * 1000 * dtw);
+            double cap = cnt * OCWS[idx].ua * (tol - twi - dtw / 2);
             STR(d->o_Typ, OCWS[idx].name);
-            d->o_QOD = q_out(f, cnt * OCWS[idx].ua * (tol - twi - dtw / 2)); d->o_OVD = cnt * OCWS[idx].ov;
+            d->o_QOL = q_out(f, cap); d->o_QOD = (float)(100 * qol / cap);
+            d->o_OV = cnt * OCWS[idx].ov; d->o_OVD = (float)(100 * ov / d->o_OV);
             d->o_TWO = t_out(f, twi + dtw); d->o_VI = v_out(f, vw); d->o_Pass = vw / cnt > 2 ? 4 : 2;
             d->o_DP = p_out(f, 0.05 * pow(vw / cnt, 1.8));
             used += cnt;

@@ -112,9 +112,15 @@ namespace Tordalio.Accessories
                 SetErrorAndHints(-156, "", 0, 0, compr);
                 return;
             }
-            // motor power: the selected motor size, else the power the compressor takes plus 10 % reserve
-            double motkw = op.PowerConsum * 1.1;
-            double selw;
+            // motor power: the selected motor size, else the smallest allotted size for the power the compressor takes plus 10 % reserve
+            double motkw = op.PowerConsum * 1.1, recw = 0, selw;
+            foreach (KeyValuePair<string, string> kv in compr.AccessoryTypes)
+                if (double.TryParse(kv.Key, out selw) && selw >= motkw * 1000 && (recw == 0 || selw < recw))
+                    recw = selw;
+            if (recw > 0)
+                motkw = recw / 1000.0;
+            string unit = " " + Converter.Units(enUnits.Pe, Calculation.Options.UnitSystem == enUnitSystem.IP);
+            compr.RecommText = motkw.ToString("0.0") + unit;
             string sel = GetSelectedAccessoryType(index);
             if (double.TryParse(sel, out selw) && selw > 0)
                 motkw = selw / 1000.0;
@@ -148,8 +154,11 @@ namespace Tordalio.Accessories
                 return;
             AccResultList res = new AccResultList();
             res.Type = compr.CompressorType;
-            res.MotorPerf = motkw.ToString("0.0") + " " + Converter.Units(enUnits.Pe, Calculation.Options.UnitSystem == enUnitSystem.IP);
+            res.MotorPerf = motkw.ToString("0.0") + unit;
             res.MotorSize = res.MotorPerf;
+            res.RecommText = compr.RecommText;
+            res.SelectText = res.MotorSize;
+            res.RecommOpPoint = op.OppointNo;
             res.ProtectClass = Converter.IPProtClass(input.MotorCouplingProtectionClass);
             res.EfficClass = SelectedEfficClass.ToString();
             res.Error = err;
