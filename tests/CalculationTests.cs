@@ -88,6 +88,7 @@ namespace Tests
                 Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
                 OpPointResult small = calc.Output.CalcResList.Single();
                 Assert.True(small.Capacity >= 2.0, small.ComprType + " " + small.Capacity);
+                Assert.DoesNotContain(DataBase.Token("FLH_Note1", enLanguage.EN), small.NormTxt);     // the engine's power input includes the fans
                 // more than the largest unit gives: the largest one
                 capacity.SetField(NumberField(capacity), 30.0);
                 calc.Calculate();

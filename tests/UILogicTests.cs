@@ -59,6 +59,19 @@ namespace Tests
         }
 
         [Fact]
+        public void SubcooledLiquidRowShowsOnlyWithASubcooler()
+        {
+            var man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.OHK, true));
+            Assert.False(man.UILogic.FindElement(UILogicBase.InputID.TempLiquidSubc).IsVisible);      // OHK's method without a subcooler
+            Assert.True(man.SetCurrentModule(enModulID.OS, true));
+            Assert.False(man.UILogic.FindElement(UILogicBase.InputID.TempLiquidSubc).IsVisible);
+            InputElement method = man.UILogic.FindElement(UILogicBase.InputID.SubcMethod);
+            method.SetField(1, ((InputComboBox)method.Fields[1]).Elements.Single(e => Equals(e.value, enSubcMethod.Cond)));     // OS's economiser mode
+            Assert.True(man.UILogic.FindElement(UILogicBase.InputID.TempLiquidSubc).IsVisible);
+        }
+
+        [Fact]
         public void NumberOutsideItsLimitsFailsValidationAndKeepsTheInput()
         {
             var man = HsModule();

@@ -667,6 +667,30 @@ namespace Tests
         }
 
         [Fact]
+        public void DocumentWithTechnicalDataListsTheTypesTechnicalDataRows()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HHK, out man))
+            {
+                SelectType(man, "4PES-15");
+                Calculate(form);
+                CalculationBase calc = man.CurrentCalculation;
+                using (DocuGenerator gen = new DocuGenerator { PageTechData = true, PageDetails = true })      // "Technical data" ticks both, as the window sets them
+                {
+                    string[][] rows = gen.PrintDocument(calc, DocuResultPageMode.Details).Sections[0].Elements.OfType<MigraDocCore.DocumentObjectModel.Tables.Table>()
+                        .SelectMany(t => t.Rows.Cast<MigraDocCore.DocumentObjectModel.Tables.Row>())
+                        .Select(r => Enumerable.Range(0, r.Cells.Count).Select(c => string.Concat(r.Cells[c].Elements.OfType<MigraDocCore.DocumentObjectModel.Paragraph>()
+                            .SelectMany(p => p.Elements.OfType<MigraDocCore.DocumentObjectModel.Text>()).Select(x => x.Content))).ToArray()).ToArray();
+                    TechDataResultList data = calc.GetComprData(Converter.InternalComprName(calc.Output.CalcResList[0].ComprType, "HHK")).TechDataList;
+                    Assert.Contains(data.Data, d => d.extra != "HDLN");
+                    foreach (TechDataResultList.datarow d in data.Data.Where(d => d.extra != "HDLN"))
+                        Assert.Contains(rows, r => r[0] == d.legend && r[1] == d.value[0]);
+                    Assert.Contains(rows, r => r[0] == Converter.LiqTempMode(enLiqTempMode.LiquidSubcooling, enLanguage.EN) && r[1] == "0 K");    // the input data: a difference
+                }
+            }
+        }
+
+        [Fact]
         public void SeasonViewDrawsTheEerChartAndShowsTheSeasonalValue()
         {
             CalculationManager man;

@@ -601,11 +601,11 @@ namespace Tordalio
 		HHK_GasCoolOutl,
 		AT_DEW,
 		Manuell,
-		Offset,
 		PREDEF,
 		Quality,
 		RELATIVE,
 		twltTCritical,
+		Offset = LiquidSubcooling,
 	}
 
 	/**
@@ -630,11 +630,11 @@ namespace Tordalio
 		Condenser_Outlet,
 		DiffCond,
 		MasterSlaveSubcooledValues,
-		Offset,
 		SmallerTL,
 		TSC_Return,
 		twltsNone,
 		twltsTCritical,
+		Offset = LiquidSubcSC,
 	};
 
 	public enum enLiquidReceiverOption
@@ -1447,7 +1447,7 @@ namespace Tordalio
 		PressureDiff = p,
 		RPM = rpm,
 		Ratio = undefined,
-		ReTemp = T,
+		ReTemp = dT,
 		Resistance = Rw,
 		SH = dT,
 		SpecificHeatCapacity = Cp,

@@ -359,7 +359,7 @@ namespace Tordalio
                 result.NewItemIndex = 0;
                 Input.LiqTempSubcMode = modes[0];
             }
-            result.Visible = Input.Flags_Subcooler || (Input.SubcMethod != enSubcMethod.Standard && Input.SubcMethod != enSubcMethod.naturalSC);
+            result.Visible = Input.Flags_Subcooler || Input.SubcMethod == enSubcMethod.ECO || Input.OpMode == enOpMode.HSCS_ECO;
             return result;
         }
 

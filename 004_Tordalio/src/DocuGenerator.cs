@@ -47,8 +47,10 @@ namespace Tordalio
             }
             if (PageAccessories && calc.Output.AccRes.ResList.Count > 0)
                 AddAccessories(sec, calc, lang);
+            if (PageTechData)
+                AddTechData(sec, calc, lang);
             calc.GetModulData();     // the module's info text, which only the Info tab would fill otherwise
-            if ((PageDetails || PageTechData) && !string.IsNullOrEmpty(calc.ModulData.ModulInfoText))
+            if (PageDetails && !string.IsNullOrEmpty(calc.ModulData.ModulInfoText))
             {
                 sec.AddParagraph(calc.ModulData.ModulInfoTitle ?? "").Format.Font.Bold = true;
                 new HtmlToPdf().Read(sec, calc.ModulData.ModulInfoText);
@@ -181,6 +183,42 @@ namespace Tordalio
                         row.Cells[c - 1].Format.Font.Bold = true;
                     string txt = ((cell.Text1 ?? "") + " " + (cell.Text2 ?? "")).Trim();
                     row.Cells[c - 1].AddParagraph(txt);
+                }
+            }
+        }
+
+        /// <summary>The technical data of each type of the result, the rows the Technical data tab shows for it.</summary>
+        private void AddTechData(Section sec, CalculationBase calc, enLanguage lang)
+        {
+            SortedDictionary<string, string> types = calc.InheritedModule == enModulID.TORNEVAN
+                ? new SortedDictionary<string, string> { { calc.GetTornevanType() ?? "", calc.GetTornevanType() } }
+                : calc.GetListOfUsedProducts(false, enCO2Step.undefined, true);
+            foreach (KeyValuePair<string, string> type in types)
+            {
+                if (string.IsNullOrEmpty(type.Value))
+                    continue;
+                TechDataResultList data = calc.GetComprData(Converter.InternalComprName(type.Key, calc.InheritedModule.ToString())).TechDataList;
+                Paragraph head = sec.AddParagraph(Token("Dat_TDat", lang) + ": " + type.Value);
+                head.Format.Font.Bold = true;
+                head.Format.SpaceBefore = "0.4cm";
+                Table table = sec.AddTable();
+                table.Borders.Width = 0.25;
+                table.AddColumn("6cm");
+                table.AddColumn("10cm");
+                foreach (TechDataResultList.datarow d in data.Data)
+                {
+                    Row row = table.AddRow();
+                    row.Cells[0].AddParagraph(d.legend ?? "");
+                    if (d.extra == "HDLN")
+                    {
+                        row.Cells[0].MergeRight = 1;
+                        row.Format.Font.Bold = true;
+                        continue;
+                    }
+                    string value = d.value != null && d.value.Length > 0 ? d.value[0] ?? "" : "";
+                    if (d.extra == "LINK" && value.Contains("|"))
+                        value = value.Substring(value.IndexOf('|') + 1);     // address|text: the text the tab shows
+                    row.Cells[1].AddParagraph(value);
                 }
             }
         }

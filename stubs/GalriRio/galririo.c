@@ -1192,6 +1192,7 @@ int LH_Design(const LH_Design_Input *in, uint8_t *buf, int32_t *size)
     S16(in->i_Typ, typ); S16(in->i_Ref, ref);
     o->result = units(M_LH, typ, ref, f, q_in(f, in->i_Q), t_in(f, in->i_T0), t_in(f, in->i_Tamb), sp, o, lh_put, 16);
     if (!o->result && (f & 2) && o->o_Data[0].o_Q < in->i_Q) o->o_Hint1 |= 1;
+    o->o_Hint2 |= 4096;   /* the power input includes the fans */
     if (o->result) snprintf(o->o_Err, sizeof o->o_Err, "%s", typ[0] ? typ : ref);
     EMIT(LH_Design_Output, o, buf, size);
 }
@@ -1205,6 +1206,7 @@ int LLSH_Design(const LLSH_Design_Input *in, uint8_t *buf, int32_t *size)
     S16(in->i_Typ, typ); S16(in->i_Ref, ref);
     o->result = units(M_LSH, typ, ref, f, q_in(f, in->i_Q), t_in(f, in->i_T0), t_in(f, in->i_Tamb), sp, o, llsh_put, 16);
     if (!o->result && (f & 2) && o->o_Data[0].o_Q < in->i_Q) o->o_Hint1 |= 1;
+    o->o_Hint2 |= 4096;   /* the power input includes the fans */
     if (o->result) snprintf(o->o_Err, sizeof o->o_Err, "%s", typ[0] ? typ : ref);
     EMIT(LLSH_Design_Output, o, buf, size);
 }
