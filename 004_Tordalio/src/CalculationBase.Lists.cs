@@ -217,6 +217,36 @@ namespace Tordalio
             return result;
         }
 
+        /// <summary>
+        /// Open compressors: the motor speed at 50 Hz and the one at 60 Hz, the latter the default in IP units.
+        /// </summary>
+        protected GetComprRpmListResult GetComprRpmList_50_60Hz(float rpm50Hz, float rpm60Hz)
+        {
+            GetComprRpmListResult rlv = new GetComprRpmListResult();
+
+            int oldListIndex = -1;
+            int defaultListIndex = -1;
+
+            // Ergebnis vorbereiten
+            rlv.ErrorCode = 0;
+            rlv.ErrorText = "";
+            rlv.WarningAutoChange = false;
+            GetComprRpmList_Fill(rlv, rpm50Hz, ref oldListIndex);
+            defaultListIndex = oldListIndex;
+            GetComprRpmList_Fill(rlv, rpm60Hz, ref oldListIndex);
+            if (Options.UnitSystem == enUnitSystem.IP)
+            {
+                defaultListIndex = oldListIndex;
+            }
+            if (rlv.NewItemIndex < 0)
+            {
+                rlv.NewItemIndex = defaultListIndex;
+                rlv.WarningAutoChange = true;
+            }
+
+            return rlv;
+        }
+
         private List<CalculationInput.selperoppointdata> opPointsList;   // the points GetOpPointsMatrix last saw ...
         private enCalcMethod opPointsMethod;                             // ... and the method they belong to
 

@@ -940,29 +940,7 @@ namespace Tordalio
 
         public override GetComprRpmListResult GetComprRpmList(bool reset = false)
         {
-            GetComprRpmListResult rlv = new GetComprRpmListResult();
-
-            int oldListIndex = -1;
-            int defaultListIndex = -1;
-
-            // Ergebnis vorbereiten
-            rlv.ErrorCode = 0;
-            rlv.ErrorText = "";
-            rlv.WarningAutoChange = false;
-            GetComprRpmList_Fill(rlv, 1450, ref oldListIndex);
-            defaultListIndex = oldListIndex;
-            GetComprRpmList_Fill(rlv, 1750, ref oldListIndex);
-            if (Options.UnitSystem == enUnitSystem.IP)
-            {
-                defaultListIndex = oldListIndex;
-            }
-            if (rlv.NewItemIndex < 0)
-            {
-                rlv.NewItemIndex = defaultListIndex;
-                rlv.WarningAutoChange = true;
-            }
-
-            return rlv;
+            return GetComprRpmList_50_60Hz(1450, 1750);
         }
 
         public override EditResult GetComprRpmEdit(bool reset = true)

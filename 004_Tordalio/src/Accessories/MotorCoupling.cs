@@ -113,10 +113,10 @@ namespace Tordalio.Accessories
                 return;
             }
             // motor power: the selected motor size, else the smallest allotted size for the power the compressor takes plus 10 % reserve
-            double motkw = op.PowerConsum * 1.1, recw = 0, selw;
+            double motkw = op.PowerConsum * 1.1, recw = 0, w, selw;
             foreach (KeyValuePair<string, string> kv in compr.AccessoryTypes)
-                if (double.TryParse(kv.Key, out selw) && selw >= motkw * 1000 && (recw == 0 || selw < recw))
-                    recw = selw;
+                if (double.TryParse(kv.Key, out w) && w >= motkw * 1000 && (recw == 0 || w < recw))
+                    recw = w;
             if (recw > 0)
                 motkw = recw / 1000.0;
             string unit = " " + Converter.Units(enUnits.Pe, Calculation.Options.UnitSystem == enUnitSystem.IP);
