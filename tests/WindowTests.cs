@@ -429,6 +429,25 @@ namespace Tests
         }
 
         [Fact]
+        public void Co2ByTypeOpensTheExternalFrequencyInverterPageOfTheStage()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.CO2, out man))
+            {
+                man.UILogic.FindElement(UILogicBase.InputID.SelectComprType).SetField(0, true);
+                man.UILogic.FindElement(UILogicBase.InputID.EvapTempMain).SetField(3, -10.0);
+                Calculate(form);
+                Assert.True(Field<ToolStripButton>(form, "toolBarButtonAccessories").Enabled);      // the stages' external inverter (the item "Frequency inverter" shows)
+                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;
+                Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.ExtFrequInverter)page.Tag).Compressors.Single();
+                list.Controls.OfType<Button>().Single().PerformClick();
+                Assert.StartsWith("FDU", compr.Result.Single().Type);
+            }
+        }
+
+        [Fact]
         public void WaterCooledCondenserPageShowsTheCondenserAndItsWaterFlow()
         {
             CalculationManager man;
@@ -487,6 +506,7 @@ namespace Tests
                 AccResultList air = ((Tordalio.Accessories.AccessoryBase)page.Tag).Compressors.Single().Result.Single();
                 Assert.Equal(air.OCCapa.Split(' '), Shown(form, "Acc_OCCap"));
                 Assert.Equal("%", Shown(form, "Acc_OCCapPrct")[1]);                   // the load in % of the cooler's capacity
+                Assert.Equal(Converter.Units(enUnits.V, false), Shown(form, "Acc_OVolMax")[1]);     // the oil volume flow the cooler takes
                 page.Controls.OfType<ComboBox>().First().SelectedIndex = 1;          // water-cooled: the page is built anew with its water temperature
                 Application.DoEvents();
                 Assert.Equal(man.CurrentCalculation.User.GetToken("Acc_OCW"), page.Text);

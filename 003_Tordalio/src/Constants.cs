@@ -905,14 +905,14 @@ namespace Tordalio
 		CR2,
 		Comprisor_em,
 		DirectSpeedcontrol,
-		Enable50Hz,
 		LeadControl,
 		Percentage,
-		PowCtrl_E,
 		Stepped,
 		Stern_Dreieck,
 		VSD8bar,
 		bypass,
+		Enable50Hz = FIExternal,
+		PowCtrl_E = FIExternal,
 	}
 
 	public enum enPowerFrequence
@@ -1437,7 +1437,7 @@ namespace Tordalio
 		MassF = m,
 		Massflow_kg = m,
 		None = undefined,
-		OilVol = VolFl,
+		OilVol = V,
 		Percent = pct,
 		PercentAmount = pct,
 		Power = Pe,
