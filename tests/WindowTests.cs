@@ -51,6 +51,13 @@ namespace Tests
             Call(form, "menuItemProjectCalculate_Click", form, EventArgs.Empty);
         }
 
+        /// <summary>The toolbar's Acc. button: the accessory pages of the result.</summary>
+        static UcAccList ShowAccessories(ProjectForm form)
+        {
+            Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
+            return Field<UcAccList>(form, "accessoryList");
+        }
+
         [Fact]
         public void ProjectFormBuildsTheInputPanelOfTheModule()
         {
@@ -381,8 +388,7 @@ namespace Tests
             {
                 SelectType(man, "HSK8591-180");
                 Calculate(form);
-                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
-                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                UcAccList list = ShowAccessories(form);
                 Assert.True(list.Visible);
                 Assert.Equal(enAccKind.OilSepar, man.CurrentCalculation.Input.Acc_Kind);
                 TabControl pages = list.Controls.OfType<TabControl>().Single();
@@ -413,8 +419,7 @@ namespace Tests
                 SelectType(man, "4PES-15");          // shown as 4PES-15Y
                 man.UILogic.FindElement(UILogicBase.InputID.PowerControlVaripack).SetField(0, true);     // VSD8bar: the page of the inverter
                 Calculate(form);
-                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
-                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                UcAccList list = ShowAccessories(form);
                 TabControl pages = list.Controls.OfType<TabControl>().Single();
                 pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Tag is Tordalio.Accessories.ExtFrequInverter);
                 list.Controls.OfType<Button>().Single().PerformClick();
@@ -438,8 +443,7 @@ namespace Tests
                 man.UILogic.FindElement(UILogicBase.InputID.EvapTempMain).SetField(3, -10.0);
                 Calculate(form);
                 Assert.True(Field<ToolStripButton>(form, "toolBarButtonAccessories").Enabled);      // the stages' external inverter (the item "Frequency inverter" shows)
-                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
-                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                UcAccList list = ShowAccessories(form);
                 TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;
                 Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.ExtFrequInverter)page.Tag).Compressors.Single();
                 list.Controls.OfType<Button>().Single().PerformClick();
@@ -455,8 +459,7 @@ namespace Tests
             {
                 SelectType(man, ((InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.ComprType).Fields[1]).Elements.First().value as string);
                 Calculate(form);
-                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
-                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                UcAccList list = ShowAccessories(form);
                 TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;
                 Assert.IsType<Tordalio.Accessories.WaterCooledCondenser>(page.Tag);
                 list.Controls.OfType<Button>().Single().PerformClick();          // the window's Calculate (F5) does the same
@@ -477,8 +480,7 @@ namespace Tests
             {
                 SelectType(man, "4PES-15");
                 Calculate(form);
-                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
-                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                UcAccList list = ShowAccessories(form);
                 TabControl pages = list.Controls.OfType<TabControl>().Single();
                 list.Controls.OfType<Button>().Single().PerformClick();             // the first page's result
                 pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Tag is Tordalio.Accessories.GeneralOptions);
@@ -497,8 +499,7 @@ namespace Tests
             {
                 SelectType(man, "HSK7451-60");
                 Calculate(form);
-                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
-                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                UcAccList list = ShowAccessories(form);
                 TabControl pages = list.Controls.OfType<TabControl>().Single();
                 TabPage page = pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Tag is Tordalio.Accessories.OilCooler);
                 Button calculate = list.Controls.OfType<Button>().Single();
@@ -525,8 +526,7 @@ namespace Tests
             {
                 SelectType(man, ((InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.ComprType).Fields[1]).Elements.Select(e => e.value as string).First(v => v.StartsWith("W6HA")));
                 Calculate(form);
-                Call(form, "toolBarButtonAccessories_Click", form, EventArgs.Empty);
-                UcAccList list = Field<UcAccList>(form, "accessoryList");
+                UcAccList list = ShowAccessories(form);
                 TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;
                 Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.MotorCoupling)page.Tag).Compressors.Single();
                 list.Controls.OfType<Button>().Single().PerformClick();
