@@ -130,14 +130,10 @@ namespace Tests
             calc.Calculate();
             Assert.True(calc.Output.FatalErrorNr == 0, calc.Output.FatalErrorTxt);
             var mx = calc.Output.ResMatrix.Mx;
-            // one "Power input" row per stage block (LT, MT), each with the values of its stage's results
+            // one "Power input" row per stage block: the MT stage only (the flash gas system has no LT stage), with its results' values
             var power = mx.Where(l => l.Count > 2 && l[1].Text1 == DataBase.Token("GLOB_LAufn", calc.Options.Lang)).ToArray();
-            Assert.Equal(2, power.Length);
-            for (int stage = 1; stage <= 2; stage++)
-            {
-                OpPointResult[] res = calc.Output.CalcResList.Where(r => r.CircleNo == stage).ToArray();
-                Assert.Equal(res.Select(r => Converter.DblStr(r.PowerConsum, calc.Options.DecimalCharMode)), power[stage - 1].Skip(2).Select(c => c.Text1));
-            }
+            OpPointResult[] res = calc.Output.CalcResList.Where(r => r.CircleNo == 2).ToArray();
+            Assert.Equal(res.Select(r => Converter.DblStr(r.PowerConsum, calc.Options.DecimalCharMode)), Assert.Single(power).Skip(2).Select(c => c.Text1));
             // rows of mass flows (kg/h) are not named as capacities
             Assert.All(mx.Where(l => l.Count > 2 && l.Skip(2).Any(c => c.Text2 == " kg/h")), l => Assert.DoesNotContain("capacity", l[1].Text1));
         }

@@ -446,8 +446,40 @@ namespace Tests
                 UcAccList list = ShowAccessories(form);
                 TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;
                 Tordalio.Accessories.AccessoryCompressor compr = ((Tordalio.Accessories.ExtFrequInverter)page.Tag).Compressors.Single();
+                // one MT stage block of the chosen types, whose inverter the page offers
+                Assert.All(man.CurrentCalculation.Output.CalcResList, r => Assert.Equal(2, r.CircleNo));
+                Assert.Equal(((InputComboBox)man.UILogic.FindElement(50000).Fields[2]).Value, compr.CompressorType);   // "# 1", MT column
                 list.Controls.OfType<Button>().Single().PerformClick();
-                Assert.StartsWith("FDU", compr.Result.Single().Type);
+                AccResultList result = compr.Result.Single();
+                Assert.StartsWith("FDU", result.Type);
+                Func<string, double> kW = s => double.Parse(s.Split(' ')[0], CultureInfo.InvariantCulture);
+                Assert.True(kW(result.EFI_QMin) < kW(result.EFI_P) && kW(result.EFI_P) < kW(result.EFI_QMax));   // power input at the lowest/highest frequency
+            }
+        }
+
+        [Fact]
+        public void Co2OperatingModeShowsItsRowsAndTheGasCoolerOutletTemperatureChangesTheResult()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.CO2, out man))
+            {
+                UcInputRow[] rows = Find<Panel>(form, "panelLeft").Controls.OfType<UcInputRow>().ToArray();
+                Func<UILogicBase.InputID, bool> shown = id => rows.Single(r => r.Element == man.UILogic.FindElement(id)).Visible;
+                // the mode that the combo shows first is the one calculated: transcritical, with the high pressure and gas cooler outlet rows
+                InputComboBox mode = (InputComboBox)man.UILogic.FindElement(UILogicBase.InputID.OpModeMA).Fields[2];
+                Assert.Equal(mode.Value, man.CurrentCalculation.Input.OpModeArray[1]);
+                Assert.Equal(enOpMode.HHK_CO2transcr, man.CurrentCalculation.Input.OpModeArray[1]);
+                Assert.True(shown(UILogicBase.InputID.HighPressState) && shown(UILogicBase.InputID.TempGasCooler));
+                Assert.False(shown(UILogicBase.InputID.CondTempMain) || shown(UILogicBase.InputID.SubcoolingTemp));
+                Calculate(form);
+                string power = Shown(form, "GLOB_LAufn")[0];
+                man.UILogic.FindElement(UILogicBase.InputID.TempGasCooler).SetField(3, 35.0);
+                Calculate(form);
+                Assert.True(double.Parse(Shown(form, "GLOB_LAufn")[0], CultureInfo.InvariantCulture) > double.Parse(power, CultureInfo.InvariantCulture));
+                // subcritical: condensing temperature and subcooling instead
+                man.UILogic.FindElement(UILogicBase.InputID.OpModeMA).SetField(2, enOpMode.HHK_CO2subcr);
+                Assert.True(shown(UILogicBase.InputID.CondTempMain) && shown(UILogicBase.InputID.SubcoolingTemp));
+                Assert.False(shown(UILogicBase.InputID.HighPressState) || shown(UILogicBase.InputID.TempGasCooler));
             }
         }
 

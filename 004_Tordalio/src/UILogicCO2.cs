@@ -236,12 +236,12 @@ namespace Tordalio
             bool sysCO2 = InputData.SystemDesign == enSystemDesign.CO2;
             if( !sysCO2 )
             {
-                InputData.Co2EnabledStage = InputData.Co2EnabledStage & ~enCo2StageEnable.MT;
+                InputData.Co2EnabledStage = InputData.Co2EnabledStage & ~enCo2StageEnable.LT;
                 InputData.Co2EnabledStage = InputData.Co2EnabledStage & ~enCo2StageEnable.PA;
                 ((CalculationCO2)Calculation).SetCo2EjectorEnabled( false );
             }
             CheckResult check_en = ((CalculationCO2)Calculation).GetCo2EjectorEnabled();
-            el.SetField( 0, InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT ) );
+            el.SetField( 0, InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT ) );
             el.SetField( 2, InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA ) );
             el.SetField( 3, check_en.Value );
             el.EnableFields( true, true, !check_en.Value, check_en.Enabled );
@@ -258,8 +258,8 @@ namespace Tordalio
                 BeginDataUpdate( false, false );
                 if( e.fieldIndex == 0 )
                 {
-                    InputData.Co2EnabledStage = (bool)e.value ? InputData.Co2EnabledStage | enCo2StageEnable.MT :
-                      InputData.Co2EnabledStage & ~enCo2StageEnable.MT;
+                    InputData.Co2EnabledStage = (bool)e.value ? InputData.Co2EnabledStage | enCo2StageEnable.LT :
+                      InputData.Co2EnabledStage & ~enCo2StageEnable.LT;
                     ChainUpdate_CO2_OperatingHeader( UIChainMode.Chained, UIResetMode.Normal );
                 }
                 else if( e.fieldIndex == 2 )
@@ -304,7 +304,7 @@ namespace Tordalio
                 if( el == null )
                     return;
             }
-            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
             el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             el.Fields[4].Visible = InputData.CO2EjectorEnabled;
 
@@ -379,7 +379,7 @@ namespace Tordalio
                 if( el == null )
                     return;
             }
-            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
             el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             el.Fields[4].Visible = InputData.CO2EjectorEnabled;
 
@@ -403,6 +403,12 @@ namespace Tordalio
                         index = opModeList.NewItemIndex;
                 }
                 inputComboBox.UpdateComboBox( list.ToArray(), index );
+                if( index >= 0 )
+                {
+                    enOpMode[] opModeArray = InputData.OpModeArray;
+                    opModeArray[(int)IDC_COMBOBOX_CO2_OPMODE_MT] = opModeList.Data[index].type;
+                    InputData.OpModeArray = opModeArray;
+                }
                 list.Clear();
             }
             el.EnableFields( true, true, true, false, true );
@@ -455,7 +461,7 @@ namespace Tordalio
                 if( el == null )
                     return;
             }
-            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
             el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
 
             List<ComboBoxElement> list = new List<ComboBoxElement>();
@@ -532,7 +538,7 @@ namespace Tordalio
                 if( el == null )
                     return;
             }
-            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
 
             EditResult[] co2Temp0Edit = ((CalculationCO2)Calculation).GetCO2Temp0Edit( reset == UIResetMode.Reset );
 
@@ -705,7 +711,7 @@ namespace Tordalio
                 if( el == null )
                     return;
             }
-            if( InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT ) )
+            if( InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT ) )
             {
                 el.SetField( 0, InputData.Flags_CO2Deheater );
                 EditResult deheaterEdit = ((CalculationCO2)Calculation).GetDeheaterEdit( reset == UIResetMode.Reset );
@@ -790,7 +796,7 @@ namespace Tordalio
                     return;
             }
 
-            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
 
             EditResult[] tempSuctionEdit = ((CalculationCO2)Calculation).GetCO2TempSuctionEdit( reset == UIResetMode.Reset );
 
@@ -894,7 +900,7 @@ namespace Tordalio
                     return;
             }
 
-            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
             el.Fields[5].Visible = el.Fields[6].Visible = Calculation.Input.IsCo2ParallelMode;
 
             EditResult[] usefulSuperheatEdit = ((CalculationCO2)Calculation).GetCO2UsefulSuperheatEdit( reset == UIResetMode.Reset );
@@ -1420,7 +1426,7 @@ namespace Tordalio
                 if( el == null )
                     return;
             }
-            if( InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT ) )
+            if( InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT ) )
             {
                 EditResult co2IwtTkStufeEdit = Calculation.GetCO2IwtTkStufeEdit( reset == UIResetMode.Reset );
                 if( co2IwtTkStufeEdit.ErrorCode == 0 )
@@ -1503,7 +1509,7 @@ namespace Tordalio
                     return;
             }
 
-            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = el.Fields[2].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
 
             EditResult[] co2CapacityEdit = ((CalculationCO2)Calculation).GetCO2CapacityEdit( reset == UIResetMode.Reset );
 
@@ -1579,7 +1585,7 @@ namespace Tordalio
                     return;
             }
 
-            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
             el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             el.Fields[4].Visible = InputData.CO2EjectorEnabled;
 
@@ -1692,7 +1698,7 @@ namespace Tordalio
                     comprListResult3 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.PA, reset == UIResetMode.Reset, 0, 10 );
             }
             GetComprListResult comprListResult7 = ((CalculationCO2)Calculation).GetComprList( enCO2Step.EJ, reset == UIResetMode.Reset, 0, 10 );
-            bool flag1 = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            bool flag1 = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
             bool flag2 = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
             int[] comprCountArray = InputData.ComprCountArray;
             for( int index = 0; index < 10; ++index )
@@ -1912,7 +1918,7 @@ namespace Tordalio
                 if( el == null )
                     return;
             }
-            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.MT );
+            el.Fields[1].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.LT );
             el.Fields[3].Visible = InputData.Co2EnabledStage.HasFlag( enCo2StageEnable.PA );
 
             bool[] flagArray = new bool[3];

@@ -1334,6 +1334,10 @@ int EFI_Design(const uint8_t *data, int32_t n, EFI_Design_Output *o)
     double t0 = t_in(f, in->i_T0), tc = t_in(f, in->i_TC), tamb = in->i_Tamb, need;
     perf_t at, lo, hi;
     memset(o, 0, sizeof *o);
+    if (in->i_Data.i_OP == 5 && r) {   /* transcritical: i_TC is the high pressure (0: optimum for the gas cooler outlet i_TL) */
+        double hp = in->i_TC > 0 ? p_in(f, in->i_TC) : 2.7 * t_in(f, in->i_TL) - 6.1;
+        tc = hp > r->pc ? (hp + 6.1) / 2.7 : tsat(r, hp, 1);
+    }
     trim(in->i_FITyp); trim(in->i_EC);
     if (bad_) o->result = E_INPUT;
     else if (!c) { o->result = E_TYPE; TO16(o->o_Err, in->i_Data.i_CTyp); }
@@ -1356,7 +1360,7 @@ int EFI_Design(const uint8_t *data, int32_t n, EFI_Design_Output *o)
                 TO16(o->o_FITyp, e->name); TO16(o->o_EC, e->ec);
                 o->o_FCF = fr; o->o_FCFmin = fmin; o->o_FCFMax = fmax;
                 o->o_I = at.i; o->o_IMax = efi_amp(e, tamb, in->i_Altitude); o->o_P = at.p;
-                o->o_QMin = q_out(f, lo.q); o->o_QMax = q_out(f, hi.q);
+                o->o_QMin = lo.p; o->o_QMax = hi.p;   /* power input at the lowest/highest frequency */
                 o->result = 0;
                 break;
             }
