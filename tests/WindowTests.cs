@@ -434,6 +434,35 @@ namespace Tests
         }
 
         [Fact]
+        public void LiquidReceiverPageRecommendsAReceiverThatFollowsTheCoolingCapacity()
+        {
+            CalculationManager man;
+            using (ProjectForm form = Open(enModulID.HHK, out man))
+            {
+                TabControl pages = null;
+                Func<double, Tordalio.Accessories.AccessoryCompressor> receiver = capacity =>
+                {
+                    man.UILogic.FindElement(UILogicBase.InputID.Capacity).SetField(1, capacity);
+                    Calculate(form);
+                    UcAccList list = ShowAccessories(form);
+                    pages = list.Controls.OfType<TabControl>().Single();
+                    pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Tag is Tordalio.Accessories.LiquidReceiver);
+                    list.Controls.OfType<Button>().Single().PerformClick();
+                    return ((Tordalio.Accessories.AccessoryBase)pages.SelectedTab.Tag).Compressors.Single();
+                };
+                Tordalio.Accessories.AccessoryCompressor small = receiver(16);          // 4PES-15Y, 16.6 kW
+                ShowAccessories(form);                                                   // back to the input
+                Tordalio.Accessories.AccessoryCompressor large = receiver(150);          // the largest type, 44.6 kW
+                List<string> types = large.AccessoryTypes.Select(kv => kv.Key).ToList();   // Auto, then by size
+                int smallType = types.IndexOf(small.Result.Single().RecommText);
+                Assert.True(types.IndexOf(large.Result.Single().RecommText) > smallType && smallType > 0);
+                pages.SelectedTab.Controls.OfType<ComboBox>().Single(c => c.Tag == large).SelectedIndex = smallType;   // the smaller one is refused
+                pages.Parent.Controls.OfType<Button>().Single().PerformClick();
+                Assert.EndsWith("[105]", large.ErrorText);
+            }
+        }
+
+        [Fact]
         public void Co2ByTypeOpensTheExternalFrequencyInverterPageOfTheStage()
         {
             CalculationManager man;

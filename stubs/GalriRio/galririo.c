@@ -1578,27 +1578,35 @@ int PACC_PCPDesign(const PACC_PCPDesign_Input *in, PACC_PCPDesign_Output *o)
     return o->result;
 }
 
-/* Liquid receivers: volume for the charge i_Ch (kg) at 80 % filling. */
-typedef struct { const char *name; double litre; } rc_t;
-static const rc_t RCS[] = { { "F302H", 30 }, { "F552H", 55 }, { "F1052N", 105 }, { "F2002N", 200 } };
+/* Liquid receivers of each design (i_Design 0 horizontal, 1 vertical): volume at 80 % filling for the charge i_Ch (kg,
+   i_Cycle 2) or, from the cooling capacity i_Q (i_Cycle 1), for the liquid that circulates in two minutes. A named type
+   i_RcTyp is checked; without one the smallest type of the design that holds the need is answered in o_RcTyp. */
+typedef struct { const char *name; double litre; int design; } rc_t;
+static const rc_t RCS[] = { { "F302H", 30, 0 }, { "F552H", 55, 0 }, { "F1052N", 105, 1 }, { "F2002N", 200, 1 } };
 
 int RECEIV_Design(const RECEIV_Design_Input *in, uint8_t *buf, int32_t *size)
 {
     RECEIV_Design_Output *o = calloc(1, sizeof *o);
     char ref[256], rt[256];
     const refr_t *r;
+    int f = in->i_Flags, byQ = in->i_Cycle != 2;
     double need;
     S16(in->i_Ref, ref); S16(in->i_RcTyp, rt);
     r = find_ref(ref);
     if (!r) o->result = E_REF;
-    else if (in->i_Ch <= 0) o->result = E_INPUT;
+    else if ((byQ ? in->i_Q : in->i_Ch) <= 0) o->result = E_INPUT;
     else {
-        need = in->i_Ch / (same(r->name, "R717") ? 0.6 : same(r->name, "R290") ? 0.5 : 1.1) / 0.8 * (in->i_Cycle == 2 ? 1.3 : 1.0);
-        o->result = E_NOFIT;
-        for (int k = 0; k < 4; k++)
-            if ((!rt[0] || same(rt, RCS[k].name)) && RCS[k].litre >= need) { o->result = 0; break; }
-        if (o->result) snprintf(o->o_Err, sizeof o->o_Err, "%.0f l", need);
-        else if (in->i_Q > 0 && need > 4 * in->i_Q) o->o_Hint1 = 1;   /* charge large for the capacity */
+        double ch = byQ ? q_in(f, in->i_Q) / dh_ref(r, t_in(f, in->i_T0), r->tcr) * 120 : in->i_Ch * 1.3;
+        need = ch / (same(r->name, "R717") ? 0.6 : same(r->name, "R290") ? 0.5 : 1.1) / 0.8;
+        o->result = rt[0] ? E_TYPE : E_NOFIT;
+        for (int k = 0; k < 4; k++) {
+            if (rt[0] ? !same(rt, RCS[k].name) : RCS[k].design != in->i_Design) continue;
+            o->result = RCS[k].litre >= need ? 0 : E_NOFIT;
+            if (!o->result) { snprintf(o->o_RcTyp, sizeof o->o_RcTyp, "%s", RCS[k].name); break; }
+        }
+        if (o->result == E_TYPE) snprintf(o->o_Err, sizeof o->o_Err, "%s", rt);
+        else if (o->result) snprintf(o->o_Err, sizeof o->o_Err, "%.0f l", need);
+        else if (!byQ && in->i_Q > 0 && need > 4 * in->i_Q) o->o_Hint1 = 1;   /* charge large for the capacity */
     }
     EMIT(RECEIV_Design_Output, o, buf, size);
 }

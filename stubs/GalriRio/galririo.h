@@ -1437,6 +1437,7 @@ typedef struct RECEIV_Design_Output {
     int32_t o_Hint1;
     int32_t o_Hint2;
     char o_Err[GR_STR];
+    char o_RcTyp[GR_STR];
 } RECEIV_Design_Output;
 
 typedef struct SACP_CompressorConfig {
@@ -2443,6 +2444,7 @@ static void wr_RECEIV_Design_Output(wr_t *w, const RECEIV_Design_Output *o)
     wr_i32(w, o->o_Hint1);
     wr_i32(w, o->o_Hint2);
     wr_str(w, o->o_Err);
+    wr_str(w, o->o_RcTyp);
 }
 
 static void rd_SACP_Design_Input(rd_t *r, SACP_Design_Input *o)

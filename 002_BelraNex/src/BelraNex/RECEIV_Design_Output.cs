@@ -10,6 +10,7 @@ namespace BelraNex
         public int o_Hint1;
         public int o_Hint2;
         public string o_Err = "";
+        public string o_RcTyp = "";
 
         public void FromData(BinaryReader r)
         {
@@ -17,6 +18,7 @@ namespace BelraNex
             o_Hint1 = r.ReadInt32();
             o_Hint2 = r.ReadInt32();
             o_Err = r.ReadString();
+            o_RcTyp = r.ReadString();
         }
     }
 }

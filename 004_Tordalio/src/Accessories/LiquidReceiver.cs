@@ -118,7 +118,7 @@ namespace Tordalio.Accessories
             if (!SetErrorAndHints(err, dll.ErrorText, dll.Hint1, dll.Hint2, Compressors[0]))
                 return;
             AccResultList res = new AccResultList();
-            res.Type = string.IsNullOrEmpty(input.Acc_Type) ? FirstType() : input.Acc_Type;
+            res.Type = string.IsNullOrEmpty(input.Acc_Type) ? dll.Output.o_RcTyp : input.Acc_Type;
             res.AccCount = 1;
             res.Charge = input.Acc_Vol;
             res.Error = err;
@@ -131,14 +131,6 @@ namespace Tordalio.Accessories
             res.RecommOpPoint = res.OppointNo;
             Compressors[0].RecommText = res.Type;
             Compressors[0].Result.Add(res);
-        }
-
-        private string FirstType()
-        {
-            foreach (KeyValuePair<string, string> kv in GetAccessoryTypeList(Compressors[0].CompressorType))
-                if (kv.Key != "")
-                    return kv.Key;
-            return "";
         }
     }
 }
