@@ -1325,6 +1325,9 @@ static double efi_amp(const efi_t *e, double tamb, double alt)
     return e->amp * clampd(f, 0.3, 1);
 }
 
+/* Transcritical R744: the high pressure (bar) given in hp (input unit), or at 0 the optimum for the gas cooler outlet tgc (C). */
+static double co2_hp(int f, double hp, double tgc) { return hp > 0 ? p_in(f, hp) : 2.7 * tgc - 6.1; }
+
 int EFI_Design(const uint8_t *data, int32_t n, EFI_Design_Output *o)
 {
     READ_IN(EFI_Design_Input, in, data, n)
@@ -1334,10 +1337,8 @@ int EFI_Design(const uint8_t *data, int32_t n, EFI_Design_Output *o)
     double t0 = t_in(f, in->i_T0), tc = t_in(f, in->i_TC), tamb = in->i_Tamb, need;
     perf_t at, lo, hi;
     memset(o, 0, sizeof *o);
-    if (in->i_Data.i_OP == 5 && r) {   /* transcritical: i_TC is the high pressure (0: optimum for the gas cooler outlet i_TL) */
-        double hp = in->i_TC > 0 ? p_in(f, in->i_TC) : 2.7 * t_in(f, in->i_TL) - 6.1;
-        tc = hp > r->pc ? (hp + 6.1) / 2.7 : tsat(r, hp, 1);
-    }
+    if (in->i_Data.i_OP == 5 && r)   /* transcritical: i_TC is the high pressure (0: optimum for the gas cooler outlet i_TL) */
+        tc = tsat(r, co2_hp(f, in->i_TC, t_in(f, in->i_TL)), 1);
     trim(in->i_FITyp); trim(in->i_EC);
     if (bad_) o->result = E_INPUT;
     else if (!c) { o->result = E_TYPE; TO16(o->o_Err, in->i_Data.i_CTyp); }
@@ -1735,8 +1736,8 @@ static void co2_design(CO2CALC_CO2BoosterDesign_Input *in, CO2CALC_CO2BoosterDes
     o->n_o_Data = 3;
     if (trans) {
         tgc = t_in(f, in->i_OC[1].TGC);
-        hp = in->i_OC[1].TC > 0 ? p_in(f, in->i_OC[1].TC) : 2.7 * tgc - 6.1;
-        tce = hp > r->pc ? (hp + 6.1) / 2.7 : tsat(r, hp, 1);
+        hp = co2_hp(f, in->i_OC[1].TC, tgc);
+        tce = tsat(r, hp, 1);
     } else {
         tgc = tce = t_in(f, in->i_OC[1].TC);
         hp = psat(r, tce, 1);
