@@ -470,7 +470,19 @@ namespace Tests
             {
                 man.UILogic.FindElement(UILogicBase.InputID.SelectComprType).SetField(0, true);
                 man.UILogic.FindElement(UILogicBase.InputID.EvapTempMain).SetField(3, -10.0);
+                InputElement frequency = man.UILogic.FindElement(UILogicBase.InputID.ExtFU), superheat = man.UILogic.FindElement(UILogicBase.InputID.EvapTempSuphMain);
+                frequency.SetField(2, 50.0);                                             // MT column
                 Calculate(form);
+                Assert.Equal("10.00", Shown(form, "GLOB_totSuperheat")[0]);             // evaporator 5 K + suction line 5 K
+                double share = double.Parse(Shown(form, "PAR_outPct")[0], CultureInfo.InvariantCulture);
+                superheat.SetField(3, 8.0);
+                frequency.SetField(2, 60.0);
+                Calculate(form);
+                Assert.Equal("13.00", Shown(form, "GLOB_totSuperheat")[0]);
+                man.CurrentCalculation.GetPresetList();                                  // the documents' input data
+                Assert.StartsWith("8.00", man.CurrentCalculation.Output.PresetValues[man.CurrentCalculation.Output.PresetLegend.IndexOf(DataBase.Token("FCO2_EvapSuperheat", enLanguage.EN))].Trim());
+                Assert.All(man.CurrentCalculation.Output.CalcResList.Where(r => r.ComprNo > 0), r => Assert.Equal(60, r.FCFrequence));
+                Assert.True(double.Parse(Shown(form, "PAR_outPct")[0], CultureInfo.InvariantCulture) < share);    // more capacity at 60 Hz for the same load
                 Assert.True(Field<ToolStripButton>(form, "toolBarButtonAccessories").Enabled);      // the stages' external inverter (the item "Frequency inverter" shows)
                 UcAccList list = ShowAccessories(form);
                 TabPage page = list.Controls.OfType<TabControl>().Single().SelectedTab;

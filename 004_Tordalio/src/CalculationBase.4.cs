@@ -952,7 +952,7 @@ namespace Tordalio
         {
             EditResult result = new EditResult();
             double tmpSuction = Input.TempSuction;
-            if (InheritedModule == enModulID.twidXX)
+            if (InheritedModule == enModulID.CO2)
                 tmpSuction = Input.TempSuctionArray[(int)co2step];
 
             if (Input.SucTempMode == enSucTempMode.SuctionSuperheat)
@@ -990,7 +990,7 @@ namespace Tordalio
                 result.Unit = Units(enUnits.wtUnitT);
             }
 
-            if (InheritedModule == enModulID.twidXX)
+            if (InheritedModule == enModulID.CO2)
             {
                 double[] tmp = Input.TempSuctionArray;
                 tmp[(int)co2step] = tmpSuction;

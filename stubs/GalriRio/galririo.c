@@ -1686,6 +1686,8 @@ static int co2_stage(const CO2CALC_CO2BoosterDesign_OC *oc, const refr_t *r, dou
     int nc = oc->NC > 0 ? oc->NC : 1;
     double me = 0;
     if (nc > 10) nc = 10;
+    if (oc->FCF > 0) speed = oc->FCF / 50.0;      /* the stage's compressor frequency (external inverter) */
+    d->TS = dt_out(f, dt_in(f, oc->TS) + dt_in(f, oc->TN));     /* total superheat: evaporator + suction line */
     for (int k = 0; k < nc; k++) {
         double part = oc->Part[k] > 0 ? oc->Part[k] / 100.0 : 1.0 / nc;
         const ctype_t *c = co2_type(k < oc->n_Typ ? oc->Typ[k] : "", t0, tc, q * part, r);
@@ -1698,7 +1700,7 @@ static int co2_stage(const CO2CALC_CO2BoosterDesign_OC *oc, const refr_t *r, dou
         const motor_t *m = motor_std(c, 50);
         STR(cd->Typ, c->name); STR(cd->VR, m ? m->vr : "");
         cd->QU = q_out(f, p.q); cd->QC = q_out(f, p.qc); cd->P = p.p; cd->I = p.i; cd->EN = p.q / p.p;
-        cd->M = m_out(f, p.m); cd->TH = t_out(f, p.th); cd->TS = t_out(f, oc->TS != 0 ? t_in(f, oc->TS) : t0 + 10);
+        cd->M = m_out(f, p.m); cd->TH = t_out(f, p.th); cd->TS = d->TS;
         cd->VG = v_out(f, p.vg); cd->FCF = (int)lround(50 * speed); cd->FCFmin = c->fmin; cd->FCFmax = c->fmax;
         d->QU += p.q; d->QC += p.qc; d->P += p.p; d->I += p.i; d->M += p.m; me += p.m * c->eta;
         if (p.th > d->TH) d->TH = p.th;
