@@ -154,7 +154,7 @@ namespace GalreVel
 
                     if (FullSize.X != 0 || FullSize.Y != 0)
                     {
-                        gfx.TranslateTransform(FullSize.X, FullSize.Y);
+                        gfx.TranslateTransform(-FullSize.X, -FullSize.Y);
                     }
 
                     if (needZoom)
@@ -221,6 +221,8 @@ namespace GalreVel
             Images.Clear();
             Textboxes.Clear();
             Variables.Clear();
+            Expressions.Clear();
+            ShowMe.Clear();
 
             StringReader sr = new StringReader(configuration);
             string line;
