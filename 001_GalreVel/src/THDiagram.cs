@@ -267,8 +267,8 @@ namespace GalreVel
                     arrow[ 0 ] = data[ 0 ];
                     float xArrow0 = data[ 0 ].X;
                     float yArrow0 = data[ 0 ].Y;
-                    float x1Arrow = data[ 10 ].X;
-                    float y1Arrow = data[ 10 ].Y;
+                    float x1Arrow = data[ Math.Min( 10, data.Length - 1 ) ].X;
+                    float y1Arrow = data[ Math.Min( 10, data.Length - 1 ) ].Y;
                     double alpha = Math.Atan( ( y1Arrow - yArrow0 ) / ( x1Arrow - xArrow0 ) );
 
                     double yy = arrowSide * Math.Cos( alpha + cita );
@@ -289,8 +289,8 @@ namespace GalreVel
                     double cita = Math.PI - Math.PI / 6;
                     PointF[] arrow = new PointF[3];
                     arrow[ 0 ] = data[ data.Length - 1 ];
-                    float x0Arrow = data[ data.Length - 10 ].X;
-                    float y0Arrow = data[ data.Length - 10 ].Y;
+                    float x0Arrow = data[ Math.Max( 0, data.Length - 10 ) ].X;
+                    float y0Arrow = data[ Math.Max( 0, data.Length - 10 ) ].Y;
                     float x1Arrow = data[ data.Length - 1 ].X;
                     float y1Arrow = data[ data.Length - 1 ].Y;
                     double alpha = Math.Atan( ( y1Arrow - y0Arrow ) / ( x1Arrow - x0Arrow ) );
