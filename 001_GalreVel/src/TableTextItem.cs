@@ -212,8 +212,8 @@ namespace GalreVel
                 if (width > 0f)
                 {
                     width -= sz.Width;
-                    if (width > 0f)
-                        sz += g.MeasureString(text, font, (int)width);
+                    if (width - padding.Horizontal > 0f)
+                        sz += g.MeasureString(text, font, (int)(width - padding.Horizontal));
                 }
                 else
                     sz += g.MeasureString(text, font);
@@ -221,8 +221,8 @@ namespace GalreVel
                 if (width > 0f)
                 {
                     width -= sz.Width;
-                    if (width > 0f)
-                        sz += g.MeasureString(text, defaultFont, (int)width);
+                    if (width - padding.Horizontal > 0f)
+                        sz += g.MeasureString(text, defaultFont, (int)(width - padding.Horizontal));
                 }
                 else
                     sz += g.MeasureString(text, defaultFont);
