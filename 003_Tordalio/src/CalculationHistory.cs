@@ -57,7 +57,8 @@ namespace Tordalio
 
         public void AddResult(INPUTTYPE input, OUTPUTTYPE output)
         {
-            if (FindResult(input) != null)
+            FindResult(input);
+            if (First != null && First.Input.Equals(input))
             {
                 First.Output = output;
                 return;
