@@ -1224,8 +1224,8 @@ namespace Tordalio
 					this.TornevanOilCoolerCoolantFlag = TornevanOilCoolerCoolantFlagDefault;
 					this._tornevanT0 = new double[2] { -10.0, -30.0 };
 					this._tornevanTC = new double[2] { 40.0, 50.0 };
-					this.TornevanOpPointCountT0 = TornevanOpPointCountT0Min;
-					this.TornevanOpPointCountTC = TornevanOpPointCountTCMin;
+					this.mTornevanOpPointCountT0 = TornevanOpPointCountT0Min;
+					this.mTornevanOpPointCountTC = TornevanOpPointCountTCMin;
 				}
 
 				if (this.serializedVersion < SERIALIZE_VERSION_CO2_EJECTOR)
