@@ -1012,7 +1012,7 @@ public class Converter
             {
                 for (int i = 1, loopTo1 = input.NumbOfCompr2 - 1; i <= loopTo1; i++)
                 {
-                    if (input.GetSelPerCompr(i, 1).Part != input.GetSelPerCompr(i - 1, 1).Part)
+                    if (input.GetSelPerCompr(i, 2).Part != input.GetSelPerCompr(i - 1, 2).Part)
                     {
                         steps = 1;
                         break;
@@ -1038,7 +1038,7 @@ public class Converter
             {
                 for (int i = 1, loopTo3 = input.NumbOfCompr2 - 1; i <= loopTo3; i++)
                 {
-                    if (input.GetSelPerCompr(i, 1).Ctype != input.GetSelPerCompr(i - 1, 1).Ctype)
+                    if (input.GetSelPerCompr(i, 2).Ctype != input.GetSelPerCompr(i - 1, 2).Ctype)
                     {
                         steps = 1;
                         break;
