@@ -30,6 +30,11 @@ namespace Tordalio
             Usergroup_Norrivio = false;
             Usergroup_Warr = false;
 
+            eZSESSID = ezid;
+            LoginMB = logintm;
+            Info = info;
+            JSESSIONID = jsid;
+
             //Settings - Default needed
             Options.UserGroup = enUserGroup.Standard;
             Options.Lang = enLanguage.EN;
@@ -134,6 +139,10 @@ namespace Tordalio
                 Usergroup_BIM = false;
                 Usergroup_OEM = false;
                 Usergroup_TORNEVAN = false;
+                Usergroup_Zalvalin = false;
+                Usergroup_Mivalio = false;
+                Usergroup_Norrivio = false;
+                Usergroup_Warr = false;
                 if (!String.IsNullOrEmpty(myTordalioAzID))
                 {
                     Usergroup_OEM = oem; // from MyTordalio Bezug to Distribution
