@@ -626,7 +626,7 @@ namespace Tordalio.Accessories
                 if (Calculation.Output.CalcResList.Count > 0)
                 {
                     capmax = Calculation.Output.CalcResList[0].Capacity;
-                    point = 1; // Frequical Optimum
+                    point = (selop > 0) ? selop : 1; // selected point, else Frequical Optimum
                     opno = 1; // Nass
                 }
             }
