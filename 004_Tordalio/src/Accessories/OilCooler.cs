@@ -614,7 +614,7 @@ namespace Tordalio.Accessories
 							SetErrorAndHints(outdata.o_Err, "", 0, 0, Compressors[icompr]);
 						else
 						{
-							if (outdata.o_NTyp == 0) return;  // nicht berechenbar für den ausgewählten Verdichtertyp
+							if (outdata.o_NTyp == 0) continue;  // nicht berechenbar für den ausgewählten Verdichtertyp
 
 							AccResultList result = new AccResultList();
 							bool needRecomm = true;
