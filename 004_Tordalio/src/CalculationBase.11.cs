@@ -68,9 +68,19 @@ namespace Tordalio
                 " WHERE    [MyTordalioAzID] LIKE '" + this.User.MyTordalioAzID.Replace("'", "''") + "' " +
                 " AND      [ProjectID] = '" + projid.ToString() + "' ";
 
+                SqlDBResult chk = new SqlDataBase().SqlQuery(enSqlDB.PROJECTS,
+                " SELECT   [ProjectID] " +
+                " FROM     [UserProjects] " +
+                " WHERE    [MyTordalioAzID] LIKE '" + this.User.MyTordalioAzID.Replace("'", "''") + "' " +
+                " AND      [ProjectID] = '" + projid.ToString() + "' ");
+                bool owned = chk.Success && chk.Data.Count > 0;
+
                 if (new SqlDataBase().SqlQuery(enSqlDB.PROJECTS, qry).Success)
                 {
-                    System.IO.File.Delete(GlobalOptions.ProjFileDirectory + projid.ToString("000000000") + ".tordalio");
+                    if (owned)
+                    {
+                        System.IO.File.Delete(GlobalOptions.ProjFileDirectory + projid.ToString("000000000") + ".tordalio");
+                    }
                 }
                 else
                 {
