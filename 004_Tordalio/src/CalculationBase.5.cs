@@ -439,6 +439,8 @@ namespace Tordalio
 
         public void UpdateAccResult()
         {
+            if (Output == null)
+                return;
             Output.AccRes.ResList.Clear();
             if (LastViewedAccResult != enAccKind.UNSET)
             {
@@ -591,7 +593,11 @@ namespace Tordalio
                     Input.Series != cr.DataOfSeries)
                 {
                     if (Input.ModeACC == false)
+                    {
                         ComprData.Set.Remove(cr.Type);
+                        cr = new ComprDataResult();
+                        cr.Type = type;
+                    }
                 }
             }
 
