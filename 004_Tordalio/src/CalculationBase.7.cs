@@ -768,6 +768,7 @@ namespace Tordalio
                 {
                     int oldMotorid = 0;
                     enMotorWindingType oldMotordesign = enMotorWindingType.Unknown;
+                    bool motorReplaced = false;
                     // Pruefen, ob ein Verdichter in der Kapazitaet gibt
                     if ((input.ModePAR || input.ModeEER || input.ModeTORNEVAN))
                     {
@@ -782,6 +783,7 @@ namespace Tordalio
                                     oldMotordesign = input.MotorDesign;
                                     input.MotorID = line.MotorID;
                                     input.MotorDesign = line.MotorDesign;
+                                    motorReplaced = true;
                                     break;
                                 }
                             }
@@ -792,7 +794,7 @@ namespace Tordalio
                     currents = GetCurrents(ref data);
 
                     // alte Werte zurücksetzen
-                    if (oldMotorid > 0)
+                    if (motorReplaced)
                     {
                         input.MotorID = oldMotorid;
                         input.MotorDesign = oldMotordesign;
