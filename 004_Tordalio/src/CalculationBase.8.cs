@@ -261,7 +261,7 @@ namespace Tordalio
                         n = 0;
                         var par1 = new BNP_Motor(Input, Options);
                         try { n = par1.Invoke(false); }
-                        catch (Exception) { }
+                        catch (Exception) { n = -999989; }
                         if (n == 0)
                         {
                             comprdata.DataOfNumber = par.Input_Number = par1.Output.o_Net;
