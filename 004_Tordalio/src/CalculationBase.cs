@@ -714,7 +714,7 @@ namespace Tordalio
 					str.Append("ESEER: " + sep + sep + sep + Output.EERCoeff_s);
 				if (Input.CalcMethod == enCalcMethod.IPLV)
 					str.Append("IPLV: " + sep + sep + sep + Output.EERCoeff_s);
-				if (Input.CalcMethod == enCalcMethod.ESEER)
+				if (Input.CalcMethod == enCalcMethod.ISEER)
 					str.Append("ISEER: " + sep + sep + sep + Output.EERCoeff_s);
 				if (Input.CalcMethod == enCalcMethod.SEPR)
 					str.Append("SEPR: " + sep + sep + sep + Output.EERCoeff_s);
