@@ -2498,7 +2498,7 @@ show;txt_gl_5;sw_glb
             float[,] comprRato = Input.ComprRatioArray;
             for (int ii = 0; step < comprRato.GetLength(0) && ii < comprRato.GetLength(1); ii++)
             {
-                comprRato[step, ii] = 100 / Input.ComprCountArray[step];
+                comprRato[step, ii] = Input.ComprCountArray[step] > 0 ? 100f / Input.ComprCountArray[step] : 0f;
             }
             Input.ComprRatioArray = comprRato;
         }
