@@ -798,6 +798,8 @@ namespace Tordalio
                 case @"ORBIT": ser = enSeries.OS; break;
                 case @"ORBITBOR": ser = enSeries.ESC_ORBITBoreal; break;
                 case @"ELH": ser = enSeries.ESC_ELH; break;
+                case @"ORBITFIT": ser = enSeries.ESC_ORBIT; break;
+                case @"ORBITPlus": ser = enSeries.ESC_ORBITPlus; break;
             }
             return ser;
         }
