@@ -887,7 +887,7 @@ namespace Tordalio
                         {
                             if (idxlist_bp[i] != idx_bp)
                             {
-                                Output.CalcResList.RemoveAt(idxlist_bp[i]);
+                                Output.CalcResList.RemoveAt(idxlist_bp[i] - idxlist_bm.Count(m => m < idxlist_bp[i] && m != idx_bm));
                             }
                         }
                     }
@@ -942,7 +942,7 @@ namespace Tordalio
                         {
                             if (idxlist_cp[i] != idx_cp)
                             {
-                                Output.CalcResList.RemoveAt(idxlist_cp[i]);
+                                Output.CalcResList.RemoveAt(idxlist_cp[i] - idxlist_cm.Count(m => m < idxlist_cp[i] && m != idx_cm));
                             }
                         }
                     }
@@ -997,7 +997,7 @@ namespace Tordalio
                         {
                             if (idxlist_dp[i] != idx_dp)
                             {
-                                Output.CalcResList.RemoveAt(idxlist_dp[i]);
+                                Output.CalcResList.RemoveAt(idxlist_dp[i] - idxlist_dm.Count(m => m < idxlist_dp[i] && m != idx_dm));
                             }
                         }
                     }
@@ -1052,7 +1052,7 @@ namespace Tordalio
                         {
                             if (idxlist_ep[i] != idx_ep)
                             {
-                                Output.CalcResList.RemoveAt(idxlist_ep[i]);
+                                Output.CalcResList.RemoveAt(idxlist_ep[i] - idxlist_em.Count(m => m < idxlist_ep[i] && m != idx_em));
                             }
                         }
                     }
