@@ -427,12 +427,12 @@ namespace Tordalio
                             if ((myOpPoint == 1) || (myOpPoint == 5)) { myFan = myFCMax; }
                             else { myFan = alt + Math.Abs((native - alt) / 2); }
                             Input.FCMotorFrequence = myFan;
-                            LH_Design myLSH = new LH_Design(Input, Options);
+                            LLSH_Design myLSH = new LLSH_Design(Input, Options);
                             try
                             {
                                 if (Output.FatalErrorNr >= 0)
                                 {
-                                    myRes = myLSH.Invoke(false);
+                                    myRes = myLSH.Invoke();
                                     if (myRes < 0) { myResText = "Err_" + (myRes * -1).ToString(); myResText = DataBase.Token(myResText, Options.Lang); if (myLSH.ErrorText != "") { myResText = myResText + ": " + myLSH.ErrorText; } myResText = myReq + ": " + myResText + " [" + (myRes * -1).ToString() + "]"; }
                                 }
                                 else { myRes = -999944; myResText = myReq + ": " + DataBase.Token("PAR_noBcalc", Options.Lang); }
@@ -450,18 +450,18 @@ namespace Tordalio
                             }
                             else
                             {
-                                BelraNex.LH_Design_OutputData myRes1;
+                                BelraNex.LLSH_Design_OutputData myRes1;
                                 if ((myOpPoint == 1) || (myOpPoint == 5))
                                 {
                                     myRes1 = myLSH.Output.o_Data[0];
-                                    myCalcRes = CalculateSEPR_myres(myRes1, myPowerConsumFan, myLSH.Output.o_Hint2, myLSH.Output.o_Hint3);
+                                    myCalcRes = CalculateSEPR_myres(myRes1, myPowerConsumFan, myLSH.Output.o_Hint2, 0);
                                     myCalcRes.TempAmb = Input.TempAmbient;
                                     break;
                                 }
                                 else
                                 {
-                                    BelraNex.LH_Design_OutputData myRes2 = myLSH.Output.o_Data[0];
-                                    myPlusRes = CalculateSEPR_myres(myRes2, myPowerConsumFan, myLSH.Output.o_Hint2, myLSH.Output.o_Hint3);
+                                    BelraNex.LLSH_Design_OutputData myRes2 = myLSH.Output.o_Data[0];
+                                    myPlusRes = CalculateSEPR_myres(myRes2, myPowerConsumFan, myLSH.Output.o_Hint2, 0);
                                     myPlusRes.TempAmb = Input.TempAmbient;
                                     double myReqInPerc = 0;
                                     if (Input.UsageType == enUsageType.PerAv)
@@ -546,8 +546,7 @@ namespace Tordalio
                             }
                         }
                     }
-                    for (int i = myIndM.Count - 1; i >= 0; i--) { if ((myOptMinus >= 0) && (myIndM[i] != myOptMinus)) { Output.CalcResList.RemoveAt(myIndM[i]); } }
-                    for (int i = myIndP.Count - 1; i >= 0; i--) { if ((myOptPlus >= 0) && (myIndP[i] != myOptPlus)) { Output.CalcResList.RemoveAt(myIndP[i]); } }
+                    CalculateSEPR_remove(myIndP, myOptPlus, myIndM, myOptMinus);
                 }
                 // Part II
                 myIndP = new List<int>();
@@ -575,8 +574,7 @@ namespace Tordalio
                             }
                         }
                     }
-                    for (int i = myIndM.Count - 1; i >= 0; i--) { if ((myOptMinus >= 0) && (myIndM[i] != myOptMinus)) { Output.CalcResList.RemoveAt(myIndM[i]); } }
-                    for (int i = myIndP.Count - 1; i >= 0; i--) { if ((myOptPlus >= 0) && (myIndP[i] != myOptPlus)) { Output.CalcResList.RemoveAt(myIndP[i]); } }
+                    CalculateSEPR_remove(myIndP, myOptPlus, myIndM, myOptMinus);
                 }
                 // Part II
                 myIndP = new List<int>();
@@ -604,8 +602,7 @@ namespace Tordalio
                             }
                         }
                     }
-                    for (int i = myIndM.Count - 1; i >= 0; i--) { if ((myOptMinus >= 0) && (myIndM[i] != myOptMinus)) { Output.CalcResList.RemoveAt(myIndM[i]); } }
-                    for (int i = myIndP.Count - 1; i >= 0; i--) { if ((myOptPlus >= 0) && (myIndP[i] != myOptPlus)) { Output.CalcResList.RemoveAt(myIndP[i]); } }
+                    CalculateSEPR_remove(myIndP, myOptPlus, myIndM, myOptMinus);
                 }
                 // Part II
                 myIndP = new List<int>();
@@ -633,8 +630,7 @@ namespace Tordalio
                             }
                         }
                     }
-                    for (int i = myIndM.Count - 1; i >= 0; i--) { if ((myOptMinus >= 0) && (myIndM[i] != myOptMinus)) { Output.CalcResList.RemoveAt(myIndM[i]); } }
-                    for (int i = myIndP.Count - 1; i >= 0; i--) { if ((myOptPlus >= 0) && (myIndP[i] != myOptPlus)) { Output.CalcResList.RemoveAt(myIndP[i]); } }
+                    CalculateSEPR_remove(myIndP, myOptPlus, myIndM, myOptMinus);
                 }
                 // RFC
                 BelraNex.WBSEPR_SEPRCoefficient_Input_QPArray[] myQP = new BelraNex.WBSEPR_SEPRCoefficient_Input_QPArray[7];
@@ -722,6 +718,15 @@ namespace Tordalio
             res.Hint2 = hint2;
             res.EER = res.COP;
             return res;
+        }
+
+        private void CalculateSEPR_remove(List<int> indP, int optPlus, List<int> indM, int optMinus)
+        {
+            List<int> myDel = new List<int>();
+            foreach (int ind in indM) { if ((optMinus >= 0) && (ind != optMinus)) { myDel.Add(ind); } }
+            foreach (int ind in indP) { if ((optPlus >= 0) && (ind != optPlus)) { myDel.Add(ind); } }
+            myDel.Sort();
+            for (int i = myDel.Count - 1; i >= 0; i--) { Output.CalcResList.RemoveAt(myDel[i]); }
         }
 
         #endregion
