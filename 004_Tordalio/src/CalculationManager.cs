@@ -613,7 +613,9 @@ namespace Tordalio
         /// <param name="reset">Indicates if the current calculation object is resetted or not.</param>
         public void UpdateCurrentCalculation(bool reset = false)
         {
-            this.SetCurrentModule(currentCalculation.InheritedModule, reset);
+            enModulID module = currentCalculation.InheritedModule;
+            currentCalculation = null;
+            this.SetCurrentModule(module, reset);
         }
 
         /// <summary>
