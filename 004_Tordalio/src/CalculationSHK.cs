@@ -525,6 +525,7 @@ namespace Tordalio
 
 			GetRefrigerantsList_Fill(res, enRef.R22, ref newIndex);
 			GetRefrigerantsList_Fill(res, enRef.R407C, ref newIndex);
+			GetRefrigerantsList_Fill(res, enRef.R404A, ref newIndex);
 			index404A = newIndex;
 			GetRefrigerantsList_Fill(res, enRef.R507A, ref newIndex);
 			GetRefrigerantsList_Fill(res, enRef.R407A, ref newIndex);
