@@ -2733,7 +2733,7 @@ namespace Tordalio
                 Input.TornevanOilCooler = token;
             }
 
-            list.Add(token, token, Input.TornevanOilSeparator, false);
+            list.Add(token, token, Input.TornevanOilCooler, false);
             if (!Input.Flags_PreselCapa)
             {
                 list.Add("3HH-78/3/1", "3HH-78/3/1", Input.TornevanOilCooler, false);
