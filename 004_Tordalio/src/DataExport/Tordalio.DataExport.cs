@@ -241,14 +241,14 @@ namespace Tordalio.DataExport
             wr.WriteStartElement("Document");
             wr.WriteStartElement("DocId");
             wr.WriteElementString("Id", Id);
-            wr.WriteElementString("Format", CADFormat.ToLower());
+            wr.WriteElementString("Format", (CADFormat ?? "").ToLower());
             wr.WriteEndElement();
 
             wr.WriteElementString("TimeStamp", TimeStamp);
             wr.WriteElementString("Label", Label);
             if (Deleted != null) wr.WriteElementString("Deleted", Deleted == true ? "1" : "0");
             wr.WriteStartElement("File");
-            if (CADFormat.ToLower() == "html")
+            if (CADFormat != null && CADFormat.ToLower() == "html")
             {
                 String FolderName = "";
                 String[] split = Id.Split('-');
@@ -284,7 +284,7 @@ namespace Tordalio.DataExport
                 wr.WriteEndElement();
                 wr.WriteEndElement();
             }
-            wr.WriteElementString("PrintId", PrintId.ToUpper());
+            wr.WriteElementString("PrintId", (PrintId ?? "").ToUpper());
             if (!String.IsNullOrEmpty(SAPOrderNr)) wr.WriteElementString("SAPOrderNr", SAPOrderNr);
             if (!String.IsNullOrEmpty(CADDimens)) wr.WriteElementString("Dimension", CADDimens.ToUpper());
             if (!String.IsNullOrEmpty(Variant)) wr.WriteElementString("Variant", Variant);
@@ -342,7 +342,10 @@ namespace Tordalio.DataExport
             base.Write(wr);
             wr.WriteElementString("ValueSi", ValueSi);
             wr.WriteElementString("ValueIp", ValueIp);
-            ParentAttributeGroup.Write(wr, "ParentAttributeGroup");
+            if (ParentAttributeGroup != null)
+            {
+                ParentAttributeGroup.Write(wr, "ParentAttributeGroup");
+            }
             wr.WriteEndElement();
         }
     }
