@@ -34,7 +34,7 @@ namespace Tordalio.DataExport
             base.Write(wr);
 
             //ParentSeries
-            ParentSpecial.Write(wr, "ParentSpecial");
+            if (ParentSpecial != null) ParentSpecial.Write(wr, "ParentSpecial");
             ParentSerie.Write(wr, "ParentSerie");
 
             wr.WriteEndElement();
