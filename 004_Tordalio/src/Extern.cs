@@ -477,7 +477,10 @@ namespace Tordalio
                 if(++this.updateFirstCounter >= 10)
                 {
                     GlobalOptions.WriteLog("UILogicTORNEVAN::ChainUpdate_First()", "Rekursive Aufrufe erkannt");
+                    return;
                 }
+
+                this.Update_Capacity(chain, reset);
             }
             catch
             {
