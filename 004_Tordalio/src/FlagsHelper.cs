@@ -107,8 +107,8 @@ namespace Tordalio
         }
         public bool         PiNormal
         {
-            get { return piEcoStar; }
-            set { piEcoStar = value; }
+            get { return !PiEcoStar; }
+            set { PiEcoStar = !value; }
         }
         public bool         PiEcoStar
         {
