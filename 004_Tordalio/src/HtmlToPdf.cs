@@ -142,7 +142,7 @@ namespace Tordalio
         }
         private void TableAttribute(string attr)
         {
-            string[]    attrv   = attr.Split("\t".ToCharArray());
+            string[]    attrv   = attr.Split("\t".ToCharArray(), 2);
             int         value   = 0;
 
             switch (attrv[0])
