@@ -55,7 +55,13 @@ namespace Tordalio
         public  int                     SelectedIndex
         {
             get     { return selectedIndex; }
-            set     { selectedIndex = value; FireChangeEvent(); }
+            set
+            {
+                selectedIndex = value;
+                if ((value >= 0) && (value < elements.Length))
+                    this.value = elements[value].value;
+                FireChangeEvent();
+            }
         }
 
         public  void                    UpdateComboBox(ComboBoxElement[] elements, int selectedIndex)
