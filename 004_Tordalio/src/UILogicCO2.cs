@@ -1866,12 +1866,12 @@ namespace Tordalio
         private void ChangeEvent_CO2_CompressorRatio( object sender, InputChangeEventArgs e )
         {
             int index1 = ( sender as InputElement ).ElementId % 100;
-            if( e.fieldIndex == 1 || e.fieldIndex == 3 )
+            if( e.fieldIndex == 1 || e.fieldIndex == 3 || e.fieldIndex == 5 )
             {
                 BeginDataUpdate( false, false );
                 try
                 {
-                    int index2 = e.fieldIndex == 1 ? 0 : 1;
+                    int index2 = ( e.fieldIndex - 1 ) / 2;
                     if( index2 < InputData.ComprRatioArray.GetLength( 0 ) )
                     {
                         float[,] comprRatioArray = InputData.ComprRatioArray;
