@@ -275,7 +275,7 @@ namespace TORDALIO.TORNEVAN.TechnicalDataBuilder
             double getValue(string tokenColumn, string tokenToSearch, string attributeValue)
             {
                 int tokenRowIndex = findTokenRow(tokenColumn, tokenToSearch);
-                if (tokenRowIndex >= 0)
+                if (tokenRowIndex >= 0 && tdTable.Rows[tokenRowIndex][attributeValue].ToString() != "")
                 {
                     return Convert.ToDouble(tdTable.Rows[tokenRowIndex][attributeValue]);
                 }
