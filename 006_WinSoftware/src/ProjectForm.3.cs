@@ -505,7 +505,7 @@ namespace WinSoftware
             {
                 tableView.PolynomLinkImg.Enabled = tableView.PolynomLink.Enabled = !calcMan.CurrentCalculation.Input.Flags_PreselCapa;
             }
-            if (calcMan.CurrentCalculation.Input.Refrigerant == Tordalio.enRef.R410A && calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.HHK_CO2transcr)
+            if (calcMan.CurrentCalculation.Input.OpMode == Tordalio.enOpMode.HHK_CO2transcr)
             {
                 tableView.Formula = "  y = c1 + c2*to + c3*p_HP + c4*to^2 + c5*to*p_HP + c6*p_HP^2 + c7*to^3 + c8*p_HP*to^2 + c9*to*p_HP^2 + c10*p_HP^3";
             }
