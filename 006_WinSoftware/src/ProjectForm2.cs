@@ -27,7 +27,7 @@ namespace WinSoftware
             {
                 calcMan.CurrentCalculation.co2step =
                     (calcMan.CurrentCalculation.InheritedModule == enModulID.CO2 ?
-                    enCO2Step.MT : enCO2Step.undefined);
+                    enCO2Step.PA : enCO2Step.undefined);
 
                 lastCompressorBoxSelection = CompressorItem.Tag;
                 limitDiagramCompressor = CompressorItem.Text;
@@ -382,9 +382,13 @@ namespace WinSoftware
             {
                 // get number of selected limit diagram
                 int diag = 0;
-                if (comboBoxLimitsPower.SelectedItem != null)
+                ComboBox powerCombo = limitDiagram == limitDiagramTk ? comboBoxLimitsPower_LT :
+                                      limitDiagram == limitDiagramNk ? comboBoxLimitsPower_MT :
+                                      limitDiagram == limitDiagramEj ? comboBoxLimitsPower_EJ :
+                                      comboBoxLimitsPower;
+                if (powerCombo.SelectedItem != null)
                 {
-                    diag = comboBoxLimitsPower.SelectedIndex;
+                    diag = powerCombo.SelectedIndex;
                 }
                 if (diag >= limitData.Data.Count)
                 {
