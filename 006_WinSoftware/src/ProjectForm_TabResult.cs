@@ -248,7 +248,7 @@ namespace WinSoftware
 										bool spanned = false;
 										for (int row2 = 0; row2 <= rowNr; row2++)
 										{ // Columns of block X may span rows as well.
-											if (m.Mx[row2][col].Special == "OPNCLS" || m.Mx[row2][col].Special == "OPNCLS0") { spanned = true; break; }
+											if (col < m.Mx[row2].Count && (m.Mx[row2][col].Special == "OPNCLS" || m.Mx[row2][col].Special == "OPNCLS0")) { spanned = true; break; }
 										}
 										if (spanned) break; // Stop hiding at the next block.
 										this.dataGridViewResult.Columns[col].Visible = false; // Hide block X because it's collapsed!
@@ -390,7 +390,7 @@ namespace WinSoftware
 						linkCell.LinkColor = Color.Navy;
 						this.dataGridViewResult.Rows[row].Cells[0] = linkCell;
 						this.panelResultHint.BackColor = colorMiniTool;
-						this.labelResultHint.Text = MyUser.GetToken("Mess_MiniTool"); // "Program cannot find valid compressor. Please try to select compressor without using MyTORDALIO-access.";
+						text = MyUser.GetToken("Mess_MiniTool"); // "Program cannot find valid compressor. Please try to select compressor without using MyTORDALIO-access.";
 					}
 				}
 			}
