@@ -11,10 +11,11 @@ namespace WinSoftware
     class RightToLeftLayout : LayoutEngine
     {
         private readonly Dictionary<Control, int> _controls = new Dictionary<Control, int>();
+        private bool _isLayouting;
 
         public override void InitLayout(object child, BoundsSpecified specified)
         {
-            if (child is Control && specified.HasFlag(BoundsSpecified.X))
+            if (!_isLayouting && child is Control && specified.HasFlag(BoundsSpecified.X))
             {
                 var _control = (Control)child;
                 // On Control initialization: set the Location (LTR)
@@ -29,6 +30,7 @@ namespace WinSoftware
             var _parentWidth = _container.Size.Width;
 
             // Set new BoundX or BoundY when Layout changes -> Resize of the Form
+            _isLayouting = true;
             foreach (Control _control in _container.Controls)
             {
                 if (_control.Visible && _controls.ContainsKey(_control))
@@ -40,6 +42,7 @@ namespace WinSoftware
                         _control.Location = new Point(_controlLocation, _control.Location.Y);
                 }
             }
+            _isLayouting = false;
 
             return false;
         }
