@@ -136,6 +136,8 @@ namespace Tests
             Assert.Equal(res.Select(r => Converter.DblStr(r.PowerConsum, calc.Options.DecimalCharMode)), Assert.Single(power).Skip(2).Select(c => c.Text1));
             // rows of mass flows (kg/h) are not named as capacities
             Assert.All(mx.Where(l => l.Count > 2 && l.Skip(2).Any(c => c.Text2 == " kg/h")), l => Assert.DoesNotContain("capacity", l[1].Text1));
+            // the even capacity shares of the stage's 3 compressors add up to 100 %
+            Assert.Equal(100, Enumerable.Range(0, calc.Input.ComprCountArray[(int)enCO2Step.MT]).Sum(k => calc.Input.ComprRatioArray[(int)enCO2Step.MT, k]), 3);
         }
 
         /// <summary>The window's season button (ProjectForm.ToggleSeasonView).</summary>

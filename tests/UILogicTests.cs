@@ -41,6 +41,9 @@ namespace Tests
             Assert.DoesNotContain("HSN8591-160", r134a);
             Assert.Contains("HSN8591-160", r404a);
             Assert.Contains(man.CurrentCalculation.Input.ComprType, r404a);
+
+            Assert.True(man.SetCurrentModule(enModulID.SHK, true));     // a module opens with its own default refrigerant in the row
+            Assert.Equal(enRef.R404A, man.CurrentCalculation.Input.Refrigerant);
         }
 
         [Theory]

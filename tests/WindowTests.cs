@@ -205,6 +205,8 @@ namespace Tests
                 DataGridViewRow displacement = grid.Rows.Cast<DataGridViewRow>()
                     .Single(r => (string)r.Cells[0].Value == DataBase.Token("td_Displacement", enLanguage.EN));
                 Assert.Equal("410 m³/h", displacement.Cells[1].Value);                 // td_hs, HSK8591-180, SI
+                List<enRef> refrigerants = man.CurrentCalculation.GetComprData("HSK8591-180").Refr;     // the type's data, read again, holds each refrigerant once
+                Assert.Equal(refrigerants.Distinct(), refrigerants);
             }
         }
 
