@@ -15,10 +15,10 @@ build:
 	gcc -shared -fPIC -O2 -o bin/libGalriRio.so stubs/GalriRio/galririo.c -lm
 	mkdir -p bin/App_Data/images/limits
 	rm -f bin/App_Data/tordalio.db bin/App_Data/tornevan.db
-	sqlite3 bin/App_Data/tordalio.db < 003_Tordalio/App_Data/tordalio.sql
-	sqlite3 bin/App_Data/tornevan.db < 005_TORDALIOTORNEVANTechnicalDataBui/App_Data/tornevan.sql
-	cp 003_Tordalio/App_Data/LimitEditor.style bin/App_Data/images/limits/
-	mcs -nologo -out:bin/images.exe 003_Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
+	sqlite3 bin/App_Data/tordalio.db < Tordalio/App_Data/tordalio.sql
+	sqlite3 bin/App_Data/tornevan.db < TORDALIO.TORNEVAN.TechnicalDataBuilder/App_Data/tornevan.sql
+	cp Tordalio/App_Data/LimitEditor.style bin/App_Data/images/limits/
+	mcs -nologo -out:bin/images.exe Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
 	mono bin/images.exe bin/App_Data/tordalio.db bin/App_Data/images
 
 test: build

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The data file (bin/App_Data/tordalio.db, built from 003_Tordalio/App_Data/tordalio.sql) read through SqlDataBase.</summary>
+    /// <summary>The data file (bin/App_Data/tordalio.db, built from Tordalio/App_Data/tordalio.sql) read through SqlDataBase.</summary>
     public class DataTests
     {
         [Fact]

@@ -1,7 +1,7 @@
 // Stand-in for the Jet/Access provider of System.Data.OleDb, which Mono does not implement.
 // Compiled into the Tordalio assembly, so these types win over System.Data's; they hand the
 // queries of SqlDataBase on to SQLite through Mono.Data.Sqlite. The connection string's
-// Data Source names the SQLite file (built from 003_Tordalio/App_Data/tordalio.sql).
+// Data Source names the SQLite file (built from Tordalio/App_Data/tordalio.sql).
 using System.Collections;
 using System.Data.Common;
 using System.Globalization;

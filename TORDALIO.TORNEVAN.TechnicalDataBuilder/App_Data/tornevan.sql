@@ -1,5 +1,5 @@
 -- TORNEVAN technical data (005 TORNEVANTechnicalDataBuilder): schema and rows. Built into bin/App_Data/tornevan.db with
---   sqlite3 bin/App_Data/tornevan.db < 005_TORDALIOTORNEVANTechnicalDataBui/App_Data/tornevan.sql
+--   sqlite3 bin/App_Data/tornevan.db < TORDALIO.TORNEVAN.TechnicalDataBuilder/App_Data/tornevan.sql
 BEGIN TRANSACTION;
 
 -- rows of the technical-data table: attributeToken = column of a td_ table; headline and token are tokens of tordalio.sql

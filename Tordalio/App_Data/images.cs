@@ -3,7 +3,7 @@
 // LIMITS table of the data file, one closed region per envelope in C (SI) and F (IP), and blank placeholder images for
 // pictures the program opens (CO2 schema parts, the general-options product image, the products' photos and drawings, the other
 // modules' schema pictures), and the modules' training pages.
-//   mcs -out:bin/images.exe 003_Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
+//   mcs -out:bin/images.exe Tordalio/App_Data/images.cs -r:bin/GalreVel.dll -r:Mono.Data.Sqlite.dll -r:System.Data.dll -r:System.Drawing.dll
 //   mono bin/images.exe bin/App_Data/tordalio.db bin/App_Data/images
 using System.Drawing;
 using System.Drawing.Imaging;

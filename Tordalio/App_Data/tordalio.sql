@@ -1,5 +1,5 @@
 -- Tordalio desktop data: schema and rows. Built into bin/App_Data/tordalio.db with
---   sqlite3 bin/App_Data/tordalio.db < 003_Tordalio/App_Data/tordalio.sql
+--   sqlite3 bin/App_Data/tordalio.db < Tordalio/App_Data/tordalio.sql
 -- Read through SqlDataBase (stubs/OleDb). Declared types give the field types the code reads:
 -- INTEGER -> Int32, REAL -> Double, TEXT -> String, BOOLEAN -> Boolean, DATETIME -> DateTime.
 -- COLLATE NOCASE / RTRIM where the queries compare with "=": Jet compares text without case and trailing blanks.
