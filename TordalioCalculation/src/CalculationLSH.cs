@@ -230,7 +230,7 @@ namespace Tordalio
             double myTempAmbientBackup = Input.TempAmbient;
             float myCapRegBackup = Input.CapReg;
             bool myCapReg =  (Input.CapReg == 1001);
-            bool myOhneFc = (Input.FCType != enFCType.ohne_FC);
+            bool myWithFc = (Input.FCType != enFCType.ohne_FC);
             // get CompressorSteps & FanPower
             List<int> myCRList = new List<int>();
             string myType = Input.ComprType;
@@ -322,7 +322,7 @@ namespace Tordalio
                 if ((myReq == "A") || (myReq == "B+") || (myReq == "C+") || (myReq == "D+") || (myReq == "E+"))
                 {
                     // BIM
-                    if (!myOhneFc)
+                    if (!myWithFc)
                     {
                         Input.Temp0 = Input.SelPerOpPoints[myOpPoint - 1].Temp0;
                         bool myFlags_BIM = Input.Flags_BIM;
@@ -413,7 +413,7 @@ namespace Tordalio
                         Input.Flags_BIM = myFlags_BIM;
                     }
                     // ohne BIM
-                    if (myOhneFc && ((myReq == "A") || (myReq == "B+") || (myReq == "C+") || (myReq == "D+") || (myReq == "E+")))
+                    if (myWithFc && ((myReq == "A") || (myReq == "B+") || (myReq == "C+") || (myReq == "D+") || (myReq == "E+")))
                     {
                         Input.Temp0 = Input.SelPerOpPoints[myOpPoint - 1].Temp0;
                         Input.TempAmbient = Input.SelPerOpPoints[myOpPoint - 1].TempCA;
