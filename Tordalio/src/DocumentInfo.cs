@@ -171,7 +171,7 @@ namespace Tordalio
                     ret = (int)v.d;
                     break;
                 case enSqlResType.DateTime:
-                    ret = (int)((v.dt - new DateTime(1970, 1, 1)).Ticks / (10 * 1000 * 1000));
+                    ret = (int)((v.dt - new DateTime(1970, 1, 1)).Ticks / TimeSpan.TicksPerSecond);
                     break;
             }
             return ret;
