@@ -72,7 +72,7 @@ namespace Tordalio
                         if (DateTime.TryParse(Date, out dt))
                         {
                             DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-                            DateTs = (long) ((dt.ToFileTimeUtc() - start.ToFileTimeUtc()) / (10 * 1000 * 1000)) + "";
+                            DateTs = (dt.ToFileTimeUtc() - start.ToFileTimeUtc()) / TimeSpan.TicksPerSecond + "";
                         }
                         else
                             DateTs = Date;
