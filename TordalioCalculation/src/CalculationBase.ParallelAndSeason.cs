@@ -809,6 +809,16 @@ namespace Tordalio
         /// <param name="sMin"></param>
         /// <param name="iMin"></param>
         /// <returns></returns>
+        /// <summary>Removes the plus and the minus results of a rating point except the optimal pair (indices into CalcResList).</summary>
+        protected void CalculateSEPR_remove(List<int> indP, int optPlus, List<int> indM, int optMinus)
+        {
+            List<int> myDel = new List<int>();
+            foreach (int ind in indM) { if ((optMinus >= 0) && (ind != optMinus)) { myDel.Add(ind); } }
+            foreach (int ind in indP) { if ((optPlus >= 0) && (ind != optPlus)) { myDel.Add(ind); } }
+            myDel.Sort();
+            for (int i = myDel.Count - 1; i >= 0; i--) { Output.CalcResList.RemoveAt(myDel[i]); }
+        }
+
         public virtual double CalculateSEPR_SEPR(string sPlus, int iPlus, string sMin, int iMin)
         {
             BelraNex.WBSEPR_SEPRCoefficient_Input_QPArray[] qpd = new BelraNex.WBSEPR_SEPRCoefficient_Input_QPArray[7];

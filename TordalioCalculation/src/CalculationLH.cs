@@ -871,26 +871,7 @@ namespace Tordalio
                         }
                     }
                     //idx_bm entfernen => die ganze Liste
-                    for (int i = idxlist_bm.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_bm >= 0)
-                        {
-                            if (idxlist_bm[i] != idx_bm)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_bm[i]);
-                            }
-                        }
-                    }
-                    for (int i = idxlist_bp.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_bp >= 0)
-                        {
-                            if (idxlist_bp[i] != idx_bp)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_bp[i] - idxlist_bm.Count(m => m < idxlist_bp[i] && m != idx_bm));
-                            }
-                        }
-                    }
+                    CalculateSEPR_remove(idxlist_bp, idx_bp, idxlist_bm, idx_bm);
                 }
 
                 //CP/CM
@@ -926,26 +907,7 @@ namespace Tordalio
                         }
                     }
                     //idx_cm entfernen => die ganze Liste
-                    for (int i = idxlist_cm.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_cm >= 0)
-                        {
-                            if (idxlist_cm[i] != idx_cm)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_cm[i]);
-                            }
-                        }
-                    }
-                    for (int i = idxlist_cp.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_cp >= 0)
-                        {
-                            if (idxlist_cp[i] != idx_cp)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_cp[i] - idxlist_cm.Count(m => m < idxlist_cp[i] && m != idx_cm));
-                            }
-                        }
-                    }
+                    CalculateSEPR_remove(idxlist_cp, idx_cp, idxlist_cm, idx_cm);
                 }
 
                 //DP/DM
@@ -981,26 +943,7 @@ namespace Tordalio
                         }
                     }
                     //idx_dm entfernen => die ganze Liste
-                    for (int i = idxlist_dm.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_dm >= 0)
-                        {
-                            if (idxlist_dm[i] != idx_dm)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_dm[i]);
-                            }
-                        }
-                    }
-                    for (int i = idxlist_dp.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_dp >= 0)
-                        {
-                            if (idxlist_dp[i] != idx_dp)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_dp[i] - idxlist_dm.Count(m => m < idxlist_dp[i] && m != idx_dm));
-                            }
-                        }
-                    }
+                    CalculateSEPR_remove(idxlist_dp, idx_dp, idxlist_dm, idx_dm);
                 }
 
                 //EP/EM
@@ -1036,26 +979,7 @@ namespace Tordalio
                         }
                     }
                     //idx_em entfernen => die ganze Liste
-                    for (int i = idxlist_em.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_em >= 0)
-                        {
-                            if (idxlist_em[i] != idx_em)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_em[i]);
-                            }
-                        }
-                    }
-                    for (int i = idxlist_ep.Count - 1; i >= 0; i--)
-                    {
-                        if (idx_ep >= 0)
-                        {
-                            if (idxlist_ep[i] != idx_ep)
-                            {
-                                Output.CalcResList.RemoveAt(idxlist_ep[i] - idxlist_em.Count(m => m < idxlist_ep[i] && m != idx_em));
-                            }
-                        }
-                    }
+                    CalculateSEPR_remove(idxlist_ep, idx_ep, idxlist_em, idx_em);
                 }
 
                 //----------- COP -----------

@@ -720,15 +720,6 @@ namespace Tordalio
             return res;
         }
 
-        private void CalculateSEPR_remove(List<int> indP, int optPlus, List<int> indM, int optMinus)
-        {
-            List<int> myDel = new List<int>();
-            foreach (int ind in indM) { if ((optMinus >= 0) && (ind != optMinus)) { myDel.Add(ind); } }
-            foreach (int ind in indP) { if ((optPlus >= 0) && (ind != optPlus)) { myDel.Add(ind); } }
-            myDel.Sort();
-            for (int i = myDel.Count - 1; i >= 0; i--) { Output.CalcResList.RemoveAt(myDel[i]); }
-        }
-
         #endregion
 
         #region Cap-Tab-Calculation
