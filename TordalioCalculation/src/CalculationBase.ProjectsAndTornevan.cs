@@ -62,20 +62,15 @@ namespace Tordalio
         {            
             if (!string.IsNullOrEmpty(this.User.MyTordalioAzID) && projid > 0)
             {
-                string qry =
-                " DELETE             " +
+                string usersProject =
                 " FROM     [UserProjects] " +
                 " WHERE    [MyTordalioAzID] LIKE '" + this.User.MyTordalioAzID.Replace("'", "''") + "' " +
                 " AND      [ProjectID] = '" + projid.ToString() + "' ";
 
-                SqlDBResult chk = new SqlDataBase().SqlQuery(enSqlDB.PROJECTS,
-                " SELECT   [ProjectID] " +
-                " FROM     [UserProjects] " +
-                " WHERE    [MyTordalioAzID] LIKE '" + this.User.MyTordalioAzID.Replace("'", "''") + "' " +
-                " AND      [ProjectID] = '" + projid.ToString() + "' ");
+                SqlDBResult chk = new SqlDataBase().SqlQuery(enSqlDB.PROJECTS, " SELECT   [ProjectID] " + usersProject);
                 bool owned = chk.Success && chk.Data.Count > 0;
 
-                if (new SqlDataBase().SqlQuery(enSqlDB.PROJECTS, qry).Success)
+                if (new SqlDataBase().SqlQuery(enSqlDB.PROJECTS, " DELETE             " + usersProject).Success)
                 {
                     if (owned)
                     {
