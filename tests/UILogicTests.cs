@@ -62,6 +62,17 @@ namespace Tests
         }
 
         [Fact]
+        public void PowerControlRowsSelectTheirOwnCapacityControl()
+        {
+            var man = new CalculationManager(new UserData(Guid.NewGuid()));
+            Assert.True(man.SetCurrentModule(enModulID.HHK, true));
+            man.UILogic.FindElement(UILogicBase.InputID.PowerControlStepped).SetField(0, true);
+            Assert.Equal(enPowCtrlType.CRSteps, man.CurrentCalculation.Input.PowerCtrlType);
+            man.UILogic.FindElement(UILogicBase.InputID.PowerControlCR2).SetField(0, true);
+            Assert.Equal(enPowCtrlType.CRStepless, man.CurrentCalculation.Input.PowerCtrlType);
+        }
+
+        [Fact]
         public void SubcooledLiquidRowShowsOnlyWithASubcooler()
         {
             var man = new CalculationManager(new UserData(Guid.NewGuid()));

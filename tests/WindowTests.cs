@@ -544,6 +544,9 @@ namespace Tests
                 Assert.Equal(result.Type, Shown(form, "GLOB_Auswahl")[0]);
                 Assert.Equal(result.OCVI.Split(' '), Shown(form, "FWV_Vol"));
                 Assert.Equal(result.WV_QC.Split(' '), Shown(form, "FWV_QC"));
+                compr.SelectedAccessoryType = result.Type;                         // the condenser's own slot, not the oil separator's
+                Assert.Equal(result.Type, man.CurrentCalculation.Input.GetWaterCooledCondenserSelectedType(0));
+                Assert.Equal("", man.CurrentCalculation.Input.GetOilSeparatorSelectedType(0));
             }
         }
 

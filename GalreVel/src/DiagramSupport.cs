@@ -64,6 +64,7 @@ namespace GalreVel
                 using (FileStream stream = File.OpenRead(fileName))
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new LimitDataBinder();
                     LimitData = formatter.Deserialize(stream) as LimitData;
                     stream.Close();
 

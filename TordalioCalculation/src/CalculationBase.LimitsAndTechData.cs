@@ -271,6 +271,7 @@ namespace Tordalio
                                 using (FileStream steam = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
                                 {
                                     BinaryFormatter formatter = new BinaryFormatter();
+                                    formatter.Binder = new GalreVel.LimitDataBinder();
                                     var limit = formatter.Deserialize(steam) as GalreVel.LimitData;
                                     if (limit != null)
                                     {

@@ -305,9 +305,9 @@ namespace Tordalio
         {
             switch (row)
             {
-                case InputID.PowerControlCR2: return enPowCtrlType.CRSteps;
+                case InputID.PowerControlCR2: return enPowCtrlType.CRStepless;
                 case InputID.PowerControlVaripack: return enPowCtrlType.FIInternal;
-                case InputID.PowerControlStepped: return enPowCtrlType.CRStepless;
+                case InputID.PowerControlStepped: return enPowCtrlType.CRSteps;
                 default: return enPowCtrlType.None;
             }
         }

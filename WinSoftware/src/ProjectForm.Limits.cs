@@ -448,6 +448,7 @@ namespace WinSoftware
                             {
                                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter =
                                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                                formatter.Binder = new LimitDataBinder();
                                 limitDiagram.Data = formatter.Deserialize(stream2) as LimitData;
                                 limitDiagram.ImageFileName = fileName;
 

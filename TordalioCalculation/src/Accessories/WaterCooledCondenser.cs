@@ -50,11 +50,11 @@ namespace Tordalio.Accessories {
         }
 
         public override string GetSelectedAccessoryType(int index) {
-            return Calculation.Input.GetOilSeparatorSelectedType(index);
+            return Calculation.Input.GetWaterCooledCondenserSelectedType(index);
         }
 
         public override void SetSelectedAccessoryType(int index, string type) {
-            Calculation.Input.SetOilSeparatorSelectedType(index, type);
+            Calculation.Input.SetWaterCooledCondenserSelectedType(index, type);
         }
 
         public override void Reset(){
